@@ -1,0 +1,12 @@
+namespace GlobalLibrary
+{
+    /// <summary>
+    /// Numbering starts at 1, so the default zero matches no named value.
+    /// </summary>
+    public enum ButtonFormatTypes
+    {
+        Minute = 1,
+        Hour = 2,
+        Day = 3
+    }
+}

@@ -1,0 +1,11 @@
+namespace GlobalLibrary
+{
+    /// <summary>
+    /// Shutdown is 1 and Minimize is 0, the default for an unset field.
+    /// </summary>
+    public enum ExitButtonOptions
+    {
+        Minimize = 0,
+        Shutdown = 1
+    }
+}

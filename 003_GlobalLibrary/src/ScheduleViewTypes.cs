@@ -1,0 +1,18 @@
+namespace GlobalLibrary
+{
+    /// <summary>
+    /// Numbers do not follow display order; WorkWeek is 3 though listed after Month.
+    /// </summary>
+    public enum ScheduleViewTypes
+    {
+        Day = 0,
+        Week = 1,
+        Month = 2,
+        WorkWeek = 3,
+        Timeline = 4,
+        ListView = 5,
+        Gantt = 6,
+        FullWeek = 7,
+        Agenda = 8
+    }
+}

@@ -1,0 +1,62 @@
+namespace GlobalLibrary
+{
+    /// <summary>
+    /// Only AddPatient is numbered; every later item counts up by one, so adding or moving a member
+    /// anywhere but the end renumbers all the items after it.
+    /// </summary>
+    public enum ToolStripItemType
+    {
+        AddPatient = 0,
+        MyStatus,
+        GroupStatus,
+        Broadcast,
+        ClearRollCall,
+        Refresh,
+        Search,
+        EIOBoard,
+        Calendar,
+        Synchronize,
+        Timesheets,
+        Administrator,
+        Reports,
+        ResourceSchedulingWizard,
+        SendNote,
+        ReadNotes,
+        Page,
+        IncomingAlerts,
+        Settings,
+        Chat,
+        ChatHistory,
+        TextMessage,
+        EIOBoardWeb,
+        SignInOut,
+        SignInAs,
+        About,
+        ViewLog,
+        Help,
+        Exit,
+        TCalling,
+        Telephone,
+        Dialer,
+        CallHistory,
+        TelephoneLogs,
+        MiniView,
+        StandardView,
+        CustomersView,
+        ResourcesView,
+        GuestsView,
+        WorkListView,
+        MyCalendar,
+        ResourceCalendar,
+        UserManual,
+        SupportFeedback,
+        CalendarSync,
+        ContactSync,
+        TMessaging,
+        TOpen,
+        TCalendar,
+        TResources,
+        THelp,
+        OpenKiosk
+    }
+}

@@ -1,0 +1,1 @@
+namespace CydeDor { public partial class OrgUserSettingsUC { } }
