@@ -4,7 +4,7 @@ using System.Reflection;
 using CydeDor;
 using Microsoft.Office.Core;
 using stdole;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using HelperLibrary;
 
 

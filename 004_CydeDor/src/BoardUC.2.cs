@@ -8,8 +8,8 @@ using System.Windows.Forms;
 using HelperLibrary;
 using GlobalLibrary;
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 
 namespace CydeDor
 {

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using EBLP;
 using GlobalLibrary;
 using HelperLibrary;
-using BDStatus = DAEIOBoard.BasicData.BDStatus;
+using BDStatus = CydeDor.BasicData.BDStatus;
 using DataGridView = System.Windows.Forms.DataGridView;
-using UserInfo = DAEIOBoard.UserInfo;
+using UserInfo = CydeDor.UserInfo;
 
 namespace CydeDor
 {

@@ -13,8 +13,8 @@ using System.Windows.Forms;
 using DevExpress.XtraScheduler.Reporting;
 using DAEvtaRio;
 using DevExpress.XtraReports.UI;
-using DAEvtaRio.DataAccess;
-using DAEvtaRio.BasicData;
+using CydeDor.DataAccess;
+using CydeDor.BasicData;
 using DAEvtaRio.Reports;
 using GlobalLibrary;
 

@@ -1,7 +1,7 @@
 using CydeDor;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using DAEIOBoard.Configuration;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using DAEIOBoard.Models;
 using DAEIOBoard.ViewModels;
 using DevExpress.XtraEditors;

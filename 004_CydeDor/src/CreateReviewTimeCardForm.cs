@@ -1,4 +1,4 @@
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using HelperLibrary;

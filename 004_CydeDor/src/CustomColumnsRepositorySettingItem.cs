@@ -6,7 +6,7 @@ using HelperLibrary;
 using GlobalLibrary;
 
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 
 using DevExpress.XtraEditors.Repository;
 

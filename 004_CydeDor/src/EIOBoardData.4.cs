@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using System.Data;
 using System.Diagnostics;
 using System.Reflection;
-using DABoard=DAEIOBoard.DABoard;
+using DABoard=CydeDor.DABoard;
 using CydeDor.Forms;
 using Microsoft.Win32;
 using System.Security.Permissions;

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using HelperLibrary;
 using GlobalLibrary;
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using EBLP;
 using System.Text.RegularExpressions;
 using System.ServiceModel;

@@ -22,7 +22,7 @@ using System.Collections;
 using SQLiteLibrary;
 using System.Timers;
 using System.Reflection.Emit;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using System.Security.Policy;
 using System.Security.Cryptography;
 using CydeDor.Forms.AlarmNotifications;

@@ -1,5 +1,5 @@
 using CydeDor;
-using DAEIOBoard.Items;
+using CydeDor.Items;
 using EBLP;
 using HelperLibrary;
 using CydeDor.Forms;

@@ -98,7 +98,7 @@ namespace CydeDor
             {
                 try
                 {
-                    if (DAEvtaRio.DataAccess.DACompanySettings.Settings.DisableCalendarSync || DAEvtaRio.DataAccess.DACompanySettings.Settings.FutureStatusDisabled
+                    if (CydeDor.DataAccess.DACompanySettings.Settings.DisableCalendarSync || CydeDor.DataAccess.DACompanySettings.Settings.FutureStatusDisabled
                         || !DASettings.AutoSync) return;
 
                     if (!CheckSyncInterface(false)) return;
@@ -361,7 +361,7 @@ namespace CydeDor
                     {
                         checkVersion = false;
                         bool isOnlyRequired = false;
-                        isOnlyRequired = DAEvtaRio.DataAccess.DACompanySettings.Settings.OnlyPromptForRequiredUpgrade;
+                        isOnlyRequired = CydeDor.DataAccess.DACompanySettings.Settings.OnlyPromptForRequiredUpgrade;
                         // An upgrade is offered when the version is below the required one, or
                         // when it is below the recommended one and all of these hold: the company
                         // does not limit prompts to required upgrades, startup prompts are
@@ -484,7 +484,7 @@ namespace CydeDor
 
                         // Both company switches must allow calendar sync before auto sync is
                         // queued or the sync form is opened.
-                        if (!DAEvtaRio.DataAccess.DACompanySettings.Settings.FutureStatusDisabled && !DAEvtaRio.DataAccess.DACompanySettings.Settings.DisableCalendarSync)
+                        if (!CydeDor.DataAccess.DACompanySettings.Settings.FutureStatusDisabled && !CydeDor.DataAccess.DACompanySettings.Settings.DisableCalendarSync)
                         {
                             if (EvtaRioData.DASettings.AutoSync)
                             {
@@ -930,7 +930,7 @@ namespace CydeDor
                         // An ExpiredException, or any exception while BDBoard.CancelLoad is set,
                         // is only traced, not rethrown. When threadException is null the else
                         // branch still traces, so a successful login also writes a trace line.
-                        if ((EvtaRioData.threadException != null) && !(EvtaRioData.threadException is ExpiredException) && !DAEvtaRio.BDBoard.CancelLoad)
+                        if ((EvtaRioData.threadException != null) && !(EvtaRioData.threadException is ExpiredException) && !CydeDor.BDBoard.CancelLoad)
                         {
                             throw EvtaRioData.threadException;
                         }

@@ -1,7 +1,7 @@
 using DAEvtaRio;
-using DAEvtaRio.BasicData;
+using CydeDor.BasicData;
 using DAEvtaRio.CachedData;
-using DAEvtaRio.DataAccess;
+using CydeDor.DataAccess;
 using DAEvtaRio.StaticModels;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
@@ -557,7 +557,7 @@ namespace CydeDor
                     // the current user, Users is left empty.
                     if (contactSys != DABoard.CurrentUser.ContactSys)
                     {
-                        DAEvtaRio.UserInfo user = DAUser.CurrentObject.FindByContactSys(contactSys.Value);
+                        CydeDor.UserInfo user = DAUser.CurrentObject.FindByContactSys(contactSys.Value);
 
                         if (user == null)
                         {
@@ -566,7 +566,7 @@ namespace CydeDor
                             // guests are included for the guest type.
                             if (userType != null && organizationSys != null)
                             {
-                                DataSet dsUsers = EvtaRioData.DABoard.GetUserStatuses(DAEvtaRio.DABoard.GetParameters(
+                                DataSet dsUsers = EvtaRioData.DABoard.GetUserStatuses(CydeDor.DABoard.GetParameters(
                                     "OrganizationSys", organizationSys,
                                     "ContactSys", contactSys,
                                     "blnShowGuests", userType == UserTypes.Guest));

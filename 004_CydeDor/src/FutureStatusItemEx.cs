@@ -1,6 +1,6 @@
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using DevExpress.XtraScheduler;
 
 namespace CydeDor

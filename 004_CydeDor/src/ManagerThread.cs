@@ -31,7 +31,7 @@ using GlobalTAPI;
 using GlobalTAPICommon;
 using System.ComponentModel;
 using System.Diagnostics.Eventing.Reader;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using DevExpress.Skins;
 using DAEIOBoard.Eio_WCFServices.WCFItfEioService;
 using DevExpress.XtraSplashScreen;

@@ -21,8 +21,8 @@ using FarPoint.Win.Spread.CellType;
 
 
 using CydeDor;
-using DAEIOBoard.DataAccess;
-using DAEIOBoard.BasicData;
+using CydeDor.DataAccess;
+using CydeDor.BasicData;
 using DAEIOBoard.BasicRequests;
 using HelperLibrary;
 

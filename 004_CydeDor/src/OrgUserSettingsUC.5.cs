@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using CydeDor.Forms.Administration;
 using CydeDor.UserControls.Administration;
 using EIOBoardData;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using CydeDor.Forms.Calendar;
 using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UI;

@@ -6,7 +6,7 @@ using System.Data;
 using System.Drawing;
 using System.Windows.Forms;
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using CydeDor.Properties;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.Model;

@@ -21,8 +21,8 @@ using CydeDor.Forms.Calendar_Resources.Reporting;
 using CydeDor.EventWizard;
 
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using HelperLibrary;
 
 

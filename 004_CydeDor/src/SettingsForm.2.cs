@@ -10,8 +10,8 @@ using Microsoft.Win32;
 using HelperLibrary;
 using GlobalTAPI;
 using GlobalLibrary;
-using DAEIOBoard.DataAccess;
-using DAEIOBoard.BasicData;
+using CydeDor.DataAccess;
+using CydeDor.BasicData;
 using System.Linq;
 
 namespace CydeDor {

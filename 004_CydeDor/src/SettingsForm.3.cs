@@ -1,6 +1,6 @@
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using DAEIOBoard.Event;
 using DAEIOBoard.OfficeEIO;
 using DevExpress.XtraEditors;

@@ -15,7 +15,7 @@ using EBLP;
 using GlobalTAPI;
 
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using DAEIOBoard.Updater;
 
 using HelperLibrary;

@@ -8,8 +8,8 @@ using System.Linq;
 using System.Windows.Forms;
 using HelperLibrary;
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using CydeDor.UserControls.Administration;
 
 namespace CydeDor

@@ -9,10 +9,10 @@ using HelperLibrary;
 using GlobalLibrary;
 using CydeDor;
 using DAEIOBoard.DBCustomColumns;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using System.ComponentModel;
 using ExceptionLibrary;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using FarPoint.Win.Spread.CellType;
 
 namespace CydeDor

@@ -16,7 +16,7 @@ using Global = GlobalLibrary.Global;
 using SyncController = CydeDor.Sync.SyncController;
 using Properties    = CydeDor.Properties;
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using CydeDor.Sync;
 using HelperLibrary.Extensions;
 

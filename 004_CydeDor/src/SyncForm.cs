@@ -31,7 +31,7 @@ namespace CydeDor
 
 		private ArrayList<MapContactItem> contacts = new ArrayList<MapContactItem>();
 		private MapArrayList<int, MapContactItem> contactList = new MapArrayList<int, MapContactItem>();
-		private HelperLibrary.ArrayList<DAEvtaRio.UserInfo> userInfoList = new ArrayList<DAEvtaRio.UserInfo>();
+		private HelperLibrary.ArrayList<CydeDor.UserInfo> userInfoList = new ArrayList<CydeDor.UserInfo>();
 
 		private AsyncLoadDataStatus dataStatus = new AsyncLoadDataStatus();
 
@@ -449,11 +449,11 @@ namespace CydeDor
 				if (this.dgvContacts.SelectedRows.Count > 0)
 				{
 					var contactSys = System.Convert.ToInt32(this.dgvContacts.SelectedRows[0].Cells["ContactSys"].Value);
-					DAEvtaRio.UserInfo userInfo = null;
+					CydeDor.UserInfo userInfo = null;
 
 					if (this.userInfoList != null)
 					{
-						foreach (DAEvtaRio.UserInfo user in this.userInfoList)
+						foreach (CydeDor.UserInfo user in this.userInfoList)
 						{
 							if (user.ContactSys == contactSys)
 							{
@@ -710,10 +710,10 @@ namespace CydeDor
 
 						if (this.contactResult != null)
 						{
-							DAEvtaRio.UserInfo[] userInfos = DAEvtaRio.UserInfo.UserInfoFactory(this.contactResult.Tables[0]);
+							CydeDor.UserInfo[] userInfos = CydeDor.UserInfo.UserInfoFactory(this.contactResult.Tables[0]);
 							if (userInfos != null)
 							{
-								foreach (DAEvtaRio.UserInfo userInfo in userInfos)
+								foreach (CydeDor.UserInfo userInfo in userInfos)
 								{
 									this.contactList.BinaryAdd(userInfo.ContactSys, new MapContactItem(userInfo));
 								}
@@ -730,7 +730,7 @@ namespace CydeDor
 					}
 				}
 
-				if ((!DAEvtaRio.DataAccess.DACompanySettings.Settings.DisableCalendarSync && !DAEvtaRio.DataAccess.DACompanySettings.Settings.FutureStatusDisabled))
+				if ((!CydeDor.DataAccess.DACompanySettings.Settings.DisableCalendarSync && !CydeDor.DataAccess.DACompanySettings.Settings.FutureStatusDisabled))
 				{
 					if ((this.innerFormMode & SyncFormMode.Calendar) == SyncFormMode.Calendar)
 					{
@@ -851,7 +851,7 @@ namespace CydeDor
 						}
 
 						this.dgvContacts.Rows.Clear();
-						this.userInfoList.AddRange(DAEvtaRio.UserInfo.UserInfoFactory(this.contactResult.Tables[0]));
+						this.userInfoList.AddRange(CydeDor.UserInfo.UserInfoFactory(this.contactResult.Tables[0]));
 
 						foreach (System.Data.DataRow row in this.contactResult.Tables[0].Rows)
 						{
@@ -952,13 +952,13 @@ namespace CydeDor
 							colCount = this.dgvCalendar.Columns.Add(new System.Windows.Forms.DataGridViewCheckBoxColumn());
 							this.dgvCalendar.Columns[colCount].Name = "AutoReturnStatus";
 							this.dgvCalendar.Columns[colCount].HeaderText = "Auto";
-							this.dgvCalendar.Columns[colCount].Visible = DAEvtaRio.DataAccess.DACompanySettings.Settings.AllowAutoFutureStatusUpdate;
+							this.dgvCalendar.Columns[colCount].Visible = CydeDor.DataAccess.DACompanySettings.Settings.AllowAutoFutureStatusUpdate;
 							colCount = this.dgvCalendar.Columns.Add(new AdvDataGridViewComboBoxColumn());
 							this.dgvCalendar.Columns[colCount].Name = "AutoReturnStatus1";
 							this.dgvCalendar.Columns[colCount].HeaderText = "Return Status";
 							this.dgvCalendar.Columns[colCount].AutoSizeMode = System.Windows.Forms.DataGridViewAutoSizeColumnMode.None;
 							this.dgvCalendar.Columns[colCount].Width = 120;
-							this.dgvCalendar.Columns[colCount].Visible = DAEvtaRio.DataAccess.DACompanySettings.Settings.AllowAutoFutureStatusUpdate;
+							this.dgvCalendar.Columns[colCount].Visible = CydeDor.DataAccess.DACompanySettings.Settings.AllowAutoFutureStatusUpdate;
 							colCount = this.dgvCalendar.Columns.Add("DateAdded", "Date Created");
 							colCount = this.dgvCalendar.Columns.Add("DateUpdated", "Date Modified");
 							colCount = this.dgvCalendar.Columns.Add("OutlookEntryID", "OutlookEntryID");
@@ -1079,7 +1079,7 @@ namespace CydeDor
 
 							col = this.dgvCalendar.Rows.Add(rowObj);
 
-							var list = DAEvtaRio.DataAccess.DAStatus.FilterList();
+							var list = CydeDor.DataAccess.DAStatus.FilterList();
 							if (list != null)
 							{
 								var cell = (AdvDataGridViewComboBoxCell)this.dgvCalendar.Rows[col].Cells[this.dgvCalendar.Columns["Status"].Index];
@@ -1144,7 +1144,7 @@ namespace CydeDor
 				}
 
 				// When calendar sync is disabled, the Calendar tab is removed after every load.
-				if (DAEvtaRio.DataAccess.DACompanySettings.Settings.DisableCalendarSync || DAEvtaRio.DataAccess.DACompanySettings.Settings.FutureStatusDisabled)
+				if (CydeDor.DataAccess.DACompanySettings.Settings.DisableCalendarSync || CydeDor.DataAccess.DACompanySettings.Settings.FutureStatusDisabled)
 				{
 					if (this.tcSync.TabPages.Contains(this.tpCalendar))
 					{

@@ -1,5 +1,5 @@
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using Groupware_TypeLibrary;
 using HelperLibrary;
 using SQLiteLibrary;

@@ -1,9 +1,9 @@
 using System;
 using System.Windows.Forms;
 using System.Diagnostics;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using CydeDor.UserControls.Administration;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using CydeDor;
 using GlobalTAPI;
 using HelperLibrary;

@@ -10,9 +10,9 @@ using GlobalLibrary;
 using System.Linq;
 using FarPoint.Win.Spread;
 using FarPoint.Win.Spread.CellType;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using CydeDor.Properties;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 
 namespace CydeDor
 {

@@ -3,7 +3,7 @@ using System.IO;
 using System.Text;
 using System.Data;
 using HelperLibrary;
-using DABoard = DAEIOBoard.DABoard;
+using DABoard = CydeDor.DABoard;
 using Config = DAEIOBoard.Config;
 
 namespace CydeDor

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data;
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using System.Drawing;
 
 namespace CydeDor

@@ -10,8 +10,8 @@ using System.Drawing;
 using GlobalLibrary;
 using HelperLibrary;
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 
 namespace CydeDor.ContactDetails
 {

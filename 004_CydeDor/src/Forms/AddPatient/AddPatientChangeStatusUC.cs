@@ -1,7 +1,7 @@
 using HelperLibrary;
 using System;
 using System.Collections.Generic;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using CydeDor;
 using System.Text;
 using System.Windows.Forms;

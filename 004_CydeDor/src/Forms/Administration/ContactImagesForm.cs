@@ -6,7 +6,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using CydeDor.Properties;
 using CydeDor.UserControls.Administration;
 using EventArgs = System.EventArgs;

@@ -4,7 +4,7 @@ using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
-using DAEvtaRio.BasicData;
+using CydeDor.BasicData;
 using HelperLibrary;
 
 namespace CydeDor.Forms.Administration

@@ -7,7 +7,7 @@ using CydeDor;
 using System.Drawing;
 using System.Linq;
 using System.Collections;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using Microsoft.Web.WebView2.Core;
 using HelperLibrary.WebControls;
 using Newtonsoft.Json;

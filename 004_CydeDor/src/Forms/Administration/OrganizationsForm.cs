@@ -7,8 +7,8 @@ using System.Windows.Forms;
 using HelperLibrary;
 using CydeDor;
 using GlobalLibrary;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 
 #region using DevExpress
 using DevExpress.Utils;

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using CydeDor;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using DAEIOBoard.EBLP;
 using HelperLibrary;
 using System.Linq;

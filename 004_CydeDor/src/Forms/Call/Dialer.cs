@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using DAEIOBoard.DataLayer;
 using CydeDor.Forms.Call.CallUC;
 using CydeDor.Properties;

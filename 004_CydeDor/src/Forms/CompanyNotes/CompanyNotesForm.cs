@@ -5,7 +5,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 using CydeDor;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using HelperLibrary;
 using DevExpress.XtraBars;
 using DevExpress.XtraScheduler;

@@ -1,5 +1,5 @@
 using CydeDor;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using DAEIOBoard.SystemData;
 using DAEIOBoard.Tables;
 using DAEIOBoard.UserData;

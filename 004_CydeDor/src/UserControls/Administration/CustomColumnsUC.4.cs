@@ -9,7 +9,7 @@ using HelperLibrary;
 using GlobalLibrary;
 using GlobalLibrary.Controls;
 using CydeDor;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using EIOBoardData;
 using GlobalTAPI;
 

@@ -15,8 +15,8 @@ using HelperLibrary;
 using GlobalLibrary;
 
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 
 namespace CydeDor.UserControls.Administration {
 	public partial class CustomColumnsUC : UserControl, IAdministrationTab {

@@ -7,7 +7,7 @@ using GlobalLibrary;
 using CydeDor.Forms.Administration;
 using CydeDor.Forms.Administration.BasicData;
 using CydeDor;
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using EioboardAppUtilityService;
 
 using DevExpress.XtraTreeList.Nodes;

@@ -1,4 +1,4 @@
-using DAEIOBoard.BasicData;
+using CydeDor.BasicData;
 using HelperLibrary;
 using System;
 using System.Data;

@@ -4,7 +4,7 @@ using System.Diagnostics;
 using System.Diagnostics.CodeAnalysis;
 using System.Drawing;
 using System.Windows.Forms;
-using DAEIOBoard.DataAccess;
+using CydeDor.DataAccess;
 using CydeDor.Properties;
 using CydeDor.UserControls.Administration;
 using HelperLibrary;

@@ -11,8 +11,8 @@ using System.ComponentModel;
 using System.Drawing;
 
 using CydeDor;
-using DAEIOBoard.BasicData;
-using DAEIOBoard.DataAccess;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using GlobalLibrary;
 using HelperLibrary;
 using HelperLibrary.AdvControls;
