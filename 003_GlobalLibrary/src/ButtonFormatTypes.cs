@@ -7,6 +7,8 @@ namespace GlobalLibrary
     {
         Minute = 1,
         Hour = 2,
-        Day = 3
+        Day = 3,
+        // Colours chosen by the user.
+        CustomColors = 4
     }
 }

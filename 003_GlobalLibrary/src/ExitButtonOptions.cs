@@ -6,6 +6,10 @@ namespace GlobalLibrary
     public enum ExitButtonOptions
     {
         Minimize = 0,
-        Shutdown = 1
+        Shutdown = 1,
+        // The program's names for the options above.
+        MinimizeToTray = Minimize,
+        ExitApplication = Shutdown,
+        CloseApplication = Shutdown
     }
 }

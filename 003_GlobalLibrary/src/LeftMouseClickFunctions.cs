@@ -6,6 +6,12 @@ namespace GlobalLibrary
     public enum LeftMouseClickFunctions
     {
         Menu_Option = 0,
-        Update_Status = 1
+        Update_Status = 1,
+        // The program's names for the functions above, and opening Outlook.
+        MENU = Menu_Option,
+        ShowContextMenu = Menu_Option,
+        RightClick = Menu_Option,
+        OpenSetStatusPanel = Update_Status,
+        OpenOutlook = 2
     }
 }

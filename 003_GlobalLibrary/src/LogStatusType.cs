@@ -8,6 +8,8 @@ namespace GlobalLibrary
         None = 1,
         Succeeded = 2,
         Failed = 3,
-        Canceled = 4
+        Canceled = 4,
+        // The program's name for Failed.
+        Failure = Failed
     }
 }

@@ -7,5 +7,8 @@ namespace GlobalLibrary
     {
         Status_Color = 0,
         Roll_Call_Status_Color = 1,
+        // The program's names for the options above.
+        Status = Status_Color,
+        UserStatusColor = Status_Color
     }
 }

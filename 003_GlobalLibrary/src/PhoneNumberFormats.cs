@@ -10,6 +10,8 @@ namespace GlobalLibrary
         National = 2,
         International = 3,
         RFC3966 = 4,
-        E164 = 5
+        E164 = 5,
+        // The program's name for E164.
+        Universal = E164
     }
 }

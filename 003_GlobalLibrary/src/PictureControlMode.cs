@@ -7,6 +7,9 @@ namespace GlobalLibrary
     {
         UserPictures = 0,
         EditImagesLibrary = 1,
-        PickUpFromImagesLibrary = 2
+        PickUpFromImagesLibrary = 2,
+        // The program's names for the modes above.
+        SetAndDelete = UserPictures,
+        SelectOnly = PickUpFromImagesLibrary
     }
 }

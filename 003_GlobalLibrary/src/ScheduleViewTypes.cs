@@ -13,6 +13,10 @@ namespace GlobalLibrary
         ListView = 5,
         Gantt = 6,
         FullWeek = 7,
-        Agenda = 8
+        Agenda = 8,
+        // The program's names for the views above, and the location tabs view.
+        List = ListView,
+        FUllWeek = FullWeek,
+        LocationTabView = 9
     }
 }

@@ -48,10 +48,52 @@ namespace GlobalLibrary
         SignatureSys,
         PresentStatus,
         RollCallTimestamp,
+        // Further columns of the program.
+        MiddleName,
+        Home,
+        Additional,
+        Position,
+        OrderBy,
+        ReturningDate,
+        ReturningTime,
+        ReturningTime2,
+        StaticComment,
+        OrganizationLocationName,
+        RollCallStatus,
+        RollCallDetailText,
+        DefectCounter,
+        FutureFilter,
+        PartnerFilter,
+        FlexResponse,
+        ManageCompany,
         /// <summary>
         /// COUNT equals the number of columns before it, 42 here, so it sizes per-column arrays and
         /// loops.
         /// </summary>
-        COUNT // DO NOT REMOVE THIS LINE! This always has to be the last in the list
+        COUNT, // DO NOT REMOVE THIS LINE! This always has to be the last in the list
+        // The program's names for columns above (aliases, so they leave COUNT as it is).
+        Name = FullName,
+        LastFirstName = LastNameFirstName,
+        NAME = FullName,
+        ExtensionNumber = Ext,
+        UserStatus = Status,
+        RET_DATE_TIME = ReturningDateTime,
+        UpdatedTime = DateUpdated,
+        LocationName = Location,
+        EmailAddress = Email,
+        IndividualizedLocationName = AutoLocation,
+        PreviousIndividualizedLocationName = PreviousAutoLocation,
+        IndividualizedTimestamp = RFCodeLocationUpdated,
+        Motion = MotionDetected,
+        Panic = PanicDetected,
+        MotionTimestamp = RFCodeMotionDetected,
+        PanicTimestamp = RFCodePanicDetected,
+        CurrentWaitingTime = WaitTime,
+        HasSignature = SignatureSys,
+        PresenceStatus = PresentStatus,
+        Photo = Picture,
+        PIC = Picture,
+        MyColumn = MyFriend,
+        Count = Counter
     }
 }

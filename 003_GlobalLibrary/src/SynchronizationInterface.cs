@@ -6,6 +6,12 @@ namespace GlobalLibrary
     public enum SynchronizationInterface
     {
         Outlook = 0,
-        GroupWise
+        GroupWise,
+        // The program's names for the interfaces above, and further ones.
+        MicrosoftOutlook = Outlook,
+        Groupwise = GroupWise,
+        TAPI_Server = 2,
+        googleSync = 3,
+        Android = 4
     }
 }

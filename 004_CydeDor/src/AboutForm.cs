@@ -1,7 +1,7 @@
 using System;
 using System.Windows.Forms;
 using GlobalLibrary;
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using CydeDor.Properties;
 using System.Diagnostics;
 using Color = System.Drawing.Color;

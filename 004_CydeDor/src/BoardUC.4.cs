@@ -80,7 +80,7 @@ namespace CydeDor
                 // with a current user and no load in progress. This stops a refresh from racing
                 // the asynchronous load.
                 if (!(EIOBoardData.SessionStatus == ApplicationSessionStatus.LoggedIn || EIOBoardData.SessionStatus == ApplicationSessionStatus.ConnectionLost) ||
-                    this.EIOBoardData.DABoard.CurrentUser == null || this.DataStatus == AsyncLoadDataStatus.Loading)
+                    EIOBoardData.DABoard.CurrentUser == null || this.DataStatus == AsyncLoadDataStatus.Loading)
                     return;
 
                 // The row context menu is closed because the rows it was opened on are about to be

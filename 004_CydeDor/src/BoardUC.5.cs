@@ -33,6 +33,10 @@ namespace CydeDor
             MiniGrid = 1024,
             RightMenu = 2048,
             /// <summary>
+            /// A full size change of the marquee splitter: re-lays out the splitter panes.
+            /// </summary>
+            SizeChanged = 4096,
+            /// <summary>
             /// Everything a resize has to redraw except the grid itself and the mini grid. The
             /// resize handlers for tcBoard and tcView add this set.
             /// </summary>

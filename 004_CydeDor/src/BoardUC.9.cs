@@ -11,11 +11,11 @@ using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 using DevExpress.XtraScheduler.Reporting;
-using DAEvtaRio;
+using EvtaRioData = CydeDor.EIOBoardData;
 using DevExpress.XtraReports.UI;
 using CydeDor.DataAccess;
 using CydeDor.BasicData;
-using DAEvtaRio.Reports;
+using EvtaRioApplicationType = CydeDor.EIOBoardApplicationType;
 using GlobalLibrary;
 
 

@@ -17,7 +17,8 @@ using SQLiteLibrary;
 using GlobalLibrary;
 using GlobalDALRETRO;
 
-using DAEvtaRio;
+using EvtaRioData = CydeDor.EIOBoardData;
+using EvtaRioApplicationType = CydeDor.EIOBoardApplicationType;
 
 using ICSharpCode.SharpZipLib.Zip;
 
@@ -54,7 +55,7 @@ using Microsoft.Identity.Client;
 
 namespace CydeDor
 {
-    public static partial class EvtaRioData
+    public static partial class EIOBoardData
     {
         public static event EventHandler<CancelApplicationSessionStatusEventArgs> SessionStatusChanging;
         public static event EventHandler<ApplicationSessionStatusEventArgs> SessionStatusChanged;
@@ -672,7 +673,7 @@ namespace CydeDor
                     ManagerThread.StatusMessage = "Logging off";
                     FinalStatus(sender, e);
                     if (IsBoardVisible && Actions.ApplicationType != EvtaRioApplicationType.Quickview)
-                        Actions.OnEvtaRioButtonClicked(false);
+                        Actions.OnEIOBoardButtonClicked(false);
                     if (Actions.BoardPane != null) Actions.IsBoardVisible = false;
                     
 

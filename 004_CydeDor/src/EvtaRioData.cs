@@ -1,6 +1,6 @@
-using DAEvtaRio;
+using EvtaRioData = CydeDor.EIOBoardData;
 using CydeDor.BasicData;
-using DAEvtaRio.CachedData;
+using EvtaRioApplicationType = CydeDor.EIOBoardApplicationType;
 using CydeDor.DataAccess;
 using DAEvtaRio.StaticModels;
 using DevExpress.XtraEditors;
@@ -60,7 +60,7 @@ using Path = System.IO.Path;
 
 namespace CydeDor
 {
-    public static partial class EvtaRioData
+    public static partial class EIOBoardData
     {
         private static CreateReviewTimeCardForm reviewTimeCardForm;
         private static CreateReviewTimeCardForm createTimeCardForm;
@@ -152,7 +152,7 @@ namespace CydeDor
         private static TAPI tapiObj;
 
         private static bool shouldChatReconnectOnPowerResume;
-        private static IEvtaRioActions actions;
+        private static IEIOBoardActions actions;
         private static HelperLibrary.TextLogWriterTraceListener traceListener;
         private static bool isMultiUserStateChangedAllowed;
 
@@ -921,7 +921,7 @@ namespace CydeDor
             if (!IsLoggedIn())
                 return;
 
-            EvtaRioData.Actions.OnEvtaRioButtonClicked(enforceShow);
+            EvtaRioData.Actions.OnEIOBoardButtonClicked(enforceShow);
         }
 
         public static void OpenMainFormSearch(bool enforceShow)

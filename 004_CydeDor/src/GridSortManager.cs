@@ -1,4 +1,4 @@
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using Newtonsoft.Json;
 using System.Collections.Generic;
 

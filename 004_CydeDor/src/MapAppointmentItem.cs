@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using HelperLibrary;
 using CydeDor;
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 
 namespace CydeDor
 {

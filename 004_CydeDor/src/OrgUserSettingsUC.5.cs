@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using CydeDor.Forms.Administration;
 using CydeDor.UserControls.Administration;
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using CydeDor.BasicData;
 using CydeDor.Forms.Calendar;
 using DevExpress.XtraEditors;

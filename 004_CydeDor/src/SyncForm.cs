@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using HelperLibrary;
 using CydeDor.Properties;
 using GlobalLibrary;
+using EvtaRioData = CydeDor.EIOBoardData;
 
 namespace CydeDor
 {

@@ -3,7 +3,7 @@ using System.Data;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using CydeDor.Properties;
 using HelperLibrary;
 

@@ -3,7 +3,7 @@ using System.Data;
 using System.Windows.Forms;
 
 using HelperLibrary;
-using EvtaRioData;
+using static CydeDor.EIOBoardData;
 using CydeDor.UserControls.Administration;
 using CydeDor.Properties;
 

@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using CydeDor.BasicData;
 using HelperLibrary;
+using EvtaRioData = CydeDor.EIOBoardData;
 
 namespace CydeDor.Forms.Administration
 {

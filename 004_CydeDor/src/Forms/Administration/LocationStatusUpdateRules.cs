@@ -1,4 +1,4 @@
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using HelperLibrary;
 using System;
 using System.Collections.Generic;

@@ -7,7 +7,7 @@ using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using GlobalLibrary;
 using HelperLibrary;
 using CydeDor;

@@ -464,7 +464,7 @@ namespace CydeDor.UserControls.Administration
                     // Values are loaded only in edit mode; in any other mode the value cell stays
                     // null.
                     value = null;
-                    if (UCState == UCStates.Edit)
+                    if (UCState == CustomColumnsUCState.ShowValues)
                     {
                         // Raw values are used when editing is allowed or when the column has no
                         // data type format; otherwise the formatted text is shown.
@@ -603,7 +603,7 @@ namespace CydeDor.UserControls.Administration
         private bool IsColumnCategoryVisible(BDColumnCategories var)
         {
             bool isVisible = true;
-            if (UCState == UCStates.Edit)
+            if (UCState == CustomColumnsUCState.ShowValues)
             {
                 if (var.ParentColumnCategorySys <= 0)
                 {
@@ -679,7 +679,7 @@ namespace CydeDor.UserControls.Administration
 
             BDDataTypeFormats dataTypeFormat = this.FindBySys(dataTypeFormats, var.DataTypeFormatSys);
 
-            if (UCState == UCStates.Edit)
+            if (UCState == CustomColumnsUCState.ShowValues)
             {
                 // UserTypeBitLegendMode is a bit mask of roles; the column shows only if the
                 // current role's bit is set, for example a mask with the Administrator bit set

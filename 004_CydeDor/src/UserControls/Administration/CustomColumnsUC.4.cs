@@ -10,7 +10,7 @@ using GlobalLibrary;
 using GlobalLibrary.Controls;
 using CydeDor;
 using CydeDor.BasicData;
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using GlobalTAPI;
 
 using DevExpress.XtraEditors;

@@ -411,7 +411,7 @@ namespace CydeDor.UserControls.Administration {
                             this.futureStatusColumnValues = new List<BDFutureStatusColumnValues>();
                         }
                         break;
-                    case CustomColumnValues.WorkItem:
+                    case CustomColumnValues.WorkItems:
                         if (workItemSys > 0) {
                             this.workItemColumnValues = EIOBoardData.DABoard.SearchWorkItemColumnValues(null, workItemSys, null, null, this.organizationSys, EIOBoardData.DABoard.CurrentUser.ContactSys).ToList<BDWorkItemColumnValues>();
                         } else {

@@ -7,7 +7,7 @@ using System.Linq;
 
 using GlobalLibrary;
 using CydeDor.Dialogs;
-using EIOBoardData;
+using static CydeDor.EIOBoardData;
 using EIOBoardLogic;
 using CydeDor;
 using CydeDor.DataAccess;

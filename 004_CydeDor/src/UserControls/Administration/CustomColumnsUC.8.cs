@@ -15,7 +15,7 @@ using CydeDor.Forms;
 using CydeDor.Forms.Administration;
 using HelperLibrary;
 using static CydeDor.DaUtility;
-using static EIOBoardData;
+using static CydeDor.EIOBoardData;
 
 namespace CydeDor.UserControls.Administration
 {

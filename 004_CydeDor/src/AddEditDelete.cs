@@ -1,0 +1,12 @@
+namespace CydeDor
+{
+	/// <summary>
+	/// The change made to a row.
+	/// </summary>
+	public enum AddEditDelete
+	{
+		Add,
+		Edit,
+		Delete
+	}
+}
