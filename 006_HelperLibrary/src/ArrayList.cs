@@ -131,6 +131,32 @@ namespace HelperLibrary
 		}
 
 		/// <summary>
+		/// Looks through the list in order for an item equal to the given one; returns its index,
+		/// or -1 when there is none. Needs no sorting.
+		/// </summary>
+		public int Search(T item)
+		{
+			return IndexOf(item);
+		}
+
+		/// <summary>
+		/// Looks through the list in order for an item the comparer finds equal (0) to the given one;
+		/// returns its index, or -1 when there is none.
+		/// </summary>
+		public int Search(T item, IComparer<T> comparer)
+		{
+			comparer = comparer ?? Comparer<T>.Default;
+			for (int i = 0; i < Count; i++)
+			{
+				if (comparer.Compare(this[i], item) == 0)
+				{
+					return i;
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
 		/// Removes repeated items from a sorted list, keeping the first of each run of equal items.
 		/// </summary>
 		public void RemoveDuplicate()

@@ -20,6 +20,11 @@ namespace HelperLibrary
 			Tag = tag;
 		}
 
+		public Item(T1 value, T2 tag, Color backColor) : this(value, tag)
+		{
+			BackColor = backColor;
+		}
+
 		/// <summary>The name or text of the entry.</summary>
 		public T1 Value { get; set; }
 
@@ -45,5 +50,7 @@ namespace HelperLibrary
 		public Item() { }
 
 		public Item(object value, object tag) : base(value, tag) { }
+
+		public Item(object value, object tag, Color backColor) : base(value, tag, backColor) { }
 	}
 }
