@@ -1,0 +1,100 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using GlobalLibrary;
+using HelperLibrary;
+
+namespace CydeDor
+{
+	public static partial class SettingsManager
+	{
+		private static void Attach(DABoard board)
+		{
+			board.AfterLogin += DABoard_AfterLogin;
+			board.BeforeLogout += DABoard_BeforeLogout;
+		}
+
+		private static void Detach(DABoard board)
+		{
+			board.AfterLogin -= DABoard_AfterLogin;
+			board.BeforeLogout -= DABoard_BeforeLogout;
+		}
+
+		private static void DABoard_AfterLogin(object sender, EventArgs e)
+		{
+			LoadDatabaseSettings();
+		}
+
+		private static void DABoard_BeforeLogout(object sender, EventArgs e)
+		{
+			SaveUserSettings();
+		}
+
+		/// <summary>
+		/// Reads the logged-in user's settings with the organisation's values and locks
+		/// (eb_GetAllUserSettings). A value the user changed before it could be stored is kept and
+		/// stored now. Raises DACompanyUserSettingsChanged.
+		/// </summary>
+		public static void LoadDatabaseSettings()
+		{
+			DABoard board = daBoard;
+			if (board == null || board.CurrentUser == null)
+				return;
+			DataSet ds = board.ExecuteDataSet(Global.DBProcGetUserSettings,
+				"ContactSys", board.CurrentUser.ContactSys, "OrganizationSys", board.CurrentUser.OrganizationSys);
+			List<ISettingItemDB> pending = new List<ISettingItemDB>();
+			EnsureDefined();
+			lock (syncRoot)
+			{
+				if (ds != null && ds.Tables.Count > 0)
+				{
+					foreach (DataRow row in ds.Tables[0].Rows)
+					{
+						SettingTypes type = (SettingTypes)Convert.ToInt32(row["SettingType"]);
+						int index = userSettings.BinarySearch(type);
+						SettingItemDB item = index >= 0 ? userSettings[index].Value as SettingItemDB : null;
+						if (index >= 0 && item == null)
+							continue;
+						if (item == null)
+						{
+							item = new SettingItemDB();
+							userSettings.BinaryAdd(type, item);
+						}
+						string codeDefault = item.DefaultValue;
+						bool changedHere = item.UserValueChanged;
+						string localValue = item.UserSettingValue;
+						item.Fill(row);
+						if (item.DefaultValue == null)
+							item.DefaultValue = codeDefault;
+						if (changedHere)
+						{
+							item.SetStoredUserValue(localValue);
+							item.UserValueChanged = true;
+							pending.Add(item);
+						}
+					}
+				}
+			}
+			if (pending.Count > 0)
+				SaveDatabaseSettings(pending);
+			DACompanyUserSettingsChanged?.Invoke(null, EventArgs.Empty);
+		}
+
+		/// <summary>
+		/// Stores the user's values of the given settings (eb_UpdateUserSettings); none clears the
+		/// user's value. Kept pending while no user is logged in.
+		/// </summary>
+		private static void SaveDatabaseSettings(List<ISettingItemDB> items)
+		{
+			DABoard board = daBoard;
+			if (board == null || board.CurrentUser == null)
+				return;
+			foreach (ISettingItemDB item in items)
+			{
+				board.ExecuteDataSet(Global.DBProcUpdateUserSettings, "ContactSys", board.CurrentUser.ContactSys,
+					"SettingType", (int)item.SettingType, "SettingValue", item.UserSettingValue);
+				item.UserValueChanged = false;
+			}
+		}
+	}
+}
