@@ -16,14 +16,21 @@ namespace GlobalDALRETRO
 	/// </summary>
 	public static class DALRETROFactory
 	{
-		private const string API_BASE_URL = "https://api.getgo.com/G2M/rest";
-		private const string API_AUTH_BASE_URL = "https://api.getgo.com";
-		private const string API_DALRETRO_BASE_URL = "https://global.gotomeeting.com";
+		// The service's addresses; the setting DALRETROServiceAddress (the program's .config) replaces their host.
+		private static readonly string API_BASE_URL = ServiceAddress("https://api.getgo.com") + "/G2M/rest";
+		private static readonly string API_AUTH_BASE_URL = ServiceAddress("https://api.getgo.com");
+		private static readonly string API_DALRETRO_BASE_URL = ServiceAddress("https://global.gotomeeting.com");
 		private const string DALRETRO_APP_COMMAND_NAME = "g2mcomm.exe";
 		private const string DALRETRO_APP_PROCESS_NAME = "g2mcomm";
 		private const string DALRETRO_PROCESS_PREFIX = "g2m";
 		private const string DALRETRO_SESSION_PROCESS_NAME = "g2msessioncontrol";
 		private const string DALRETRO_DATE_FORMAT = "yyyy-MM-ddTHH:mm:ss.fK";
+
+		static string ServiceAddress(string fixedAddress)
+		{
+			string address = System.Configuration.ConfigurationManager.AppSettings["DALRETROServiceAddress"];
+			return string.IsNullOrEmpty(address) ? fixedAddress : address.TrimEnd('/');
+		}
 
 		/// <summary>
 		/// Create Meeting API

@@ -1,0 +1,86 @@
+using GlobalDALRETRO;
+using HelperLibrary;
+using MeetingService;
+using Microsoft.Win32;
+using System;
+using System.Configuration;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+namespace Libraries.Tests
+{
+	/// <summary>
+	/// Meetings created, listed, read and deleted through DALRETROFactory against the stand-in service.
+	/// </summary>
+	public class MeetingServiceTests : IDisposable
+	{
+		private const string UninstallKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\MeetingClient";
+		private const string DeveloperKey = "developer-key-1";
+		private readonly MeetingServer server;
+
+		public MeetingServiceTests()
+		{
+			server = new MeetingServer(ConfigurationManager.AppSettings["DALRETROServiceAddress"], new[] { DeveloperKey });
+			server.Start();
+		}
+
+		public void Dispose()
+		{
+			server.Dispose();
+			Registry.CurrentUser.DeleteSubKeyTree(UninstallKey, false);
+		}
+
+		private static void InstallClient()
+		{
+			using (RegistryKey key = Registry.CurrentUser.CreateSubKey(UninstallKey))
+			{
+				key.SetValue("DisplayName", "GoToMeeting");
+				key.SetValue("Uninstallstring", @"C:\Programs\MeetingClient\uninstall.exe");
+			}
+		}
+
+		private string Activate()
+		{
+			Assert.True(DALRETROFactory.CheckAPIDeveloperKey(DeveloperKey));
+			Assert.False(DALRETROFactory.CheckAPIDeveloperKey("unknown-key"));
+			string page = new System.Net.WebClient().DownloadString(server.Address + "/oauth/authorize?client_id=" + DeveloperKey);
+			string code = Regex.Match(page, "<span id=\"code\">(\\w+)</span>").Groups[1].Value;
+			return DALRETROFactory.ActivateGoToMeeting(code, DeveloperKey);
+		}
+
+		[Fact]
+		public void MeetingIsCreatedListedReadAndDeleted()
+		{
+			InstallClient();
+			string token = Activate();
+			Assert.False(string.IsNullOrEmpty(token));
+
+			DateTime start = DateTime.Now.AddHours(1);
+			DALRETROMeetingResponse created = DALRETROFactory.CreateMeeting(token, "Weekly review", start, start.AddHours(1), false, DALRETROAudioModes.Custom, "Dial 555", "61", DALRETROMeetingTypes.Scheduled);
+			Assert.Equal("Weekly review", created.Subject);
+			Assert.Equal(created.MeetingID, DALRETROFactory.GetMeetingIDFromJoinURL(created.JoinURL));
+
+			Assert.Contains(DALRETROFactory.GetAllMeetings(token), m => m.MeetingID == created.MeetingID);
+			DALRETROMeetingResponse read = DALRETROFactory.GetMeeting(token, created.JoinURL);
+			Assert.Equal("Weekly review", read.Subject);
+			Assert.Equal(DALRETROMeetingStatusModes.Inactive, read.Status);
+			Assert.Null(DALRETROFactory.GetCurrentMeeting(token));
+
+			DALRETROFactory.DeleteMeeting(token, created.MeetingID);
+			Assert.DoesNotContain(DALRETROFactory.GetAllMeetings(token), m => m.MeetingID == created.MeetingID);
+		}
+
+		[Fact]
+		public void MeetingCallsAreRefusedWithoutClientTokenOrType()
+		{
+			Registry.CurrentUser.DeleteSubKeyTree(UninstallKey, false);
+			PException notInstalled = Assert.Throws<PException>(() => DALRETROFactory.GetAllMeetings("token"));
+			Assert.Contains("must be installed", notInstalled.Message);
+
+			InstallClient();
+			Assert.Contains("not activated", Assert.Throws<PException>(() => DALRETROFactory.GetAllMeetings(null)).Message);
+			Assert.Throws<PException>(() => DALRETROFactory.CreateMeeting("token", "x", DateTime.Now, DateTime.Now, false, DALRETROAudioModes.Free, null, "61", DALRETROMeetingTypes.None));
+		}
+	}
+}
