@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Globalization;
 using System.Text;
@@ -239,6 +240,8 @@ namespace CydeDor
 						map.BinaryAdd(int.Parse(parts[0].Trim(), invariant), (bool)ConvertToValueType(SettingValueTypes.Bool, parts[1]));
 					}
 					return map;
+				case ValueKind.Dictionary:
+					return empty ? null : ParseFlatJson(value);
 				default:
 					return value;
 			}
@@ -284,12 +287,124 @@ namespace CydeDor
 					return text.ToString();
 				case ValueKind.Integer:
 				case ValueKind.Long:
-					if (value is Enum)
-						return Convert.ToInt64(value, invariant).ToString(invariant);
 					return Convert.ToInt64(value, invariant).ToString(invariant);
+				case ValueKind.Dictionary:
+					return WriteFlatJson((IDictionary<string, object>)value);
 				default:
 					return Convert.ToString(value, invariant);
 			}
+		}
+
+		/// <summary>
+		/// A JSON object of names and plain values ({"12":true,"15":"x"}) as a dictionary: true,
+		/// false, null, numbers (as long or double) and strings.
+		/// </summary>
+		private static Dictionary<string, object> ParseFlatJson(string json)
+		{
+			Dictionary<string, object> result = new Dictionary<string, object>();
+			int i = 0;
+			Func<string> error = () => string.Format("'{0}' is not a JSON object of plain values.", json);
+			Action skip = () => { while (i < json.Length && char.IsWhiteSpace(json[i])) i++; };
+			Func<string> readString = () =>
+			{
+				StringBuilder text = new StringBuilder();
+				i++;
+				while (i < json.Length && json[i] != '"')
+				{
+					if (json[i] == '\\' && i + 1 < json.Length)
+					{
+						i++;
+						char c = json[i];
+						if (c == 'u' && i + 4 < json.Length)
+						{
+							text.Append((char)Convert.ToInt32(json.Substring(i + 1, 4), 16));
+							i += 4;
+						}
+						else
+							text.Append(c == 'n' ? '\n' : c == 't' ? '\t' : c == 'r' ? '\r' : c);
+					}
+					else
+						text.Append(json[i]);
+					i++;
+				}
+				if (i >= json.Length)
+					throw new FormatException(error());
+				i++;
+				return text.ToString();
+			};
+			skip();
+			if (i >= json.Length || json[i] != '{')
+				throw new FormatException(error());
+			i++;
+			skip();
+			while (i < json.Length && json[i] != '}')
+			{
+				if (json[i] != '"')
+					throw new FormatException(error());
+				string name = readString();
+				skip();
+				if (i >= json.Length || json[i] != ':')
+					throw new FormatException(error());
+				i++;
+				skip();
+				object value;
+				if (i < json.Length && json[i] == '"')
+					value = readString();
+				else
+				{
+					int start = i;
+					while (i < json.Length && json[i] != ',' && json[i] != '}' && !char.IsWhiteSpace(json[i]))
+						i++;
+					string word = json.Substring(start, i - start);
+					long whole;
+					double number;
+					if (word == "true" || word == "false")
+						value = word == "true";
+					else if (word == "null")
+						value = null;
+					else if (long.TryParse(word, NumberStyles.Integer, CultureInfo.InvariantCulture, out whole))
+						value = whole;
+					else if (double.TryParse(word, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+						value = number;
+					else
+						throw new FormatException(error());
+				}
+				result[name] = value;
+				skip();
+				if (i < json.Length && json[i] == ',')
+				{
+					i++;
+					skip();
+				}
+			}
+			if (i >= json.Length)
+				throw new FormatException(error());
+			return result;
+		}
+
+		private static string WriteFlatJson(IDictionary<string, object> values)
+		{
+			StringBuilder json = new StringBuilder("{");
+			foreach (KeyValuePair<string, object> pair in values)
+			{
+				if (json.Length > 1)
+					json.Append(',');
+				json.Append(Quote(pair.Key)).Append(':');
+				if (pair.Value == null)
+					json.Append("null");
+				else if (pair.Value is bool)
+					json.Append((bool)pair.Value ? "true" : "false");
+				else if (pair.Value is string)
+					json.Append(Quote((string)pair.Value));
+				else
+					json.Append(Convert.ToString(pair.Value, CultureInfo.InvariantCulture));
+			}
+			return json.Append('}').ToString();
+		}
+
+		private static string Quote(string text)
+		{
+			return "\"" + text.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 		}
 
 		/// <summary>What a value type is kept as.</summary>
@@ -307,7 +422,8 @@ namespace CydeDor
 			TimeSpan,
 			Color,
 			Font,
-			OptionMap
+			OptionMap,
+			Dictionary
 		}
 
 		protected static ValueKind KindOf(SettingValueTypes type)
@@ -381,6 +497,10 @@ namespace CydeDor
 				case SettingValueTypes.ToolbarButtons:
 				case SettingValueTypes.ToolbarShowHideButtons:
 					return ValueKind.OptionMap;
+				case SettingValueTypes.ComboValuesEx:
+				case SettingValueTypes.ComboResource:
+				case SettingValueTypes.ComboWorkItem:
+					return ValueKind.Dictionary;
 			}
 			// The *_ID types are keys of lists (statuses, groups, views…).
 			if (type.ToString().EndsWith("_ID", StringComparison.Ordinal))
