@@ -22,7 +22,15 @@ namespace CydeDor
 
 		private static void DABoard_AfterLogin(object sender, EventArgs e)
 		{
-			LoadDatabaseSettings();
+			try
+			{
+				LoadDatabaseSettings();
+			}
+			catch (Exception ex)
+			{
+				// The login stands; the settings keep the values they had until the next login.
+				System.Diagnostics.Trace.WriteLine("Reading the user's settings failed: " + ex.Message);
+			}
 		}
 
 		private static void DABoard_BeforeLogout(object sender, EventArgs e)

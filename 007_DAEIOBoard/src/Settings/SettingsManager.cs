@@ -111,12 +111,32 @@ namespace CydeDor
 				SettingsManager.rootMachineRegistryKey = string.IsNullOrEmpty(rootMachineRegistryKey) ? null : rootMachineRegistryKey;
 				userSettings.Clear();
 				DefineAll();
+				if (!exitHooked)
+				{
+					// What is still unsaved when the program ends is stored then.
+					AppDomain.CurrentDomain.ProcessExit += (sender, e) => SaveAtExit();
+					exitHooked = true;
+				}
 				foreach (MapItem<SettingTypes, ISettingItem> item in userSettings)
 				{
 					SettingItemRegistry registryItem = item.Value as SettingItemRegistry;
 					if (registryItem != null)
 						registryItem.Load();
 				}
+			}
+		}
+
+		private static bool exitHooked;
+
+		private static void SaveAtExit()
+		{
+			try
+			{
+				SaveUserSettings();
+			}
+			catch (Exception ex)
+			{
+				System.Diagnostics.Trace.WriteLine("Saving the settings at exit failed: " + ex.Message);
 			}
 		}
 
@@ -166,6 +186,11 @@ namespace CydeDor
 				return;
 			string before = ValueOf(item);
 			item.UserSettingValueEx = value;
+			// The login settings are written at once, so they are there at the next start even
+			// when the program does not end normally.
+			ISettingItemRegistry registryItem = item as ISettingItemRegistry;
+			if (registryItem != null)
+				registryItem.Save(true);
 			if (before != ValueOf(item))
 				UserSettingValueChanged?.Invoke(null, new EventArgs<ISettingItem>(item));
 		}
