@@ -31,7 +31,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 		private const int ButtonWidth = 18;
 		private int lastFocusedRowHandle = GridControl.InvalidRowHandle;
 		private int suppressEvents;
-		private DataGridViewCell swappedCell;
+		private bool clickedCurrentCell;
+		private bool editing;
+		private object editStartValue;
 
 		/// <summary>
 		/// A view with no columns.
@@ -420,7 +422,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			{
 				if (grid.IsCurrentCellInEditMode)
 					grid.CancelEdit();
-				swappedCell = null;
 				if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns)
 					PopulateColumns(grid.DataSource);
 				BuildGridColumns();
@@ -678,14 +679,16 @@ namespace DevExpress.XtraGrid.Views.Grid
 				GridColumn column = ColumnAt(e.ColumnIndex);
 				MouseEventArgs mouse = new MouseEventArgs(e.Button, 1, e.X + grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).X, e.Y + grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).Y, 0);
 				RowCellClick?.Invoke(this, new RowCellClickEventArgs(mouse, e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
-				if (e.Button == MouseButtons.Left)
-					ClickEditorButton(e, column);
+				if (e.Button == MouseButtons.Left && !ClickEditorButton(e, column) && clickedCurrentCell && !grid.IsCurrentCellInEditMode && !grid.Columns[e.ColumnIndex].ReadOnly)
+					grid.BeginEdit(true);
 			}
-			if (e.Button == MouseButtons.Right && e.ColumnIndex >= -1)
-			{
-				Rectangle bounds = grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
-				ShowMenu(new Point(bounds.X + e.X, bounds.Y + e.Y));
-			}
+		}
+
+		internal void OnGridMouseDown(MouseEventArgs e)
+		{
+			DataGridView.HitTestInfo hit = Grid.HitTest(e.X, e.Y);
+			DataGridViewCell current = Grid.CurrentCell;
+			clickedCurrentCell = current != null && current.RowIndex == hit.RowIndex && current.ColumnIndex == hit.ColumnIndex;
 		}
 
 		internal void OnGridCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)
@@ -700,10 +703,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		internal void OnGridMouseUp(MouseEventArgs e)
 		{
-			if (e.Button != MouseButtons.Right)
-				return;
-			DataGridView.HitTestInfo hit = Grid.HitTest(e.X, e.Y);
-			if (hit.Type == DataGridViewHitTestType.None)
+			if (e.Button == MouseButtons.Right)
 				ShowMenu(e.Location);
 		}
 
@@ -818,7 +818,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 				AppearanceObject appearance = new AppearanceObject();
 				RowCellStyle(this, new RowCellStyleEventArgs(e.RowIndex, column, appearance));
 				if (appearance.Options.UseBackColor && appearance.BackColor.A == 255)
+				{
 					e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = appearance.BackColor;
+					e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
+				}
 				if (appearance.Options.UseForeColor && appearance.ForeColor.A == 255)
 					e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = appearance.ForeColor;
 				if (appearance.Options.UseFont)
@@ -907,7 +910,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return editor.GetType() == typeof(RepositoryItemButtonEdit) || editor is RepositoryItemHyperLinkEdit;
 		}
 
-		private void ClickEditorButton(DataGridViewCellMouseEventArgs e, GridColumn column)
+		/// <summary>
+		/// Presses the editor button under a click in a cell, or opens a link on Ctrl+click;
+		/// returns true when it pressed a button.
+		/// </summary>
+		private bool ClickEditorButton(DataGridViewCellMouseEventArgs e, GridColumn column)
 		{
 			RepositoryItem editor = GetCellEditor(e.RowIndex, column);
 			Rectangle bounds = Grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
@@ -922,11 +929,12 @@ namespace DevExpress.XtraGrid.Views.Grid
 						Grid.EndEdit();
 					buttons.PerformClick(Grid, visible[index]);
 					Grid.InvalidateRow(e.RowIndex);
-					return;
+					return true;
 				}
 				if (editor is RepositoryItemHyperLinkEdit link && e.Clicks == 1 && (Control.ModifierKeys & Keys.Control) != 0)
 					link.RaiseOpenLink(Grid, GetRowCellValue(e.RowIndex, column));
 			}
+			return false;
 		}
 
 		#endregion
@@ -937,8 +945,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 		{
 			GridControl grid = Grid;
 			DataGridViewCell cell = grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
-			if (cell == swappedCell)
-				return;
 			CancelEventArgs showing = new CancelEventArgs();
 			ShowingEditor?.Invoke(this, showing);
 			if (showing.Cancel)
@@ -948,45 +954,96 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 			GridColumn column = ColumnAt(e.ColumnIndex);
 			RepositoryItem editor = GetCellEditor(e.RowIndex, column);
-			if (editor == null)
-				return;
-			if (editor.ReadOnly)
+			if (editor != null)
 			{
 				e.Cancel = true;
-				return;
+				if (!editor.ReadOnly)
+					grid.BeginInvoke(new Action(() => EditInPopup(e.RowIndex, column, editor, cell)));
+				if (!(editor is RepositoryItemCheckEdit && cell is DataGridViewCheckBoxCell) && !IsTextEditor(editor))
+					return;
+				e.Cancel = editor.ReadOnly;
 			}
-			int row = e.RowIndex;
+			editing = !e.Cancel;
+			editStartValue = cell.Value;
+		}
+
+		/// <summary>
+		/// Whether the editor types text in the cell itself.
+		/// </summary>
+		private static bool IsTextEditor(RepositoryItem editor)
+		{
+			return editor.GetType() == typeof(RepositoryItemTextEdit) || editor is RepositoryItemSpinEdit || editor is RepositoryItemTimeEdit
+				|| editor is RepositoryItemMemoEdit || editor is RepositoryItemDateEdit || editor is RepositoryItemHyperLinkEdit
+				|| (editor.GetType() == typeof(RepositoryItemButtonEdit) && ((RepositoryItemButtonEdit)editor).TextEditStyle == TextEditStyles.Standard);
+		}
+
+		/// <summary>
+		/// Edits a cell whose editor is not typed in: a list, check box or popup editor.
+		/// </summary>
+		private void EditInPopup(int row, GridColumn column, RepositoryItem editor, DataGridViewCell cell)
+		{
+			if (Grid == null || row >= Grid.Rows.Count)
+				return;
 			switch (editor)
 			{
 				case RepositoryItemPopupContainerEdit popup:
-					e.Cancel = true;
-					if (popup.PopupControl != null && popup.RaiseQueryPopUp(grid))
+					if (popup.PopupControl != null && popup.RaiseQueryPopUp(Grid))
 						ShowPopupContainer(row, column, popup);
 					return;
 				case RepositoryItemCheckedComboBoxEdit checkedCombo:
-					e.Cancel = true;
-					if (checkedCombo.RaiseQueryPopUp(grid))
+					if (checkedCombo.RaiseQueryPopUp(Grid))
 						ShowCheckedList(row, column, checkedCombo);
-					return;
-				case RepositoryItemButtonEdit buttons when IsButtonEditor(buttons) && buttons.TextEditStyle == TextEditStyles.HideTextEditor:
-					e.Cancel = true;
 					return;
 				case RepositoryItemCheckEdit _:
 					if (!(cell is DataGridViewCheckBoxCell))
 					{
-						e.Cancel = true;
-						EditInCell(row, e.ColumnIndex, new DataGridViewCheckBoxCell { TrueValue = true, FalseValue = false, ValueType = typeof(object) });
+						object current = GetRowCellValue(row, column);
+						bool value = current is bool b ? b : string.Equals(Convert.ToString(current), "true", StringComparison.OrdinalIgnoreCase);
+						SetRowCellValue(row, column, !value);
+						editor.RaiseEditValueChanged(Grid);
 					}
 					return;
 			}
 			IList items = ListItems(editor);
-			if (items != null && !(cell is DataGridViewComboBoxCell))
+			if (items != null && (!(editor is RepositoryItemPopupBase popupBase) || popupBase.RaiseQueryPopUp(Grid)))
+				ShowChoiceList(row, column, editor, items);
+		}
+
+		private void ShowChoiceList(int row, GridColumn column, RepositoryItem editor, IList items)
+		{
+			object item = GetRow(row);
+			object current = GetRowCellValue(row, column);
+			ListBox list = new ListBox { BorderStyle = BorderStyle.None, IntegralHeight = false, DisplayMember = "Text", Font = Grid.Font };
+			foreach (object choice in items)
+				list.Items.Add(choice);
+			list.SelectedIndex = items.Cast<ListChoice>().ToList().FindIndex(c => Equals(c.Value, current) || Convert.ToString(c.Value) == Convert.ToString(current));
+			DataGridViewColumn gridColumn = FindGridColumn(column);
+			list.Size = new Size(Math.Max(120, gridColumn?.Width ?? 120), Math.Min(300, Math.Max(1, items.Count) * list.ItemHeight + 6));
+			bool chosen = false;
+			Action choose = () =>
 			{
-				e.Cancel = true;
-				DataGridViewComboBoxCell combo = new DataGridViewComboBoxCell { ValueMember = "Value", DisplayMember = "Text", ValueType = typeof(object), FlatStyle = FlatStyle.Flat };
-				combo.DataSource = items;
-				EditInCell(row, e.ColumnIndex, combo);
-			}
+				chosen = list.SelectedItem != null;
+				(list.Parent as ToolStripDropDown ?? list.Parent?.Parent as ToolStripDropDown)?.Close();
+			};
+			list.Click += (s, e) => choose();
+			list.KeyDown += (s, e) =>
+			{
+				if (e.KeyCode == Keys.Enter)
+					choose();
+			};
+			ShowDropDown(row, column, list, () =>
+			{
+				int handle = FindRowHandle(item);
+				if (!chosen || handle < 0)
+					return;
+				object value = ((ListChoice)list.SelectedItem).Value;
+				if (!Equals(value, GetRowCellValue(handle, column)))
+				{
+					SetRowCellValue(handle, column, value);
+					editor.RaiseEditValueChanged(Grid);
+				}
+			});
+			list.Focus();
 		}
 
 		/// <summary>
@@ -1032,56 +1089,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 			public string Text { get; }
 		}
 
-		/// <summary>
-		/// Puts <paramref name="cell"/> in place of the cell being edited and edits it.
-		/// </summary>
-		private void EditInCell(int row, int columnIndex, DataGridViewCell cell)
-		{
-			GridControl grid = Grid;
-			grid.BeginInvoke(new Action(() =>
-			{
-				if (Grid == null || row >= grid.Rows.Count || columnIndex >= grid.Columns.Count)
-					return;
-				object value = grid.Rows[row].Cells[columnIndex].Value;
-				suppressEvents++;
-				try
-				{
-					swappedCell = cell;
-					grid.Rows[row].Cells[columnIndex] = cell;
-					if (grid.Columns[columnIndex].DataPropertyName.Length == 0 || grid.Rows[row].DataBoundItem == null)
-						cell.Value = value;
-					grid.CurrentCell = cell;
-				}
-				finally
-				{
-					suppressEvents--;
-				}
-				grid.BeginEdit(true);
-				if (grid.EditingControl is ComboBox box)
-					box.DroppedDown = true;
-			}));
-		}
-
 		internal void OnGridCellEndEdit(DataGridViewCellEventArgs e)
 		{
-			GridControl grid = Grid;
-			DataGridViewCell cell = grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
-			if (cell != swappedCell || swappedCell == null)
-				return;
-			swappedCell = null;
-			grid.BeginInvoke(new Action(() =>
-			{
-				if (e.RowIndex < grid.Rows.Count && e.ColumnIndex < grid.Columns.Count && grid.Rows[e.RowIndex].Cells[e.ColumnIndex] == cell)
-				{
-					suppressEvents++;
-					object value = cell.Value;
-					DataGridViewCell text = new DataGridViewTextBoxCell();
-					grid.Rows[e.RowIndex].Cells[e.ColumnIndex] = text;
-					if (grid.Rows[e.RowIndex].DataBoundItem == null)
-						text.Value = value;
-					suppressEvents--;
-				}
-			}));
+			editing = false;
 		}
 
 		internal void OnGridCurrentCellDirtyStateChanged()
@@ -1100,7 +1110,11 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (suppressEvents > 0 || e.RowIndex < 0 || e.ColumnIndex < 0)
 				return;
 			GridColumn column = ColumnAt(e.ColumnIndex);
-			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
+			object value = GetRowCellValue(e.RowIndex, column);
+			if (editing && Equals(Convert.ToString(value), Convert.ToString(editStartValue)))
+				return;
+			editStartValue = value;
+			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, value));
 		}
 
 		private void ShowDropDown(int row, GridColumn column, Control content, Action closed)
@@ -1123,6 +1137,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 					parent.Controls.Add(content);
 					content.Visible = wasVisible;
 				}
+				grid.Invalidate();
 				grid.BeginInvoke(new Action(dropDown.Dispose));
 			};
 			dropDown.Show(grid, new Point(bounds.Left, bounds.Bottom));
@@ -1148,7 +1163,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 			string separator = editor.SeparatorChar.ToString();
 			HashSet<string> checkedValues = new HashSet<string>(Convert.ToString(GetRowCellValue(row, column))
 				.Split(editor.SeparatorChar).Select(s => s.Trim()).Where(s => s.Length > 0));
-			CheckedListBox list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false };
+			CheckedListBox list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false, Font = Grid.Font };
 			foreach (CheckedListBoxItem choice in editor.Items)
 				list.Items.Add(choice, checkedValues.Contains(Convert.ToString(choice.Value)));
 			list.ItemCheck += (s, e) =>
