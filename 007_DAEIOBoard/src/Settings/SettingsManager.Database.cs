@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using CydeDor.DataAccess;
 using GlobalLibrary;
 using HelperLibrary;
 
@@ -12,12 +13,20 @@ namespace CydeDor
 		{
 			board.AfterLogin += DABoard_AfterLogin;
 			board.BeforeLogout += DABoard_BeforeLogout;
+			DACompanyUserSettings.CurrentObject.DataChanged += DACompanyUserSettings_DataChanged;
 		}
 
 		private static void Detach(DABoard board)
 		{
 			board.AfterLogin -= DABoard_AfterLogin;
 			board.BeforeLogout -= DABoard_BeforeLogout;
+			DACompanyUserSettings.CurrentObject.DataChanged -= DACompanyUserSettings_DataChanged;
+		}
+
+		/// <summary>The organisation's settings changed on the server: read the values and locks again.</summary>
+		private static void DACompanyUserSettings_DataChanged(Type type)
+		{
+			DABoard_AfterLogin(null, EventArgs.Empty);
 		}
 
 		private static void DABoard_AfterLogin(object sender, EventArgs e)
