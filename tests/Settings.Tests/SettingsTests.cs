@@ -106,6 +106,7 @@ namespace Settings.Tests
 			yield return new object[] { SettingValueTypes.TimeHMins, TimeSpan.FromMinutes(30) };
 			yield return new object[] { SettingValueTypes.Color, Color.FromArgb(255, 10, 20, 30) };
 			yield return new object[] { SettingValueTypes.ColorRGB, Color.FromArgb(10, 20, 30) };
+			yield return new object[] { SettingValueTypes.FontFamily, new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold) };
 			yield return new object[] { SettingValueTypes.CustomOptions, options };
 			yield return new object[] { SettingValueTypes.ComboValuesEx, new Dictionary<string, object> { { "12", true }, { "a \"b\"", "x" } } };
 			yield return new object[] { SettingValueTypes.String, "a;b=c" };
@@ -119,6 +120,8 @@ namespace Settings.Tests
 			object back = item.ConvertToValueType(item.ConvertValueToString(value));
 			if (value is MapArrayList<int, bool>)
 				Assert.Equal(Pairs((MapArrayList<int, bool>)value), Pairs((MapArrayList<int, bool>)back));
+			else if (value is Font)
+				Assert.Equal(((Font)value).Name + ((Font)value).SizeInPoints + ((Font)value).Style, ((Font)back).Name + ((Font)back).SizeInPoints + ((Font)back).Style);
 			else if (value is Color)
 				Assert.Equal(((Color)value).ToArgb(), ((Color)back).ToArgb());
 			else

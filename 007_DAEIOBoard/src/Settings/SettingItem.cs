@@ -206,7 +206,11 @@ namespace CydeDor
 				case ValueKind.DateTime:
 					if (empty)
 						return null;
-					return DateTime.ParseExact(value.Trim(), new[] { DateTimeFormat, "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss" }, invariant, DateTimeStyles.None);
+					DateTime date;
+					if (DateTime.TryParseExact(value.Trim(), new[] { DateTimeFormat, "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss" }, invariant, DateTimeStyles.None, out date))
+						return date;
+					// A date typed into an editor is read in the user's own format.
+					return DateTime.Parse(value.Trim(), CultureInfo.CurrentCulture);
 				case ValueKind.TimeOfDay:
 					if (empty)
 						return null;

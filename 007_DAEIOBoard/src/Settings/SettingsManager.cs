@@ -318,8 +318,17 @@ namespace CydeDor
 				value = item.DefaultValueEx;
 			}
 			Type target = Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T);
-			if (value == null || (target != typeof(T) && string.IsNullOrEmpty(ValueOf(item))))
+			if (target != typeof(T) && string.IsNullOrEmpty(ValueOf(item)))
 				return default(T);
+			if (value == null)
+			{
+				// Text the callers split or measure is never null; a date not yet chosen is today.
+				if (typeof(T) == typeof(string))
+					return (T)(object)string.Empty;
+				if (typeof(T) == typeof(DateTime))
+					return (T)(object)DateTime.Today;
+				return default(T);
+			}
 			if (target.IsEnum)
 				return (T)Enum.ToObject(target, Convert.ToInt64(value));
 			if (target.IsInstanceOfType(value))
