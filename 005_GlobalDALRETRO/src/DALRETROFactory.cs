@@ -394,6 +394,23 @@ namespace GlobalDALRETRO
 		}
 
 		/// <summary>
+		/// The service's authorization page; after the sign-in it sends the browser to the
+		/// redirect address with the authorization code in the query string.
+		/// </summary>
+		public static string GetAuthorizationURL(string developerKey, string redirectURL)
+		{
+			return string.Format("{0}/oauth/authorize?client_id={1}&redirect_uri={2}", API_AUTH_BASE_URL, developerKey, Uri.EscapeDataString(redirectURL));
+		}
+
+		/// <summary>
+		/// Address the authorization page sends the browser to when the sign-in is done.
+		/// </summary>
+		public static string GetAuthorizationRedirectURL()
+		{
+			return API_AUTH_BASE_URL + "/oauth/authorized";
+		}
+
+		/// <summary>
 		/// Activate GoToMeeting Api
 		/// </summary>
 		/// <param name="responseKey">Authorization key which we received by the call 1</param>

@@ -106,6 +106,10 @@ namespace MeetingService
 				tokens.Add(token);
 				Write(response, 200, JsonConvert.SerializeObject(new { access_token = token, expires_in = 3600 }));
 			}
+			else if (path == "/oauth/authorized")
+			{
+				Write(response, 200, "<html><body>Signed in; the activation goes on in the board.</body></html>");
+			}
 			else if (path.StartsWith("/join/"))
 			{
 				Write(response, 200, "<html><body>Meeting " + path.Substring(6) + "</body></html>");

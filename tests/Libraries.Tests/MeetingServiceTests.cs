@@ -3,9 +3,10 @@ using HelperLibrary;
 using MeetingService;
 using Microsoft.Win32;
 using System;
-using System.Configuration;
 using System.Linq;
+using System.ComponentModel;
 using System.Text.RegularExpressions;
+using System.Windows.Forms;
 using Xunit;
 
 namespace Libraries.Tests
@@ -21,7 +22,8 @@ namespace Libraries.Tests
 
 		public MeetingServiceTests()
 		{
-			server = new MeetingServer(ConfigurationManager.AppSettings["DALRETROServiceAddress"], new[] { DeveloperKey });
+			// The address App.config gives DALRETROFactory (DALRETROServiceAddress).
+			server = new MeetingServer("http://localhost:18085", new[] { DeveloperKey });
 			server.Start();
 		}
 
@@ -82,5 +84,80 @@ namespace Libraries.Tests
 			Assert.Contains("not activated", Assert.Throws<PException>(() => DALRETROFactory.GetAllMeetings(null)).Message);
 			Assert.Throws<PException>(() => DALRETROFactory.CreateMeeting("token", "x", DateTime.Now, DateTime.Now, false, DALRETROAudioModes.Free, null, "61", DALRETROMeetingTypes.None));
 		}
-	}
+	
+		/// <summary>
+		/// The start form as the program's window uses it: errors of the last step are kept, not thrown.
+		/// </summary>
+		private class StartMeetingFormUnderTest : StartMeetingForm
+		{
+			public Exception Error;
+
+			public StartMeetingFormUnderTest(StartMeetingEventHandler callback, string authenticationKey) : base(callback, authenticationKey) { }
+
+			public void ClickStart()
+			{
+				btnStart.PerformClick();
+			}
+
+			public bool Ready
+			{
+				get { return btnStart.Enabled; }
+			}
+
+			protected override void bwStartMeeting_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
+			{
+				try
+				{
+					base.bwStartMeeting_RunWorkerCompleted(sender, e);
+				}
+				catch (Exception ex)
+				{
+					Error = ex;
+				}
+			}
+		}
+
+		private static void Pump(Func<bool> done)
+		{
+			DateTime until = DateTime.Now.AddSeconds(20);
+			while (!done() && DateTime.Now < until)
+			{
+				Application.DoEvents();
+				System.Threading.Thread.Sleep(10);
+			}
+			Assert.True(done());
+		}
+
+		[Fact]
+		public void ActivationFormGetsTheServiceToken()
+		{
+			using (DALRETROActivationForm form = new DALRETROActivationForm(DeveloperKey))
+			{
+				form.Show();
+				Pump(() => !form.Visible);
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+				Assert.False(string.IsNullOrEmpty(form.AuthenticationKey));
+			}
+		}
+
+		[Fact]
+		public void StartMeetingFormCreatesTheMeetingThenStartsTheClient()
+		{
+			InstallClient();
+			string token = Activate();
+			DALRETROMeetingResponse started = null;
+			using (StartMeetingFormUnderTest form = new StartMeetingFormUnderTest(m => started = m, token))
+			{
+				form.Show();
+				Pump(() => form.Ready);
+				form.ClickStart();
+				Pump(() => form.Error != null || !form.Visible);
+				Assert.NotNull(started);
+				Assert.Equal(started.MeetingID, DALRETROFactory.GetMeetingIDFromJoinURL(started.JoinURL));
+				Assert.Equal(DALRETROMeetingStatusModes.Active, DALRETROFactory.GetCurrentMeeting(token).Status);
+				// The local client is only a registry entry here, so starting it fails.
+				Assert.IsType<System.ComponentModel.Win32Exception>(form.Error);
+			}
+		}
+}
 }
