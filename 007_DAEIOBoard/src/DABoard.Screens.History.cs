@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
+using System.Threading;
 using GlobalLibrary;
 using HelperLibrary;
 
@@ -55,6 +56,81 @@ namespace CydeDor
 				report[1],
 				this.Run(Global.DBGetStatusHistoryColumnValues, "ContactSys", contactSys, "StartDate", startDate, "EndDate", endDate)
 			};
+		}
+
+		/// <summary>
+		/// A contact's status changes, newest first: page <paramref name="pageNumber"/> of
+		/// <paramref name="pageSize"/> changes, from <paramref name="startDate"/> when given.
+		/// </summary>
+		public DataSet GetStatusHistory(int contactSys, DateTime? startDate, int pageNumber, int pageSize)
+		{
+			return this.Run(Global.DBGetStatusHistory, "ContactSys", contactSys, "StartDate", startDate, "PageNumber", pageNumber, "PageSize", pageSize);
+		}
+
+		/// <summary>
+		/// A contact's newest status change, with PhoneStatus telling whether the phone set it.
+		/// </summary>
+		public DataSet GetTopStatusHistory(int contactSys)
+		{
+			return this.Run(Global.DBGetTopStatus, "ContactSys", contactSys);
+		}
+
+		/// <summary>
+		/// Adds a future status (no FutureStatusSys) or changes one; the result holds its
+		/// FutureStatusSys. A returning time (EBTime) is sent as a time of day.
+		/// </summary>
+		public DataSet SetFutureStatus(IList items)
+		{
+			ArrayList<Item> list = new ArrayList<Item>();
+			foreach (Item item in items)
+			{
+				EBTime time = item.Tag as EBTime;
+				list.Add(time == null ? item : new Item(item.Value, time.TimeOfDay));
+			}
+			return this.Run(Global.DBSetFutureStatus, list);
+		}
+
+		/// <summary>
+		/// A contact's future statuses that end after <paramref name="startDate"/> and start
+		/// before <paramref name="endDate"/> (null for no limit), of Outlook entries matching the
+		/// LIKE pattern when given.
+		/// </summary>
+		public DataSet GetFutureStatuses(int contactSys, DateTime? startDate, DateTime? endDate, string outlookEntryID)
+		{
+			return this.Run(Global.DBGetFutureStatuses, "ContactSys", contactSys, "StartDate", startDate, "EndDate", endDate, "OutlookEntryID", outlookEntryID);
+		}
+
+		/// <summary>
+		/// Deletes a future status (UserSys, FutureStatusSys) with its column values.
+		/// </summary>
+		public void RemoveFutureStatus(IList items)
+		{
+			this.Run(Global.DBFutureStatusRemove, items);
+		}
+
+		/// <summary>
+		/// Writes an Outlook synchronisation in the background: each parameter list of
+		/// <paramref name="futureStatuses"/> is set, each key of <paramref name="removedFutureStatusSys"/>
+		/// and each Outlook entry of <paramref name="removedOutlookEntryIDs"/> is removed.
+		/// </summary>
+		public void SyncFutureStatusAsync(IList futureStatuses, IList removedFutureStatusSys, IList removedOutlookEntryIDs)
+		{
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				try
+				{
+					foreach (IList items in futureStatuses)
+						this.SetFutureStatus(items);
+					foreach (object futureStatusSys in removedFutureStatusSys)
+						this.Run(Global.DBFutureStatusRemove, "UserSys", this.CurrentUser.UserSys, "FutureStatusSys", futureStatusSys);
+					foreach (object outlookEntryID in removedOutlookEntryIDs)
+						this.Run(Global.DBFutureStatusRemove, "UserSys", this.CurrentUser.UserSys, "FutureStatusSys", null, "OutlookEntryID", outlookEntryID);
+				}
+				catch (Exception ex)
+				{
+					System.Diagnostics.Trace.WriteLine(ExceptionEx.ToStringRecursive(ex));
+				}
+			});
 		}
 
 		/// <summary>
@@ -122,6 +198,16 @@ namespace CydeDor
 		public void InsertUpdateCalendarDetails(int calendarHeaderSys, IList contactSys)
 		{
 			this.Run(Global.DBInsertUpdateCalendarDetails, "CalendarHeaderSys", calendarHeaderSys, "ContactSysList", List2String(contactSys, ","));
+		}
+
+		/// <summary>
+		/// Adds or changes (Action 2) or deletes (Action 3) a calendar event with its people
+		/// (ContactSysString), resources (ResourceSysString) and recurrence; an event that adds a
+		/// future status gives it to the people on it.
+		/// </summary>
+		public void InsertUpdateEvents(IList items)
+		{
+			this.Run(Global.DBInsertUpdateEvents, items);
 		}
 
 		#endregion

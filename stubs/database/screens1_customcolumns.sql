@@ -135,6 +135,14 @@ CREATE TABLE IF NOT EXISTS LocationTag (
 
 DELIMITER //
 
+-- A list of whole numbers separated by commas or semicolons as a JSON array, for JSON_TABLE:
+-- ";5; 6," gives "[5,6]".
+DROP FUNCTION IF EXISTS eb_ListToJson //
+CREATE FUNCTION eb_ListToJson(List TEXT) RETURNS TEXT DETERMINISTIC
+BEGIN
+	RETURN CONCAT('[', TRIM(BOTH ',' FROM REGEXP_REPLACE(REGEXP_REPLACE(IFNULL(List, ''), '[^0-9-]+', ','), ',+', ',')), ']');
+END //
+
 DROP PROCEDURE IF EXISTS eb_GetColumnCategories //
 CREATE PROCEDURE eb_GetColumnCategories(IN OrganizationSys INT)
 BEGIN

@@ -253,7 +253,7 @@ BEGIN
 	DELETE d FROM CalendarDetail d WHERE d.CalendarHeaderSys = CalendarHeaderSys;
 	INSERT IGNORE INTO CalendarDetail (CalendarHeaderSys, ContactSys)
 	SELECT CalendarHeaderSys, jt.ContactSys
-	FROM JSON_TABLE(CONCAT('[', IFNULL(ContactSysList, ''), ']'), '$[*]' COLUMNS (ContactSys INT PATH '$')) jt;
+	FROM JSON_TABLE(eb_ListToJson(ContactSysList), '$[*]' COLUMNS (ContactSys INT PATH '$')) jt;
 END //
 
 DROP PROCEDURE IF EXISTS eb_GetCallHistoryByCount //
@@ -309,7 +309,7 @@ BEGIN
 	DROP TEMPORARY TABLE IF EXISTS tmpCalls;
 	CREATE TEMPORARY TABLE tmpCalls (Sys INT PRIMARY KEY);
 	IF CallHistorySysList IS NOT NULL THEN
-		INSERT IGNORE INTO tmpCalls SELECT jt.Sys FROM JSON_TABLE(CONCAT('[', CallHistorySysList, ']'), '$[*]' COLUMNS (Sys INT PATH '$')) jt;
+		INSERT IGNORE INTO tmpCalls SELECT jt.Sys FROM JSON_TABLE(eb_ListToJson(CallHistorySysList), '$[*]' COLUMNS (Sys INT PATH '$')) jt;
 	ELSE
 		INSERT INTO tmpCalls SELECT h.CallHistorySys FROM CallHistory h
 		WHERE (ContactSys IS NULL OR h.ContactSys = ContactSys)

@@ -339,3 +339,177 @@ BEGIN
 END //
 
 DELIMITER ;
+
+-- People lists in the columns of eb_GetUserStatuses that UserInfo reads.
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS eb_GetCalendarDetails //
+CREATE PROCEDURE eb_GetCalendarDetails(IN CalendarHeaderSys INT)
+BEGIN
+	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName, c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName,
+		ol.LocationName, c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell, c.Pager, c.Fax,
+		c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, c.HomePhone, c.HomeFax, c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible,
+		u.UserName, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS FullName
+	FROM CalendarDetail d JOIN Contact c ON c.ContactSys = d.ContactSys
+		JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
+		LEFT JOIN Users u ON u.ContactSys = c.ContactSys
+		LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
+	WHERE d.CalendarHeaderSys = CalendarHeaderSys AND c.CurrentValue = 1
+	ORDER BY c.LastName, c.FirstName;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetUserList //
+CREATE PROCEDURE eb_GetUserList(IN OrgSys INT, IN UserTypeSys INT)
+BEGIN
+	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName, c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName,
+		ol.LocationName, c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell, c.Pager, c.Fax,
+		c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, c.HomePhone, c.HomeFax, c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible,
+		u.UserName, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS FullName
+	FROM Contact c
+		JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
+		LEFT JOIN Users u ON u.ContactSys = c.ContactSys
+		LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
+	WHERE c.OrganizationSys = OrgSys AND c.CurrentValue = 1 AND u.UserSys IS NOT NULL AND (UserTypeSys IS NULL OR c.UserTypeSys = UserTypeSys)
+	ORDER BY c.LastName, c.FirstName;
+END //
+
+DROP PROCEDURE IF EXISTS eb_SearchUsers //
+CREATE PROCEDURE eb_SearchUsers(IN ContactSys INT, IN OrganizationSys INT, IN UserName VARCHAR(100))
+BEGIN
+	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName, c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName,
+		ol.LocationName, c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell, c.Pager, c.Fax,
+		c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, c.HomePhone, c.HomeFax, c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible,
+		u.UserName, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS FullName
+	FROM Contact c
+		JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
+		LEFT JOIN Users u ON u.ContactSys = c.ContactSys
+		LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
+	WHERE (ContactSys IS NULL OR c.ContactSys = ContactSys) AND (OrganizationSys IS NULL OR c.OrganizationSys = OrganizationSys)
+		AND (UserName IS NULL OR u.UserName LIKE UserName)
+	ORDER BY c.LastName, c.FirstName;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetCustomerRepresentatives //
+CREATE PROCEDURE eb_GetCustomerRepresentatives(IN OrganizationSys INT, IN CustomerName VARCHAR(200), IN ContactName VARCHAR(200), IN Ext VARCHAR(20))
+BEGIN
+	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName, c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName,
+		ol.LocationName, c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell, c.Pager, c.Fax,
+		c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, c.HomePhone, c.HomeFax, c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible,
+		u.UserName, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS FullName, a.AccountSys, a.AccountName
+	FROM AccountContact ac JOIN Account a ON a.AccountSys = ac.AccountSys JOIN Contact c ON c.ContactSys = ac.ContactSys
+		JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
+		LEFT JOIN Users u ON u.ContactSys = c.ContactSys
+		LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
+	WHERE a.OrganizationSys = OrganizationSys AND a.CurrentValue = 1 AND c.CurrentValue = 1
+		AND (CustomerName IS NULL OR a.AccountName LIKE CONCAT('%', CustomerName, '%'))
+		AND (ContactName IS NULL OR CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, '')) LIKE CONCAT('%', ContactName, '%'))
+		AND (Ext IS NULL OR c.Ext LIKE CONCAT(Ext, '%'))
+	ORDER BY a.AccountName, c.LastName, c.FirstName;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetContactsLastTimeCard //
+CREATE PROCEDURE eb_GetContactsLastTimeCard(IN OrganizationSys INT, IN StrContactSys TEXT)
+BEGIN
+	SELECT c.ContactSys, CONCAT(IFNULL(c.LastName, ''), ', ', IFNULL(c.FirstName, '')) AS OrderedFirstLastName,
+		t.TimeCardSys, t.StartDate, t.EndDate, t.DateCreated, TRIM(CONCAT(IFNULL(bc.FirstName, ''), ' ', IFNULL(bc.LastName, ''))) AS CreatedByName
+	FROM Contact c
+		LEFT JOIN TimeCard t ON t.TimeCardSys = (SELECT t2.TimeCardSys FROM TimeCard t2 WHERE t2.ContactSys = c.ContactSys AND t2.CurrentValue = 1
+			ORDER BY t2.EndDate DESC, t2.TimeCardSys DESC LIMIT 1)
+		LEFT JOIN Users bu ON bu.UserSys = t.CreatedByUserSys
+		LEFT JOIN Contact bc ON bc.ContactSys = bu.ContactSys
+	WHERE c.OrganizationSys = OrganizationSys AND FIND_IN_SET(c.ContactSys, REPLACE(IFNULL(StrContactSys, ''), ' ', '')) > 0
+	ORDER BY c.LastName, c.FirstName;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetTimeCards //
+CREATE PROCEDURE eb_GetTimeCards(IN OrganizationSys INT, IN ContactSys INT, IN TimeCardSys INT, IN StartDate DATETIME, IN EndDate DATETIME,
+	IN MaxRecord INT)
+BEGIN
+	SELECT t.TimeCardSys, t.ContactSys, t.StartDate, t.EndDate, t.DateCreated,
+		TRIM(CONCAT(IFNULL(bc.FirstName, ''), ' ', IFNULL(bc.LastName, ''))) AS CreatedByName
+	FROM TimeCard t
+		LEFT JOIN Users bu ON bu.UserSys = t.CreatedByUserSys
+		LEFT JOIN Contact bc ON bc.ContactSys = bu.ContactSys
+	WHERE t.OrganizationSys = OrganizationSys AND t.CurrentValue = 1 AND (ContactSys IS NULL OR t.ContactSys = ContactSys)
+		AND (TimeCardSys IS NULL OR TimeCardSys <= 0 OR t.TimeCardSys = TimeCardSys)
+		AND (StartDate IS NULL OR t.EndDate >= StartDate) AND (EndDate IS NULL OR t.StartDate <= EndDate)
+	ORDER BY t.EndDate DESC, t.TimeCardSys DESC
+	LIMIT 1000000;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetTimeCardDetails //
+CREATE PROCEDURE eb_GetTimeCardDetails(IN TimeCardSys TEXT, IN UseOldReturn INT, IN ExportAll INT)
+BEGIN
+	SELECT d.TimeCardDetailSys, d.TimeCardSys, t.ContactSys, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS EmployeeName,
+		c.FirstName, c.LastName, CONCAT(IFNULL(c.LastName, ''), ', ', IFNULL(c.FirstName, '')) AS OrderedFirstLastName, t.StartDate, t.EndDate,
+		d.WorkDate, d.PayrollTypeSys, p.PayrollType, IFNULL(tp.PayrollTypeAlias, p.PayrollType) AS PayrollTypeAlias, d.PaidTime,
+		d.TimecardDetailType, d.TimecardDetailValue
+	FROM TimeCardDetail d JOIN TimeCard t ON t.TimeCardSys = d.TimeCardSys JOIN Contact c ON c.ContactSys = t.ContactSys
+		JOIN PayrollType p ON p.PayrollTypeSys = d.PayrollTypeSys
+		LEFT JOIN TimeCardTemplate tt ON tt.OrganizationSys = t.OrganizationSys AND tt.CurrentValue = 1
+		LEFT JOIN TemplatePayrollType tp ON tp.TimeCardTemplateSys = tt.TimeCardTemplateSys AND tp.PayrollTypeSys = d.PayrollTypeSys
+	WHERE FIND_IN_SET(d.TimeCardSys, REPLACE(IFNULL(TimeCardSys, ''), ' ', '')) > 0 AND (IFNULL(ExportAll, 1) = 1 OR d.TimecardDetailType <> 0)
+	GROUP BY d.TimeCardDetailSys
+	ORDER BY c.LastName, c.FirstName, d.TimeCardSys, d.WorkDate, d.PayrollTypeSys;
+END //
+
+DROP PROCEDURE IF EXISTS eb_InsertCallHistory //
+CREATE PROCEDURE eb_InsertCallHistory(IN CallHistorySys INT, IN ContactSys INT, IN IsInternal BOOLEAN, IN PhoneNumber VARCHAR(100),
+	IN PhoneName VARCHAR(200), IN IsInbound BOOLEAN, IN IsActive BOOLEAN, IN CalledName VARCHAR(200), IN CalledNumber VARCHAR(100), IN CallId INT,
+	IN CallState INT, IN CallOrigin INT, IN CallReason INT, IN IsServerMode BOOLEAN, IN CurrentValue BOOLEAN, IN LogStatusType INT, IN Comment TEXT)
+BEGIN
+	-- Without a key the call starts (with the user's status then); with the key of its start it
+	-- ends (with the user's status at the end).
+	DECLARE vSys INT DEFAULT CallHistorySys;
+	DECLARE vStatus VARCHAR(100);
+	DECLARE vColor INT;
+	SELECT s.Status, s.ColorCode INTO vStatus, vColor FROM CurrentStatus cs JOIN Status s ON s.StatusSys = cs.StatusSys WHERE cs.ContactSys = ContactSys;
+	IF vSys IS NULL OR vSys <= 0 THEN
+		INSERT INTO CallHistory (ContactSys, CallId, DateTimeStamp, CallStartDateTimeStamp, PhoneNumber, PhoneName, CalledNumber, CalledName,
+			CallStartStatus, CallStartStatusColorCode, IsInbound, IsInternal, IsServerMode, IsActive, LogStatusType, CallState, CallOrigin, CallReason,
+			Details, CurrentValue)
+		VALUES (ContactSys, CallId, NOW(), CASE WHEN IsActive THEN NOW() END, PhoneNumber, PhoneName, CalledNumber, CalledName, vStatus, vColor,
+			IFNULL(IsInbound, 0), IFNULL(IsInternal, 0), IFNULL(IsServerMode, 0), IFNULL(IsActive, 0), LogStatusType, CallState, CallOrigin, CallReason,
+			Comment, IFNULL(CurrentValue, 1));
+		SET vSys = LAST_INSERT_ID();
+	ELSE
+		UPDATE CallHistory h
+		SET h.CallStartDateTimeStamp = IFNULL(h.CallStartDateTimeStamp, CASE WHEN IsActive THEN NOW() END),
+			h.CallEndDateTimeStamp = CASE WHEN IsActive THEN h.CallEndDateTimeStamp ELSE NOW() END,
+			h.CallEndStatus = vStatus, h.CallEndStatusColorCode = vColor, h.IsActive = IFNULL(IsActive, 0), h.CallState = CallState,
+			h.CallReason = CallReason, h.LogStatusType = IFNULL(LogStatusType, h.LogStatusType), h.Details = IFNULL(Comment, h.Details)
+		WHERE h.CallHistorySys = vSys AND h.ContactSys = ContactSys;
+	END IF;
+	SELECT h.CallHistorySys FROM CallHistory h WHERE h.CallHistorySys = vSys;
+END //
+
+DELIMITER ;
+
+DELIMITER //
+
+DROP PROCEDURE IF EXISTS eb_GetStatusHistory //
+CREATE PROCEDURE eb_GetStatusHistory(IN ContactSys INT, IN StartDate DATETIME, IN PageNumber INT, IN PageSize INT)
+BEGIN
+	-- A contact's status changes in force, newest first, a page at a time.
+	DECLARE vSize INT DEFAULT IFNULL(NULLIF(PageSize, 0), 1000000);
+	DECLARE vSkip INT DEFAULT (GREATEST(IFNULL(PageNumber, 1), 1) - 1) * IFNULL(NULLIF(PageSize, 0), 1000000);
+	SELECT h.StatusHistorySys, h.ContactSys, h.StatusSys, s.Status, s.StatusTypeSys, s.ColorCode, h.ActionDate, h.ActionDate AS DateUpdated,
+		h.DateReturning, h.Comment, h.LocationSys, h.AccountSys, h.UserSys, h.Idle
+	FROM StatusHistory h JOIN Status s ON s.StatusSys = h.StatusSys
+	WHERE h.ContactSys = ContactSys AND h.CurrentValue = 1 AND (StartDate IS NULL OR h.ActionDate >= StartDate)
+	ORDER BY h.ActionDate DESC, h.StatusHistorySys DESC
+	LIMIT vSkip, vSize;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetTopStatus //
+CREATE PROCEDURE eb_GetTopStatus(IN ContactSys INT)
+BEGIN
+	-- The newest status change, with whether the phone set it (the current status's PhoneStatus).
+	SELECT h.StatusHistorySys, h.ContactSys, h.StatusSys, h.ActionDate, h.Comment, IFNULL(cs.PhoneStatus, 0) AS PhoneStatus
+	FROM StatusHistory h LEFT JOIN CurrentStatus cs ON cs.ContactSys = h.ContactSys
+	WHERE h.ContactSys = ContactSys AND h.CurrentValue = 1
+	ORDER BY h.ActionDate DESC, h.StatusHistorySys DESC
+	LIMIT 1;
+END //
+
+DELIMITER ;
