@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.Linq;
 using CydeDor;
 using HelperLibrary;
 using Microsoft.Win32;
@@ -130,7 +131,7 @@ namespace Settings.Tests
 
 		private static string Pairs(MapArrayList<int, bool> map)
 		{
-			return string.Join(",", map.ConvertAll(i => i.Key + ":" + i.Value));
+			return string.Join(",", map.Select(i => i.Key + ":" + i.Value));
 		}
 
 		[Fact]

@@ -173,8 +173,8 @@ namespace CydeDor
 
 		public bool AutoSync
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.SynchronizeWithOutlook); }
-			set { SettingsManager.SetValue(SettingTypes.SynchronizeWithOutlook, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.AutoSyncEvery); }
+			set { SettingsManager.SetValue(SettingTypes.AutoSyncEvery, value); }
 		}
 
 		public int DefIdlePeriod
@@ -203,8 +203,8 @@ namespace CydeDor
 
 		public bool AddFutureStatusToCalendarSync
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.AddFutureStatusToCalendarSync); }
-			set { SettingsManager.SetValue(SettingTypes.AddFutureStatusToCalendarSync, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.SynchronizeStatus); }
+			set { SettingsManager.SetValue(SettingTypes.SynchronizeStatus, value); }
 		}
 
 		public int DefResumeStatus
@@ -269,8 +269,8 @@ namespace CydeDor
 
 		public int NextSyncDateDay
 		{
-			get { return SettingsManager.GetValue<int>(SettingTypes.NextSyncDateDay); }
-			set { SettingsManager.SetValue(SettingTypes.NextSyncDateDay, value); }
+			get { return SettingsManager.GetValue<int>(SettingTypes.SynchronizeToNow); }
+			set { SettingsManager.SetValue(SettingTypes.SynchronizeToNow, value); }
 		}
 
 		public bool PromptForSynchronizationOnStartup
@@ -329,8 +329,8 @@ namespace CydeDor
 
 		public bool ShowUpdateStatusInRetFromIdle
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.ReturnFromIdle_ShowUpdateStatusDialog); }
-			set { SettingsManager.SetValue(SettingTypes.ReturnFromIdle_ShowUpdateStatusDialog, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.ReturnFromIdleUpdateStatusNow); }
+			set { SettingsManager.SetValue(SettingTypes.ReturnFromIdleUpdateStatusNow, value); }
 		}
 
 		public bool ShowUpdateStatusOnCall
@@ -359,14 +359,14 @@ namespace CydeDor
 
 		public bool AutoBusyReturn
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.BusyAutoSyncToDefaultStatusReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.BusyAutoSyncToDefaultStatusReturnTo, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.BusyAutoSyncToStatusDefaultReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.BusyAutoSyncToStatusDefaultReturnTo, value); }
 		}
 
 		public int AutoBusyReturnStatus
 		{
-			get { return SettingsManager.GetValue<int>(SettingTypes.BusyAutoSyncToStatusDefaultReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.BusyAutoSyncToStatusDefaultReturnTo, value); }
+			get { return SettingsManager.GetValue<int>(SettingTypes.BusyAutoSyncToDefaultStatusReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.BusyAutoSyncToDefaultStatusReturnTo, value); }
 		}
 
 		public bool AutoBusySync
@@ -383,14 +383,14 @@ namespace CydeDor
 
 		public bool AutoFreeReturn
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.FreeAutoSyncToDefaultStatusReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.FreeAutoSyncToDefaultStatusReturnTo, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.FreeAutoSyncToStatusDefaultReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.FreeAutoSyncToStatusDefaultReturnTo, value); }
 		}
 
 		public int AutoFreeReturnStatus
 		{
-			get { return SettingsManager.GetValue<int>(SettingTypes.FreeAutoSyncToStatusDefaultReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.FreeAutoSyncToStatusDefaultReturnTo, value); }
+			get { return SettingsManager.GetValue<int>(SettingTypes.FreeAutoSyncToDefaultStatusReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.FreeAutoSyncToDefaultStatusReturnTo, value); }
 		}
 
 		public bool AutoFreeSync
@@ -407,14 +407,14 @@ namespace CydeDor
 
 		public bool AutoOutOfOfficeReturn
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.OutOfOfficeAutoSyncToDefaultStatusReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.OutOfOfficeAutoSyncToDefaultStatusReturnTo, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.OutOfOfficeAutoSyncToStatusDefaultReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.OutOfOfficeAutoSyncToStatusDefaultReturnTo, value); }
 		}
 
 		public int AutoOutOfOfficeReturnStatus
 		{
-			get { return SettingsManager.GetValue<int>(SettingTypes.OutOfOfficeAutoSyncToStatusDefaultReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.OutOfOfficeAutoSyncToStatusDefaultReturnTo, value); }
+			get { return SettingsManager.GetValue<int>(SettingTypes.OutOfOfficeAutoSyncToDefaultStatusReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.OutOfOfficeAutoSyncToDefaultStatusReturnTo, value); }
 		}
 
 		public bool AutoOutOfOfficeSync
@@ -431,14 +431,14 @@ namespace CydeDor
 
 		public bool AutoTentativeReturn
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.TentativeAutoSyncToDefaultStatusReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.TentativeAutoSyncToDefaultStatusReturnTo, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.TentativeAutoSyncToStatusDefaultReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.TentativeAutoSyncToStatusDefaultReturnTo, value); }
 		}
 
 		public int AutoTentativeReturnStatus
 		{
-			get { return SettingsManager.GetValue<int>(SettingTypes.TentativeAutoSyncToStatusDefaultReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.TentativeAutoSyncToStatusDefaultReturnTo, value); }
+			get { return SettingsManager.GetValue<int>(SettingTypes.TentativeAutoSyncToDefaultStatusReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.TentativeAutoSyncToDefaultStatusReturnTo, value); }
 		}
 
 		public bool AutoTentativeSync
@@ -455,8 +455,8 @@ namespace CydeDor
 
 		public bool AutoDefaultReturn
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.DefaultAutoSyncToDefaultStatusReturnTo); }
-			set { SettingsManager.SetValue(SettingTypes.DefaultAutoSyncToDefaultStatusReturnTo, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.DefaultAutoSyncToStatusDefaultReturnTo); }
+			set { SettingsManager.SetValue(SettingTypes.DefaultAutoSyncToStatusDefaultReturnTo, value); }
 		}
 
 		public bool AutoDefaultSync
@@ -467,8 +467,8 @@ namespace CydeDor
 
 		public float BoardFontSize
 		{
-			get { return SettingsManager.GetValue<float>(SettingTypes.BoardFontSize); }
-			set { SettingsManager.SetValue(SettingTypes.BoardFontSize, value); }
+			get { return SettingsManager.GetValue<float>(SettingTypes.BoardFontSizeOnSelecteView); }
+			set { SettingsManager.SetValue(SettingTypes.BoardFontSizeOnSelecteView, value); }
 		}
 
 		public Color BoardForecolor
@@ -551,8 +551,8 @@ namespace CydeDor
 
 		public bool DoNotRemindMeUntilNextVersion
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.DoNotRemindMeUntilNextVersion); }
-			set { SettingsManager.SetValue(SettingTypes.DoNotRemindMeUntilNextVersion, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.DoNotRemindMeADayAgo); }
+			set { SettingsManager.SetValue(SettingTypes.DoNotRemindMeADayAgo, value); }
 		}
 
 		public bool EnableCache
@@ -581,8 +581,8 @@ namespace CydeDor
 
 		public bool IsDefResumeStatus
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.OnResumeSetStatusEnabled); }
-			set { SettingsManager.SetValue(SettingTypes.OnResumeSetStatusEnabled, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.OnSuspendUpdateStatusNow); }
+			set { SettingsManager.SetValue(SettingTypes.OnSuspendUpdateStatusNow, value); }
 		}
 
 		public bool IsDefReturnFromIdleStatus
@@ -593,8 +593,8 @@ namespace CydeDor
 
 		public bool IsDefUnlockStatus
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.UnlockWorkstationSetStatus); }
-			set { SettingsManager.SetValue(SettingTypes.UnlockWorkstationSetStatus, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.LockWorkstationUpdateStatusNow); }
+			set { SettingsManager.SetValue(SettingTypes.LockWorkstationUpdateStatusNow, value); }
 		}
 
 		public string LastTimecardPath
@@ -653,8 +653,8 @@ namespace CydeDor
 
 		public bool AcceptNewStatusChange
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.AcceptNewStatusChange); }
-			set { SettingsManager.SetValue(SettingTypes.AcceptNewStatusChange, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.ReturnFromIdle_AcceptChangeAfterTimeout); }
+			set { SettingsManager.SetValue(SettingTypes.ReturnFromIdle_AcceptChangeAfterTimeout, value); }
 		}
 
 		public int AppointmentSyncDays
@@ -707,8 +707,8 @@ namespace CydeDor
 
 		public string DefIdleComment
 		{
-			get { return SettingsManager.GetValue<string>(SettingTypes.DefIdleComment); }
-			set { SettingsManager.SetValue(SettingTypes.DefIdleComment, value); }
+			get { return SettingsManager.GetValue<string>(SettingTypes.BlankStatusForIdle); }
+			set { SettingsManager.SetValue(SettingTypes.BlankStatusForIdle, value); }
 		}
 
 		public int DefLoginStatus
@@ -725,8 +725,8 @@ namespace CydeDor
 
 		public bool DontSyncOldAppoint
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.DontSyncOldAppoint); }
-			set { SettingsManager.SetValue(SettingTypes.DontSyncOldAppoint, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.DontSyncAppointmentsOlderTodayDiff); }
+			set { SettingsManager.SetValue(SettingTypes.DontSyncAppointmentsOlderTodayDiff, value); }
 		}
 
 		public bool EnableDALRETRO
@@ -737,8 +737,8 @@ namespace CydeDor
 
 		public bool EnableTimeoutToAcceptNewStatusChange
 		{
-			get { return SettingsManager.GetValue<bool>(SettingTypes.ReturnFromIdle_AcceptChangeAfterTimeout); }
-			set { SettingsManager.SetValue(SettingTypes.ReturnFromIdle_AcceptChangeAfterTimeout, value); }
+			get { return SettingsManager.GetValue<bool>(SettingTypes.ReturnFromIdle_ShowUpdateStatusDialog); }
+			set { SettingsManager.SetValue(SettingTypes.ReturnFromIdle_ShowUpdateStatusDialog, value); }
 		}
 
 		public ExitButtonOptions ExitButtonShouldShutdown
@@ -1217,8 +1217,8 @@ namespace CydeDor
 
 		public string StatusAlertSound
 		{
-			get { return SettingsManager.GetValue<string>(SettingTypes.StatusAlertSound); }
-			set { SettingsManager.SetValue(SettingTypes.StatusAlertSound, value); }
+			get { return SettingsManager.GetValue<string>(SettingTypes.AlertFileSound); }
+			set { SettingsManager.SetValue(SettingTypes.AlertFileSound, value); }
 		}
 
 		public bool SuppressConnectionErrors
