@@ -54,6 +54,9 @@ namespace Settings.Tests
 			Assert.Equal(30, SettingsManager.Settings.RefreshInterval);
 			item.OrganizationUserSettingValue = "60";
 			Assert.Equal(60, SettingsManager.Settings.RefreshInterval);
+			// Saving the value that applies does not make it the user's own.
+			SettingsManager.Settings.RefreshInterval = 60;
+			Assert.Null(item.UserSettingValue);
 			SettingsManager.Settings.RefreshInterval = 45;
 			Assert.Equal(45, SettingsManager.Settings.RefreshInterval);
 			Assert.True(item.UserValueChanged);

@@ -175,7 +175,8 @@ namespace CydeDor
 		}
 
 		/// <summary>
-		/// Sets the user's own value. A setting the organisation locked keeps the organisation's
+		/// Sets the user's own value; the value that applies already leaves the setting as it is,
+		/// null removes the user's value. A setting the organisation locked keeps the organisation's
 		/// value; an unknown key is ignored. UserSettingValueChanged is raised when the value that
 		/// applies changed. SaveUserSettings stores it.
 		/// </summary>
@@ -185,6 +186,10 @@ namespace CydeDor
 			if (item == null || GetUserSettingValueLocked(type))
 				return;
 			string before = ValueOf(item);
+			// Setting the value that applies already changes nothing, so a user without a value of
+			// their own keeps following the organisation's value.
+			if (value != null && item.ConvertValueToString(value) == before)
+				return;
 			item.UserSettingValueEx = value;
 			// The login settings are written at once, so they are there at the next start even
 			// when the program does not end normally.
