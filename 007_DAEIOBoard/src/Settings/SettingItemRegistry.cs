@@ -24,6 +24,9 @@ namespace CydeDor
 
 		public string ValueName { get; private set; }
 
+		/// <summary>The value is read again on each use, since another program may change it.</summary>
+		public bool ReadEachTime { get; set; }
+
 		/// <summary>Reads the user value from the registry; a missing value leaves none.</summary>
 		public void Load()
 		{

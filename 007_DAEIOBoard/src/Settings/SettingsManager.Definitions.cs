@@ -238,7 +238,11 @@ namespace CydeDor
 				case SettingStore.OutlookAddin:
 					item = new SettingItemRegistry(type, valueType, description,
 						"Software\\Microsoft\\Office\\Outlook\\Addins\\" + type.ToString().Replace("_LoadBehavior", string.Empty)
-							.Replace("EBAddinExt", "EIOBoardOutlookAddinExt").Replace("EBAddin", "EIOBoardOutlookAddin"), "LoadBehavior");
+							.Replace("EBAddinExt", "EIOBoardOutlookAddinExt").Replace("EBAddin", "EIOBoardOutlookAddin"), "LoadBehavior")
+						{
+							// Outlook turns an add-in off by changing this value while it runs.
+							ReadEachTime = true
+						};
 					break;
 				case SettingStore.Database:
 					item = new SettingItemDB(type, valueType, description, description != null);

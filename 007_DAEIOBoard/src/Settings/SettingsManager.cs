@@ -153,11 +153,16 @@ namespace CydeDor
 		public static ISettingItem GetUserSettingItem(SettingTypes type)
 		{
 			EnsureDefined();
+			ISettingItem item;
 			lock (syncRoot)
 			{
 				int index = userSettings.BinarySearch(type);
-				return index >= 0 ? userSettings[index].Value : null;
+				item = index >= 0 ? userSettings[index].Value : null;
 			}
+			SettingItemRegistry registryItem = item as SettingItemRegistry;
+			if (registryItem != null && registryItem.ReadEachTime && !registryItem.UserValueChanged)
+				registryItem.Load();
+			return item;
 		}
 
 		/// <summary>The value that applies to the user, of the setting's type; null for an unknown key.</summary>
