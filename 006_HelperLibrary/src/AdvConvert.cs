@@ -11,7 +11,7 @@ namespace HelperLibrary
 		/// True for true, a non-zero number, or the text "true", "yes", "y", "on" or a non-zero
 		/// number; false for anything else, null and DBNull included.
 		/// </summary>
-		public static bool ToBoolean(object value)
+		public static bool ToBoolean(this object value)
 		{
 			if (value == null || value is DBNull)
 			{

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 
 namespace HelperLibrary
@@ -17,25 +18,37 @@ namespace HelperLibrary
 	}
 
 	/// <summary>
-	/// A List that can be kept sorted (BinaryAdd), used as a stack (Push, Pop, StackPeek) and that
-	/// reports items inserted and removed through its own Add/Insert/Remove/Clear members.
+	/// A typed System.Collections.ArrayList: it can be kept sorted (BinaryAdd) and searched by a key
+	/// the items compare to (BinarySearch), used as a stack (Push, Pop, StackPeek), and reports
+	/// items inserted and removed, also when changed through the untyped ArrayList members.
 	/// </summary>
 	[Serializable]
-	public class ArrayList<T> : List<T>
+	public class ArrayList<T> : ArrayList, IList<T>, IReadOnlyList<T>
 	{
 		public delegate void ArrayListItemChanged(ArrayListEventArgs<T> e);
 
 		/// <summary>Raised after an item was added or inserted.</summary>
+		[field: NonSerialized]
 		public event ArrayListItemChanged ItemInserted;
 
 		/// <summary>Raised after an item was removed.</summary>
+		[field: NonSerialized]
 		public event ArrayListItemChanged ItemRemoved;
 
 		public ArrayList() { }
 
 		public ArrayList(int capacity) : base(capacity) { }
 
-		public ArrayList(IEnumerable<T> collection) : base(collection) { }
+		public ArrayList(IEnumerable<T> collection)
+		{
+			if (collection != null)
+			{
+				foreach (T item in collection)
+				{
+					base.Insert(Count, item);
+				}
+			}
+		}
 
 		protected virtual void OnItemInserted(T item)
 		{
@@ -47,37 +60,72 @@ namespace HelperLibrary
 			ItemRemoved?.Invoke(new ArrayListEventArgs<T>(item));
 		}
 
-		public new void Add(T item)
+		public new T this[int index]
 		{
-			base.Add(item);
-			OnItemInserted(item);
+			get { return (T)base[index]; }
+			set { base[index] = value; }
 		}
 
-		public new void AddRange(IEnumerable<T> collection)
+		public override int Add(object value)
+		{
+			int index = base.Add((T)value);
+			OnItemInserted((T)value);
+			return index;
+		}
+
+		public void Add(T item)
+		{
+			Add((object)item);
+		}
+
+		public void AddRange(IEnumerable<T> collection)
 		{
 			foreach (T item in new List<T>(collection))
+			{
+				Add((object)item);
+			}
+		}
+
+		public override void AddRange(ICollection c)
+		{
+			foreach (object item in new ArrayList(c))
 			{
 				Add(item);
 			}
 		}
 
-		public new void Insert(int index, T item)
+		public override void Insert(int index, object value)
 		{
-			base.Insert(index, item);
-			OnItemInserted(item);
+			base.Insert(index, (T)value);
+			OnItemInserted((T)value);
 		}
 
-		public new bool Remove(T item)
+		public void Insert(int index, T item)
 		{
-			bool removed = base.Remove(item);
-			if (removed)
+			Insert(index, (object)item);
+		}
+
+		public override void Remove(object obj)
+		{
+			int index = IndexOf(obj);
+			if (index >= 0)
 			{
-				OnItemRemoved(item);
+				RemoveAt(index);
 			}
-			return removed;
 		}
 
-		public new void RemoveAt(int index)
+		public bool Remove(T item)
+		{
+			int index = IndexOf((object)item);
+			if (index < 0)
+			{
+				return false;
+			}
+			RemoveAt(index);
+			return true;
+		}
+
+		public override void RemoveAt(int index)
 		{
 			T item = this[index];
 			base.RemoveAt(index);
@@ -85,7 +133,7 @@ namespace HelperLibrary
 		}
 
 		/// <summary>Removes every item; ItemRemoved is raised for each.</summary>
-		public new void Clear()
+		public override void Clear()
 		{
 			T[] removed = ToArray();
 			base.Clear();
@@ -95,30 +143,79 @@ namespace HelperLibrary
 			}
 		}
 
+		public int IndexOf(T item)
+		{
+			return IndexOf((object)item);
+		}
+
+		public bool Contains(T item)
+		{
+			return Contains((object)item);
+		}
+
+		public void CopyTo(T[] array, int arrayIndex)
+		{
+			base.CopyTo(array, arrayIndex);
+		}
+
+		bool ICollection<T>.IsReadOnly
+		{
+			get { return IsReadOnly; }
+		}
+
+		public new IEnumerator<T> GetEnumerator()
+		{
+			IEnumerator items = base.GetEnumerator();
+			while (items.MoveNext())
+			{
+				yield return (T)items.Current;
+			}
+		}
+
+		/// <summary>Sorts the items with the comparer given.</summary>
+		public void Sort(IComparer<T> comparer)
+		{
+			Sort(new ComparerAdapter(comparer ?? Comparer<T>.Default));
+		}
+
+		public void Sort(Comparison<T> comparison)
+		{
+			Sort(Comparer<T>.Create(comparison));
+		}
+
+		private class ComparerAdapter : IComparer
+		{
+			private readonly IComparer<T> comparer;
+
+			public ComparerAdapter(IComparer<T> comparer)
+			{
+				this.comparer = comparer;
+			}
+
+			public int Compare(object x, object y)
+			{
+				return comparer.Compare((T)x, (T)y);
+			}
+		}
+
 		/// <summary>
 		/// Inserts the item at its sorted place (after any equal items), so that a list built only
 		/// by BinaryAdd stays sorted and BinarySearch works on it. Returns the index used.
 		/// </summary>
 		public int BinaryAdd(T item)
 		{
-			return BinaryAdd(item, Comparer<T>.Default);
+			return BinaryAdd(item, Comparer.Default);
 		}
 
-		public int BinaryAdd(T item, IComparer<T> comparer)
+		public int BinaryAdd(T item, IComparer comparer)
 		{
-			int index = UpperBound(item, comparer ?? Comparer<T>.Default);
-			Insert(index, item);
-			return index;
-		}
-
-		private int UpperBound(T item, IComparer<T> comparer)
-		{
+			comparer = comparer ?? Comparer.Default;
 			int low = 0;
 			int high = Count;
 			while (low < high)
 			{
 				int middle = low + (high - low) / 2;
-				if (comparer.Compare(this[middle], item) <= 0)
+				if (comparer.Compare(base[middle], item) <= 0)
 				{
 					low = middle + 1;
 				}
@@ -127,6 +224,7 @@ namespace HelperLibrary
 					high = middle;
 				}
 			}
+			Insert(low, (object)item);
 			return low;
 		}
 
@@ -136,7 +234,7 @@ namespace HelperLibrary
 		/// </summary>
 		public int Search(T item)
 		{
-			return IndexOf(item);
+			return IndexOf((object)item);
 		}
 
 		/// <summary>
@@ -174,7 +272,7 @@ namespace HelperLibrary
 		/// <summary>Puts the item on top of the stack (the end of the list).</summary>
 		public void Push(T item)
 		{
-			Add(item);
+			Add((object)item);
 		}
 
 		/// <summary>Takes the top item off the stack; default(T) when the stack is empty.</summary>
@@ -195,10 +293,17 @@ namespace HelperLibrary
 			return Count == 0 ? default(T) : this[Count - 1];
 		}
 
+		public new T[] ToArray()
+		{
+			T[] array = new T[Count];
+			base.CopyTo(array, 0);
+			return array;
+		}
+
 		/// <summary>A plain copy of the items.</summary>
 		public List<T> ToList()
 		{
-			return new List<T>(this);
+			return new List<T>(ToArray());
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace HelperLibrary
 		/// One line per level: the type and message of the exception, then of each inner exception,
 		/// e.g. "InvalidOperationException: Load failed ---> IOException: Disk full".
 		/// </summary>
-		public static string ToStringRecursive(this Exception exception)
+		public static string ToStringRecursive(Exception exception)
 		{
 			if (exception == null)
 			{
@@ -34,7 +34,7 @@ namespace HelperLibrary
 		/// A full report of the exception for the log: for each level (outermost first) its type,
 		/// message, source and stack trace.
 		/// </summary>
-		public static string PrintExceptionRec(this Exception exception)
+		public static string PrintExceptionRec(Exception exception)
 		{
 			if (exception == null)
 			{
@@ -60,18 +60,6 @@ namespace HelperLibrary
 				level++;
 			}
 			return text.ToString().TrimEnd();
-		}
-
-		/// <summary>Shows the exception in a message box.</summary>
-		public static void Show(this Exception exception)
-		{
-			AdvMessageBox.Show(exception);
-		}
-
-		/// <summary>Shows the exception in a message box with the caption given.</summary>
-		public static void Show(this Exception exception, string caption)
-		{
-			AdvMessageBox.Show(exception, caption);
 		}
 	}
 }

@@ -30,8 +30,13 @@ namespace HelperLibrary
 			return Comparer<TKey>.Default.Compare(Key, other.Key);
 		}
 
+		/// <summary>Compares by key with another MapItem, or with a key.</summary>
 		int IComparable.CompareTo(object obj)
 		{
+			if (obj is TKey key)
+			{
+				return Comparer<TKey>.Default.Compare(Key, key);
+			}
 			return CompareTo(obj as MapItem<TKey, TValue>);
 		}
 
