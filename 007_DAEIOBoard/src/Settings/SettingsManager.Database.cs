@@ -49,8 +49,8 @@ namespace CydeDor
 
 		/// <summary>
 		/// Reads the logged-in user's settings with the organisation's values and locks
-		/// (eb_GetAllUserSettings). A value the user changed before it could be stored is kept and
-		/// stored now. Raises DACompanyUserSettingsChanged.
+		/// (eb_GetAllUserSettings). The stored values replace whatever was set before the login
+		/// (the screens set their defaults while starting). Raises DACompanyUserSettingsChanged.
 		/// </summary>
 		public static void LoadDatabaseSettings()
 		{
@@ -59,7 +59,6 @@ namespace CydeDor
 				return;
 			DataSet ds = board.ExecuteDataSet(Global.DBProcGetUserSettings,
 				"ContactSys", board.CurrentUser.ContactSys, "OrganizationSys", board.CurrentUser.OrganizationSys);
-			List<ISettingItemDB> pending = new List<ISettingItemDB>();
 			EnsureDefined();
 			lock (syncRoot)
 			{
@@ -78,28 +77,18 @@ namespace CydeDor
 							userSettings.BinaryAdd(type, item);
 						}
 						string codeDefault = item.DefaultValue;
-						bool changedHere = item.UserValueChanged;
-						string localValue = item.UserSettingValue;
 						item.Fill(row);
 						if (item.DefaultValue == null)
 							item.DefaultValue = codeDefault;
-						if (changedHere)
-						{
-							item.SetStoredUserValue(localValue);
-							item.UserValueChanged = true;
-							pending.Add(item);
-						}
 					}
 				}
 			}
-			if (pending.Count > 0)
-				SaveDatabaseSettings(pending);
 			DACompanyUserSettingsChanged?.Invoke(null, EventArgs.Empty);
 		}
 
 		/// <summary>
 		/// Stores the user's values of the given settings (eb_UpdateUserSettings); none clears the
-		/// user's value. Kept pending while no user is logged in.
+		/// user's value. Nothing is stored while no user is logged in.
 		/// </summary>
 		private static void SaveDatabaseSettings(List<ISettingItemDB> items)
 		{
