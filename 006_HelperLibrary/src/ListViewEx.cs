@@ -58,8 +58,28 @@ namespace HelperLibrary
 				ListViewItemSorter = null;
 				return;
 			}
-			ListViewItemSorter = new ItemComparer(sortColumn, sortOrder);
-			Sort();
+			ItemComparer comparer = new ItemComparer(sortColumn, sortOrder);
+			ListViewItemSorter = comparer;
+			// The items are also put in order here, as not every ListView sorts on Sort().
+			ListViewItem[] items = new ListViewItem[Items.Count];
+			Items.CopyTo(items, 0);
+			Array.Sort(items, comparer.Compare);
+			BeginUpdate();
+			try
+			{
+				for (int i = 0; i < items.Length; i++)
+				{
+					if (Items[i] != items[i])
+					{
+						Items.Remove(items[i]);
+						Items.Insert(i, items[i]);
+					}
+				}
+			}
+			finally
+			{
+				EndUpdate();
+			}
 		}
 
 		protected override void OnColumnClick(ColumnClickEventArgs e)

@@ -39,9 +39,9 @@ namespace HelperLibrary
 	/// <summary>
 	/// Tells when the user has been idle (no mouse or keyboard input) for IdleTime milliseconds, and
 	/// when input comes again. The mouse is watched by polling its position on the screen; keys and
-	/// mouse buttons pressed in the program's windows are seen through a message filter on the
-	/// thread that creates the monitor (when it runs a message loop). ActivityChanged and the other
-	/// events come on a timer thread.
+	/// mouse buttons pressed in the program's windows are seen through an application message filter
+	/// (added by Start on the thread that runs the windows). ActivityChanged and the other events come
+	/// on a timer thread.
 	/// </summary>
 	public class MouseAndKbdHook : IDisposable, IMessageFilter
 	{
@@ -119,7 +119,7 @@ namespace HelperLibrary
 				isIdle = false;
 				lastInputTicks = DateTime.UtcNow.Ticks;
 				TryGetMousePosition(out lastMousePosition);
-				if (!mouseOnly && !filterAdded && Application.MessageLoop)
+				if (!mouseOnly && !filterAdded)
 				{
 					Application.AddMessageFilter(this);
 					filterAdded = true;
