@@ -1,8 +1,9 @@
 // Stand-in for the CodeProject TreeListView control (System.Windows.Forms.TreeListView,
 // TreeListViewItem, TreeListViewItemCollection): a ListView in Details view whose items hold
-// child items. A parent's children are shown, indented, below it while it is expanded; a
-// double-click, Right/+ or Left/- expands or collapses the selected item.
+// child items. A parent's children are shown, indented, below it while it is expanded; a click
+// on the [+]/[-] box, a double-click, Right/+ or Left/- expands or collapses an item.
 using System.Collections;
+using System.Drawing;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 
@@ -29,8 +30,11 @@ namespace System.Windows.Forms
 		{
 			View = View.Details;
 			FullRowSelect = true;
+			OwnerDraw = true;
 			Items = new TreeListViewItemCollection(this, null);
 		}
+
+		private const int Indent = 16;
 
 		/// <summary>
 		/// The top-level items.
@@ -108,7 +112,6 @@ namespace System.Windows.Forms
 		{
 			foreach (TreeListViewItem item in items)
 			{
-				item.IndentCount = item.Level;
 				shown.Add(item);
 				if (item.IsExpanded)
 				{
@@ -130,6 +133,73 @@ namespace System.Windows.Forms
 			if (!rebuilding)
 			{
 				base.OnItemCheck(e);
+			}
+		}
+
+		protected override void OnDrawColumnHeader(DrawListViewColumnHeaderEventArgs e)
+		{
+			e.DrawDefault = true;
+			base.OnDrawColumnHeader(e);
+		}
+
+		/// <summary>
+		/// Draws the first column indented by level, after the check box, with the item's
+		/// [+]/[-] box when it has children, its image and its text; other columns as usual.
+		/// </summary>
+		protected override void OnDrawSubItem(DrawListViewSubItemEventArgs e)
+		{
+			base.OnDrawSubItem(e);
+			TreeListViewItem item = e.Item as TreeListViewItem;
+			if (e.ColumnIndex != 0 || item == null)
+			{
+				e.DrawDefault = true;
+				return;
+			}
+			bool selected = e.Item.Selected;
+			Rectangle bounds = e.Bounds;
+			using (Brush back = new SolidBrush(selected ? SystemColors.Highlight : BackColor))
+			{
+				e.Graphics.FillRectangle(back, bounds);
+			}
+			int x = bounds.X + 2;
+			if (base.CheckBoxes)
+			{
+				CheckBoxRenderer.DrawCheckBox(e.Graphics, new Point(x, bounds.Y + (bounds.Height - 13) / 2),
+					item.Checked ? System.Windows.Forms.VisualStyles.CheckBoxState.CheckedNormal : System.Windows.Forms.VisualStyles.CheckBoxState.UncheckedNormal);
+				x += 16;
+			}
+			x += item.Level * Indent;
+			if (item.Items.Count > 0)
+			{
+				Rectangle box = new Rectangle(x + 2, bounds.Y + (bounds.Height - 9) / 2, 8, 8);
+				e.Graphics.FillRectangle(SystemBrushes.Window, box);
+				e.Graphics.DrawRectangle(SystemPens.ControlDark, box);
+				e.Graphics.DrawLine(SystemPens.ControlText, box.X + 2, box.Y + 4, box.X + 6, box.Y + 4);
+				if (!item.IsExpanded)
+				{
+					e.Graphics.DrawLine(SystemPens.ControlText, box.X + 4, box.Y + 2, box.X + 4, box.Y + 6);
+				}
+			}
+			x += Indent;
+			if (SmallImageList != null && item.ImageIndex >= 0 && item.ImageIndex < SmallImageList.Images.Count)
+			{
+				SmallImageList.Draw(e.Graphics, x, bounds.Y + (bounds.Height - SmallImageList.ImageSize.Height) / 2, item.ImageIndex);
+				x += SmallImageList.ImageSize.Width + 2;
+			}
+			TextRenderer.DrawText(e.Graphics, item.Text, Font, new Rectangle(x, bounds.Y, bounds.Right - x, bounds.Height),
+				selected ? SystemColors.HighlightText : ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			base.OnMouseDown(e);
+			if (GetItemAt(e.X, e.Y) is TreeListViewItem item && item.Items.Count > 0)
+			{
+				int box = item.GetBounds(ItemBoundsPortion.Entire).X + 2 + (base.CheckBoxes ? 16 : 0) + item.Level * Indent;
+				if (e.X >= box && e.X < box + Indent)
+				{
+					item.IsExpanded = !item.IsExpanded;
+				}
 			}
 		}
 

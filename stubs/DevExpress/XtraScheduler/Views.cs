@@ -176,9 +176,13 @@ namespace DevExpress.XtraScheduler
 		{
 		}
 
+		/// <summary>
+		/// The Monday of the week (by the culture's first day of the week) holding the date.
+		/// </summary>
 		internal override DateTime FirstDay(DateTime date)
 		{
-			return WeekStart(date, DayOfWeek.Monday);
+			DateTime weekStart = WeekStart(date, CultureInfo.CurrentCulture.DateTimeFormat.FirstDayOfWeek);
+			return weekStart.AddDays(((int)DayOfWeek.Monday - (int)weekStart.DayOfWeek + 7) % 7);
 		}
 
 		internal override int DayCount(DateTime firstDay)
