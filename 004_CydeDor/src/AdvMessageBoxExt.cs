@@ -22,12 +22,24 @@ namespace CydeDor
 				AdvMessageBox.Show(ex);
 		}
 
-		public static void Show(Exception ex, string message, bool forceShow = false)
+		public static void Show(Exception ex, string caption, bool forceShow = false)
 		{
 			if (IsSuppressed(ex, forceShow))
-				Trace.WriteLine(message + Environment.NewLine + PrintExceptionRec(ex));
+				Trace.WriteLine(caption + ": " + PrintExceptionRec(ex));
 			else
-				AdvMessageBox.Show(ex, message);
+				AdvMessageBox.Show(ex, caption);
+		}
+
+		/// <summary>
+		/// Shows the exception's message only, with the given icon (for warnings the user can act
+		/// on).
+		/// </summary>
+		public static void Show(Exception ex, string caption, AdvMessageBoxIcon icon, bool forceShow = false)
+		{
+			if (IsSuppressed(ex, forceShow))
+				Trace.WriteLine(caption + ": " + PrintExceptionRec(ex));
+			else
+				AdvMessageBox.Show(ex.Message, caption, icon);
 		}
 
 		public static void Show(string message, bool forceShow = false)
@@ -40,7 +52,10 @@ namespace CydeDor
 
 		public static void Show(string message, string caption, bool forceShow = false)
 		{
-			Show(message, caption, AdvMessageBoxIcon.Information, forceShow);
+			if (IsSuppressed(null, forceShow))
+				Trace.WriteLine(caption + ": " + message);
+			else
+				AdvMessageBox.Show(message, caption);
 		}
 
 		public static void Show(string message, string caption, AdvMessageBoxIcon icon, bool forceShow = false)

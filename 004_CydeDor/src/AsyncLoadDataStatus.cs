@@ -12,5 +12,7 @@ namespace CydeDor
         Loaded = 4,
         PreparingFailed = -1,
         LoadingFailed = -2,
+        // Not loaded yet.
+        New = None
     }
 }

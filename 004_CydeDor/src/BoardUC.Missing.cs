@@ -40,6 +40,15 @@ namespace CydeDor
 		}
 
 		/// <summary>
+		/// Shows or hides the search pane (convert: toggle the setting first) in its current
+		/// orientation.
+		/// </summary>
+		public void ShowSearchPane(bool convert)
+		{
+			ShowSearchPane(convert, null);
+		}
+
+		/// <summary>
 		/// reloadData starts the customer loader (or asks a running one for another pass);
 		/// otherwise the customers it loaded are shown in the customer grid.
 		/// </summary>

@@ -28,5 +28,7 @@ namespace CydeDor
         ConnectionRequestInfo,
         /// <summary>Tapi Request</summary>
         TAPIRequest,
+        // The program's other name for None.
+        Null = None
     }
 }

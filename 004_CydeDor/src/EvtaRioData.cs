@@ -953,7 +953,7 @@ namespace CydeDor
             if (enforceShow)
             {
                 DASettings.ShowPane = true;
-                EvtaRioData.BoardUC.ShowSearchPane(expand: false, null);
+                EvtaRioData.BoardUC.ShowSearchPane(false, null);
             }
             else
             {

@@ -10,6 +10,8 @@ namespace CydeDor
         /// <summary>Will Syncronize with the calendar automatically</summary> 
         AutomaticSync,
         /// <summary>Start syncronization with calendar on a new calendar event added</summary> 
-        Event      
+        Event,
+        // The program's other name for Default.
+        Normal = Default      
     }
 }

@@ -10,6 +10,8 @@ namespace CydeDor
         /// <summary>Synchornize the calendar resources</summary> 
         Sync,
         /// <summary>Load the resources and Synchronize them afterward</summary> 
-        LoadAndSync
+        LoadAndSync,
+        // The program's other name for Load.
+        LoadOnly = Load
     }
 }

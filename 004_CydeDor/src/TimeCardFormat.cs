@@ -6,6 +6,9 @@ namespace CydeDor
     public enum TimeCardFormat
     {
         QuickBooks = 0,
-        Other = 1
+        Other = 1,
+        // Short names: QuickBooks, and the program's own format.
+        QB = QuickBooks,
+        EB = Other
     }
 }

@@ -6,6 +6,8 @@ namespace CydeDor
     public enum ScheduleMode
 	{
 		Calendar,   
-        Resource   
+        Resource,
+		// A user's own calendar.
+		User = Calendar   
 	}
 }

@@ -300,6 +300,15 @@ namespace CydeDor.UserControls.Administration
 			HandleControls(true);
 		}
 
+		/// <summary>
+		/// Whether node's name is free among siblingNodes (its own level when null), compared with
+		/// the nodes of the same kind.
+		/// </summary>
+		private bool ValidateNodeName(bool showErrorMessage, TreeListNodes siblingNodes, TreeListNode node)
+		{
+			return ValidateNodeName(showErrorMessage, siblingNodes, node, null, null);
+		}
+
 		private void InitializeComponent()
 		{
 			this.components = new Container();
