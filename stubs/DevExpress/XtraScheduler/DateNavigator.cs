@@ -131,7 +131,14 @@ namespace DevExpress.XtraScheduler
 			updating = true;
 			try
 			{
-				schedulerControl?.ShowDays(SelectionStart, SelectionEnd);
+				if (schedulerControl != null)
+				{
+					// The scheduler may show more days than were chosen (a whole week or month);
+					// the selection then grows to the days it shows.
+					schedulerControl.ShowDays(SelectionStart, SelectionEnd);
+					TimeInterval interval = schedulerControl.VisibleInterval;
+					SetSelectionRange(interval.Start.Date, interval.End.AddDays(-1).Date);
+				}
 			}
 			finally
 			{
