@@ -1,8 +1,9 @@
 // Stand-in for DevExpress XtraPrinting (DevExpress.XtraPrinting: PrintingSystem,
-// PrintableComponentLink, PageHeaderFooter and the small layout types reports use): a link
-// prints its component (a grid's rows and columns, or any other control as it looks) through a
-// PrintDocument shown in the WinForms print preview dialog, with the page header and footer
-// texts and their [Date Printed], [Time Printed] and [Page # of Pages #] fields filled in.
+// PrintableComponentLink, PageHeaderFooter and the small layout types reports use): a link lays
+// its component out on pages (a grid's rows and columns, or any other control as it looks), with
+// the page header and footer texts and their [Date Printed], [Time Printed] and
+// [Page # of Pages #] fields filled in. The pages are previewed as images (this needs no
+// printer) and printed from the preview through a PrintDocument.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -99,40 +100,23 @@ namespace DevExpress.XtraPrinting
 		public string RtfReportHeader { get; set; }
 
 		/// <summary>
-		/// Shows the pages in the print preview dialog, from which they can be printed.
+		/// Shows the pages in a preview window, from which they can be printed.
 		/// </summary>
 		public void ShowPreviewDialog()
 		{
-			using (PrintDocument document = CreateDocument())
-			{
-				PrintPreview.Show(document, (Component as Control)?.FindForm());
-			}
+			pageRows = null;
+			PrintPreview.Show(RtfReportHeader ?? "Print Preview", Landscape, RenderPage, (Component as Control)?.FindForm());
 		}
 
-		internal PrintDocument CreateDocument()
+		/// <summary>
+		/// Draws one page inside area; gives whether more pages follow.
+		/// </summary>
+		private bool RenderPage(Graphics g, Rectangle area, int page)
 		{
-			PrintDocument document = new PrintDocument();
-			document.DefaultPageSettings.Landscape = Landscape;
-			int page = 0;
-			document.BeginPrint += (s, e) => { page = 0; pageRows = null; };
-			document.PrintPage += (s, e) =>
-			{
-				PrintPage(e, page);
-				page++;
-				e.HasMorePages = page < pageRows.Count;
-			};
-			return document;
-		}
-
-		private void PrintPage(PrintPageEventArgs e, int page)
-		{
-			Graphics g = e.Graphics;
-			Rectangle area = e.MarginBounds;
 			Font font = (Component as Control)?.Font ?? Control.DefaultFont;
 			float line = font.GetHeight(g) + 6;
 			PageHeaderFooter headerFooter = PageHeaderFooter as PageHeaderFooter;
 			DataGridView grid = Component as DataGridView;
-			List<DataGridViewColumn> columns = grid?.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
 			if (pageRows == null)
 			{
 				pageRows = Paginate(grid, area, line);
@@ -150,6 +134,7 @@ namespace DevExpress.XtraPrinting
 			}
 			if (grid != null)
 			{
+				List<DataGridViewColumn> columns = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
 				float total = columns.Sum(c => (float)c.Width);
 				float scale = total > area.Width ? area.Width / total : 1f;
 				float x = area.Left;
@@ -189,6 +174,7 @@ namespace DevExpress.XtraPrinting
 				}
 			}
 			DrawSlots(g, headerFooter?.Footer.Content, font, area, area.Bottom - line, page);
+			return page + 1 < pageRows.Count;
 		}
 
 		/// <summary>
@@ -238,15 +224,78 @@ namespace DevExpress.XtraPrinting
 	}
 
 	/// <summary>
-	/// Shows a document in the WinForms print preview dialog.
+	/// Draws a page inside the margins; gives whether more pages follow.
+	/// </summary>
+	internal delegate bool PageRenderer(Graphics graphics, Rectangle marginBounds, int page);
+
+	/// <summary>
+	/// A preview of pages drawn as images of letter-size paper at 100 dots per inch (so one unit
+	/// is a hundredth of an inch, as on a printer), with a button that prints them.
 	/// </summary>
 	internal static class PrintPreview
 	{
-		internal static void Show(PrintDocument document, IWin32Window owner)
+		internal static void Show(string title, bool landscape, PageRenderer render, IWin32Window owner)
 		{
-			using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document, Width = 900, Height = 700 })
+			List<Bitmap> pages = new List<Bitmap>();
+			Size paper = landscape ? new Size(1100, 850) : new Size(850, 1100);
+			Rectangle margins = new Rectangle(50, 50, paper.Width - 100, paper.Height - 100);
+			bool more = true;
+			for (int page = 0; more && page < 500; page++)
 			{
-				dialog.ShowDialog(owner);
+				Bitmap image = new Bitmap(paper.Width, paper.Height);
+				image.SetResolution(100, 100);
+				using (Graphics g = Graphics.FromImage(image))
+				{
+					g.Clear(Color.White);
+					more = render(g, margins, page);
+				}
+				pages.Add(image);
+			}
+			using (Form form = new Form { Text = title, Width = 960, Height = 760, StartPosition = FormStartPosition.CenterParent })
+			{
+				FlowLayoutPanel list = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = SystemColors.AppWorkspace };
+				foreach (Bitmap image in pages)
+				{
+					list.Controls.Add(new PictureBox { Image = image, Size = new Size(image.Width * 8 / 10, image.Height * 8 / 10), SizeMode = PictureBoxSizeMode.Zoom, Margin = new Padding(10) });
+				}
+				ToolStrip tools = new ToolStrip { Dock = DockStyle.Top };
+				tools.Items.Add("&Print...", null, (s, e) => Print(pages, landscape, form));
+				tools.Items.Add("&Close", null, (s, e) => form.Close());
+				form.Controls.Add(list);
+				form.Controls.Add(tools);
+				form.ShowDialog(owner);
+			}
+			pages.ForEach(page => page.Dispose());
+		}
+
+		/// <summary>
+		/// Prints the page images on the printer chosen in the print dialog.
+		/// </summary>
+		private static void Print(List<Bitmap> pages, bool landscape, Form owner)
+		{
+			try
+			{
+				using (PrintDocument document = new PrintDocument())
+				using (PrintDialog dialog = new PrintDialog { Document = document, UseEXDialog = true })
+				{
+					document.DefaultPageSettings.Landscape = landscape;
+					if (dialog.ShowDialog(owner) != DialogResult.OK)
+					{
+						return;
+					}
+					int index = 0;
+					document.PrintPage += (s, e) =>
+					{
+						e.Graphics.DrawImage(pages[index], e.PageBounds);
+						index++;
+						e.HasMorePages = index < pages.Count;
+					};
+					document.Print();
+				}
+			}
+			catch (Exception ex) when (ex is InvalidPrinterException || ex is Win32Exception)
+			{
+				MessageBox.Show(owner, ex.Message, "Print", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 			}
 		}
 	}

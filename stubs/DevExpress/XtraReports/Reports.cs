@@ -1,6 +1,7 @@
 // Stand-in for DevExpress XtraReports (DevExpress.XtraReports.UI: XtraReport, bands and report
 // controls): a report is a list of bands whose controls draw themselves, at their location in
-// hundredths of an inch, on the pages of a PrintDocument shown in the print preview dialog.
+// hundredths of an inch, on pages shown in the XtraPrinting stand-in's preview (which prints
+// them) or printed on the default printer.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -30,8 +31,6 @@ namespace DevExpress.XtraReports.UI
 	/// </summary>
 	public class XRControl : Component
 	{
-		public string Name { get; set; }
-
 		public Point Location { get; set; }
 
 		public Size Size { get; set; }
@@ -82,8 +81,6 @@ namespace DevExpress.XtraReports.UI
 	/// </summary>
 	public class Band : Component
 	{
-		public string Name { get; set; }
-
 		public int Height { get; set; }
 
 		public XRControlCollection Controls { get; } = new XRControlCollection();
@@ -134,15 +131,12 @@ namespace DevExpress.XtraReports.UI
 		public string Version { get; set; }
 
 		/// <summary>
-		/// Shows the report's pages in the print preview dialog, from which they can be printed.
+		/// Shows the report's pages in a preview window, from which they can be printed.
 		/// </summary>
 		public void ShowPreviewDialog()
 		{
-			using (PrintDocument document = CreatePrintDocument())
-			using (PrintPreviewDialog dialog = new PrintPreviewDialog { Document = document, Width = 900, Height = 700 })
-			{
-				dialog.ShowDialog();
-			}
+			IList<ReportPage> pages = Pages();
+			PrintPreview.Show(GetType().Name, false, (g, area, index) => RenderPage(g, area, pages, index), null);
 		}
 
 		/// <summary>
@@ -150,8 +144,15 @@ namespace DevExpress.XtraReports.UI
 		/// </summary>
 		public void Print()
 		{
-			using (PrintDocument document = CreatePrintDocument())
+			using (PrintDocument document = new PrintDocument())
 			{
+				IList<ReportPage> pages = Pages();
+				int index = 0;
+				document.PrintPage += (s, e) =>
+				{
+					e.HasMorePages = RenderPage(e.Graphics, e.MarginBounds, pages, index);
+					index++;
+				};
 				document.Print();
 			}
 		}
@@ -164,36 +165,32 @@ namespace DevExpress.XtraReports.UI
 			return new List<ReportPage> { new ReportPage() };
 		}
 
-		private PrintDocument CreatePrintDocument()
+		private IList<ReportPage> Pages()
 		{
-			PrintDocument document = new PrintDocument();
-			IList<ReportPage> pages = null;
-			int index = 0;
-			document.BeginPrint += (s, e) =>
+			IList<ReportPage> pages = CreatePages();
+			for (int i = 0; i < pages.Count; i++)
 			{
-				pages = CreatePages();
-				for (int i = 0; i < pages.Count; i++)
-				{
-					pages[i].Index = i;
-					pages[i].Count = pages.Count;
-				}
-				index = 0;
-			};
-			document.PrintPage += (s, e) =>
+				pages[i].Index = i;
+				pages[i].Count = pages.Count;
+			}
+			return pages;
+		}
+
+		/// <summary>
+		/// Draws the bands of one page, one below the other; gives whether more pages follow.
+		/// </summary>
+		private bool RenderPage(Graphics graphics, Rectangle area, IList<ReportPage> pages, int index)
+		{
+			PointF origin = new PointF(area.Left, area.Top);
+			foreach (Band band in Bands)
 			{
-				PointF origin = new PointF(e.MarginBounds.Left, e.MarginBounds.Top);
-				foreach (Band band in Bands)
+				foreach (XRControl control in band.Controls)
 				{
-					foreach (XRControl control in band.Controls)
-					{
-						control.Print(e.Graphics, origin, pages[index]);
-					}
-					origin.Y += band.Height;
+					control.Print(graphics, origin, pages[index]);
 				}
-				index++;
-				e.HasMorePages = index < pages.Count;
-			};
-			return document;
+				origin.Y += band.Height;
+			}
+			return index + 1 < pages.Count;
 		}
 
 		void ISupportInitialize.BeginInit()
