@@ -5,28 +5,18 @@ using System.Linq;
 using System.Windows.Forms;
 using HelperLibrary;
 using CydeDor.BasicData;
-using GlobalLibrary.Extentions;
 using CydeDor.DataAccess;
-using GlobalLibrary.Security;
-using DevExpress.XtraBars.Localization;
 using EBLP;
-using AsyncLoadDataUC;
 using DevExpress.XtraEditors;
-using HelperLibrary.SaveChanges;
-using static CydeDor.DataAccess.DAEIOBoard;
 using System.Xml.Serialization;
-using Winsock.Net;
 using GlobalLibrary;
 using System.Security;
 using CydeDor;
-using DevExpress.Utils.DirectXPaint;
 using FarPoint.Win.Spread.CellType;
 using System.ServiceModel.Security;
 using CydeDor;
 using System.Drawing.Printing;
-using GlobalLibrary.REST;
 using FarPoint.Win.Spread;
-using HelperLibrary.Sound;
 
 namespace CydeDor
 {

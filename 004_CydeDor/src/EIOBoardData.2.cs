@@ -14,7 +14,6 @@ using System.Threading;
 using System.Diagnostics;
 using Microsoft.Win32;
 using System.Threading.Tasks;
-using CydeDor.ThreadItems;
 using Microsoft.Identity.Client;
 using System.Linq;
 

@@ -22,12 +22,10 @@ using EvtaRioApplicationType = CydeDor.EIOBoardApplicationType;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using CydeDor.DataSets;
 
 using CydeDor.Notifications;
 
 using CydeDor.Sync;
-using CydeDor.Sync.Exchange;
 
 using System.Globalization;
 
@@ -40,16 +38,12 @@ using DevExpress.XtraPrinting;
 using EBLP;
 using CydeDor.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Ribbon;
 using System.Security.Principal;
-using DevExpress.XtraBars.Alerter;
 using System.Web.Services;
 using System.ComponentModel.Design.Serialization;
 using Microsoft.Office.Interop;
 using System.Data.SqlClient;
-using DevExpress.XtraBars.Customization;
 using DevExpress.XtraEditors.Mask;
-using TAPI;
 using System.Web;
 using Microsoft.Identity.Client;
 

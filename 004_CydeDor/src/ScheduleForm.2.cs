@@ -1,14 +1,11 @@
-using DevExpress.Printing;
 using DevExpress.Utils;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.Printing;
 using DevExpress.XtraScheduler.UI;
-using DevExpress.XtraScheduler.WinUI;
 using CydeDor;
-using CydeDor.Sync.SyncController;
+using static CydeDor.Sync.SyncController;
 using CydeDor.UserControls.Administration;
 using GlobalLibrary;
 using HelperLibrary;

@@ -7,17 +7,13 @@ using System.Windows.Forms;
 
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.Outlook;
-using DevExpress.XtraScheduler.Services;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.Calendar;
 using DevExpress.XtraBars;
 
 using GlobalLibrary;
 
-using CydeDor.Forms.Calendar_Resources.Reporting;
 using CydeDor.EventWizard;
 
 using CydeDor;

@@ -6,7 +6,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 
-using CydeDor.UserControls.FutureStatus;
 using HelperLibrary;
 using CydeDor;
 using CydeDor.UserControls.Administration;

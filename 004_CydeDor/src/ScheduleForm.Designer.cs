@@ -10,8 +10,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Collections.Generic;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Customization;
 using CydeDor.UserControls.Administration;
 
 namespace CydeDor

@@ -8,10 +8,8 @@ using GlobalLibrary;
 using HelperLibrary;
 using EBLP;
 using DevExpress.XtraScheduler;
-using DevExpress.XtraScheduler.Services;
 using DevExpress.XtraScheduler.UI;
 using DevExpress.XtraBars;
-using DevExpress.XtraLayout;
 
 namespace CydeDor
 {

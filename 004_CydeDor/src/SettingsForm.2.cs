@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using CydeDor;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraLayout;
 using Microsoft.Win32;
 using HelperLibrary;
 using GlobalTAPI;

@@ -1,12 +1,9 @@
 using CydeDor;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
-using DAEIOBoard.Event;
-using DAEIOBoard.OfficeEIO;
 using DevExpress.XtraEditors;
 using GlobalLibrary;
 using HelperLibrary;
-using HelperLibrary.Dialogs;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using System.Diagnostics;
-using DevExpress.XtraGrid.Localization;
 using EBLP;
 using DevExpress.XtraGrid.Columns;
 

@@ -16,25 +16,19 @@ using GlobalTAPI;
 
 using CydeDor;
 using CydeDor.DataAccess;
-using DAEIOBoard.Updater;
 
 using HelperLibrary;
 
-using ScintillaNET;
 
 using EioboardAppUtilityService;
 
 using GlobalDALRETRO;
-using GlobalDALRETRO.traffic;
 
 using GlobalTAPICommon;
-using GlobalDALRETRO.Enums;
 
 using FarPoint.Win.Spread;
 
-using CydeDor.Configuration;
 
-using GlobalTAPICommon.EnumHelper;
 using CydeDor.Sync;
 
 namespace CydeDor

@@ -8,8 +8,6 @@ using CydeDor.DataAccess;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using GlobalLibrary;
-using GlobalLibrary.GeneralEvents;
-using GlobalLibrary.HelperLibrary;
 using HelperLibrary;
 
 namespace CydeDor.UserControls.Administration

@@ -1,9 +1,5 @@
 using CydeDor;
 using CydeDor.BasicData;
-using DAEIOBoard.SystemData;
-using DAEIOBoard.Tables;
-using DAEIOBoard.UserData;
-using DAEIOBoard.WorkItemDetailsGrouping;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.Utils.Menu;
@@ -12,8 +8,6 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
-using CydeDor.Interfaces;
-using CydeDor.Tools;
 using FarPoint.Win.Spread;
 using GlobalLibrary;
 using GlobalTAPI;

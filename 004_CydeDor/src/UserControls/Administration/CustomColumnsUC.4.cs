@@ -1,4 +1,3 @@
-using ADG.Windows.AdvMessageBox;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -7,7 +6,6 @@ using System.Windows.Forms;
 
 using HelperLibrary;
 using GlobalLibrary;
-using GlobalLibrary.Controls;
 using CydeDor;
 using CydeDor.BasicData;
 using static CydeDor.EIOBoardData;
@@ -20,19 +18,12 @@ using DevExpress.Utils;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
-using DevExpress.XtraLayout;
-using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraBars;
 
 using ICSharpCode.SharpZipLib.Zip;
 
-using CydeDor.Managers;
-using CydeDor.DataSets;
-using CydeDor.Admin.Tabs;
 using CydeDor.Forms;
 using CydeDor.Properties;
-using GlobalState.FlagVersionControl.Classes;
-using GlobalState.GEIUSLog.Classes;
 
 
 namespace CydeDor.UserControls.Administration

@@ -8,7 +8,6 @@ using System.Windows.Forms;
 using CydeDor;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
-using DAEIOBoard.Utilities;
 using DevExpress.LookAndFeel;
 using DevExpress.Utils;
 using DevExpress.XtraEditors.Repository;

@@ -6,18 +6,14 @@ using System.IO;
 using System.Linq;
 
 using GlobalLibrary;
-using CydeDor.Dialogs;
 using static CydeDor.EIOBoardData;
-using EIOBoardLogic;
 using CydeDor;
 using CydeDor.DataAccess;
 using BasicData = CydeDor.BasicData;
 using HelperLibrary;
-using CydeDor.Dialogs.Administration;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList.Columns;
-using DevExpress.XtraTreeList.Nodes.Operations;
 
 namespace CydeDor.UserControls.Administration
 {

@@ -14,7 +14,6 @@ using EBLP;
 using CydeDor.Forms;
 using CydeDor.Forms.Administration;
 using HelperLibrary;
-using static CydeDor.DaUtility;
 using static CydeDor.EIOBoardData;
 
 namespace CydeDor.UserControls.Administration

@@ -5,15 +5,12 @@ using System.Windows.Forms;
 using HelperLibrary;
 using GlobalLibrary;
 using CydeDor.Forms.Administration;
-using CydeDor.Forms.Administration.BasicData;
 using CydeDor;
 using CydeDor.BasicData;
 using EioboardAppUtilityService;
 
 using DevExpress.XtraTreeList.Nodes;
 using DevExpress.XtraTreeList;
-using DevExpress.XtraEditors.ButtonPanel;
-using CydeDor.Forms.UserBrowser;
 
 #pragma warning disable S101 // Types should be named in PascalCase
 namespace CydeDor.UserControls.Administration {
