@@ -45,9 +45,9 @@ namespace Settings.Tests
 		[Fact]
 		public void UserValueOverridesOrganizationValueAndDefault()
 		{
-			Assert.Equal(45, FromDatabase(SettingTypes.BoardRefreshInterval, SettingValueTypes.Int, "30", "45", "60", false).UserSettingValueEx);
-			Assert.Equal(60, FromDatabase(SettingTypes.BoardRefreshInterval, SettingValueTypes.Int, "30", null, "60", false).UserSettingValueEx);
-			Assert.Equal(30, FromDatabase(SettingTypes.BoardRefreshInterval, SettingValueTypes.Int, "30", null, null, false).UserSettingValueEx);
+			Assert.Equal(45, FromDatabase(SettingTypes.BoardRefreshInterval, SettingValueTypes.INT, "30", "45", "60", false).UserSettingValueEx);
+			Assert.Equal(60, FromDatabase(SettingTypes.BoardRefreshInterval, SettingValueTypes.INT, "30", null, "60", false).UserSettingValueEx);
+			Assert.Equal(30, FromDatabase(SettingTypes.BoardRefreshInterval, SettingValueTypes.INT, "30", null, null, false).UserSettingValueEx);
 
 			// The same through the typed settings the program reads.
 			ISettingItem item = SettingsManager.GetUserSettingItem(SettingTypes.BoardRefreshInterval);
@@ -65,7 +65,7 @@ namespace Settings.Tests
 		[Fact]
 		public void LockedOrganizationValueCannotBeChangedByTheUser()
 		{
-			Assert.Equal(false, FromDatabase(SettingTypes.ChatEnable, SettingValueTypes.Bool, "True", "True", "False", true).UserSettingValueEx);
+			Assert.Equal(false, FromDatabase(SettingTypes.ChatEnable, SettingValueTypes.BOOL, "True", "True", "False", true).UserSettingValueEx);
 
 			ISettingItem item = SettingsManager.GetUserSettingItem(SettingTypes.BoardRefreshInterval);
 			item.OrganizationUserSettingValue = "60";
@@ -98,8 +98,8 @@ namespace Settings.Tests
 			MapArrayList<int, bool> options = new MapArrayList<int, bool>();
 			options.BinaryAdd(12, true);
 			options.BinaryAdd(3, false);
-			yield return new object[] { SettingValueTypes.Bool, true };
-			yield return new object[] { SettingValueTypes.Int, -42 };
+			yield return new object[] { SettingValueTypes.BOOL, true };
+			yield return new object[] { SettingValueTypes.INT, -42 };
 			yield return new object[] { SettingValueTypes.BDStatus_ID, 7 };
 			yield return new object[] { SettingValueTypes.Int64, 5000000000L };
 			yield return new object[] { SettingValueTypes.Decimal, 12.5m };
@@ -110,7 +110,6 @@ namespace Settings.Tests
 			yield return new object[] { SettingValueTypes.TimeHMins, TimeSpan.FromMinutes(30) };
 			yield return new object[] { SettingValueTypes.Color, Color.FromArgb(255, 10, 20, 30) };
 			yield return new object[] { SettingValueTypes.ColorRGB, Color.FromArgb(10, 20, 30) };
-			yield return new object[] { SettingValueTypes.FontFamily, new Font(FontFamily.GenericSansSerif, 10f, FontStyle.Bold) };
 			yield return new object[] { SettingValueTypes.CustomOptions, options };
 			yield return new object[] { SettingValueTypes.ComboValuesEx, new Dictionary<string, object> { { "12", true }, { "a \"b\"", "x" } } };
 			yield return new object[] { SettingValueTypes.String, "a;b=c" };
@@ -124,8 +123,6 @@ namespace Settings.Tests
 			object back = item.ConvertToValueType(item.ConvertValueToString(value));
 			if (value is MapArrayList<int, bool>)
 				Assert.Equal(Pairs((MapArrayList<int, bool>)value), Pairs((MapArrayList<int, bool>)back));
-			else if (value is Font)
-				Assert.Equal(((Font)value).Name + ((Font)value).SizeInPoints + ((Font)value).Style, ((Font)back).Name + ((Font)back).SizeInPoints + ((Font)back).Style);
 			else if (value is Color)
 				Assert.Equal(((Color)value).ToArgb(), ((Color)back).ToArgb());
 			else

@@ -507,10 +507,15 @@ namespace CydeDor
 			set { SettingsManager.SetValue(SettingTypes.CallHistoryUpToNow, value); }
 		}
 
+		/// <summary>The chat font: the family of the ChatFont setting in the size of ChatFontSize.</summary>
 		public Font ChatFont
 		{
-			get { return SettingsManager.GetValue<Font>(SettingTypes.ChatFont); }
-			set { SettingsManager.SetValue(SettingTypes.ChatFont, value); }
+			get { return new Font(SettingsManager.GetValue<string>(SettingTypes.ChatFont), SettingsManager.GetValue<float>(SettingTypes.ChatFontSize)); }
+			set
+			{
+				SettingsManager.SetValue(SettingTypes.ChatFont, value != null ? value.FontFamily.Name : null);
+				SettingsManager.SetValue(SettingTypes.ChatFontSize, value != null ? (object)value.SizeInPoints : null);
+			}
 		}
 
 		public bool ChatOpenMinimized

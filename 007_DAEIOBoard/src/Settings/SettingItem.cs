@@ -163,7 +163,7 @@ namespace CydeDor
 
 		/// <summary>
 		/// The stored text as a value of the setting's type: bool, int, long, decimal, double,
-		/// float, DateTime, TimeSpan, Color, Font, a MapArrayList&lt;int, bool&gt; for the option
+		/// float, DateTime, TimeSpan, Color, a MapArrayList&lt;int, bool&gt; for the option
 		/// lists, else the text. Null or empty text gives the type's empty value (false, 0, null).
 		/// Text that does not read as the type throws a FormatException.
 		/// </summary>
@@ -228,10 +228,6 @@ namespace CydeDor
 						return Color.FromArgb(int.Parse(rgb[0].Trim(), invariant), int.Parse(rgb[1].Trim(), invariant), int.Parse(rgb[2].Trim(), invariant));
 					}
 					return Color.FromArgb(int.Parse(value.Trim(), NumberStyles.Integer, invariant));
-				case ValueKind.Font:
-					if (empty)
-						return null;
-					return (Font)new FontConverter().ConvertFromString(null, invariant, value);
 				case ValueKind.OptionMap:
 					MapArrayList<int, bool> map = new MapArrayList<int, bool>();
 					if (empty)
@@ -272,14 +268,12 @@ namespace CydeDor
 				case ValueKind.TimeOfDay:
 					return (value is TimeSpan ? DateTime.Today.Add((TimeSpan)value) : Convert.ToDateTime(value, invariant)).ToString(TimeFormat, invariant);
 				case ValueKind.TimeSpan:
-					return ((TimeSpan)value).ToString("c", invariant);
+					return (value is DateTime ? ((DateTime)value).TimeOfDay : (TimeSpan)value).ToString("c", invariant);
 				case ValueKind.Color:
 					Color color = (Color)value;
 					if (type == SettingValueTypes.ColorRGB)
 						return string.Format(invariant, "{0},{1},{2}", color.R, color.G, color.B);
 					return color.ToArgb().ToString(invariant);
-				case ValueKind.Font:
-					return new FontConverter().ConvertToString(null, invariant, value);
 				case ValueKind.OptionMap:
 					StringBuilder text = new StringBuilder();
 					foreach (MapItem<int, bool> item in (MapArrayList<int, bool>)value)
@@ -425,7 +419,6 @@ namespace CydeDor
 			TimeOfDay,
 			TimeSpan,
 			Color,
-			Font,
 			OptionMap,
 			Dictionary
 		}
@@ -495,8 +488,6 @@ namespace CydeDor
 				case SettingValueTypes.Color:
 				case SettingValueTypes.ColorRGB:
 					return ValueKind.Color;
-				case SettingValueTypes.FontFamily:
-					return ValueKind.Font;
 				case SettingValueTypes.CustomOptions:
 				case SettingValueTypes.ToolbarButtons:
 				case SettingValueTypes.ToolbarShowHideButtons:

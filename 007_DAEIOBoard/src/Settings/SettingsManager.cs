@@ -339,6 +339,8 @@ namespace CydeDor
 					return (T)(object)DateTime.Today;
 				return default(T);
 			}
+			if (target == typeof(DateTime) && value is TimeSpan)
+				return (T)(object)DateTime.Today.Add((TimeSpan)value);
 			if (target.IsEnum)
 				return (T)Enum.ToObject(target, Convert.ToInt64(value));
 			if (target.IsInstanceOfType(value))
