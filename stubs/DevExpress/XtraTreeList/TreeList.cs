@@ -11,6 +11,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Utils.Drawing;
 using DevExpress.Utils;
+using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
@@ -576,7 +577,7 @@ namespace DevExpress.XtraTreeList
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			EndEdit(true);
+			CloseEditor(true);
 			TreeNode view = GetNodeAt(e.Location);
 			if (view != null)
 			{
@@ -627,7 +628,8 @@ namespace DevExpress.XtraTreeList
 
 		/// <summary>
 		/// Edits the focused cell of the focused node in place, when editing is allowed: a check
-		/// editor flips the value, a combo editor offers its items, any other a text box.
+		/// editor flips the value, list editors offer their items, a date editor a date picker,
+		/// any other a text box.
 		/// </summary>
 		private void ShowEditor()
 		{
@@ -651,36 +653,54 @@ namespace DevExpress.XtraTreeList
 				return;
 			}
 			Rectangle bounds = CellBounds(node.View, node.View.Bounds).FirstOrDefault(c => c.Key == column).Value;
-			if (item is RepositoryItemComboBox combo)
+			object current = node.GetValue(column);
+			if (item is RepositoryItemImageComboBox images)
+			{
+				ComboBox box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Description", ValueMember = "Value" };
+				box.Items.AddRange(images.Items.ToArray());
+				box.SelectedItem = images.Items.FirstOrDefault(i => Equals(i.Value, current));
+				editor = box;
+			}
+			else if (item is RepositoryItemLookUpEdit lookUp)
+			{
+				ComboBox box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DataSource = lookUp.DataSource, DisplayMember = lookUp.DisplayMember, ValueMember = lookUp.ValueMember };
+				editor = box;
+			}
+			else if (item is RepositoryItemComboBox combo)
 			{
 				ComboBox box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDown };
-				foreach (object choice in combo.Items)
-				{
-					box.Items.Add(choice);
-				}
+				box.Items.AddRange(combo.Items.ToArray());
+				box.Text = node.GetDisplayText(column);
 				editor = box;
+			}
+			else if (item is RepositoryItemDateEdit)
+			{
+				editor = new DateTimePicker { Value = current is DateTime date && date >= DateTimePicker.MinimumDateTime ? date : DateTime.Today };
 			}
 			else
 			{
-				editor = new TextBox();
+				editor = new TextBox { Text = node.GetDisplayText(column) };
 			}
-			editor.Text = node.GetDisplayText(column);
 			editor.Bounds = bounds;
 			editor.Tag = new KeyValuePair<TreeListNode, TreeListColumn>(node, column);
 			editor.KeyDown += (s, e) =>
 			{
 				if (e.KeyCode == Keys.Enter || e.KeyCode == Keys.Escape)
 				{
-					EndEdit(e.KeyCode == Keys.Enter);
+					CloseEditor(e.KeyCode == Keys.Enter);
 					e.Handled = true;
 				}
 			};
-			editor.LostFocus += (s, e) => BeginInvoke(new Action(() => EndEdit(true)));
+			editor.LostFocus += (s, e) => BeginInvoke(new Action(() => CloseEditor(true)));
 			Controls.Add(editor);
+			if (editor is ComboBox bound && bound.DataSource != null && current != null)
+			{
+				bound.SelectedValue = current;
+			}
 			editor.Focus();
 		}
 
-		private void EndEdit(bool accept)
+		private void CloseEditor(bool accept)
 		{
 			Control open = editor;
 			if (open == null)
@@ -689,9 +709,22 @@ namespace DevExpress.XtraTreeList
 			}
 			editor = null;
 			KeyValuePair<TreeListNode, TreeListColumn> cell = (KeyValuePair<TreeListNode, TreeListColumn>)open.Tag;
-			if (accept && open.Text != cell.Key.GetDisplayText(cell.Value))
+			if (accept)
 			{
-				SetCellValue(cell.Key, cell.Value, open.Text);
+				// Lists give the chosen item's value, the date editor its date, others their text.
+				object value = open.Text;
+				if (open is ComboBox box && box.DropDownStyle == ComboBoxStyle.DropDownList)
+				{
+					value = box.SelectedItem is ImageComboBoxItem image ? image.Value : box.SelectedValue ?? box.SelectedItem;
+				}
+				else if (open is DateTimePicker picker)
+				{
+					value = picker.Value;
+				}
+				if (!Equals(value, cell.Key.GetValue(cell.Value)) && !(value is string text && text == cell.Key.GetDisplayText(cell.Value)))
+				{
+					SetCellValue(cell.Key, cell.Value, value);
+				}
 			}
 			Controls.Remove(open);
 			open.Dispose();
