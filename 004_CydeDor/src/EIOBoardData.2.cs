@@ -60,7 +60,7 @@ namespace CydeDor
           SetSessionStatus(ApplicationSessionStatus.Connecting, reason);
 
           ManagerThread.StatusMessage = "Logging on ...";
-          ManagerThread.StatusInfo.Change(null, "Logging on", "Please wait while connecting");
+          ManagerThread.StatusInfo.Change(null, "Logging on", "Please wait while connecting", null, null);
           Application.DoEvents();
 
           //----------------------------------------------------------------------------------
@@ -162,7 +162,7 @@ namespace CydeDor
           {
             LogOut(LoggedOutMode.None);
             ManagerThread.StatusMessage = "Offline";
-            ManagerThread.StatusInfo.Change(null, "Log on Failed");
+            ManagerThread.StatusInfo.Change(null, "Log on Failed", null, null);
           }
 
           // Cleared on success and on a plain failed logon, so callers see only the exception from
@@ -173,12 +173,12 @@ namespace CydeDor
         {
           threadException = new ExpiredException(ex.Message, ex);
           LogOut(LoggedOutMode.None);
-          ManagerThread.StatusInfo.Change(null, "Expired", ex.Message);
+          ManagerThread.StatusInfo.Change(null, "Expired", ex.Message, null, null);
         }
         catch (CanceledException ex)
         {
           LogOut(LoggedOutMode.None);
-          ManagerThread.StatusInfo.Change(null, ex.Message, ex.Message);
+          ManagerThread.StatusInfo.Change(null, ex.Message, ex.Message, null, null);
 
           threadException = new CanceledException(ex.Message, ex);
         }
@@ -224,11 +224,11 @@ namespace CydeDor
 
           if (DABoard.IsConnectionLostException(ex))
           {
-            ManagerThread.StatusInfo.Change(null, "Connection Lost", ex.Message);
+            ManagerThread.StatusInfo.Change(null, "Connection Lost", ex.Message, null, null);
           }
           else
           {
-            ManagerThread.StatusInfo.Change(null, "Log on Failed", ex.Message);
+            ManagerThread.StatusInfo.Change(null, "Log on Failed", ex.Message, null, null);
           }
         }
       }
@@ -482,7 +482,7 @@ namespace CydeDor
         // Auto login marks the session ConnectionLost rather than logged out, and clears the
         // status text.
         LogOut(LoggedOutMode.ConnectionLost);
-        ManagerThread.StatusInfo.Change(default(int?), string.Empty);
+        ManagerThread.StatusInfo.Change(default(int?), string.Empty, null, null);
         ManagerThread.StatusMessage = string.Empty;
       }
     }
@@ -776,7 +776,7 @@ namespace CydeDor
       SettingsManager.UserSettingsSaved += new EventHandler(UserSettingsChanged);
 
       //Start Thread Manager
-      ManagerThread.EnqueueEventUsingTimer(delegate(object s, EventArgs e)
+      ManagerThread.EnqueueEventUsingTimer((EventHandler)delegate(object s, EventArgs e)
       {
         try
         {
@@ -854,7 +854,7 @@ namespace CydeDor
         // thread's timer rather than from the service callback thread.
         if (string.Equals(e.AppId, "desktop", StringComparison.InvariantCultureIgnoreCase))
         {
-          ManagerThread.EnqueueEventUsingTimer(delegate(object s, EventArgs ev)
+          ManagerThread.EnqueueEventUsingTimer((EventHandler)delegate(object s, EventArgs ev)
           {
             OpenMainForm(true);
             ManagerThread.AddItemChanged(ThreadManagerItemChanged.Grid);

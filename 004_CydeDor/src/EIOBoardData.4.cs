@@ -571,14 +571,14 @@ namespace CydeDor
                 // detail text from the event.
                 if (e.Tag >= 0 && e.Tag <= 11)
                 {
-                    ManagerThread.StatusInfo.Change(null, "Connecting...", "Please wait while connecting");
+                    ManagerThread.StatusInfo.Change(null, "Connecting...", "Please wait while connecting", null, null);
                     ManagerThread.StatusInfo.ChangeLoadingProgress(0, "Connecting...");
                 }
                 else
                 {
                     // The percentage is added only when Tag is above zero. In this branch Tag is
                     // above 11 or negative, so a negative value shows plain "Logging on".
-                    ManagerThread.StatusInfo.Change(null, "Logging on" + ((e.Tag > 0)? string.Format(" {0}%", e.Tag) : string.Empty), "Please wait while connecting");
+                    ManagerThread.StatusInfo.Change(null, "Logging on" + ((e.Tag > 0)? string.Format(" {0}%", e.Tag) : string.Empty), "Please wait while connecting", null, null);
                     ManagerThread.StatusInfo.ChangeLoadingProgress(e.Tag, e.Data);
                 }
             }

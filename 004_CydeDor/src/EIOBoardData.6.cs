@@ -864,7 +864,7 @@ namespace CydeDor
 
                     // Activation is deferred through a timer so the newly started process has time
                     // to come up before it is asked to activate.
-                    ManagerThread.EnqueueEventUsingTimer((object s, EventArgs e) =>
+                    ManagerThread.EnqueueEventUsingTimer((EventHandler)delegate (object s, EventArgs e)
                     {
                         try
                         {

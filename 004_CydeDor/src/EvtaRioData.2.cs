@@ -275,7 +275,7 @@ namespace CydeDor
                 {
                     ApplicationSessionStatusEventArgs ae = e as ApplicationSessionStatusEventArgs;
 
-                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Logged On", null);
+                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Logged On", null, null, null);
                     EvtaRioData.ManagerThread.StatusMessage = "Logged On";
                     DACurrentStatus_CurrentUserStatusChanged(sender, e);
 
@@ -537,7 +537,7 @@ namespace CydeDor
             {
                 try
                 {
-                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Connecting", null);
+                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Connecting", null, null, null);
                     EvtaRioData.ManagerThread.StatusMessage = "Connecting";
                 }
                 catch (System.Runtime.InteropServices.COMException ex)
@@ -584,7 +584,7 @@ namespace CydeDor
             {
                 try
                 {
-                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Connection Lost", null);
+                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Connection Lost", null, null, null);
                     EvtaRioData.ManagerThread.StatusMessage = "Connection Lost";
 
                     if (Is32Bit)
@@ -663,7 +663,7 @@ namespace CydeDor
             {
                 try
                 {
-                    ManagerThread.StatusInfo.Change(null, "Logging off", null);
+                    ManagerThread.StatusInfo.Change(null, "Logging off", null, null, null);
                     ManagerThread.StatusMessage = "Logging off";
                     FinalStatus(sender, e);
                     if (IsBoardVisible && Actions.ApplicationType != EvtaRioApplicationType.Quickview)
@@ -739,7 +739,7 @@ namespace CydeDor
             {
                 try
                 {
-                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Logged off", null);
+                    EvtaRioData.ManagerThread.StatusInfo.Change(null, "Logged off", null, null, null);
                     EvtaRioData.ManagerThread.StatusMessage = "Logged off";
                     if (EvtaRioData.Actions.BoardPane != null) EvtaRioData.Actions.IsBoardVisible = false;
                     EvtaRioData.Actions.QuickStatus();
