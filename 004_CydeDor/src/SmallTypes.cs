@@ -111,6 +111,15 @@ namespace CydeDor
 	}
 
 	/// <summary>
+	/// A value held by reference, so that code holding the holder sees later changes (the
+	/// schedule's "calendar is being filled" flag).
+	/// </summary>
+	public class Object<T>
+	{
+		public T Data { get; set; }
+	}
+
+	/// <summary>
 	/// Images of the custom column tree (indexes into its image list).
 	/// </summary>
 	public static class UCDataImages
