@@ -489,7 +489,9 @@ namespace DevExpress.XtraScheduler
 				return;
 			}
 			TimeInterval interval = VisibleInterval;
-			header.Text = string.Format("{0} View: {1:D}{2}", activeViewType, interval.Start,
+			DayView dayView = Views[activeViewType] as DayView;
+			header.Text = string.Format("{0} View{1}: {2:D}{3}", activeViewType,
+				dayView == null ? string.Empty : string.Format(" ({0:g} min slots)", dayView.TimeScale.TotalMinutes), interval.Start,
 				interval.Duration.TotalDays > 1 ? " – " + interval.End.AddDays(-1).ToString("D") : string.Empty);
 			List<Appointment> selected = SelectedAppointments.ToList();
 			shown.Clear();
