@@ -427,8 +427,6 @@ namespace CydeDor
 			this.gbMiniViewBackgroundColor.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			this.tabPageViewMini.Controls.Add(this.gbMiniViewBackgroundColor);
 			this.tabControlViews.Name = "tabControlViews";
-			this.tabControlViews.AutoSize = true;
-			this.tabControlViews.Location = new Point(8, 8);
 			this.tpViews.Controls.Add(this.tabControlViews);
 			this.chkLargeButtons.Name = "chkLargeButtons";
 			this.chkLargeButtons.CheckedChanged += new EventHandler(this.Control_ValueChanged);
@@ -466,10 +464,7 @@ namespace CydeDor
 			this.tabPageViewMini.UseVisualStyleBackColor = true;
 			this.tabPageViewMini.AutoScroll = true;
 			this.tabControlViews.Controls.Add(this.tabPageViewMini);
-			this.tabControlViews.Name = "tabControlViews";
 			this.tabControlViews.Dock = DockStyle.Fill;
-			this.tpViews.Controls.Remove(this.tabControlViews);
-			this.tpViews.Controls.Add(this.tabControlViews);
 			this.tbPassword.PasswordChar = '*';
 			this.tbAltRowColor.ReadOnly = true;
 			this.tbBoardForecolor.ReadOnly = true;
