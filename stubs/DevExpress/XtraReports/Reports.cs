@@ -31,6 +31,8 @@ namespace DevExpress.XtraReports.UI
 	/// </summary>
 	public class XRControl : Component
 	{
+		public string Name { get; set; }
+
 		public Point Location { get; set; }
 
 		public Size Size { get; set; }
@@ -81,6 +83,8 @@ namespace DevExpress.XtraReports.UI
 	/// </summary>
 	public class Band : Component
 	{
+		public string Name { get; set; }
+
 		public int Height { get; set; }
 
 		public XRControlCollection Controls { get; } = new XRControlCollection();
