@@ -146,7 +146,6 @@ namespace DevExpress.Utils.Menu
 				strip.Dispose();
 				return false;
 			}
-			strip.Closed += (s, e) => control.BeginInvoke(new Action(strip.Dispose));
 			strip.Show(control, position);
 			return true;
 		}

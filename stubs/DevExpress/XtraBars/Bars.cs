@@ -203,10 +203,19 @@ namespace DevExpress.XtraBars
 		protected ToolStripItem Track(ToolStripItem item, BarItemLink link, bool inMenu)
 		{
 			item.Tag = link;
-			shown.RemoveAll(i => i.IsDisposed);
+			shown.RemoveAll(IsGone);
 			shown.Add(item);
 			Show(item, inMenu);
 			return item;
+		}
+
+		/// <summary>
+		/// Whether <paramref name="item"/> no longer shows this item: disposed, removed, or in a
+		/// closed context menu (each popup builds its menu anew).
+		/// </summary>
+		private static bool IsGone(ToolStripItem item)
+		{
+			return item.IsDisposed || item.Owner == null || (item.Owner is ContextMenuStrip menu && !menu.Visible);
 		}
 
 		/// <summary>
@@ -214,7 +223,7 @@ namespace DevExpress.XtraBars
 		/// </summary>
 		protected void Refresh()
 		{
-			shown.RemoveAll(i => i.IsDisposed);
+			shown.RemoveAll(IsGone);
 			foreach (ToolStripItem item in shown)
 				Show(item, item.Owner is ToolStripDropDown);
 		}
@@ -731,12 +740,6 @@ namespace DevExpress.XtraBars
 				strip.Dispose();
 				return;
 			}
-			strip.Closed += (s, a) =>
-			{
-				Timer timer = new Timer { Interval = 1 };
-				timer.Tick += (t, x) => { timer.Dispose(); strip.Dispose(); };
-				timer.Start();
-			};
 			strip.Show(screenPoint);
 		}
 

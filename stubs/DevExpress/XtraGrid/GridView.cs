@@ -1,8 +1,9 @@
 // Stand-in for DevExpress.XtraGrid.Views.Grid.GridView (DevExpress WinForms grid): the tabular
-// view of a GridControl. It shows its visible columns as the DataGridView's columns, binds the
-// (sorted) data source, maps row handles to DataGridView rows, edits cells through the
-// repository items, and raises its events from the DataGridView's. Grouping is shown flat: the
-// rows are sorted by the group columns, which show as ordinary columns.
+// view of a GridControl. It shows its visible columns as the DataGridView's columns and fills the
+// rows itself (DataGridView virtual mode) from the sorted data source, with a group row for each
+// value of the first GroupCount sort columns; row handles are numbered as DevExpress numbers them
+// (data rows 0, 1, … in shown order, group rows -1, -2, …). Its events are raised from the
+// DataGridView's (see GridView.Events.cs).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -13,10 +14,6 @@ using System.Linq;
 using System.Windows.Forms;
 using DevExpress.Data;
 using DevExpress.Utils;
-using DevExpress.Utils.Menu;
-using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
@@ -24,16 +21,37 @@ using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 namespace DevExpress.XtraGrid.Views.Grid
 {
 	/// <summary>
-	/// A view showing the data as rows and columns.
+	/// A view showing the data as rows and columns, grouped by its first GroupCount sort columns.
 	/// </summary>
-	public class GridView : BaseView
+	public partial class GridView : BaseView
 	{
-		private const int ButtonWidth = 18;
+		private readonly List<RowEntry> entries = new List<RowEntry>();
+		private readonly Dictionary<int, RowEntry> byHandle = new Dictionary<int, RowEntry>();
+		private readonly Dictionary<string, bool> expandedGroups = new Dictionary<string, bool>();
+		private readonly Dictionary<Tuple<object, GridColumn>, object> unboundValues = new Dictionary<Tuple<object, GridColumn>, object>();
+		private IList sourceList;
+		private IBindingList watchedList;
+		private bool rebindQueued;
 		private int lastFocusedRowHandle = GridControl.InvalidRowHandle;
 		private int suppressEvents;
-		private bool clickedCurrentCell;
-		private bool editing;
-		private object editStartValue;
+
+		/// <summary>
+		/// One shown row: a data row or a group row.
+		/// </summary>
+		private sealed class RowEntry
+		{
+			public int Handle;
+			public int RowIndex;
+			public object Item;
+			public bool IsGroup;
+			public int Level;
+			public RowEntry Parent;
+			public bool Expanded;
+			public GridColumn GroupColumn;
+			public object GroupValue;
+			public string GroupText;
+			public string Path;
+		}
 
 		/// <summary>
 		/// A view with no columns.
@@ -47,14 +65,14 @@ namespace DevExpress.XtraGrid.Views.Grid
 		/// <summary>The columns.</summary>
 		public GridColumnCollection Columns { get; }
 
-		/// <summary>The sort order, first column first.</summary>
+		/// <summary>The sort order, first column first; the first GroupCount columns group the rows.</summary>
 		public GridColumnSortInfoCollection SortInfo { get; }
 
-		/// <summary>Number of leading sort columns the rows are grouped by (shown flat).</summary>
+		/// <summary>Number of leading sort columns the rows are grouped by.</summary>
 		public int GroupCount { get; set; }
 
-		/// <summary>Format of group row text.</summary>
-		public string GroupFormat { get; set; } = "";
+		/// <summary>Format of group row text: {0} the column caption, {1} the value, {2} the summary.</summary>
+		public string GroupFormat { get; set; } = "{0}: [#image]{1} {2}";
 
 		/// <summary>Display options.</summary>
 		public GridOptionsView OptionsView { get; } = new GridOptionsView();
@@ -71,69 +89,36 @@ namespace DevExpress.XtraGrid.Views.Grid
 		/// <summary>Row appearances.</summary>
 		public GridViewAppearances Appearance { get; } = new GridViewAppearances();
 
-		/// <summary>Raised when another row gets the focus.</summary>
-		public event FocusedRowChangedEventHandler FocusedRowChanged;
-
-		/// <summary>Raised when the user clicks a data cell.</summary>
-		public event RowCellClickEventHandler RowCellClick;
-
-		/// <summary>Raised for each cell shown, to style it.</summary>
-		public event RowCellStyleEventHandler RowCellStyle;
-
-		/// <summary>Raised before a cell is drawn.</summary>
-		public event RowCellCustomDrawEventHandler CustomDrawCell;
-
-		/// <summary>Raised before a group row is drawn (never, as rows are shown flat).</summary>
-		public event RowObjectCustomDrawEventHandler CustomDrawGroupRow;
-
-		/// <summary>Raised for each cell to choose its editor.</summary>
-		public event CustomRowCellEditEventHandler CustomRowCellEdit;
-
-		/// <summary>Raised before a context menu shows.</summary>
-		public event PopupMenuShowingEventHandler PopupMenuShowing;
-
-		/// <summary>Raised when the user chooses an item of a built-in menu.</summary>
-		public event GridMenuItemClickEventHandler GridMenuItemClick;
-
-		/// <summary>Raised before a cell editor opens; a handler may cancel it.</summary>
-		public event CancelEventHandler ShowingEditor;
-
-		/// <summary>Raised when a cell's value changed.</summary>
-		public event CellValueChangedEventHandler CellValueChanged;
-
-		/// <summary>Raised on a double click in the view (with DXMouseEventArgs).</summary>
-		public event EventHandler DoubleClick;
-
-		/// <summary>Raised when a key is released in the view.</summary>
-		public event KeyEventHandler KeyUp;
-
 		private GridControl Grid
 		{
 			get { return IsActive ? GridControl : null; }
 		}
 
-		/// <summary>Number of rows shown.</summary>
+		/// <summary>Number of rows shown (data rows and group rows of expanded groups).</summary>
 		public int RowCount
 		{
-			get { return Grid?.Rows.Count ?? 0; }
+			get
+			{
+				GridControl grid = Grid;
+				return grid == null ? 0 : entries.Count(e => e.RowIndex < grid.Rows.Count && grid.Rows[e.RowIndex].Visible);
+			}
 		}
 
 		/// <summary>Handle of the focused row, or GridControl.InvalidRowHandle.</summary>
 		public int FocusedRowHandle
 		{
-			get
-			{
-				GridControl grid = Grid;
-				return grid?.CurrentCell != null ? grid.CurrentCell.RowIndex : GridControl.InvalidRowHandle;
-			}
+			get { return FocusedEntry?.Handle ?? GridControl.InvalidRowHandle; }
 			set
 			{
 				GridControl grid = Grid;
-				if (grid == null || value < 0 || value >= grid.Rows.Count)
+				RowEntry entry = Entry(value);
+				if (grid == null || entry == null)
 					return;
+				if (ExpandParents(entry))
+					UpdateRowVisibility();
 				int column = grid.CurrentCell?.ColumnIndex ?? FirstVisibleColumnIndex(grid);
 				if (column >= 0)
-					grid.CurrentCell = grid.Rows[value].Cells[column];
+					grid.CurrentCell = grid.Rows[entry.RowIndex].Cells[column];
 			}
 		}
 
@@ -153,27 +138,22 @@ namespace DevExpress.XtraGrid.Views.Grid
 		/// <inheritdoc/>
 		public override object GetRow(int rowHandle)
 		{
-			GridControl grid = Grid;
-			if (grid == null || rowHandle < 0 || rowHandle >= grid.Rows.Count)
-				return null;
-			return grid.Rows[rowHandle].DataBoundItem;
+			RowEntry entry = Entry(rowHandle);
+			return entry == null || entry.IsGroup ? null : entry.Item;
 		}
 
 		/// <summary>
-		/// The value of the field of <paramref name="column"/> in the row <paramref name="rowHandle"/>.
+		/// The value of the field of <paramref name="column"/> in the row <paramref name="rowHandle"/>
+		/// (for a group row: its value, in its own column).
 		/// </summary>
 		public object GetRowCellValue(int rowHandle, GridColumn column)
 		{
-			if (column == null)
+			RowEntry entry = Entry(rowHandle);
+			if (entry == null || column == null)
 				return null;
-			object row = GetRow(rowHandle);
-			if (row == null)
-				return null;
-			PropertyDescriptor property = FindProperty(row, column.FieldName);
-			if (property != null)
-				return property.GetValue(row);
-			DataGridViewColumn gridColumn = FindGridColumn(column);
-			return gridColumn != null ? Grid.Rows[rowHandle].Cells[gridColumn.Index].Value : null;
+			if (entry.IsGroup)
+				return entry.GroupColumn == column ? entry.GroupValue : null;
+			return GetItemValue(entry.Item, column);
 		}
 
 		/// <summary>
@@ -181,35 +161,26 @@ namespace DevExpress.XtraGrid.Views.Grid
 		/// </summary>
 		public object GetRowCellValue(int rowHandle, string fieldName)
 		{
-			GridColumn column = Columns[fieldName] ?? new GridColumn { FieldName = fieldName };
-			return GetRowCellValue(rowHandle, column);
+			GridColumn column = Columns[fieldName];
+			if (column != null)
+				return GetRowCellValue(rowHandle, column);
+			object row = GetRow(rowHandle);
+			return FindProperty(row, fieldName)?.GetValue(row);
 		}
 
 		/// <summary>
-		/// Stores <paramref name="value"/> in the field of <paramref name="column"/> of the row
+		/// Stores <paramref name="value"/> in the field of <paramref name="column"/> of the data row
 		/// <paramref name="rowHandle"/> and raises CellValueChanged.
 		/// </summary>
 		public void SetRowCellValue(int rowHandle, GridColumn column, object value)
 		{
-			object row = GetRow(rowHandle);
-			if (row == null || column == null)
+			RowEntry entry = Entry(rowHandle);
+			if (entry == null || entry.IsGroup || column == null)
 				return;
-			PropertyDescriptor property = FindProperty(row, column.FieldName);
-			if (property != null && !property.IsReadOnly)
-			{
-				property.SetValue(row, ConvertValue(value, property.PropertyType));
-			}
-			else
-			{
-				DataGridViewColumn gridColumn = FindGridColumn(column);
-				if (gridColumn == null)
-					return;
-				suppressEvents++;
-				Grid.Rows[rowHandle].Cells[gridColumn.Index].Value = value;
-				suppressEvents--;
-			}
-			Grid.InvalidateRow(rowHandle);
-			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(rowHandle, column, value));
+			if (!SetItemValue(entry.Item, column, value))
+				return;
+			Grid?.InvalidateRow(entry.RowIndex);
+			OnCellValueChanged(rowHandle, column, value);
 		}
 
 		/// <summary>
@@ -226,81 +197,95 @@ namespace DevExpress.XtraGrid.Views.Grid
 		/// </summary>
 		public int GetRowHandle(int dataSourceIndex)
 		{
-			GridControl grid = Grid;
-			IList list = grid == null ? null : ListBindingHelper.GetList(grid.DataSource) as IList;
-			if (list == null || dataSourceIndex < 0 || dataSourceIndex >= list.Count)
+			if (sourceList == null || dataSourceIndex < 0 || dataSourceIndex >= sourceList.Count)
 				return GridControl.InvalidRowHandle;
-			object item = list[dataSourceIndex];
-			object key = item is DataRowView view ? view.Row : item is DataRow ? item : item;
-			for (int i = 0; i < grid.Rows.Count; i++)
-			{
-				object bound = grid.Rows[i].DataBoundItem;
-				if (ReferenceEquals(bound, item) || (bound is DataRowView v && ReferenceEquals(v.Row, key)))
-					return i;
-			}
-			return GridControl.InvalidRowHandle;
+			return FindDataEntry(sourceList[dataSourceIndex])?.Handle ?? GridControl.InvalidRowHandle;
 		}
 
-		/// <summary>Whether <paramref name="rowHandle"/> is a group row (never: rows are shown flat).</summary>
+		/// <summary>Whether <paramref name="rowHandle"/> is a group row.</summary>
 		public bool IsGroupRow(int rowHandle)
 		{
-			return false;
+			return Entry(rowHandle)?.IsGroup == true;
 		}
 
-		/// <summary>Nesting level of a row: data rows sit below the group levels.</summary>
+		/// <summary>Nesting level of a row: 0 for top groups, GroupCount for data rows, -1 for none.</summary>
 		public int GetRowLevel(int rowHandle)
 		{
-			return rowHandle >= 0 ? GroupCount : -1;
+			return Entry(rowHandle)?.Level ?? -1;
 		}
 
-		/// <summary>The group row holding <paramref name="rowHandle"/> (none: rows are shown flat).</summary>
+		/// <summary>The group row holding <paramref name="rowHandle"/>, or GridControl.InvalidRowHandle.</summary>
 		public int GetParentRowHandle(int rowHandle)
 		{
-			return GridControl.InvalidRowHandle;
+			return Entry(rowHandle)?.Parent?.Handle ?? GridControl.InvalidRowHandle;
 		}
 
-		/// <summary>Whether a group row is expanded (data rows are not group rows).</summary>
+		/// <summary>Whether a group row is expanded (false for data rows).</summary>
 		public bool GetRowExpanded(int rowHandle)
 		{
-			return false;
+			RowEntry entry = Entry(rowHandle);
+			return entry != null && entry.IsGroup && entry.Expanded;
 		}
 
-		/// <summary>Expands a group row (rows are shown flat, so every row already shows).</summary>
+		/// <summary>Expands the group row <paramref name="rowHandle"/>.</summary>
 		public void ExpandGroupRow(int rowHandle)
 		{
+			ExpandGroupRow(rowHandle, false);
 		}
 
-		/// <summary>Collapses a group row (rows are shown flat).</summary>
+		/// <summary>Expands the group row <paramref name="rowHandle"/>, and its child groups when <paramref name="recursive"/>.</summary>
+		public void ExpandGroupRow(int rowHandle, bool recursive)
+		{
+			SetExpanded(Entry(rowHandle), true, recursive);
+		}
+
+		/// <summary>Collapses the group row <paramref name="rowHandle"/>.</summary>
 		public void CollapseGroupRow(int rowHandle)
 		{
+			CollapseGroupRow(rowHandle, false);
 		}
 
-		/// <summary>Expands every group (rows are shown flat).</summary>
+		/// <summary>Collapses the group row <paramref name="rowHandle"/>, and its child groups when <paramref name="recursive"/>.</summary>
+		public void CollapseGroupRow(int rowHandle, bool recursive)
+		{
+			SetExpanded(Entry(rowHandle), false, recursive);
+		}
+
+		/// <summary>Expands every group.</summary>
 		public void ExpandAllGroups()
 		{
+			foreach (RowEntry entry in entries.Where(e => e.IsGroup))
+				SetGroupState(entry, true);
+			UpdateRowVisibility();
 		}
 
-		/// <summary>Collapses every group (rows are shown flat).</summary>
+		/// <summary>Collapses every group.</summary>
 		public void CollapseAllGroups()
 		{
+			foreach (RowEntry entry in entries.Where(e => e.IsGroup))
+				SetGroupState(entry, false);
+			UpdateRowVisibility();
 		}
 
 		/// <summary>
-		/// Scrolls the row <paramref name="rowHandle"/> into view.
+		/// Expands the groups holding the row <paramref name="rowHandle"/> and scrolls it into view.
 		/// </summary>
 		public void MakeRowVisible(int rowHandle, bool invalidate)
 		{
 			GridControl grid = Grid;
-			if (grid == null || rowHandle < 0 || rowHandle >= grid.Rows.Count)
+			RowEntry entry = Entry(rowHandle);
+			if (grid == null || entry == null)
 				return;
-			if (!grid.Rows[rowHandle].Displayed)
-				grid.FirstDisplayedScrollingRowIndex = rowHandle;
+			if (ExpandParents(entry))
+				UpdateRowVisibility();
+			if (!grid.Rows[entry.RowIndex].Displayed && grid.Rows[entry.RowIndex].Visible)
+				grid.FirstDisplayedScrollingRowIndex = entry.RowIndex;
 			if (invalidate)
-				grid.InvalidateRow(rowHandle);
+				grid.InvalidateRow(entry.RowIndex);
 		}
 
 		/// <summary>
-		/// Deletes the row <paramref name="rowHandle"/> from the data source.
+		/// Deletes the data row <paramref name="rowHandle"/> from the data source.
 		/// </summary>
 		public void DeleteRow(int rowHandle)
 		{
@@ -309,8 +294,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return;
 			if (row is DataRowView view)
 				view.Row.Delete();
-			else
-				(ListBindingHelper.GetList(Grid.DataSource) as IList)?.Remove(row);
+			else if (sourceList != null && !sourceList.IsReadOnly && !sourceList.IsFixedSize)
+				sourceList.Remove(row);
 			Bind();
 		}
 
@@ -331,7 +316,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 
 		/// <summary>
-		/// Ends the editing of the focused row and stores its values.
+		/// Ends the editing of the focused row, stores its values and repaints it.
 		/// </summary>
 		public void UpdateCurrentRow()
 		{
@@ -370,16 +355,17 @@ namespace DevExpress.XtraGrid.Views.Grid
 				return info;
 			DataGridView.HitTestInfo hit = grid.HitTest(x, y);
 			GridColumn column = hit.ColumnIndex >= 0 ? grid.Columns[hit.ColumnIndex].Tag as GridColumn : null;
+			RowEntry entry = hit.RowIndex >= 0 && hit.RowIndex < entries.Count ? entries[hit.RowIndex] : null;
 			switch (hit.Type)
 			{
 				case DataGridViewHitTestType.Cell:
-					info.HitTest = GridHitTest.RowCell;
-					info.RowHandle = hit.RowIndex;
-					info.Column = column;
+					info.RowHandle = entry?.Handle ?? GridControl.InvalidRowHandle;
+					info.HitTest = entry != null && entry.IsGroup ? GridHitTest.Row : GridHitTest.RowCell;
+					info.Column = entry != null && entry.IsGroup ? null : column;
 					break;
 				case DataGridViewHitTestType.RowHeader:
 					info.HitTest = GridHitTest.RowIndicator;
-					info.RowHandle = hit.RowIndex;
+					info.RowHandle = entry?.Handle ?? GridControl.InvalidRowHandle;
 					break;
 				case DataGridViewHitTestType.ColumnHeader:
 					info.HitTest = GridHitTest.Column;
@@ -398,6 +384,122 @@ namespace DevExpress.XtraGrid.Views.Grid
 			return info;
 		}
 
+		#region Rows
+
+		private RowEntry Entry(int rowHandle)
+		{
+			RowEntry entry;
+			return byHandle.TryGetValue(rowHandle, out entry) ? entry : null;
+		}
+
+		private RowEntry EntryAt(int rowIndex)
+		{
+			return rowIndex >= 0 && rowIndex < entries.Count ? entries[rowIndex] : null;
+		}
+
+		private RowEntry FocusedEntry
+		{
+			get { return EntryAt(Grid?.CurrentCell?.RowIndex ?? -1); }
+		}
+
+		private RowEntry FindDataEntry(object item)
+		{
+			if (item == null)
+				return null;
+			object key = (item as DataRowView)?.Row ?? item;
+			return entries.FirstOrDefault(e => !e.IsGroup && (ReferenceEquals(e.Item, item) || ReferenceEquals((e.Item as DataRowView)?.Row, key)));
+		}
+
+		private void SetExpanded(RowEntry entry, bool expanded, bool recursive)
+		{
+			if (entry == null || !entry.IsGroup)
+				return;
+			SetGroupState(entry, expanded);
+			if (recursive)
+			{
+				foreach (RowEntry child in entries.Where(e => e.IsGroup && IsDescendant(e, entry)))
+					SetGroupState(child, expanded);
+			}
+			UpdateRowVisibility();
+		}
+
+		private void SetGroupState(RowEntry entry, bool expanded)
+		{
+			entry.Expanded = expanded;
+			expandedGroups[entry.Path] = expanded;
+		}
+
+		private static bool IsDescendant(RowEntry entry, RowEntry ancestor)
+		{
+			for (RowEntry parent = entry.Parent; parent != null; parent = parent.Parent)
+			{
+				if (parent == ancestor)
+					return true;
+			}
+			return false;
+		}
+
+		private static bool ExpandParents(RowEntry entry)
+		{
+			bool changed = false;
+			for (RowEntry parent = entry.Parent; parent != null; parent = parent.Parent)
+			{
+				changed |= !parent.Expanded;
+				parent.Expanded = true;
+			}
+			return changed;
+		}
+
+		private static bool IsShown(RowEntry entry)
+		{
+			for (RowEntry parent = entry.Parent; parent != null; parent = parent.Parent)
+			{
+				if (!parent.Expanded)
+					return false;
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Shows the rows of expanded groups and hides the others; a focused row being hidden hands
+		/// the focus to its shown group row.
+		/// </summary>
+		private void UpdateRowVisibility()
+		{
+			GridControl grid = Grid;
+			if (grid == null || grid.Rows.Count != entries.Count)
+				return;
+			suppressEvents++;
+			try
+			{
+				RowEntry focused = FocusedEntry;
+				if (focused != null && !IsShown(focused))
+				{
+					RowEntry target = focused.Parent;
+					while (target != null && !IsShown(target))
+						target = target.Parent;
+					if (grid.IsCurrentCellInEditMode)
+						grid.EndEdit();
+					if (target != null)
+						grid.CurrentCell = grid.Rows[target.RowIndex].Cells[grid.CurrentCell.ColumnIndex];
+				}
+				foreach (RowEntry entry in entries)
+				{
+					bool shown = IsShown(entry);
+					if (grid.Rows[entry.RowIndex].Visible != shown)
+						grid.Rows[entry.RowIndex].Visible = shown;
+				}
+			}
+			finally
+			{
+				suppressEvents--;
+			}
+			grid.Invalidate();
+			RaiseFocusedRowChanged();
+		}
+
+		#endregion
+
 		#region Binding and columns
 
 		/// <inheritdoc/>
@@ -408,33 +510,49 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 
 		/// <summary>
-		/// Shows the grid's data source, sorted by <see cref="SortInfo"/>, in the visible columns,
-		/// keeping the focused row where it can.
+		/// Fills the grid from its data source: sorted by <see cref="SortInfo"/>, grouped by the
+		/// first GroupCount sort columns, in the visible columns; the focused row stays focused.
 		/// </summary>
 		internal void Bind()
 		{
+			rebindQueued = false;
 			GridControl grid = Grid;
 			if (grid == null || IsInitializing)
 				return;
-			object focused = GetRow(FocusedRowHandle);
+			RowEntry focused = FocusedEntry;
+			object focusedItem = focused?.Item;
+			string focusedPath = focused != null && focused.IsGroup ? focused.Path : null;
 			suppressEvents++;
 			try
 			{
 				if (grid.IsCurrentCellInEditMode)
 					grid.CancelEdit();
+				WatchSource(grid.DataSource);
 				if (Columns.Count == 0 && OptionsBehavior.AutoPopulateColumns)
 					PopulateColumns(grid.DataSource);
 				BuildGridColumns();
-				grid.BoundSource = SortedSource(grid.DataSource);
+				BuildEntries();
+				grid.Rows.Clear();
+				grid.RowCount = entries.Count;
+				foreach (RowEntry entry in entries)
+				{
+					DataGridViewRow row = grid.Rows[entry.RowIndex];
+					if (entry.IsGroup)
+						row.ReadOnly = true;
+					if (!IsShown(entry))
+						row.Visible = false;
+				}
 				ApplyAppearance();
-				int handle = FindRowHandle(focused);
-				if (handle >= 0)
-					FocusedRowHandle = handle;
+				RowEntry restore = focusedPath != null ? entries.FirstOrDefault(e => e.Path == focusedPath) : FindDataEntry(focusedItem);
+				restore = restore ?? entries.FirstOrDefault(IsShown);
+				if (restore != null && IsShown(restore) && FirstVisibleColumnIndex(grid) >= 0)
+					grid.CurrentCell = grid.Rows[restore.RowIndex].Cells[FirstVisibleColumnIndex(grid)];
 			}
 			finally
 			{
 				suppressEvents--;
 			}
+			grid.Invalidate();
 			RaiseFocusedRowChanged();
 		}
 
@@ -457,12 +575,62 @@ namespace DevExpress.XtraGrid.Views.Grid
 			suppressEvents++;
 			try
 			{
+				int row = grid.CurrentCell?.RowIndex ?? -1;
 				BuildGridColumns();
+				int columnIndex = FirstVisibleColumnIndex(grid);
+				if (row >= 0 && row < grid.Rows.Count && columnIndex >= 0 && grid.Rows[row].Visible)
+					grid.CurrentCell = grid.Rows[row].Cells[columnIndex];
 			}
 			finally
 			{
 				suppressEvents--;
 			}
+		}
+
+		private void WatchSource(object source)
+		{
+			if (source is DataTable table)
+				source = table.DefaultView;
+			IList list = source == null ? null : ListBindingHelper.GetList(source) as IList;
+			if (!ReferenceEquals(list, sourceList))
+				unboundValues.Clear();
+			sourceList = list;
+			IBindingList binding = list as IBindingList;
+			if (ReferenceEquals(binding, watchedList))
+				return;
+			if (watchedList != null)
+				watchedList.ListChanged -= OnSourceListChanged;
+			watchedList = binding;
+			if (watchedList != null)
+				watchedList.ListChanged += OnSourceListChanged;
+		}
+
+		private void OnSourceListChanged(object sender, ListChangedEventArgs e)
+		{
+			GridControl grid = Grid;
+			if (grid == null)
+				return;
+			if (e.ListChangedType == ListChangedType.ItemChanged || e.ListChangedType == ListChangedType.PropertyDescriptorChanged)
+			{
+				grid.Invalidate();
+				return;
+			}
+			QueueRebind();
+		}
+
+		/// <summary>
+		/// Fills the grid again once the current event is over (at once if it has no window yet).
+		/// </summary>
+		private void QueueRebind()
+		{
+			GridControl grid = Grid;
+			if (grid == null || rebindQueued)
+				return;
+			rebindQueued = true;
+			if (grid.IsHandleCreated)
+				grid.BeginInvoke(new Action(Bind));
+			else
+				Bind();
 		}
 
 		private void PopulateColumns(object source)
@@ -488,14 +656,15 @@ namespace DevExpress.XtraGrid.Views.Grid
 			foreach (GridColumn column in Columns.Where(c => c.Visible).OrderBy(c => c.VisibleIndex).ToList())
 			{
 				PropertyDescriptor property = properties?.Find(column.FieldName, true);
-				bool isBool = column.UnboundType == UnboundColumnType.Boolean || property?.PropertyType == typeof(bool) || property?.PropertyType == typeof(bool?);
+				Type type = property == null ? null : Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
+				bool isBool = column.UnboundType == UnboundColumnType.Boolean || type == typeof(bool);
 				DataGridViewColumn gridColumn = isBool ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
 				gridColumn.Name = string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name;
 				gridColumn.HeaderText = column.Caption;
-				gridColumn.DataPropertyName = column.FieldName;
+				gridColumn.ValueType = type ?? typeof(object);
 				gridColumn.MinimumWidth = Math.Max(2, column.MinWidth);
 				gridColumn.Width = Math.Max(gridColumn.MinimumWidth, column.MaxWidth > 0 ? Math.Min(column.Width, column.MaxWidth) : column.Width);
-				gridColumn.ReadOnly = column.ReadOnly || !editable;
+				gridColumn.ReadOnly = column.ReadOnly || !editable || (property != null && property.IsReadOnly);
 				gridColumn.SortMode = DataGridViewColumnSortMode.Programmatic;
 				gridColumn.ToolTipText = column.ToolTip;
 				gridColumn.Tag = column;
@@ -526,43 +695,83 @@ namespace DevExpress.XtraGrid.Views.Grid
 				grid.AlternatingRowsDefaultCellStyle.BackColor = Appearance.EvenRow.Options.UseBackColor ? Appearance.EvenRow.BackColor : Color.FromArgb(242, 246, 252);
 		}
 
-		private object SortedSource(object source)
+		/// <summary>
+		/// Builds the shown rows: the data sorted by SortInfo, with a group row before each run of
+		/// equal values of a group column.
+		/// </summary>
+		private void BuildEntries()
 		{
-			if (source == null)
-				return null;
+			entries.Clear();
+			byHandle.Clear();
+			if (sourceList == null)
+				return;
 			List<GridColumnSortInfo> sorts = SortInfo.Where(s => s.Column != null && s.SortOrder != ColumnSortOrder.None).ToList();
-			DataTable table = source as DataTable ?? (source as DataView)?.Table;
-			if (table != null)
-			{
-				DataView view = new DataView(table, (source as DataView)?.RowFilter ?? "", "", DataViewRowState.CurrentRows);
-				view.Sort = string.Join(", ", sorts.Where(s => table.Columns.Contains(s.Column.FieldName))
-					.Select(s => "[" + s.Column.FieldName + "]" + (s.SortOrder == ColumnSortOrder.Descending ? " DESC" : " ASC")));
-				return view;
-			}
-			IList list = ListBindingHelper.GetList(source) as IList;
-			if (list == null || sorts.Count == 0)
-			{
-				if (list != null && Grid?.BindingContext != null && ReferenceEquals(Grid.BoundSource, source))
-					((CurrencyManager)Grid.BindingContext[source]).Refresh();
-				return source;
-			}
-			IEnumerable<object> items = list.Cast<object>();
+			List<GridColumn> groupColumns = sorts.Take(Math.Max(0, GroupCount)).Select(s => s.Column).ToList();
+			IEnumerable<object> items = sourceList.Cast<object>();
 			IOrderedEnumerable<object> ordered = null;
 			foreach (GridColumnSortInfo sort in sorts)
 			{
-				string field = sort.Column.FieldName;
-				Func<object, object> key = item => FindProperty(item, field)?.GetValue(item);
+				GridColumn column = sort.Column;
+				Func<object, object> key = item => GetItemValue(item, column);
 				bool descending = sort.SortOrder == ColumnSortOrder.Descending;
 				if (ordered == null)
 					ordered = descending ? items.OrderByDescending(key, ValueComparer.Instance) : items.OrderBy(key, ValueComparer.Instance);
 				else
 					ordered = descending ? ordered.ThenByDescending(key, ValueComparer.Instance) : ordered.ThenBy(key, ValueComparer.Instance);
 			}
-			Type itemType = ListBindingHelper.GetListItemType(source) ?? typeof(object);
-			IList sorted = (IList)Activator.CreateInstance(typeof(BindingList<>).MakeGenericType(itemType));
-			foreach (object item in ordered)
-				sorted.Add(item);
-			return sorted;
+			RowEntry[] open = new RowEntry[groupColumns.Count];
+			int groupHandle = -1;
+			int dataHandle = 0;
+			foreach (object item in ordered ?? items)
+			{
+				for (int level = 0; level < groupColumns.Count; level++)
+				{
+					object value = GetItemValue(item, groupColumns[level]);
+					if (open[level] != null && ValueComparer.Instance.Compare(open[level].GroupValue, value) == 0)
+						continue;
+					RowEntry parent = level > 0 ? open[level - 1] : null;
+					RowEntry group = new RowEntry
+					{
+						Handle = groupHandle--,
+						IsGroup = true,
+						Level = level,
+						Parent = parent,
+						GroupColumn = groupColumns[level],
+						GroupValue = value,
+						GroupText = GroupRowText(groupColumns[level], value),
+						Path = (parent?.Path ?? "") + "\u0001" + Convert.ToString(value)
+					};
+					bool expanded;
+					group.Expanded = expandedGroups.TryGetValue(group.Path, out expanded) && expanded;
+					Add(group);
+					open[level] = group;
+					for (int deeper = level + 1; deeper < open.Length; deeper++)
+						open[deeper] = null;
+				}
+				Add(new RowEntry { Handle = dataHandle++, Item = item, Level = groupColumns.Count, Parent = groupColumns.Count > 0 ? open[groupColumns.Count - 1] : null });
+			}
+		}
+
+		private void Add(RowEntry entry)
+		{
+			entry.RowIndex = entries.Count;
+			entries.Add(entry);
+			byHandle[entry.Handle] = entry;
+		}
+
+		private string GroupRowText(GridColumn column, object value)
+		{
+			FormatInfo format = column.GroupFormat.FormatType != FormatType.None ? column.GroupFormat : column.DisplayFormat;
+			string text = format.GetDisplayText(value);
+			string pattern = (GroupFormat ?? "").Replace("[#image]", "");
+			try
+			{
+				return string.Format(pattern, column.Caption, text, "").Trim();
+			}
+			catch (FormatException)
+			{
+				return text;
+			}
 		}
 
 		private sealed class ValueComparer : IComparer<object>
@@ -581,19 +790,43 @@ namespace DevExpress.XtraGrid.Views.Grid
 			}
 		}
 
-		private int FindRowHandle(object row)
+		/// <summary>
+		/// The value of <paramref name="column"/>'s field in the data object <paramref name="item"/>
+		/// (a value stored in the view for fields the object lacks).
+		/// </summary>
+		private object GetItemValue(object item, GridColumn column)
 		{
-			GridControl grid = Grid;
-			if (row == null || grid == null)
-				return GridControl.InvalidRowHandle;
-			object key = (row as DataRowView)?.Row ?? row;
-			for (int i = 0; i < grid.Rows.Count; i++)
+			PropertyDescriptor property = FindProperty(item, column.FieldName);
+			if (property != null)
+				return property.GetValue(item);
+			object value;
+			return unboundValues.TryGetValue(Tuple.Create(item, column), out value) ? value : null;
+		}
+
+		/// <summary>
+		/// Stores <paramref name="value"/> in <paramref name="column"/>'s field of
+		/// <paramref name="item"/>; false when the value does not fit the field.
+		/// </summary>
+		private bool SetItemValue(object item, GridColumn column, object value)
+		{
+			PropertyDescriptor property = FindProperty(item, column.FieldName);
+			if (property == null)
 			{
-				object bound = grid.Rows[i].DataBoundItem;
-				if (ReferenceEquals(bound, row) || ReferenceEquals((bound as DataRowView)?.Row, key))
-					return i;
+				unboundValues[Tuple.Create(item, column)] = value;
+				return true;
 			}
-			return GridControl.InvalidRowHandle;
+			if (property.IsReadOnly)
+				return false;
+			try
+			{
+				property.SetValue(item, ConvertValue(value, property.PropertyType));
+			}
+			catch (Exception ex) when (ex is FormatException || ex is InvalidCastException || ex is OverflowException || ex is ArgumentException)
+			{
+				return false;
+			}
+			(item as IEditableObject)?.EndEdit();
+			return true;
 		}
 
 		private static int FirstVisibleColumnIndex(GridControl grid)
@@ -624,9 +857,9 @@ namespace DevExpress.XtraGrid.Views.Grid
 
 		private static object ConvertValue(object value, Type type)
 		{
-			if (value == null || value == DBNull.Value)
-				return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
 			Type target = Nullable.GetUnderlyingType(type) ?? type;
+			if (value == null || value == DBNull.Value || (value is string empty && empty.Length == 0 && target != typeof(string) && target != typeof(object)))
+				return type.IsValueType && Nullable.GetUnderlyingType(type) == null ? Activator.CreateInstance(type) : null;
 			if (target.IsInstanceOfType(value))
 				return value;
 			if (target.IsEnum)
@@ -634,557 +867,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (value is IConvertible && typeof(IConvertible).IsAssignableFrom(target))
 				return Convert.ChangeType(value, target);
 			return value;
-		}
-
-		#endregion
-
-		#region Events from the grid
-
-		private void RaiseFocusedRowChanged()
-		{
-			int handle = FocusedRowHandle;
-			if (handle == lastFocusedRowHandle)
-				return;
-			int previous = lastFocusedRowHandle;
-			lastFocusedRowHandle = handle;
-			FocusedRowChanged?.Invoke(this, new FocusedRowChangedEventArgs(previous, handle));
-		}
-
-		internal void OnGridCurrentCellChanged()
-		{
-			if (suppressEvents == 0)
-				RaiseFocusedRowChanged();
-		}
-
-		internal void OnGridDoubleClick(DXMouseEventArgs e)
-		{
-			DoubleClick?.Invoke(this, e);
-		}
-
-		internal void OnGridKeyUp(KeyEventArgs e)
-		{
-			KeyUp?.Invoke(this, e);
-		}
-
-		private GridColumn ColumnAt(int columnIndex)
-		{
-			return columnIndex >= 0 && columnIndex < Grid.Columns.Count ? Grid.Columns[columnIndex].Tag as GridColumn : null;
-		}
-
-		internal void OnGridCellMouseClick(DataGridViewCellMouseEventArgs e)
-		{
-			GridControl grid = Grid;
-			if (e.RowIndex >= 0 && e.ColumnIndex >= 0)
-			{
-				GridColumn column = ColumnAt(e.ColumnIndex);
-				MouseEventArgs mouse = new MouseEventArgs(e.Button, 1, e.X + grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).X, e.Y + grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false).Y, 0);
-				RowCellClick?.Invoke(this, new RowCellClickEventArgs(mouse, e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
-				if (e.Button == MouseButtons.Left && !ClickEditorButton(e, column) && clickedCurrentCell && !grid.IsCurrentCellInEditMode && !grid.Columns[e.ColumnIndex].ReadOnly)
-					grid.BeginEdit(true);
-			}
-		}
-
-		internal void OnGridMouseDown(MouseEventArgs e)
-		{
-			DataGridView.HitTestInfo hit = Grid.HitTest(e.X, e.Y);
-			DataGridViewCell current = Grid.CurrentCell;
-			clickedCurrentCell = current != null && current.RowIndex == hit.RowIndex && current.ColumnIndex == hit.ColumnIndex;
-		}
-
-		internal void OnGridCellMouseDoubleClick(DataGridViewCellMouseEventArgs e)
-		{
-			if (e.RowIndex < 0 || e.ColumnIndex < 0)
-				return;
-			GridColumn column = ColumnAt(e.ColumnIndex);
-			Rectangle bounds = Grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
-			MouseEventArgs mouse = new MouseEventArgs(e.Button, 2, bounds.X + e.X, bounds.Y + e.Y, 0);
-			RowCellClick?.Invoke(this, new RowCellClickEventArgs(mouse, e.RowIndex, column, GetRowCellValue(e.RowIndex, column)));
-		}
-
-		internal void OnGridMouseUp(MouseEventArgs e)
-		{
-			if (e.Button == MouseButtons.Right)
-				ShowMenu(e.Location);
-		}
-
-		internal void OnGridColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
-		{
-			GridColumn column = ColumnAt(e.ColumnIndex);
-			if (e.Button != MouseButtons.Left || column == null || column.OptionsColumn.AllowSort == DefaultBoolean.False)
-				return;
-			GridColumnSortInfo current = SortInfo.Find(s => s.Column == column);
-			ColumnSortOrder order = current != null && current.SortOrder == ColumnSortOrder.Ascending ? ColumnSortOrder.Descending : ColumnSortOrder.Ascending;
-			SortBy(column, order);
-		}
-
-		private void SortBy(GridColumn column, ColumnSortOrder order)
-		{
-			List<GridColumnSortInfo> groups = SortInfo.Take(GroupCount).Where(s => s.Column != column).ToList();
-			SortInfo.Clear();
-			SortInfo.AddRange(groups);
-			if (order != ColumnSortOrder.None)
-				SortInfo.Add(new GridColumnSortInfo(column, order));
-			ApplySort();
-		}
-
-		private void ShowMenu(Point point)
-		{
-			GridHitInfo hit = CalcHitInfo(point);
-			GridMenuType type;
-			GridViewMenu menu = new GridViewMenu(this);
-			if (hit.HitTest == GridHitTest.Column)
-			{
-				if (!OptionsMenu.EnableColumnMenu || hit.Column == null)
-					return;
-				type = GridMenuType.Column;
-				AddColumnMenuItems(menu, hit.Column);
-			}
-			else if (hit.InRow)
-			{
-				type = GridMenuType.Row;
-				FocusedRowHandle = hit.RowHandle;
-			}
-			else
-			{
-				type = GridMenuType.User;
-				menu = null;
-			}
-			PopupMenuShowingEventArgs e = new PopupMenuShowingEventArgs(type, menu, hit, point);
-			PopupMenuShowing?.Invoke(this, e);
-			if (e.Allow && e.Menu != null)
-				e.Menu.ShowPopup(Grid, point);
-		}
-
-		private void AddColumnMenuItems(GridViewMenu menu, GridColumn column)
-		{
-			bool sortable = column.OptionsColumn.AllowSort != DefaultBoolean.False;
-			AddColumnMenuItem(menu, column, "Sort Ascending", sortable, () => SortBy(column, ColumnSortOrder.Ascending));
-			AddColumnMenuItem(menu, column, "Sort Descending", sortable, () => SortBy(column, ColumnSortOrder.Descending));
-			AddColumnMenuItem(menu, column, "Clear Sorting", sortable, () => SortBy(column, ColumnSortOrder.None));
-			AddColumnMenuItem(menu, column, "Hide This Column", column.OptionsColumn.AllowShowHide, () => column.Visible = false);
-			AddColumnMenuItem(menu, column, "Best Fit", true, () =>
-			{
-				DataGridViewColumn gridColumn = FindGridColumn(column);
-				if (gridColumn != null)
-					Grid.AutoResizeColumn(gridColumn.Index, DataGridViewAutoSizeColumnMode.DisplayedCells);
-			});
-			AddColumnMenuItem(menu, column, "Best Fit (all columns)", true, BestFitColumns);
-		}
-
-		private void AddColumnMenuItem(GridViewMenu menu, GridColumn column, string caption, bool enabled, Action action)
-		{
-			DXMenuItem item = new DXMenuItem(caption) { Enabled = enabled };
-			item.Click += (s, e) =>
-			{
-				GridMenuItemClickEventArgs args = new GridMenuItemClickEventArgs(GridMenuType.Column, column, item);
-				GridMenuItemClick?.Invoke(this, args);
-				if (!args.Handled)
-					action();
-			};
-			menu.Items.Add(item);
-		}
-
-		#endregion
-
-		#region Styling and drawing
-
-		/// <summary>
-		/// The editor of the cell of <paramref name="rowHandle"/> and <paramref name="column"/>, as
-		/// CustomRowCellEdit chooses it.
-		/// </summary>
-		private RepositoryItem GetCellEditor(int rowHandle, GridColumn column)
-		{
-			if (CustomRowCellEdit == null || column == null || rowHandle < 0)
-				return null;
-			CustomRowCellEditEventArgs e = new CustomRowCellEditEventArgs(rowHandle, column, null);
-			CustomRowCellEdit(this, e);
-			return e.RepositoryItem;
-		}
-
-		internal void OnGridCellFormatting(DataGridViewCellFormattingEventArgs e)
-		{
-			if (e.RowIndex < 0 || e.ColumnIndex < 0)
-				return;
-			GridColumn column = ColumnAt(e.ColumnIndex);
-			RepositoryItem editor = GetCellEditor(e.RowIndex, column);
-			DataGridViewCell cell = Grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
-			if (editor != null && !(editor is RepositoryItemCheckEdit) && cell is DataGridViewTextBoxCell)
-			{
-				e.Value = editor.GetDisplayText(e.Value);
-				e.FormattingApplied = true;
-			}
-			if (RowCellStyle != null)
-			{
-				AppearanceObject appearance = new AppearanceObject();
-				RowCellStyle(this, new RowCellStyleEventArgs(e.RowIndex, column, appearance));
-				if (appearance.Options.UseBackColor && appearance.BackColor.A == 255)
-				{
-					e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = appearance.BackColor;
-					e.CellStyle.SelectionForeColor = e.CellStyle.ForeColor;
-				}
-				if (appearance.Options.UseForeColor && appearance.ForeColor.A == 255)
-					e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = appearance.ForeColor;
-				if (appearance.Options.UseFont)
-					e.CellStyle.Font = appearance.Font;
-			}
-		}
-
-		internal void OnGridCellPainting(DataGridViewCellPaintingEventArgs e)
-		{
-			if (e.RowIndex < 0 || e.ColumnIndex < 0)
-				return;
-			GridColumn column = ColumnAt(e.ColumnIndex);
-			RepositoryItemButtonEdit buttons = GetCellEditor(e.RowIndex, column) as RepositoryItemButtonEdit;
-			bool drawButtons = buttons != null && IsButtonEditor(buttons) && Grid.Rows[e.RowIndex].Cells[e.ColumnIndex] is DataGridViewTextBoxCell;
-			if (CustomDrawCell == null && !drawButtons)
-				return;
-			bool selected = (e.State & DataGridViewElementStates.Selected) != 0;
-			if (CustomDrawCell != null)
-			{
-				GridCellInfo info = new GridCellInfo { Bounds = e.CellBounds, RowHandle = e.RowIndex, Column = column };
-				info.Appearance.BackColor = selected ? e.CellStyle.SelectionBackColor : e.CellStyle.BackColor;
-				info.Appearance.ForeColor = selected ? e.CellStyle.SelectionForeColor : e.CellStyle.ForeColor;
-				info.Appearance.Font = e.CellStyle.Font;
-				string text = Convert.ToString(e.FormattedValue);
-				RowCellCustomDrawEventArgs args = new RowCellCustomDrawEventArgs(e.Graphics, info, e.Value, text);
-				CustomDrawCell(this, args);
-				if (args.Handled)
-				{
-					e.Handled = true;
-					return;
-				}
-				e.CellStyle.BackColor = e.CellStyle.SelectionBackColor = info.Appearance.BackColor;
-				e.CellStyle.ForeColor = e.CellStyle.SelectionForeColor = info.Appearance.ForeColor;
-				e.CellStyle.Font = info.Appearance.Font;
-				if (args.DisplayText != text)
-				{
-					e.PaintBackground(e.ClipBounds, selected);
-					TextRenderer.DrawText(e.Graphics, args.DisplayText, e.CellStyle.Font, e.CellBounds, e.CellStyle.ForeColor,
-						TextFormatFlags.VerticalCenter | TextFormatFlags.Left | TextFormatFlags.EndEllipsis);
-					e.Handled = true;
-					return;
-				}
-			}
-			e.Paint(e.ClipBounds, DataGridViewPaintParts.All);
-			if (drawButtons)
-			{
-				int right = e.CellBounds.Right - 1;
-				foreach (EditorButton button in buttons.Buttons.Where(b => b.Visible).Reverse())
-				{
-					Rectangle rect = new Rectangle(right - ButtonWidth, e.CellBounds.Top + 1, ButtonWidth, e.CellBounds.Height - 3);
-					ButtonRenderer.DrawButton(e.Graphics, rect, ButtonText(button), e.CellStyle.Font, false, System.Windows.Forms.VisualStyles.PushButtonState.Normal);
-					right -= ButtonWidth;
-				}
-			}
-			e.Handled = true;
-		}
-
-		private static string ButtonText(EditorButton button)
-		{
-			if (!string.IsNullOrEmpty(button.Caption))
-				return button.Caption;
-			switch (button.Kind)
-			{
-				case ButtonPredefines.Combo:
-				case ButtonPredefines.DropDown:
-				case ButtonPredefines.Down:
-					return "\u25BE";
-				case ButtonPredefines.Close:
-				case ButtonPredefines.Delete:
-					return "\u00D7";
-				case ButtonPredefines.Right:
-					return "\u25B8";
-				case ButtonPredefines.Glyph:
-					return "\u25A1";
-				default:
-					return "\u2026";
-			}
-		}
-
-		/// <summary>
-		/// Whether the editor's buttons are pressed as buttons (text, sound path, picture and link
-		/// editors) rather than opening a list or a popup.
-		/// </summary>
-		private static bool IsButtonEditor(RepositoryItemButtonEdit editor)
-		{
-			return editor.GetType() == typeof(RepositoryItemButtonEdit) || editor is RepositoryItemHyperLinkEdit;
-		}
-
-		/// <summary>
-		/// Presses the editor button under a click in a cell, or opens a link on Ctrl+click;
-		/// returns true when it pressed a button.
-		/// </summary>
-		private bool ClickEditorButton(DataGridViewCellMouseEventArgs e, GridColumn column)
-		{
-			RepositoryItem editor = GetCellEditor(e.RowIndex, column);
-			Rectangle bounds = Grid.GetCellDisplayRectangle(e.ColumnIndex, e.RowIndex, false);
-			if (editor is RepositoryItemButtonEdit buttons && IsButtonEditor(buttons))
-			{
-				List<EditorButton> visible = buttons.Buttons.Where(b => b.Visible).ToList();
-				int fromRight = bounds.Width - e.X;
-				int index = visible.Count - 1 - fromRight / ButtonWidth;
-				if (fromRight < visible.Count * ButtonWidth && index >= 0)
-				{
-					if (Grid.IsCurrentCellInEditMode)
-						Grid.EndEdit();
-					buttons.PerformClick(Grid, visible[index]);
-					Grid.InvalidateRow(e.RowIndex);
-					return true;
-				}
-				if (editor is RepositoryItemHyperLinkEdit link && e.Clicks == 1 && (Control.ModifierKeys & Keys.Control) != 0)
-					link.RaiseOpenLink(Grid, GetRowCellValue(e.RowIndex, column));
-			}
-			return false;
-		}
-
-		#endregion
-
-		#region Editing
-
-		internal void OnGridCellBeginEdit(DataGridViewCellCancelEventArgs e)
-		{
-			GridControl grid = Grid;
-			DataGridViewCell cell = grid.Rows[e.RowIndex].Cells[e.ColumnIndex];
-			CancelEventArgs showing = new CancelEventArgs();
-			ShowingEditor?.Invoke(this, showing);
-			if (showing.Cancel)
-			{
-				e.Cancel = true;
-				return;
-			}
-			GridColumn column = ColumnAt(e.ColumnIndex);
-			RepositoryItem editor = GetCellEditor(e.RowIndex, column);
-			if (editor != null)
-			{
-				e.Cancel = true;
-				if (!editor.ReadOnly)
-					grid.BeginInvoke(new Action(() => EditInPopup(e.RowIndex, column, editor, cell)));
-				if (!(editor is RepositoryItemCheckEdit && cell is DataGridViewCheckBoxCell) && !IsTextEditor(editor))
-					return;
-				e.Cancel = editor.ReadOnly;
-			}
-			editing = !e.Cancel;
-			editStartValue = cell.Value;
-		}
-
-		/// <summary>
-		/// Whether the editor types text in the cell itself.
-		/// </summary>
-		private static bool IsTextEditor(RepositoryItem editor)
-		{
-			return editor.GetType() == typeof(RepositoryItemTextEdit) || editor is RepositoryItemSpinEdit || editor is RepositoryItemTimeEdit
-				|| editor is RepositoryItemMemoEdit || editor is RepositoryItemDateEdit || editor is RepositoryItemHyperLinkEdit
-				|| (editor.GetType() == typeof(RepositoryItemButtonEdit) && ((RepositoryItemButtonEdit)editor).TextEditStyle == TextEditStyles.Standard);
-		}
-
-		/// <summary>
-		/// Edits a cell whose editor is not typed in: a list, check box or popup editor.
-		/// </summary>
-		private void EditInPopup(int row, GridColumn column, RepositoryItem editor, DataGridViewCell cell)
-		{
-			if (Grid == null || row >= Grid.Rows.Count)
-				return;
-			switch (editor)
-			{
-				case RepositoryItemPopupContainerEdit popup:
-					if (popup.PopupControl != null && popup.RaiseQueryPopUp(Grid))
-						ShowPopupContainer(row, column, popup);
-					return;
-				case RepositoryItemCheckedComboBoxEdit checkedCombo:
-					if (checkedCombo.RaiseQueryPopUp(Grid))
-						ShowCheckedList(row, column, checkedCombo);
-					return;
-				case RepositoryItemCheckEdit _:
-					if (!(cell is DataGridViewCheckBoxCell))
-					{
-						object current = GetRowCellValue(row, column);
-						bool value = current is bool b ? b : string.Equals(Convert.ToString(current), "true", StringComparison.OrdinalIgnoreCase);
-						SetRowCellValue(row, column, !value);
-						editor.RaiseEditValueChanged(Grid);
-					}
-					return;
-			}
-			IList items = ListItems(editor);
-			if (items != null && (!(editor is RepositoryItemPopupBase popupBase) || popupBase.RaiseQueryPopUp(Grid)))
-				ShowChoiceList(row, column, editor, items);
-		}
-
-		private void ShowChoiceList(int row, GridColumn column, RepositoryItem editor, IList items)
-		{
-			object item = GetRow(row);
-			object current = GetRowCellValue(row, column);
-			ListBox list = new ListBox { BorderStyle = BorderStyle.None, IntegralHeight = false, DisplayMember = "Text", Font = Grid.Font };
-			foreach (object choice in items)
-				list.Items.Add(choice);
-			list.SelectedIndex = items.Cast<ListChoice>().ToList().FindIndex(c => Equals(c.Value, current) || Convert.ToString(c.Value) == Convert.ToString(current));
-			DataGridViewColumn gridColumn = FindGridColumn(column);
-			list.Size = new Size(Math.Max(120, gridColumn?.Width ?? 120), Math.Min(300, Math.Max(1, items.Count) * list.ItemHeight + 6));
-			bool chosen = false;
-			Action choose = () =>
-			{
-				chosen = list.SelectedItem != null;
-				(list.Parent as ToolStripDropDown ?? list.Parent?.Parent as ToolStripDropDown)?.Close();
-			};
-			list.Click += (s, e) => choose();
-			list.KeyDown += (s, e) =>
-			{
-				if (e.KeyCode == Keys.Enter)
-					choose();
-			};
-			ShowDropDown(row, column, list, () =>
-			{
-				int handle = FindRowHandle(item);
-				if (!chosen || handle < 0)
-					return;
-				object value = ((ListChoice)list.SelectedItem).Value;
-				if (!Equals(value, GetRowCellValue(handle, column)))
-				{
-					SetRowCellValue(handle, column, value);
-					editor.RaiseEditValueChanged(Grid);
-				}
-			});
-			list.Focus();
-		}
-
-		/// <summary>
-		/// The choices of a list editor as (Value, Text) pairs, or null for other editors.
-		/// </summary>
-		private static IList ListItems(RepositoryItem editor)
-		{
-			switch (editor)
-			{
-				case RepositoryItemImageComboBox image:
-					return image.Items.Select(i => new ListChoice(i.Value, i.Description)).ToList();
-				case RepositoryItemComboBox combo:
-					return combo.Items.Select(i => new ListChoice(i, Convert.ToString(i))).ToList();
-				case RepositoryItemRadioGroup radio:
-					return radio.Items.Select(i => new ListChoice(i.Value, i.Description)).ToList();
-				case RepositoryItemLookUpEdit lookUp when lookUp.DataSource != null:
-					string display = string.IsNullOrEmpty(lookUp.DisplayMember) ? lookUp.Columns.Select(c => c.FieldName).FirstOrDefault() : lookUp.DisplayMember;
-					string value = string.IsNullOrEmpty(lookUp.ValueMember) ? display : lookUp.ValueMember;
-					IList rows = ListBindingHelper.GetList(lookUp.DataSource) as IList;
-					return rows?.Cast<object>().Select(r => new ListChoice(FindProperty(r, value)?.GetValue(r) ?? r, Convert.ToString(FindProperty(r, display)?.GetValue(r) ?? r))).ToList();
-			}
-			return null;
-		}
-
-		/// <summary>
-		/// One choice of a list editor.
-		/// </summary>
-		public class ListChoice
-		{
-			/// <summary>
-			/// The choice of <paramref name="value"/>, shown as <paramref name="text"/>.
-			/// </summary>
-			public ListChoice(object value, string text)
-			{
-				Value = value;
-				Text = text;
-			}
-
-			/// <summary>Value stored.</summary>
-			public object Value { get; }
-
-			/// <summary>Text shown.</summary>
-			public string Text { get; }
-		}
-
-		internal void OnGridCellEndEdit(DataGridViewCellEventArgs e)
-		{
-			editing = false;
-		}
-
-		internal void OnGridCurrentCellDirtyStateChanged()
-		{
-			GridControl grid = Grid;
-			if (!grid.IsCurrentCellDirty || suppressEvents > 0)
-				return;
-			DataGridViewCell cell = grid.CurrentCell;
-			if (cell is DataGridViewComboBoxCell || cell is DataGridViewCheckBoxCell)
-				grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
-			GetCellEditor(cell.RowIndex, ColumnAt(cell.ColumnIndex))?.RaiseEditValueChanged((object)grid.EditingControl ?? grid);
-		}
-
-		internal void OnGridCellValueChanged(DataGridViewCellEventArgs e)
-		{
-			if (suppressEvents > 0 || e.RowIndex < 0 || e.ColumnIndex < 0)
-				return;
-			GridColumn column = ColumnAt(e.ColumnIndex);
-			object value = GetRowCellValue(e.RowIndex, column);
-			if (editing && Equals(Convert.ToString(value), Convert.ToString(editStartValue)))
-				return;
-			editStartValue = value;
-			CellValueChanged?.Invoke(this, new CellValueChangedEventArgs(e.RowIndex, column, value));
-		}
-
-		private void ShowDropDown(int row, GridColumn column, Control content, Action closed)
-		{
-			GridControl grid = Grid;
-			DataGridViewColumn gridColumn = FindGridColumn(column);
-			Rectangle bounds = gridColumn == null ? grid.GetRowDisplayRectangle(row, false) : grid.GetCellDisplayRectangle(gridColumn.Index, row, false);
-			Control parent = content.Parent;
-			bool wasVisible = content.Visible;
-			content.Visible = true;
-			ToolStripControlHost host = new ToolStripControlHost(content) { AutoSize = false, Size = content.Size, Margin = Padding.Empty, Padding = Padding.Empty };
-			ToolStripDropDown dropDown = new ToolStripDropDown { Padding = Padding.Empty };
-			dropDown.Items.Add(host);
-			dropDown.Closed += (s, e) =>
-			{
-				closed();
-				dropDown.Items.Remove(host);
-				if (parent != null)
-				{
-					parent.Controls.Add(content);
-					content.Visible = wasVisible;
-				}
-				grid.Invalidate();
-				grid.BeginInvoke(new Action(dropDown.Dispose));
-			};
-			dropDown.Show(grid, new Point(bounds.Left, bounds.Bottom));
-		}
-
-		private void ShowPopupContainer(int row, GridColumn column, RepositoryItemPopupContainerEdit editor)
-		{
-			object item = GetRow(row);
-			ShowDropDown(row, column, editor.PopupControl, () =>
-			{
-				int handle = FindRowHandle(item);
-				if (handle < 0)
-					return;
-				object value = editor.RaiseQueryResultValue(Grid, GetRowCellValue(handle, column));
-				SetRowCellValue(handle, column, value);
-				editor.RaiseEditValueChanged(Grid);
-			});
-		}
-
-		private void ShowCheckedList(int row, GridColumn column, RepositoryItemCheckedComboBoxEdit editor)
-		{
-			object item = GetRow(row);
-			string separator = editor.SeparatorChar.ToString();
-			HashSet<string> checkedValues = new HashSet<string>(Convert.ToString(GetRowCellValue(row, column))
-				.Split(editor.SeparatorChar).Select(s => s.Trim()).Where(s => s.Length > 0));
-			CheckedListBox list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false, Font = Grid.Font };
-			foreach (CheckedListBoxItem choice in editor.Items)
-				list.Items.Add(choice, checkedValues.Contains(Convert.ToString(choice.Value)));
-			list.ItemCheck += (s, e) =>
-			{
-				if (!((CheckedListBoxItem)list.Items[e.Index]).Enabled)
-					e.NewValue = e.CurrentValue;
-			};
-			DataGridViewColumn gridColumn = FindGridColumn(column);
-			list.Size = new Size(Math.Max(150, gridColumn?.Width ?? 150), Math.Min(300, Math.Max(1, editor.Items.Count) * list.ItemHeight + 6));
-			ShowDropDown(row, column, list, () =>
-			{
-				int handle = FindRowHandle(item);
-				if (handle < 0)
-					return;
-				string value = string.Join(separator + " ", list.CheckedItems.Cast<CheckedListBoxItem>().Select(c => Convert.ToString(c.Value)));
-				if (value != Convert.ToString(GetRowCellValue(handle, column)))
-				{
-					SetRowCellValue(handle, column, value);
-					editor.RaiseEditValueChanged(Grid);
-				}
-			});
 		}
 
 		#endregion

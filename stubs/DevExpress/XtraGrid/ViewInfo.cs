@@ -21,6 +21,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	{
 		None,
 		EmptyRow,
+		Row,
 		RowCell,
 		RowIndicator,
 		Column,
@@ -31,7 +32,7 @@ namespace DevExpress.XtraGrid.Views.Grid.ViewInfo
 	}
 
 	/// <summary>
-	/// What is at a point of a grid view.
+	/// What is at a point of a grid view (Row: a group row).
 	/// </summary>
 	public class GridHitInfo
 	{
