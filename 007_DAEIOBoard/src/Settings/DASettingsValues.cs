@@ -510,7 +510,11 @@ namespace CydeDor
 		/// <summary>The chat font: the family of the ChatFont setting in the size of ChatFontSize.</summary>
 		public Font ChatFont
 		{
-			get { return new Font(SettingsManager.GetValue<string>(SettingTypes.ChatFont), SettingsManager.GetValue<float>(SettingTypes.ChatFontSize)); }
+			get
+			{
+				float size = SettingsManager.GetValue<float>(SettingTypes.ChatFontSize);
+				return new Font(SettingsManager.GetValue<string>(SettingTypes.ChatFont), size > 0 ? size : 8.25f);
+			}
 			set
 			{
 				SettingsManager.SetValue(SettingTypes.ChatFont, value != null ? value.FontFamily.Name : null);
