@@ -245,7 +245,7 @@ namespace DevExpress.XtraBars
 			if (superTip != null)
 				item.ToolTipText = string.IsNullOrEmpty(superTip.Text) ? superTip.Title : superTip.Title + Environment.NewLine + superTip.Text;
 			else
-				item.ToolTipText = caption.Replace("&", "");
+				item.ToolTipText = inMenu ? "" : caption.Replace("&", "");
 		}
 
 		/// <summary>

@@ -177,21 +177,30 @@ namespace DevExpress.XtraGrid.Columns
 		}
 
 		/// <summary>
-		/// Position of the column in the view's sort order, or -1 when it does not sort. Setting
-		/// it moves the column in the order (ascending) or takes it out.
+		/// Position of the column among the view's sort columns that do not group, or -1 when it
+		/// does not sort. Setting it moves the column in the order (ascending) or takes it out.
 		/// </summary>
 		public int SortIndex
 		{
-			get { return View == null ? -1 : View.SortInfo.FindIndex(s => s.Column == this); }
+			get
+			{
+				if (View == null)
+					return -1;
+				int index = View.SortInfo.FindIndex(s => s.Column == this);
+				return index < 0 ? -1 : index - Math.Min(View.GroupCount, index);
+			}
 			set
 			{
 				if (View == null)
 					return;
 				GridColumnSortInfo current = View.SortInfo.Find(s => s.Column == this);
-				ColumnSortOrder order = current != null ? current.SortOrder : ColumnSortOrder.Ascending;
+				ColumnSortOrder order = current != null && current.SortOrder != ColumnSortOrder.None ? current.SortOrder : ColumnSortOrder.Ascending;
 				View.SortInfo.RemoveAll(s => s.Column == this);
 				if (value >= 0)
-					View.SortInfo.Insert(Math.Min(value, View.SortInfo.Count), new GridColumnSortInfo(this, order));
+				{
+					int groups = Math.Min(Math.Max(0, View.GroupCount), View.SortInfo.Count);
+					View.SortInfo.Insert(Math.Min(groups + value, View.SortInfo.Count), new GridColumnSortInfo(this, order));
+				}
 				View.ApplySort();
 			}
 		}

@@ -182,15 +182,28 @@ namespace DevExpress.XtraGrid.Views.Grid
 		}
 
 		/// <summary>
-		/// Sorts by <paramref name="column"/> alone (after the group columns), or clears its sort.
+		/// Sorts by <paramref name="column"/> alone after the group columns, or (None) takes the
+		/// column out of the sort order.
 		/// </summary>
 		private void SortBy(GridColumn column, ColumnSortOrder order)
 		{
-			List<GridColumnSortInfo> groups = SortInfo.Take(GroupCount).Where(s => s.Column != column).ToList();
-			SortInfo.Clear();
-			SortInfo.AddRange(groups.ToArray());
-			if (order != ColumnSortOrder.None)
-				SortInfo.Add(new GridColumnSortInfo(column, order));
+			int groups = Math.Min(Math.Max(0, GroupCount), SortInfo.Count);
+			if (order == ColumnSortOrder.None)
+			{
+				foreach (GridColumnSortInfo sort in SortInfo.Skip(groups).Where(s => s.Column == column).ToList())
+					SortInfo.Remove(sort);
+			}
+			else
+			{
+				List<GridColumnSortInfo> kept = SortInfo.Take(groups).ToList();
+				if (!kept.Any(s => s.Column == column))
+					kept.Add(new GridColumnSortInfo(column, order));
+				else
+					kept = kept.Select(s => s.Column == column ? new GridColumnSortInfo(column, order) : s).ToList();
+				SortInfo.Clear();
+				SortInfo.AddRange(kept.ToArray());
+				return;
+			}
 			ApplySort();
 		}
 
