@@ -115,6 +115,8 @@ namespace DevExpress.XtraTab
 	{
 		private XtraTabPage pendingSelection;
 		private XtraTabPage selectedPage;
+		private int initCount;
+		private bool changingRaised;
 
 		/// <summary>
 		/// A tab control with no pages.
@@ -135,16 +137,33 @@ namespace DevExpress.XtraTab
 		/// <summary>The control's skin settings.</summary>
 		public UserLookAndFeel LookAndFeel { get; } = new UserLookAndFeel();
 
-		/// <summary>The selected page. Set before the page is added, it is selected once added.</summary>
+		/// <summary>
+		/// The selected page. Set before the page is added, it is selected once added. Selecting
+		/// from code raises SelectedPageChanging too, and a handler may refuse it.
+		/// </summary>
 		public XtraTabPage SelectedTabPage
 		{
 			get { return SelectedTab as XtraTabPage; }
 			set
 			{
 				if (value != null && !base.TabPages.Contains(value))
+				{
 					pendingSelection = value;
-				else
+					return;
+				}
+				if (value == SelectedTab)
+					return;
+				if (initCount == 0 && !RaiseChanging(value))
+					return;
+				changingRaised = true;
+				try
+				{
 					SelectedTab = value;
+				}
+				finally
+				{
+					changingRaised = false;
+				}
 			}
 		}
 
@@ -166,15 +185,20 @@ namespace DevExpress.XtraTab
 				selectedPage = SelectedTab as XtraTabPage;
 		}
 
+		private bool RaiseChanging(XtraTabPage page)
+		{
+			TabPageChangingEventArgs args = new TabPageChangingEventArgs(selectedPage, page);
+			SelectedPageChanging?.Invoke(this, args);
+			return !args.Cancel;
+		}
+
 		/// <inheritdoc/>
 		protected override void OnSelecting(TabControlCancelEventArgs e)
 		{
 			base.OnSelecting(e);
-			if (e.Cancel || e.TabPage == selectedPage)
+			if (e.Cancel || e.TabPage == selectedPage || changingRaised || initCount > 0)
 				return;
-			TabPageChangingEventArgs args = new TabPageChangingEventArgs(selectedPage, e.TabPage as XtraTabPage);
-			SelectedPageChanging?.Invoke(this, args);
-			e.Cancel = args.Cancel;
+			e.Cancel = !RaiseChanging(e.TabPage as XtraTabPage);
 		}
 
 		/// <inheritdoc/>
@@ -183,19 +207,22 @@ namespace DevExpress.XtraTab
 			base.OnSelectedIndexChanged(e);
 			XtraTabPage previous = selectedPage;
 			selectedPage = SelectedTab as XtraTabPage;
-			if (previous != selectedPage)
+			if (previous != selectedPage && initCount == 0)
 				SelectedPageChanged?.Invoke(this, new TabPageChangedEventArgs(previous, selectedPage));
 		}
 
 		/// <inheritdoc/>
 		public void BeginInit()
 		{
+			initCount++;
 		}
 
 		/// <inheritdoc/>
 		public void EndInit()
 		{
 			ApplyPendingSelection();
+			if (initCount > 0)
+				initCount--;
 		}
 	}
 }
