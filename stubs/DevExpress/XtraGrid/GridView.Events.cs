@@ -283,9 +283,28 @@ namespace DevExpress.XtraGrid.Views.Grid
 			if (entry == null || entry.IsGroup || column == null)
 				return;
 			object old = GetItemValue(entry.Item, column);
-			if (Equals(Convert.ToString(old), Convert.ToString(e.Value)) || !SetItemValue(entry.Item, column, e.Value))
+			object value = ParseEditorValue(GetCellEditor(entry, column), e.Value);
+			if (Equals(Convert.ToString(old), Convert.ToString(value)) || !SetItemValue(entry.Item, column, value))
 				return;
 			OnCellValueChanged(entry.Handle, column, GetItemValue(entry.Item, column));
+		}
+
+		/// <summary>
+		/// The typed text <paramref name="value"/> as the value its editor gives: a number for spin
+		/// editors, a date and time for date and time editors; other values as they are.
+		/// </summary>
+		private static object ParseEditorValue(RepositoryItem editor, object value)
+		{
+			string text = value as string;
+			if (text == null || editor == null)
+				return value;
+			decimal number;
+			DateTime date;
+			if (editor is RepositoryItemSpinEdit spin && decimal.TryParse(text, out number))
+				return spin.IsFloatValue ? number : Math.Round(number);
+			if ((editor is RepositoryItemDateEdit || editor is RepositoryItemTimeEdit) && DateTime.TryParse(text, out date))
+				return date;
+			return value;
 		}
 
 		/// <summary>
