@@ -76,18 +76,16 @@ namespace CydeDor
 		}
 
 		/// <summary>
-		/// Gives each person of <paramref name="users"/> who has a picture (ImageSys) their board
-		/// picture (24 by 24).
+		/// Gives each person of <paramref name="users"/> who has a picture (ContactPictureLocation,
+		/// whose last part is the stored file name) their board picture (24 by 24).
 		/// </summary>
 		public void DownloadPicture(List<UserInfo> users)
 		{
 			foreach (UserInfo user in users)
 			{
-				if (user.ImageSys <= 0)
-					continue;
-				DataSet images = this.GetImages(user.ImageSys, true, false);
-				if (images.Tables.Count > 0 && images.Tables[0].Rows.Count > 0)
-					user.Image = this.DownloadPicture(Convert.ToString(images.Tables[0].Rows[0]["FileName"]), 24, 24);
+				string path = user.ContactPictureLocation;
+				if (!string.IsNullOrEmpty(path))
+					user.Image = this.DownloadPicture(path.Substring(path.LastIndexOf('/') + 1), 24, 24);
 			}
 		}
 

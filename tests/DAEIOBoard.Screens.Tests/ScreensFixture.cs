@@ -24,6 +24,7 @@ namespace DAEIOBoard.Screens.Tests
 		public ScreensFixture()
 		{
 			SettingsManager.Init(null, null);
+			SettingsManager.Settings.WebAddress = "localhost";
 			Board = new DABoard(SettingsManager.Settings, 1);
 
 			string stamp = DateTime.Now.ToString("yyyyMMddHHmmssfff");

@@ -12,7 +12,7 @@ namespace CydeDor
 		{
 			if (x == null || y == null)
 				return x == null ? (y == null ? 0 : -1) : 1;
-			return string.Compare(x.FullName, y.FullName, StringComparison.CurrentCultureIgnoreCase);
+			return string.Compare(x.GetFullName(), y.GetFullName(), StringComparison.CurrentCultureIgnoreCase);
 		}
 	}
 }
