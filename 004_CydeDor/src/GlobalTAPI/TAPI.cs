@@ -205,9 +205,13 @@ namespace GlobalTAPI
 			return args;
 		}
 
+		/// <summary>
+		/// The line's state by name, except that a held call is reported as Hold, the state the
+		/// dialer's hold button reads.
+		/// </summary>
 		private static CallState ToCallState(LineCallState state)
 		{
-			return (CallState)Enum.Parse(typeof(CallState), state.ToString());
+			return state == LineCallState.OnHold ? CallState.Hold : (CallState)Enum.Parse(typeof(CallState), state.ToString());
 		}
 
 		private static CallOrigin Origin(Call call)

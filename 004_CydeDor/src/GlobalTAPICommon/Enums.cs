@@ -1,8 +1,8 @@
 namespace GlobalTAPICommon.Enums
 {
 	/// <summary>
-	/// State of a call on a line. Idle through Disconnected are the line's own states; Hold,
-	/// SpecialInformation and EarlyMedia are the names some telephony servers report instead.
+	/// State of a call on a line. The local line reports Idle, Offering, Accepted, Dialing,
+	/// Ringback, Connected, Hold and Disconnected; the others are states a TAPI server may send.
 	/// </summary>
 	public enum CallState
 	{
