@@ -131,6 +131,17 @@ namespace CydeDor.Forms
 			}
 		}
 
+		/// <summary>
+		/// Shows a short note by the icon for a few seconds.
+		/// </summary>
+		public void ShowBalloonTip(string title, string text)
+		{
+			if (notifyIcon.Visible)
+			{
+				notifyIcon.ShowBalloonTip(5000, title, text, ToolTipIcon.Info);
+			}
+		}
+
 		#endregion
 
 		#region Private
