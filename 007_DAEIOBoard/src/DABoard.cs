@@ -222,7 +222,7 @@ namespace CydeDor
 
 		/// <summary>
 		/// The value as the database takes it: null as NULL, enums as their number, lists as
-		/// comma separated text.
+		/// comma separated text, other objects as their text.
 		/// </summary>
 		private static object ToDbValue(object value)
 		{
@@ -234,7 +234,11 @@ namespace CydeDor
 				return ((System.Drawing.Color)value).ToArgb();
 			if (!(value is string) && !(value is byte[]) && value is System.Collections.IEnumerable)
 				return List2String((System.Collections.IEnumerable)value, ",");
-			return value;
+			if (value.GetType().IsPrimitive || value is string || value is byte[] || value is DateTime || value is DateTimeOffset ||
+				value is TimeSpan || value is decimal || value is Guid || value is DBNull)
+				return value;
+			// Other values (EBTime…) are sent as their text.
+			return value.ToString();
 		}
 
 		/// <summary>

@@ -260,6 +260,9 @@ namespace CydeDor.DataAccess
 				return value is DateTime ? ((DateTime)value).TimeOfDay : TimeSpan.Parse(Convert.ToString(value), CultureInfo.InvariantCulture);
 			if (target == typeof(string))
 				return Convert.ToString(value, CultureInfo.InvariantCulture);
+			MethodInfo implicitFrom = target.GetMethod("op_Implicit", BindingFlags.Public | BindingFlags.Static, null, new Type[] { value.GetType() }, null);
+			if (implicitFrom != null && implicitFrom.ReturnType == target)
+				return implicitFrom.Invoke(null, new object[] { value });
 			return Convert.ChangeType(value, target, CultureInfo.InvariantCulture);
 		}
 	}
