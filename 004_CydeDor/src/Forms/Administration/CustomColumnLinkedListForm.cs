@@ -51,7 +51,7 @@ namespace CydeDor.Forms.Administration
 			this.lbParentOptions.SelectedIndexChanged += (s, e) => this.ShowLinks();
 			this.clbOptions.ItemCheck += this.clbOptions_ItemCheck;
 
-			int parentSys = this.Load(column);
+			int parentSys = this.LoadLinks(column);
 			this.cbParent.SelectedIndex = 0;
 			for (int i = 1; i < this.cbParent.Items.Count; i++)
 				if (((BDCustomColumns)this.cbParent.Items[i]).CustomColumnSys == parentSys)
@@ -68,7 +68,7 @@ namespace CydeDor.Forms.Administration
 		}
 
 		/// <summary>Reads the stored links; returns the parent column's key (0 when none).</summary>
-		private int Load(BDCustomColumns column)
+		private int LoadLinks(BDCustomColumns column)
 		{
 			List<BDCustomColumnExtendedProperty> properties = EIOBoardData.DABoard.GetCustomColumnExtendedPropertiesEx(column.OrganizationSys, column.CustomColumnSys, LinkedListPropertyName);
 			BDCustomColumnExtendedProperty stored = properties != null ? properties.FirstOrDefault(p => p.PropertyName == LinkedListPropertyName) : null;
