@@ -10,7 +10,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.Guid("0006303C-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
+    // [global::System.Runtime.InteropServices.TypeIdentifier] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     [global::System.Reflection.DefaultMember("Item")]
     public interface Attachments : global::System.Collections.IEnumerable
     {
@@ -34,7 +34,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.Guid("00063006-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
+    // [global::System.Runtime.InteropServices.TypeIdentifier] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     public interface MAPIFolder
     {
         //
@@ -92,7 +92,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// interop OlBusyStatus, so neither may change. EBBusyStatus mirrors 0 to 3 but has no member
     /// for olWorkingElsewhere (4), so casting 4 gives an undefined value.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlBusyStatus")]
+    // [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlBusyStatus")] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     public enum OlBusyStatus
     {
         /// <summary>Free.</summary>
@@ -111,7 +111,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// Values skip 8 to 10, with olMobileItemSMS as 11 and olMobileItemMMS as 12, so a range check
     /// from 0 to 12 also admits undefined values. DefaultItemType returns this type.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlItemType")]
+    // [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlItemType")] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     public enum OlItemType
     {
         /// <summary>Mail item.</summary>
@@ -140,7 +140,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// Equivalence is keyed on scope and name, as with the other enums. The numbers must stay as
     /// the type library defines them.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlRecurrenceState")]
+    // [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlRecurrenceState")] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     public enum OlRecurrenceState
     {
         /// <summary>Item is not recurring.</summary>
@@ -157,7 +157,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// Same numbers as EBSensitivity, 0 Normal to 3 Confidential, so a cast between the two maps
     /// member to member.
     /// </summary>
-    [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlSensitivity")]
+    // [global::System.Runtime.InteropServices.TypeIdentifier("00062fff-0000-0000-c000-000000000046", "Microsoft.Office.Interop.Outlook.OlSensitivity")] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     public enum OlSensitivity
     {
         /// <summary>Normal.</summary>
@@ -177,7 +177,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.Guid("00063041-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
+    // [global::System.Runtime.InteropServices.TypeIdentifier] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     [global::System.Reflection.DefaultMember("Item")]
     public interface _Items : global::System.Collections.IEnumerable
     {
@@ -235,7 +235,7 @@ namespace Microsoft.Office.Interop.Outlook
     /// </summary>
     [global::System.Runtime.InteropServices.ComImport()]
     [global::System.Runtime.InteropServices.Guid("00063002-0000-0000-C000-000000000046")]
-    [global::System.Runtime.InteropServices.TypeIdentifier]
+    // [global::System.Runtime.InteropServices.TypeIdentifier] (built once in stubs/Office: an embedded-interop mark would hide the type from the assemblies that use it)
     public interface _NameSpace
     {
         //
