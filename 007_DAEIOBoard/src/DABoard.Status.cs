@@ -144,9 +144,70 @@ namespace CydeDor
 			this.SetStatus(parameters, true);
 		}
 
+		/// <summary>Tells whether the contact is on the telephone (eb_UpdatePhoneStatus).</summary>
+		public void UpdatePhoneStatus(int contactSys, bool phoneStatus)
+		{
+			this.ExecuteDataSet(Global.DBUpdatePhoneStatus, "ContactSys", contactSys, "PhoneStatus", phoneStatus);
+			if (this.CurrentUser != null && this.CurrentUser.ContactSys == contactSys)
+				this.CurrentUser.PhoneStatus = phoneStatus;
+		}
+
+		/// <summary>Sets the status comment telephony shows during a call (eb_SetCommentForTAPI: ContactSys, Comment).</summary>
+		public void SetUserCommentForTAPI(System.Collections.IList parameters)
+		{
+			ArrayList<Item> items = new ArrayList<Item>();
+			foreach (Item item in parameters)
+				items.Add(item);
+			this.ExecuteDataSet(Global.DBProcSetCommentForTAPI, items);
+		}
+
 		#endregion
 
 		#region Board
+
+		/// <summary>Name/value items from name, value, name, value…</summary>
+		public static ArrayList<Item> GetParameters(params object[] namesAndValues)
+		{
+			ArrayList<Item> items = new ArrayList<Item>();
+			for (int i = 0; i + 1 < namesAndValues.Length; i += 2)
+				items.Add(new Item(namesAndValues[i], namesAndValues[i + 1]));
+			return items;
+		}
+
+		/// <summary>The organisation's public id for the web API.</summary>
+		public string GetAPIPublicID()
+		{
+			DataSet ds = this.CurrentUser != null ? this.CurrentUser.DataSet : null;
+			return ds != null && ds.Tables[0].Columns.Contains("APIPublicID") ? Convert.ToString(ds.Tables[0].Rows[0]["APIPublicID"]) : null;
+		}
+
+		/// <summary>Marks the contact as the user's friend on the board, in the background.</summary>
+		public void MyFriendsAddAsync(int friendContactSys)
+		{
+			this.RunInBackground(Global.DBMyFriendsAdd, friendContactSys);
+		}
+
+		/// <summary>Takes the contact off the user's friends, in the background.</summary>
+		public void MyFriendsRemoveAsync(int friendContactSys)
+		{
+			this.RunInBackground(Global.DBMyFriendsRemove, friendContactSys);
+		}
+
+		private void RunInBackground(string command, int friendContactSys)
+		{
+			int contactSys = this.CurrentUser.ContactSys;
+			ThreadPool.QueueUserWorkItem(delegate
+			{
+				try
+				{
+					this.ExecuteDataSet(command, "ContactSys", contactSys, "FriendContactSys", friendContactSys);
+				}
+				catch (Exception ex)
+				{
+					System.Diagnostics.Trace.WriteLine("[MyFriends]: " + ex.Message);
+				}
+			});
+		}
 
 		/// <summary>
 		/// The contacts and their statuses (eb_GetUserStatuses) for the named parameters
@@ -157,6 +218,8 @@ namespace CydeDor
 			ArrayList<Item> items = new ArrayList<Item>(parameters);
 			if (!items.Any(i => string.Equals(Convert.ToString(i.Value), "OrganizationSys", StringComparison.OrdinalIgnoreCase)))
 				items.Add(new Item("OrganizationSys", this.CurrentUser.OrganizationSys));
+			if (!items.Any(i => string.Equals(Convert.ToString(i.Value), "UserContactSys", StringComparison.OrdinalIgnoreCase)))
+				items.Add(new Item("UserContactSys", this.CurrentUser.ContactSys));
 			return this.ExecuteDataSet(Global.DBGetUserStatuses, items);
 		}
 
@@ -170,7 +233,7 @@ namespace CydeDor
 			DataSet ds = this.ExecuteDataSet(Global.DBGetUserStatuses,
 				"OrganizationSys", organizationSys.HasValue && organizationSys.Value > 0 ? organizationSys : this.CurrentUser.OrganizationSys,
 				"GroupSys", groupSys, "MyFriends", myFriends, "StatusSys", statusSys, "StatusTypeSys", statusTypeSys,
-				"LocationSys", locationSys, "UserTypeSys", userTypeSys);
+				"LocationSys", locationSys, "UserTypeSys", userTypeSys, "UserContactSys", this.CurrentUser.ContactSys);
 			users = UserInfo.UserInfoFactory(ds);
 			HashSet<int> contacts = new HashSet<int>(users.Select(u => u.ContactSys));
 			contactColumnValues = DAContactColumnValues.CurrentObject.List.Where(v => contacts.Contains(v.ContactSys)).ToList();

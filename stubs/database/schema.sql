@@ -43,8 +43,10 @@ CREATE TABLE IF NOT EXISTS Organization (
 	DemoTrial TINYINT(1) NOT NULL DEFAULT 0,
 	ExpirationDate DATETIME NULL,
 	SytariaCustomerSys INT NULL,
+	APIPublicID CHAR(36) NULL,
 	DateCreated DATETIME NOT NULL DEFAULT CURRENT_TIMESTAMP
 );
+ALTER TABLE Organization ADD COLUMN IF NOT EXISTS APIPublicID CHAR(36) NULL AFTER SytariaCustomerSys;
 
 -- One row per organisation: the settings BDCompanySettings reads.
 CREATE TABLE IF NOT EXISTS OrganizationSettings (
@@ -236,4 +238,11 @@ CREATE TABLE IF NOT EXISTS UserSecurityGroup (
 	UserSys INT NOT NULL,
 	SecurityGroupSys INT NOT NULL,
 	PRIMARY KEY (UserSys, SecurityGroupSys)
+);
+
+-- The contacts each contact marked as a friend on the board.
+CREATE TABLE IF NOT EXISTS MyFriends (
+	ContactSys INT NOT NULL,
+	FriendContactSys INT NOT NULL,
+	PRIMARY KEY (ContactSys, FriendContactSys)
 );

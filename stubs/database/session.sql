@@ -39,7 +39,7 @@ BEGIN
 			SELECT 1 AS Success, '' AS Message,
 				u.UserSys, u.UserName, c.ContactSys, c.OrganizationSys, u.PrimaryOrganizationSys,
 				c.OrganizationLocationSys, c.FirstName, c.LastName, c.EmailAddress, c.Phone, c.Ext,
-				o.Name AS OrgName, o.Intranet, o.Healthcare, o.DemoTrial,
+				o.Name AS OrgName, o.Intranet, o.Healthcare, o.DemoTrial, o.APIPublicID,
 				cs.PhoneStatus, cs.CallHistorySys,
 				(o.ExpirationDate IS NOT NULL AND o.ExpirationDate < NOW()) AS Expired,
 				o.ExpirationDate, sc.License
@@ -131,10 +131,11 @@ BEGIN
 END //
 
 -- The board: every contact of the organisation with its current status. A filter that is NULL or
--- not positive selects all.
+-- not positive selects all; MyFriends = 1 keeps the friends of UserContactSys (the viewer), and
+-- blnShowGuests = 0 leaves visitors out.
 CREATE OR REPLACE PROCEDURE eb_GetUserStatuses(
 	IN OrganizationSys INT, IN GroupSys INT, IN MyFriends TINYINT, IN StatusSys INT, IN StatusTypeSys INT,
-	IN LocationSys INT, IN UserTypeSys INT, IN ContactSys INT)
+	IN LocationSys INT, IN UserTypeSys INT, IN ContactSys INT, IN UserContactSys INT, IN blnShowGuests TINYINT)
 BEGIN
 	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName,
 		c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName, ol.LocationName,
@@ -147,7 +148,8 @@ BEGIN
 		(SELECT GROUP_CONCAT(g.Name ORDER BY g.Name SEPARATOR ', ') FROM ContactGroup cg
 			JOIN OrganizationGroup g ON g.GroupSys = cg.GroupSys WHERE cg.ContactSys = c.ContactSys) AS GroupList,
 		(SELECT GROUP_CONCAT(cg.GroupSys ORDER BY cg.GroupSys) FROM ContactGroup cg
-			WHERE cg.ContactSys = c.ContactSys) AS GroupSysList
+			WHERE cg.ContactSys = c.ContactSys) AS GroupSysList,
+		EXISTS (SELECT 1 FROM MyFriends mf WHERE mf.ContactSys = UserContactSys AND mf.FriendContactSys = c.ContactSys) AS MyFriend
 	FROM Contact c
 	JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
 	LEFT JOIN Users u ON u.ContactSys = c.ContactSys
@@ -165,6 +167,9 @@ BEGIN
 		AND (StatusTypeSys IS NULL OR StatusTypeSys <= 0 OR s.StatusTypeSys = StatusTypeSys)
 		AND (LocationSys IS NULL OR LocationSys <= 0 OR c.OrganizationLocationSys = LocationSys)
 		AND (UserTypeSys IS NULL OR UserTypeSys <= 0 OR c.UserTypeSys = UserTypeSys)
+		AND (IFNULL(MyFriends, 0) = 0 OR EXISTS (SELECT 1 FROM MyFriends mf
+			WHERE mf.ContactSys = UserContactSys AND mf.FriendContactSys = c.ContactSys))
+		AND (blnShowGuests IS NULL OR blnShowGuests = 1 OR c.UserTypeSys <> 2)
 	ORDER BY c.LastName, c.FirstName;
 END //
 
@@ -210,6 +215,27 @@ BEGIN
 	WHERE cs.ContactSys = ContactSys;
 END //
 
+CREATE OR REPLACE PROCEDURE eb_UpdatePhoneStatus(IN ContactSys INT, IN PhoneStatus TINYINT)
+BEGIN
+	UPDATE CurrentStatus cs SET cs.PhoneStatus = PhoneStatus, cs.DateUpdated = NOW() WHERE cs.ContactSys = ContactSys;
+END //
+
+-- The comment telephony sets during a call (the other party's name), on the current status.
+CREATE OR REPLACE PROCEDURE eb_SetCommentForTAPI(IN ContactSys INT, IN Comment VARCHAR(1000))
+BEGIN
+	UPDATE CurrentStatus cs SET cs.Comment = Comment, cs.DateUpdated = NOW() WHERE cs.ContactSys = ContactSys;
+END //
+
+CREATE OR REPLACE PROCEDURE eb_MyFriendsAdd(IN ContactSys INT, IN FriendContactSys INT)
+BEGIN
+	INSERT IGNORE INTO MyFriends (ContactSys, FriendContactSys) VALUES (ContactSys, FriendContactSys);
+END //
+
+CREATE OR REPLACE PROCEDURE eb_MyFriendsRemove(IN ContactSys INT, IN FriendContactSys INT)
+BEGIN
+	DELETE FROM MyFriends WHERE MyFriends.ContactSys = ContactSys AND MyFriends.FriendContactSys = FriendContactSys;
+END //
+
 CREATE OR REPLACE PROCEDURE eb_CheckUserExists(IN OrganizationSys INT, IN UserName VARCHAR(100), IN Password VARCHAR(200))
 BEGIN
 	SELECT EXISTS (SELECT 1 FROM Users u WHERE u.UserName = UserName) + 0 AS UserExists;
@@ -242,9 +268,9 @@ BEGIN
 		SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Sorry, that Username is unavailable.';
 	END IF;
 
-	INSERT INTO Organization (Name, Description, MaxUsers, Intranet, DemoTrial, ExpirationDate, SytariaCustomerSys)
+	INSERT INTO Organization (Name, Description, MaxUsers, Intranet, DemoTrial, ExpirationDate, SytariaCustomerSys, APIPublicID)
 	VALUES (TRIM(pName), pDescription, pMaxUsers, IFNULL(pIntranet, 0), IFNULL(pDemoTrial, 0), pExpirationDate,
-		pSytariaCustomerSys);
+		pSytariaCustomerSys, UUID());
 	SET pOrganizationSys = LAST_INSERT_ID();
 
 	INSERT INTO OrganizationSettings (OrganizationSys) VALUES (pOrganizationSys);

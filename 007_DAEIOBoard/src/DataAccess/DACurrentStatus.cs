@@ -17,7 +17,8 @@ namespace CydeDor.DataAccess
 
 		protected override DataSet LoadDataSet(DABoard daBoard)
 		{
-			return daBoard.ExecuteDataSet(Global.DBGetUserStatuses, "OrganizationSys", daBoard.CurrentUser.OrganizationSys);
+			return daBoard.ExecuteDataSet(Global.DBGetUserStatuses, "OrganizationSys", daBoard.CurrentUser.OrganizationSys,
+				"UserContactSys", daBoard.CurrentUser.ContactSys);
 		}
 
 		public override void Reload(DABoard daBoard)

@@ -18,7 +18,8 @@ namespace CydeDor.DataAccess
 
 		protected override DataSet LoadDataSet(DABoard daBoard)
 		{
-			return daBoard.ExecuteDataSet(Global.DBGetUserStatuses, "OrganizationSys", daBoard.CurrentUser.OrganizationSys);
+			return daBoard.ExecuteDataSet(Global.DBGetUserStatuses, "OrganizationSys", daBoard.CurrentUser.OrganizationSys,
+				"UserContactSys", daBoard.CurrentUser.ContactSys);
 		}
 
 		/// <summary>The contact, or null.</summary>
