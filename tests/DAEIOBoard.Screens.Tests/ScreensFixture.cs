@@ -26,6 +26,7 @@ namespace DAEIOBoard.Screens.Tests
 			SettingsManager.Init(null, null);
 			SettingsManager.Settings.WebAddress = "localhost";
 			Board = new DABoard(SettingsManager.Settings, 1);
+			Board.Init();
 
 			string stamp = DateTime.Now.ToString("yyyyMMddHHmmssfff");
 			OrganizationName = "Screens " + stamp;
@@ -37,7 +38,8 @@ namespace DAEIOBoard.Screens.Tests
 				new Item("strCompanyName", OrganizationName), new Item("strCompanyDescription", null), new Item("intMaxUsers", 25),
 				new Item("strExpirationDate", expiration), new Item("strFirstName", "Sam"), new Item("strLastName", "Tester"),
 				new Item("strEmailAddress", "sam@example.invalid"), new Item("strUserName", userName), new Item("strPassword", password),
-				new Item("Intranet", false), new Item("DontAddToSytariaCustomers", false), new Item("CreateLocal", false), new Item("AddUser", true)
+				new Item("Intranet", false), new Item("DontAddToSytariaCustomers", false), new Item("CreateLocal", false), new Item("Demo", true),
+				new Item("AddDefaultNoteOptions", true), new Item("PersonIPWhoRequestedTrial", DABoard.GetMachineIPs())
 			};
 			DataSet created = Board.AdminInsertOrganization(signUp);
 
@@ -55,7 +57,7 @@ namespace DAEIOBoard.Screens.Tests
 
 			ArrayList<Item> login = new ArrayList<Item>
 			{
-				new Item("IPv4Address", "127.0.0.1"), new Item("V10_3OrGreater", true), new Item("AzureAdLogin", false), new Item("UserName", userName),
+				new Item("IPv4Address", DABoard.GetMachineIPs()), new Item("V10_3OrGreater", true), new Item("UserName", userName),
 				new Item("Password", password), new Item("WindowsAuthentication", false), new Item("InterfaceSys", 1)
 			};
 			DataSet session = Board.LoginCheck_new(login);
@@ -80,6 +82,8 @@ namespace DAEIOBoard.Screens.Tests
 
 		public void Dispose()
 		{
+			BDBoard.Stop(true);
+			Board.Logout();
 		}
 	}
 
