@@ -60,8 +60,10 @@ namespace CydeDor
 				items.Add(new Item("StartDateTime", null));
 				items.Add(new Item("EndDateTime", null));
 				string newText = Compose(EIOBoardData.DABoard.GetContactNotes(items), PostCount);
-				if (this.IsHandleCreated && !this.IsDisposed)
-					this.BeginInvoke(new Action<string>(this.ShowText), newText);
+				// Shown on the UI thread through the manager thread's queue, which works before the
+				// marquee's handle exists (its pane starts collapsed).
+				if (!this.IsDisposed && EIOBoardData.ManagerThread != null)
+					EIOBoardData.ManagerThread.EnqueueEvent(new EventHandler(delegate { if (!this.IsDisposed) this.ShowText(newText); }), EventArgs.Empty);
 			}
 			catch (Exception exc)
 			{
