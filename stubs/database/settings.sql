@@ -43,6 +43,10 @@ CREATE TABLE IF NOT EXISTS OrganizationUserSetting (
 	PRIMARY KEY (OrganizationSys, OrgUserSettingsProfileSys, SettingType)
 	);
 
+-- The definitions belong to this file: loading it again replaces them.
+DELETE FROM SettingGroup;
+DELETE FROM SettingType;
+
 INSERT INTO SettingGroup (SettingGroupSys, ParentSettingGroupSys, SettingGroupName, SettingGroupType, Position) VALUES
 	(1, NULL, 'Login', 1, 10),
 	(2, NULL, 'General', 0, 20),
