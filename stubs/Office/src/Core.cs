@@ -177,3 +177,22 @@ namespace Microsoft.Office.Core
 		void InvalidateControl(string ControlID);
 	}
 }
+
+namespace Microsoft.Office.Core
+{
+	/// <summary>The add-ins Outlook has loaded.</summary>
+	public interface COMAddIns : System.Collections.IEnumerable
+	{
+		int Count { get; }
+		/// <summary>By ProgId or 1-based position.</summary>
+		COMAddIn Item(ref object Index);
+	}
+
+	public interface COMAddIn
+	{
+		string ProgId { get; }
+		bool Connect { get; set; }
+		/// <summary>What the add-in offers other add-ins (its automation service).</summary>
+		object Object { get; set; }
+	}
+}

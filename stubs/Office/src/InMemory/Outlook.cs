@@ -18,6 +18,7 @@ namespace InMemoryOutlook
 		private readonly OutlookNameSpace session;
 		private readonly OutlookExplorers explorers = new OutlookExplorers();
 		private readonly OutlookInspectors inspectors;
+		private readonly OutlookCOMAddIns comAddIns = new OutlookCOMAddIns();
 
 		public OutlookApplication()
 		{
@@ -31,6 +32,7 @@ namespace InMemoryOutlook
 		public NameSpace Session { get { return session; } }
 		public Explorers Explorers { get { return explorers; } }
 		public Inspectors Inspectors { get { return inspectors; } }
+		public Microsoft.Office.Core.COMAddIns COMAddIns { get { return comAddIns; } }
 
 		public NameSpace GetNamespace(string Type)
 		{
@@ -420,5 +422,54 @@ namespace InMemoryOutlook
 			if (close != null)
 				close();
 		}
+	}
+
+	/// <summary>The loaded add-ins; the add-in host registers each one as it loads it.</summary>
+	public class OutlookCOMAddIns : Microsoft.Office.Core.COMAddIns
+	{
+		private readonly List<OutlookCOMAddIn> addIns = new List<OutlookCOMAddIn>();
+
+		public int Count { get { lock (addIns) { return addIns.Count; } } }
+
+		public Microsoft.Office.Core.COMAddIn Item(ref object Index)
+		{
+			object index = Index;
+			lock (addIns)
+			{
+				OutlookCOMAddIn addIn = index is string ? addIns.Find(a => a.ProgId == (string)index) : addIns[Convert.ToInt32(index) - 1];
+				if (addIn == null)
+					throw new COMException("No add-in " + index);
+				return addIn;
+			}
+		}
+
+		/// <summary>The add-in of this ProgId, made known the first time.</summary>
+		public Microsoft.Office.Core.COMAddIn Register(string progId)
+		{
+			lock (addIns)
+			{
+				OutlookCOMAddIn addIn = addIns.Find(a => a.ProgId == progId);
+				if (addIn == null)
+					addIns.Add(addIn = new OutlookCOMAddIn(progId));
+				return addIn;
+			}
+		}
+
+		public IEnumerator GetEnumerator()
+		{
+			lock (addIns) { return addIns.ToArray().GetEnumerator(); }
+		}
+	}
+
+	public class OutlookCOMAddIn : Microsoft.Office.Core.COMAddIn
+	{
+		internal OutlookCOMAddIn(string progId)
+		{
+			ProgId = progId;
+		}
+
+		public string ProgId { get; private set; }
+		public bool Connect { get; set; }
+		public object Object { get; set; }
 	}
 }

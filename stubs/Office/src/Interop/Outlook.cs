@@ -81,6 +81,7 @@ namespace Microsoft.Office.Interop.Outlook
 		NameSpace Session { get; }
 		Explorers Explorers { get; }
 		Inspectors Inspectors { get; }
+		Microsoft.Office.Core.COMAddIns COMAddIns { get; }
 		NameSpace GetNamespace(string Type);
 		object CreateItem(OlItemType ItemType);
 		Explorer ActiveExplorer();

@@ -47,10 +47,16 @@ namespace Microsoft.Office.Tools.Outlook
 		public event EventHandler Startup;
 		public event EventHandler Shutdown;
 
-		/// <summary>Outlook starts the add-in.</summary>
-		public void Load(OL.Application application)
+		/// <summary>
+		/// Outlook starts the add-in registered as progId: it becomes one of Application.COMAddIns,
+		/// offering RequestComAddInAutomationService() to other add-ins.
+		/// </summary>
+		public void Load(OL.Application application, string progId)
 		{
 			Application = application;
+			Microsoft.Office.Core.COMAddIn addIn = ((InMemoryOutlook.OutlookCOMAddIns)application.COMAddIns).Register(progId);
+			addIn.Object = RequestComAddInAutomationService();
+			addIn.Connect = true;
 			Application.Inspectors.NewInspector += Inspectors_NewInspector;
 			if (Startup != null)
 				Startup(this, EventArgs.Empty);
@@ -63,6 +69,12 @@ namespace Microsoft.Office.Tools.Outlook
 				Application.Inspectors.NewInspector -= Inspectors_NewInspector;
 			if (Shutdown != null)
 				Shutdown(this, EventArgs.Empty);
+		}
+
+		/// <summary>The object other add-ins get through COMAddIn.Object.</summary>
+		protected virtual object RequestComAddInAutomationService()
+		{
+			return null;
 		}
 
 		/// <summary>The add-in's designer ribbons, one new set per window.</summary>
