@@ -139,7 +139,7 @@ namespace CydeDor
 			{
 				if (this.windowID == Guid.Empty && message.WindowID != Guid.Empty)
 					this.windowID = message.WindowID;
-				bool added = this.AddParticipant(message.FromContactSys, message.FromFullName);
+				bool added = this.AddParticipant(message.FromContactSys, message.FromFullName, message.FromUserName);
 				foreach (string to in message.ToUserName)
 				{
 					UserInfo user = FindByChatName(to);
@@ -194,7 +194,7 @@ namespace CydeDor
 			return null;
 		}
 
-		private bool AddParticipant(int contactSys, string fullName)
+		private bool AddParticipant(int contactSys, string fullName, string chatName)
 		{
 			if (contactSys == 0 || this.users.Exists(u => u.ContactSys == contactSys))
 				return false;
@@ -204,6 +204,7 @@ namespace CydeDor
 				user = new UserInfo();
 				user.ContactSys = contactSys;
 				user.FirstName = fullName;
+				user.UserNameSys = chatName;
 			}
 			this.users.Add(user);
 			return true;
@@ -325,8 +326,11 @@ namespace CydeDor
 		{
 			try
 			{
-				if (EIOBoardData.ChatClass != null)
-					EIOBoardData.ChatClass.ChatForms.Remove(this);
+				// Taken off ChatClass's list later on the UI queue, as ChatClass may be going through
+				// the list right now (closing its windows); a closed window left on it would swallow
+				// the next message of its conversation.
+				if (EIOBoardData.ChatClass != null && EIOBoardData.ManagerThread != null)
+					EIOBoardData.ManagerThread.EnqueueEvent(new EventHandler(delegate { EIOBoardData.ChatClass.ChatForms.Remove(this); }), EventArgs.Empty);
 				if (this.transcript.Length > 0 && EIOBoardData.DASettings != null && EIOBoardData.DASettings.EnableChatHistory &&
 					EIOBoardData.IsLoggedIn())
 				{
