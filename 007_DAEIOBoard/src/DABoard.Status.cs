@@ -155,15 +155,44 @@ namespace CydeDor
 		/// <summary>Sets the status comment telephony shows during a call (eb_SetCommentForTAPI: ContactSys, Comment).</summary>
 		public void SetUserCommentForTAPI(System.Collections.IList parameters)
 		{
-			ArrayList<Item> items = new ArrayList<Item>();
-			foreach (Item item in parameters)
-				items.Add(item);
-			this.ExecuteDataSet(Global.DBProcSetCommentForTAPI, items);
+			this.ExecuteDataSet(Global.DBProcSetCommentForTAPI, ToItems(parameters));
 		}
 
 		#endregion
 
 		#region Board
+
+		/// <summary>The organisation's people (eb_GetContactList: OrganizationSys, Guest, UserTypeSys, ContactSys).</summary>
+		public DataSet GetContactList(System.Collections.IList parameters)
+		{
+			return this.ExecuteDataSet(Global.DBGetContactList, ToItems(parameters));
+		}
+
+		/// <summary>One contact as the board shows it (eb_GetContactInformation: ContactSys, or -1 and UserSys).</summary>
+		public DataSet GetContactInformation(System.Collections.IList parameters)
+		{
+			return this.ExecuteDataSet(Global.DBGetContactInformation, ToItems(parameters));
+		}
+
+		/// <summary>Sets the receptionist's comment of a contact (eb_InsertUpdateStaticComment) and reads the board again.</summary>
+		public void InsertUpdateStaticComment(System.Collections.IList parameters)
+		{
+			this.ExecuteDataSet(Global.DBInsertUpdateStaticComment, ToItems(parameters));
+			if (this.CurrentUser != null)
+				DACurrentStatus.CurrentObject.Reload(this);
+		}
+
+		private static ArrayList<Item> ToItems(System.Collections.IList parameters)
+		{
+			ArrayList<Item> items = parameters as ArrayList<Item>;
+			if (items != null)
+				return items;
+			items = new ArrayList<Item>();
+			if (parameters != null)
+				foreach (Item item in parameters)
+					items.Add(item);
+			return items;
+		}
 
 		/// <summary>Name/value items from name, value, name, value…</summary>
 		public static ArrayList<Item> GetParameters(params object[] namesAndValues)

@@ -215,6 +215,40 @@ BEGIN
 	WHERE cs.ContactSys = ContactSys;
 END //
 
+-- One contact as the board shows it; ContactSys -1 (or NULL) finds the contact of UserSys.
+CREATE OR REPLACE PROCEDURE eb_GetContactInformation(IN ContactSys INT, IN UserSys INT)
+BEGIN
+	DECLARE vContactSys INT DEFAULT ContactSys;
+	DECLARE vOrganizationSys INT;
+
+	IF vContactSys IS NULL OR vContactSys <= 0 THEN
+		SELECT u.ContactSys INTO vContactSys FROM Users u WHERE u.UserSys = UserSys;
+	END IF;
+	SELECT c.OrganizationSys INTO vOrganizationSys FROM Contact c WHERE c.ContactSys = vContactSys;
+	CALL eb_GetUserStatuses(vOrganizationSys, NULL, 0, NULL, NULL, NULL, NULL, IFNULL(vContactSys, -1), NULL, NULL);
+END //
+
+-- The organisation's people for pickers; Guest = 0 leaves visitors out.
+CREATE OR REPLACE PROCEDURE eb_GetContactList(IN OrganizationSys INT, IN Guest TINYINT, IN UserTypeSys INT, IN ContactSys INT)
+BEGIN
+	SELECT c.ContactSys, u.UserSys, u.UserName, c.OrganizationSys, c.OrganizationLocationSys, ol.LocationName,
+		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell
+	FROM Contact c
+	LEFT JOIN Users u ON u.ContactSys = c.ContactSys
+	LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
+	WHERE c.CurrentValue = 1 AND c.OrganizationSys = OrganizationSys
+		AND (ContactSys IS NULL OR c.ContactSys = ContactSys)
+		AND (UserTypeSys IS NULL OR UserTypeSys <= 0 OR c.UserTypeSys = UserTypeSys)
+		AND (IFNULL(Guest, 1) = 1 OR c.UserTypeSys <> 2)
+	ORDER BY c.LastName, c.FirstName;
+END //
+
+-- The receptionist's comment shown with the contact.
+CREATE OR REPLACE PROCEDURE eb_InsertUpdateStaticComment(IN lngContactSys INT, IN lngUserSys INT, IN StaticComment VARCHAR(500))
+BEGIN
+	UPDATE Contact c SET c.StaticComment = StaticComment WHERE c.ContactSys = lngContactSys;
+END //
+
 CREATE OR REPLACE PROCEDURE eb_UpdatePhoneStatus(IN ContactSys INT, IN PhoneStatus TINYINT)
 BEGIN
 	UPDATE CurrentStatus cs SET cs.PhoneStatus = PhoneStatus, cs.DateUpdated = NOW() WHERE cs.ContactSys = ContactSys;
