@@ -39,7 +39,9 @@ namespace CydeDor
 		protected ToolStripButton toolStripButtonSendEmail;
 		protected ToolStripButton toolStripButtonPrint;
 		protected ToolStripButton toolStripButtonDelete;
-		private ToolStripTextBox toolStripTextBoxFind;
+		private Panel pnlFind;
+		private Label lblFind;
+		private TextBox tbFind;
 		protected ToolStripButton toolStripButtonFind;
 		protected RichTextBox tbLog;
 		private BackgroundWorker bwFilterLog;
@@ -185,7 +187,7 @@ namespace CydeDor
 			}
 			else if (e.KeyCode == Keys.F && e.Control)
 			{
-				toolStripTextBoxFind.Focus();
+				tbFind.Focus();
 			}
 			else if (e.KeyCode == Keys.F3)
 			{
@@ -417,10 +419,10 @@ namespace CydeDor
 		/// </summary>
 		private void toolStripButtonFind_Click(object sender, EventArgs e)
 		{
-			string find = toolStripTextBoxFind.Text;
+			string find = tbFind.Text;
 			if (find.Length == 0)
 			{
-				toolStripTextBoxFind.Focus();
+				tbFind.Focus();
 				return;
 			}
 			int index = tbLog.Find(find, findPosition, RichTextBoxFinds.None);
@@ -439,7 +441,7 @@ namespace CydeDor
 			tbLog.Focus();
 		}
 
-		private void toolStripTextBoxFind_KeyDown(object sender, KeyEventArgs e)
+		private void tbFind_KeyDown(object sender, KeyEventArgs e)
 		{
 			if (e.KeyCode == Keys.Enter)
 			{
@@ -494,7 +496,9 @@ namespace CydeDor
 			this.toolStripButtonSendEmail = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButtonPrint = new System.Windows.Forms.ToolStripButton();
 			this.toolStripButtonDelete = new System.Windows.Forms.ToolStripButton();
-			this.toolStripTextBoxFind = new System.Windows.Forms.ToolStripTextBox();
+			this.pnlFind = new System.Windows.Forms.Panel();
+			this.lblFind = new System.Windows.Forms.Label();
+			this.tbFind = new System.Windows.Forms.TextBox();
 			this.toolStripButtonFind = new System.Windows.Forms.ToolStripButton();
 			this.tbLog = new System.Windows.Forms.RichTextBox();
 			this.bwFilterLog = new System.ComponentModel.BackgroundWorker();
@@ -507,7 +511,7 @@ namespace CydeDor
 			this.toolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
 				this.toolStripButtonClose, this.toolStripButtonRefresh, this.toolStripButtonFilterLog, this.toolStripButtonOpen,
 				this.toolStripButtonSaveAs, this.toolStripButtonSendEmail, this.toolStripButtonPrint, this.toolStripButtonDelete,
-				this.toolStripTextBoxFind, this.toolStripButtonFind });
+				this.toolStripButtonFind });
 			this.toolStrip.Name = "toolStrip";
 			this.toolStripButtonClose.Text = "Close";
 			this.toolStripButtonClose.Click += new System.EventHandler(this.toolStripButtonClose_Click);
@@ -525,11 +529,24 @@ namespace CydeDor
 			this.toolStripButtonPrint.Click += new System.EventHandler(this.toolStripButtonPrint_Click);
 			this.toolStripButtonDelete.Text = "Delete";
 			this.toolStripButtonDelete.Click += new System.EventHandler(this.toolStripButtonDelete_Click);
-			this.toolStripTextBoxFind.Name = "toolStripTextBoxFind";
-			this.toolStripTextBoxFind.Size = new System.Drawing.Size(120, 25);
-			this.toolStripTextBoxFind.KeyDown += new System.Windows.Forms.KeyEventHandler(this.toolStripTextBoxFind_KeyDown);
 			this.toolStripButtonFind.Text = "Find";
 			this.toolStripButtonFind.Click += new System.EventHandler(this.toolStripButtonFind_Click);
+			// 
+			// pnlFind
+			// 
+			this.pnlFind.Controls.Add(this.lblFind);
+			this.pnlFind.Controls.Add(this.tbFind);
+			this.pnlFind.Dock = System.Windows.Forms.DockStyle.Bottom;
+			this.pnlFind.Name = "pnlFind";
+			this.pnlFind.Size = new System.Drawing.Size(753, 26);
+			this.lblFind.AutoSize = true;
+			this.lblFind.Location = new System.Drawing.Point(4, 6);
+			this.lblFind.Name = "lblFind";
+			this.lblFind.Text = "Fi&nd:";
+			this.tbFind.Location = new System.Drawing.Point(44, 3);
+			this.tbFind.Name = "tbFind";
+			this.tbFind.Size = new System.Drawing.Size(220, 20);
+			this.tbFind.KeyDown += new System.Windows.Forms.KeyEventHandler(this.tbFind_KeyDown);
 			// 
 			// tbLog
 			// 
@@ -555,6 +572,7 @@ namespace CydeDor
 			// 
 			this.ClientSize = new System.Drawing.Size(753, 394);
 			this.Controls.Add(this.tbLog);
+			this.Controls.Add(this.pnlFind);
 			this.Controls.Add(this.toolStrip);
 			this.KeyPreview = true;
 			this.Name = "LogViewerForm";
