@@ -105,5 +105,26 @@ namespace Settings.Tests
 			Assert.Equal(20, SettingsManager.Settings.Button1Amount);
 			Assert.NotNull(SettingsManager.GetUserSettingItem(SettingTypes.BoardRefreshInterval).Description);
 		}
+
+		[Fact]
+		public void LockedOrganizationValueFromTheDatabaseWinsOverTheUsersOwn()
+		{
+			Login(SignUp());
+			int organizationSys = board.CurrentUser.OrganizationSys;
+			SettingsManager.Settings.RefreshInterval = 45;
+			SettingsManager.SaveUserSettings();
+
+			board.ExecuteDataSet(GlobalLibrary.Global.DBProcInsertUpdateOrganizationUserSetting, "OrganizationSys", organizationSys,
+				"OrgUserSettingsProfileSys", null, "SettingType", (int)SettingTypes.BoardRefreshInterval, "SettingValue", "60", "Locked", true);
+			SettingsManager.LoadDatabaseSettings();
+			Assert.True(SettingsManager.GetUserSettingValueLocked(SettingTypes.BoardRefreshInterval));
+			SettingsManager.Settings.RefreshInterval = 50;
+			Assert.Equal(60, SettingsManager.Settings.RefreshInterval);
+
+			board.ExecuteDataSet(GlobalLibrary.Global.DBProcInsertUpdateOrganizationUserSetting, "OrganizationSys", organizationSys,
+				"OrgUserSettingsProfileSys", null, "SettingType", (int)SettingTypes.BoardRefreshInterval, "SettingValue", "60", "Locked", false);
+			SettingsManager.LoadDatabaseSettings();
+			Assert.Equal(45, SettingsManager.Settings.RefreshInterval);
+		}
 	}
 }
