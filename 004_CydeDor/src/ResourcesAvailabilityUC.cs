@@ -163,11 +163,8 @@ namespace CydeDor
 		/// <summary>Whether the event's resource list (";"-separated ResourceSys) holds the resource.</summary>
 		private static bool HoldsResource(FutureStatusItem ev, int resourceSys)
 		{
-			object list = ev.ResourceNameString;
-			IEnumerable<string> parts = list is string
-				? ((string)list).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries)
-				: list is System.Collections.IEnumerable ? ((System.Collections.IEnumerable)list).Cast<object>().Select(o => Convert.ToString(o)) : Enumerable.Empty<string>();
-			return parts.Any(p => p.Trim() == resourceSys.ToString());
+			string list = ev.ResourceNameString;
+			return (list ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Any(p => p.Trim() == resourceSys.ToString());
 		}
 
 		private void dgvResources_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

@@ -176,7 +176,7 @@ namespace CydeDor.EventWizard
 					continue;
 				if (other.StartDateTime >= end || other.EndDateTime <= start)
 					continue;
-				foreach (int sys in ParseSysList(other.ResourceNameString))
+				foreach (int sys in ParseSysList((string)other.ResourceNameString))
 					busy.Add(sys);
 			}
 
@@ -282,16 +282,13 @@ namespace CydeDor.EventWizard
 		}
 
 		/// <summary>
-		/// The ResourceSys listed in an event's resource list (a ";"-separated text or a list of
-		/// values); entries that are not numbers are left out.
+		/// The ResourceSys listed in an event's ";"-separated resource list; entries that are not
+		/// numbers are left out.
 		/// </summary>
-		private static int[] ParseSysList(object list)
+		private static int[] ParseSysList(string list)
 		{
 			List<int> result = new List<int>();
-			IEnumerable<string> parts = list is string
-				? ((string)list).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries)
-				: list is System.Collections.IEnumerable ? ((System.Collections.IEnumerable)list).Cast<object>().Select(o => Convert.ToString(o)) : Enumerable.Empty<string>();
-			foreach (string part in parts)
+			foreach (string part in (list ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
 				int sys;
 				if (int.TryParse(part.Trim(), out sys))

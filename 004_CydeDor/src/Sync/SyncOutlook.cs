@@ -132,7 +132,7 @@ namespace CydeDor.Sync
 		public MapArrayList<string, MapAppointmentItem> GetAppointments(object folder, DateTime start, DateTime end, bool expandRecurrences)
 		{
 			MAPIFolder calendar = folder as MAPIFolder ?? this.NameSpace.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
-			Items items = calendar.Items;
+			Microsoft.Office.Interop.Outlook.Items items = calendar.Items;
 			items.Sort("[Start]", Type.Missing);
 			items.IncludeRecurrences = expandRecurrences;
 

@@ -8,7 +8,7 @@ using System.Windows.Forms;
 using CydeDor.BasicData;
 using HelperLibrary;
 
-namespace CydeDor.UserControls
+namespace CydeDor.UserControls.TimeCard
 {
 	/// <summary>
 	/// A timecard in its export template's layout: one row per timecard, with the template's
