@@ -105,6 +105,16 @@ namespace CydeDor.Forms.Call.CallUC
 			SetLink(this.llExt, "Ext", ext);
 			SetLink(this.llPhone, "Phone", phone);
 			SetLink(this.llCell, "Cell", cell);
+			// The numbers shown are stacked without gaps, with Back under them.
+			int top = 100;
+			foreach (LinkLabel link in new LinkLabel[] { this.llHome, this.llExt, this.llPhone, this.llCell })
+			{
+				if (string.IsNullOrEmpty((string)link.Tag))
+					continue;
+				link.Top = top;
+				top += 18;
+			}
+			this.llBack.Top = top;
 		}
 
 		private static void SetLink(LinkLabel link, string label, string value)
