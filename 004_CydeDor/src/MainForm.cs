@@ -124,6 +124,9 @@ namespace CydeDor
 
 		private void ToolStripItemClass_EndRefreshList(object sender, EventArgs e)
 		{
+			// Large buttons carry the 32-pixel images the refresh has just set.
+			int size = EIOBoardData.DASettings != null && EIOBoardData.DASettings.ShowLargeButtons ? 32 : 16;
+			tsMain.ImageScalingSize = new Size(size, size);
 			tsMain.ResumeLayout();
 			UpdateMoreButton();
 		}
