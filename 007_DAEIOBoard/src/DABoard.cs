@@ -28,6 +28,12 @@ namespace CydeDor
 		public const string DatabasePasswordKey = "DatabasePassword";
 		/// <summary>Configuration key of the server port (optional, 3306 when missing).</summary>
 		public const string DatabasePortKey = "DatabasePort";
+		/// <summary>
+		/// Configuration key (optional) naming the database host that serves a web address's host:
+		/// "name=host" pairs separated by ',', e.g. "cloud.hosting.example=localhost" for the
+		/// maker's cloud, which the local server stands in for.
+		/// </summary>
+		public const string DatabaseHostMapKey = "DatabaseHostMap";
 
 		/// <summary>
 		/// Parameter names of each procedure, in declaration order, per connection string.
@@ -49,7 +55,8 @@ namespace CydeDor
 			get
 			{
 				MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder();
-				builder.Server = HostFromWebAddress(this.DASettings != null ? this.DASettings.WebAddress : null);
+				builder.Server = MapHost(HostFromWebAddress(this.DASettings != null ? this.DASettings.WebAddress : null),
+					ConfigurationManager.AppSettings[DatabaseHostMapKey]);
 				string port = ConfigurationManager.AppSettings[DatabasePortKey];
 				builder.Port = string.IsNullOrEmpty(port) ? 3306u : Convert.ToUInt32(port);
 				builder.Database = ConfigurationManager.AppSettings[DatabaseNameKey] ?? "cydedor";
@@ -77,6 +84,24 @@ namespace CydeDor
 
 			int end = address.IndexOfAny(new char[] { '/', '\\', ':' });
 			return end > 0 ? address.Substring(0, end) : address;
+		}
+
+		/// <summary>
+		/// The host the map ("name=host,name=host") gives for <paramref name="host"/>; the host
+		/// itself when the map does not name it.
+		/// </summary>
+		public static string MapHost(string host, string map)
+		{
+			if (!string.IsNullOrEmpty(map))
+			{
+				foreach (string pair in map.Split(','))
+				{
+					int equals = pair.IndexOf('=');
+					if (equals > 0 && string.Equals(pair.Substring(0, equals).Trim(), host, StringComparison.OrdinalIgnoreCase))
+						return pair.Substring(equals + 1).Trim();
+				}
+			}
+			return host;
 		}
 
 		/// <summary>
