@@ -8,9 +8,10 @@ namespace CydeDor.Forms
 {
 	/// <summary>
 	/// Marks one user present or not present in the roll call (a double click on the board's
-	/// roll-call column), at a group and a location. With "Keep group and location together" the
-	/// location follows the group chosen. The board reads the group, location and that choice
-	/// back (SelectedGroupSys, SelectedLocationSys, IsSyncChecked) for the next time.
+	/// roll-call column; DABoard.AdminSetRollCallStatus records the answer and who gave it). The
+	/// group and location name the place the roll call is taken; with "Keep group and location
+	/// together" the location follows the group chosen. The board keeps them for the next time
+	/// (SelectedGroupSys, SelectedLocationSys, IsSyncChecked).
 	/// </summary>
 	public class UpdatePresentStatus : Form
 	{
@@ -145,7 +146,7 @@ namespace CydeDor.Forms
 				selectedLocationSys = location != null ? location.Sys : 0;
 
 				RollCallStatusTypes status = rbPresent.Checked ? RollCallStatusTypes.Present : RollCallStatusTypes.NotPresent;
-				EIOBoardData.DABoard.AdminSetRollCallStatus(user.ContactSys, (int)status, location != null ? (int?)location.Sys : null);
+				EIOBoardData.DABoard.AdminSetRollCallStatus(user.ContactSys, (int)status, null);
 				EIOBoardData.DABoard.RefreshCacheAsync();
 				DialogResult = DialogResult.OK;
 				Close();
