@@ -573,7 +573,16 @@ namespace CydeDor.Forms
 			{
 				boardStatus.CallHistorySys = callHistorySys;
 			}
-			boardStatus.SetStatusAsync();
+			// At log off the status is written before the session ends; otherwise in the
+			// background.
+			if (StatusType == SelectedStatusType.Logout)
+			{
+				boardStatus.SetStatus();
+			}
+			else
+			{
+				boardStatus.SetStatusAsync();
+			}
 		}
 
 		/// <summary>
