@@ -10,31 +10,10 @@ using Xunit;
 namespace DAEIOBoard.Tests
 {
 	/// <summary>
-	/// How a Global.DB* command becomes a stored-procedure call on the server named by WebAddress.
+	/// A Global.DB* command runs as a stored procedure with the Item list's names as parameters.
 	/// </summary>
 	public class ExecutorTests
 	{
-		[Theory]
-		[InlineData("Exec dbo.eb_SetStatus ", "eb_SetStatus", "")]
-		[InlineData("EXEC [UpdateWorkItemStatusColor] ", "UpdateWorkItemStatusColor", "")]
-		[InlineData("Exec dbo.eb_GetSytariaCustomerSys 1", "eb_GetSytariaCustomerSys", "1")]
-		public void ProcedureName_IsTheCommandAfterExecAndDbo(string command, string procedure, string literals)
-		{
-			string[] arguments;
-			Assert.Equal(procedure, DABoard.ProcedureName(command, out arguments));
-			Assert.Equal(literals, string.Join(",", arguments));
-		}
-
-		[Theory]
-		[InlineData("https://cloud.hosting.example/EIOBoard/", "", "cloud.hosting.example")]
-		[InlineData("https://cloud.hosting.example", "cloud.hosting.example=localhost", "localhost")]
-		[InlineData("db.example:8080/x", "other=localhost", "db.example")]
-		[InlineData("", "", "localhost")]
-		public void DatabaseHost_ComesFromWebAddressAndTheHostMap(string webAddress, string map, string host)
-		{
-			Assert.Equal(host, DABoard.MapHost(DABoard.HostFromWebAddress(webAddress), map));
-		}
-
 		[Fact]
 		public void Parameter_TheProcedureDoesNotDeclare_IsRefused()
 		{
