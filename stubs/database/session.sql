@@ -42,7 +42,7 @@ BEGIN
 				o.Name AS OrgName, o.Intranet, o.Healthcare, o.DemoTrial, o.APIPublicID,
 				cs.PhoneStatus, cs.CallHistorySys,
 				(o.ExpirationDate IS NOT NULL AND o.ExpirationDate < NOW()) AS Expired,
-				o.ExpirationDate, sc.License
+				o.ExpirationDate, o.SytariaCustomerSys, sc.License
 			FROM Users u
 			JOIN Contact c ON c.ContactSys = u.ContactSys
 			JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
