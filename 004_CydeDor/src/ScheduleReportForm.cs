@@ -103,9 +103,9 @@ namespace CydeDor
 
 		private static void AddRow(TableLayoutPanel table, string label, Control control)
 		{
-			int row = table.RowCount++;
-			table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
-			table.Controls.Add(control, 1, row);
+			table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+			table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left });
+			table.Controls.Add(control);
 		}
 
 		private string DefaultTitle()

@@ -205,9 +205,9 @@ namespace CydeDor.EventWizard
 		private static void AddRow(TableLayoutPanel table, string label, Control control)
 		{
 			control.Dock = DockStyle.Fill;
-			int row = table.RowCount++;
-			table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top }, 0, row);
-			table.Controls.Add(control, 1, row);
+			table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+			table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top });
+			table.Controls.Add(control);
 		}
 
 		private static Control Pair(Control first, Control second)

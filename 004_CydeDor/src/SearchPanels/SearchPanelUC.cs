@@ -12,7 +12,7 @@ namespace CydeDor
 	{
 		public Panel pnlBody;
 		public Panel pnlFooter;
-		protected TableLayoutPanel tlpFields;
+		private int fieldCount;
 		protected Button btnSearch;
 		protected Button btnClear;
 
@@ -21,11 +21,7 @@ namespace CydeDor
 
 		public SearchPanelUC()
 		{
-			this.tlpFields = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, AutoSize = true, Padding = new Padding(4) };
-			this.tlpFields.ColumnStyles.Add(new ColumnStyle(SizeType.AutoSize));
-			this.tlpFields.ColumnStyles.Add(new ColumnStyle(SizeType.Percent, 100F));
 			this.pnlBody = new Panel { Name = "pnlBody", Dock = DockStyle.Fill };
-			this.pnlBody.Controls.Add(this.tlpFields);
 
 			this.btnSearch = new Button { Name = "btnSearch", Text = "&Search", Width = 75, Anchor = AnchorStyles.Top | AnchorStyles.Right };
 			this.btnClear = new Button { Name = "btnClear", Text = "C&lear", Width = 75, Anchor = AnchorStyles.Top | AnchorStyles.Right };
@@ -51,7 +47,12 @@ namespace CydeDor
 		/// </summary>
 		protected T AddField<T>(string label, T control) where T : Control
 		{
-			control.Dock = DockStyle.Fill;
+			const int rowHeight = 27, labelWidth = 78;
+			int top = 6 + rowHeight * this.fieldCount++;
+			this.pnlBody.Controls.Add(new Label { Text = label, Location = new Point(6, top + 3), Size = new Size(labelWidth, 18) });
+			control.Location = new Point(6 + labelWidth, top);
+			control.Width = this.pnlBody.ClientSize.Width - labelWidth - 12;
+			control.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			control.KeyDown += (s, e) =>
 			{
 				if (e.KeyCode == Keys.Enter)
@@ -60,10 +61,8 @@ namespace CydeDor
 					this.OnSearchChanged();
 				}
 			};
-			int row = this.tlpFields.RowCount++;
-			this.tlpFields.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left }, 0, row);
-			this.tlpFields.Controls.Add(control, 1, row);
-			this.Height = this.pnlFooter.Height + 8 + 28 * this.tlpFields.RowCount;
+			this.pnlBody.Controls.Add(control);
+			this.Height = this.pnlFooter.Height + 12 + rowHeight * this.fieldCount;
 			return control;
 		}
 

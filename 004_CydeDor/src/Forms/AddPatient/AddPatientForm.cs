@@ -277,8 +277,9 @@ namespace CydeDor.Forms.AddPatient
 			TableLayoutPanel table = new TableLayoutPanel { Location = new Point(15, 70), AutoSize = true, ColumnCount = 2 };
 			for (int i = 0; i < labels.Length; i++)
 			{
-				table.Controls.Add(new Label { Text = labels[i], AutoSize = true, Anchor = AnchorStyles.Left }, 0, i);
-				table.Controls.Add(controls[i], 1, i);
+				table.RowStyles.Add(new RowStyle(SizeType.AutoSize));
+				table.Controls.Add(new Label { Text = labels[i], AutoSize = true, Anchor = AnchorStyles.Left });
+				table.Controls.Add(controls[i]);
 			}
 			return table;
 		}

@@ -33,10 +33,11 @@ namespace CydeDor.Forms.Administration
 		public static T Row<T>(TableLayoutPanel table, string label, T control) where T : Control
 		{
 			control.Dock = DockStyle.Fill;
-			int row = table.RowCount++;
-			table.RowStyles.Add(new RowStyle(control is ListBox || control is DataGridView || control is ListView ? SizeType.Percent : SizeType.AutoSize, 100F));
-			table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top }, 0, row);
-			table.Controls.Add(control, 1, row);
+			// Added in turn, the label and the control fill the two cells of the next row; lists
+			// take the height left.
+			table.RowStyles.Add(new RowStyle(control is ListBox || control is DataGridView || control is ListView || control is SplitContainer ? SizeType.Percent : SizeType.AutoSize, 100F));
+			table.Controls.Add(new Label { Text = label, AutoSize = true, Anchor = AnchorStyles.Left | AnchorStyles.Top });
+			table.Controls.Add(control);
 			return control;
 		}
 
