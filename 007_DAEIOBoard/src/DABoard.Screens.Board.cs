@@ -8,7 +8,8 @@ using HelperLibrary;
 namespace CydeDor
 {
 	/// <summary>
-	/// Status alerts, the roll call and the help desk e-mail.
+	/// Status alerts, group moves, organisation user settings, the roll call and the help desk
+	/// e-mail.
 	/// </summary>
 	public partial class DABoard
 	{
@@ -28,6 +29,54 @@ namespace CydeDor
 		public void InsertUpdateNotifications(int contactSys, IList watchedContactSys)
 		{
 			this.Run(Global.DBInsertUpdateNotifications, "Action", "SET", "ContactSys", contactSys, "WatchedContactSysList", List2String(watchedContactSys, ","));
+		}
+
+		/// <summary>
+		/// Moves a person to exactly one group (none when <paramref name="groupSys"/> is not
+		/// positive).
+		/// </summary>
+		public void AdminMoveContactToGroup(UserInfo contact, int groupSys)
+		{
+			this.Run(Global.DBContactGroupsRemove, "ContactSys", contact.ContactSys, "GroupSys", null);
+			if (groupSys > 0)
+				this.Run(Global.DBContactGroupsAdd, "ContactSys", contact.ContactSys, "GroupSys", groupSys);
+		}
+
+		/// <summary>
+		/// The groups of the settings tree.
+		/// </summary>
+		public DataSet GetSettingGroups()
+		{
+			return this.Run(Global.DBProcGetSettingGroups);
+		}
+
+		/// <summary>
+		/// Every setting with the value and lock an organisation (or one of its settings profiles)
+		/// gives it.
+		/// </summary>
+		public DataSet GetOrganizationUserSettings(int organizationSys, int? orgUserSettingsProfileSys)
+		{
+			return this.Run(Global.DBProcGetOrganizationUserSettings, "OrganizationSys", organizationSys, "OrgUserSettingsProfileSys", orgUserSettingsProfileSys);
+		}
+
+		/// <summary>
+		/// Gives the organisation's (or profile's) value and lock of each setting.
+		/// </summary>
+		public void InsertUpdateOrganizationUserSetting(int organizationSys, int? orgUserSettingsProfileSys, ISettingItemDB[] settings)
+		{
+			foreach (ISettingItemDB setting in settings)
+				this.Run(Global.DBProcInsertUpdateOrganizationUserSetting, "OrganizationSys", organizationSys, "OrgUserSettingsProfileSys", orgUserSettingsProfileSys,
+					"SettingType", (int)setting.SettingType, "SettingValue", setting.OrganizationUserSettingValue, "Locked", setting.Locked);
+		}
+
+		/// <summary>
+		/// Removes the organisation's (or profile's) value of each setting.
+		/// </summary>
+		public void DeleteOrganizationUserSetting(int organizationSys, int? orgUserSettingsProfileSys, ISettingItemDB[] settings)
+		{
+			foreach (ISettingItemDB setting in settings)
+				this.Run(Global.DBProcDeleteOrganizationUserSetting, "OrganizationSys", organizationSys, "OrgUserSettingsProfileSys", orgUserSettingsProfileSys,
+					"SettingType", (int)setting.SettingType);
 		}
 
 		/// <summary>

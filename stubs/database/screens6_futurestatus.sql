@@ -106,7 +106,8 @@ END //
 
 DELIMITER ;
 
--- Calendar events of the schedule; an event can set a future status for the people on it.
+-- Calendar events of the schedule: their people and resources (";"-separated keys), recurrence,
+-- and the future status (AddFutureStatus, a status key) they give their people when FutureStatus.
 CREATE TABLE IF NOT EXISTS CalendarEvent (
 	EventSys INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	OrganizationSys INT NOT NULL,
@@ -116,22 +117,35 @@ CREATE TABLE IF NOT EXISTS CalendarEvent (
 	ContactSys INT NULL,
 	AllDay TINYINT(1) NOT NULL DEFAULT 0,
 	ExcludeMe TINYINT(1) NOT NULL DEFAULT 0,
-	AddFutureStatus TINYINT(1) NOT NULL DEFAULT 0,
+	AddFutureStatus INT NULL,
 	MeOnly TINYINT(1) NOT NULL DEFAULT 0,
-	FutureStatusSys INT NULL,
+	FutureStatus TINYINT(1) NOT NULL DEFAULT 0,
 	AutoReturnStatus TINYINT(1) NOT NULL DEFAULT 0,
 	FutureStatusMessage VARCHAR(1000) NULL,
-	PrivateNote TEXT NULL,
-	EmailNote TEXT NULL,
+	PrivateNote TINYINT(1) NOT NULL DEFAULT 0,
+	EmailNote TINYINT(1) NOT NULL DEFAULT 0,
 	AutoAccept TINYINT(1) NOT NULL DEFAULT 0,
 	ResourceSysString TEXT NULL,
 	ContactSysString TEXT NULL,
 	StartDateTime DATETIME NULL,
 	EndDateTime DATETIME NULL,
 	Recurrence TINYINT(1) NOT NULL DEFAULT 0,
-	RecurrenceData TEXT NULL,
-	ScheduleDescription VARCHAR(1000) NULL,
-	CurrentValue TINYINT(1) NOT NULL DEFAULT 1
+	RecurringTypeSys INT NULL,
+	RunOnceLaunchDateTime DATETIME NULL,
+	DailyFrequencyTypeSys INT NULL,
+	DurationStartDate DATETIME NULL,
+	DurationEndDate DATETIME NULL,
+	DailyStartTime DATETIME NULL,
+	DailyEndTime DATETIME NULL,
+	DailyOccursOnceTime DATETIME NULL,
+	DailyOccursEvery INT NULL,
+	RecursEveryPeriod INT NULL,
+	SelectedDayCode VARCHAR(50) NULL,
+	MonthlyDay INT NULL,
+	MonthlyFrequencyTypeSys INT NULL,
+	MonthlyWeekOrderSys INT NULL,
+	OccurrenceDurationInSeconds INT NULL,
+	ScheduleDescription VARCHAR(1000) NULL
 );
 
 ALTER TABLE FutureStatus ADD COLUMN IF NOT EXISTS EventSys INT NULL;
@@ -140,24 +154,18 @@ DELIMITER //
 
 DROP PROCEDURE IF EXISTS eb_InsertUpdateEvents //
 CREATE PROCEDURE eb_InsertUpdateEvents(IN Action INT, IN EventSys INT, IN OrganizationSys INT, IN EventName VARCHAR(400), IN EventDescription TEXT,
-	IN UserSys INT, IN ContactSys INT, IN AllDay TINYINT, IN ExcludeMe TINYINT, IN AddFutureStatus TINYINT, IN MeOnly TINYINT, IN FutureStatus INT,
-	IN AutoReturnStatus TINYINT, IN FutureStatusMessage VARCHAR(1000), IN PrivateNote TEXT, IN EmailNote TEXT, IN AutoAccept TINYINT,
+	IN UserSys INT, IN ContactSys INT, IN AllDay TINYINT, IN ExcludeMe TINYINT, IN AddFutureStatus INT, IN MeOnly TINYINT, IN FutureStatus TINYINT,
+	IN AutoReturnStatus TINYINT, IN FutureStatusMessage VARCHAR(1000), IN PrivateNote TINYINT, IN EmailNote TINYINT, IN AutoAccept TINYINT,
 	IN ResourceSysString TEXT, IN ContactSysString TEXT, IN StartDateTime DATETIME, IN EndDateTime DATETIME, IN Recurrence TINYINT,
-	IN RecurringTypeSys INT, IN RunOnceLaunchDateTime VARCHAR(50), IN DailyFrequencyTypeSys INT, IN DurationStartDate VARCHAR(50),
-	IN DurationEndDate VARCHAR(50), IN DailyStartTime VARCHAR(50), IN DailyEndTime VARCHAR(50), IN DailyOccursOnceTime VARCHAR(50),
+	IN RecurringTypeSys INT, IN RunOnceLaunchDateTime DATETIME, IN DailyFrequencyTypeSys INT, IN DurationStartDate DATETIME,
+	IN DurationEndDate DATETIME, IN DailyStartTime DATETIME, IN DailyEndTime DATETIME, IN DailyOccursOnceTime DATETIME,
 	IN DailyOccursEvery INT, IN RecursEveryPeriod INT, IN SelectedDayCode VARCHAR(50), IN MonthlyDay INT, IN MonthlyFrequencyTypeSys INT,
 	IN MonthlyWeekOrderSys INT, IN OccurrenceDurationInSeconds INT, IN ScheduleDescription VARCHAR(1000))
 BEGIN
 	-- Action 3 deletes the event; otherwise it is added (no key) or changed. A non-recurring
-	-- event that adds a future status gives one to each person on it (the organiser too unless
-	-- ExcludeMe, only the organiser when MeOnly).
+	-- event with FutureStatus gives the status AddFutureStatus to each person on it (the
+	-- organiser too unless ExcludeMe, only the organiser when MeOnly).
 	DECLARE vSys INT DEFAULT EventSys;
-	DECLARE vRecurrence TEXT DEFAULT CASE WHEN IFNULL(Recurrence, 0) = 1 THEN JSON_OBJECT('RecurringTypeSys', RecurringTypeSys,
-		'RunOnceLaunchDateTime', RunOnceLaunchDateTime, 'DailyFrequencyTypeSys', DailyFrequencyTypeSys, 'DurationStartDate', DurationStartDate,
-		'DurationEndDate', DurationEndDate, 'DailyStartTime', DailyStartTime, 'DailyEndTime', DailyEndTime, 'DailyOccursOnceTime', DailyOccursOnceTime,
-		'DailyOccursEvery', DailyOccursEvery, 'RecursEveryPeriod', RecursEveryPeriod, 'SelectedDayCode', SelectedDayCode, 'MonthlyDay', MonthlyDay,
-		'MonthlyFrequencyTypeSys', MonthlyFrequencyTypeSys, 'MonthlyWeekOrderSys', MonthlyWeekOrderSys,
-		'OccurrenceDurationInSeconds', OccurrenceDurationInSeconds) END;
 	IF vSys IS NOT NULL AND vSys > 0 THEN
 		DELETE f FROM FutureStatus f WHERE f.EventSys = vSys;
 	END IF;
@@ -170,15 +178,19 @@ BEGIN
 		END IF;
 		UPDATE CalendarEvent e
 		SET e.EventName = EventName, e.EventDescription = EventDescription, e.UserSys = UserSys, e.ContactSys = ContactSys, e.AllDay = IFNULL(AllDay, 0),
-			e.ExcludeMe = IFNULL(ExcludeMe, 0), e.AddFutureStatus = IFNULL(AddFutureStatus, 0), e.MeOnly = IFNULL(MeOnly, 0), e.FutureStatusSys = FutureStatus,
-			e.AutoReturnStatus = IFNULL(AutoReturnStatus, 0), e.FutureStatusMessage = FutureStatusMessage, e.PrivateNote = PrivateNote,
-			e.EmailNote = EmailNote, e.AutoAccept = IFNULL(AutoAccept, 0), e.ResourceSysString = ResourceSysString, e.ContactSysString = ContactSysString,
-			e.StartDateTime = StartDateTime, e.EndDateTime = EndDateTime, e.Recurrence = IFNULL(Recurrence, 0), e.RecurrenceData = vRecurrence,
-			e.ScheduleDescription = ScheduleDescription
+			e.ExcludeMe = IFNULL(ExcludeMe, 0), e.AddFutureStatus = AddFutureStatus, e.MeOnly = IFNULL(MeOnly, 0), e.FutureStatus = IFNULL(FutureStatus, 0),
+			e.AutoReturnStatus = IFNULL(AutoReturnStatus, 0), e.FutureStatusMessage = FutureStatusMessage, e.PrivateNote = IFNULL(PrivateNote, 0),
+			e.EmailNote = IFNULL(EmailNote, 0), e.AutoAccept = IFNULL(AutoAccept, 0), e.ResourceSysString = ResourceSysString,
+			e.ContactSysString = ContactSysString, e.StartDateTime = StartDateTime, e.EndDateTime = EndDateTime, e.Recurrence = IFNULL(Recurrence, 0),
+			e.RecurringTypeSys = RecurringTypeSys, e.RunOnceLaunchDateTime = RunOnceLaunchDateTime, e.DailyFrequencyTypeSys = DailyFrequencyTypeSys,
+			e.DurationStartDate = DurationStartDate, e.DurationEndDate = DurationEndDate, e.DailyStartTime = DailyStartTime, e.DailyEndTime = DailyEndTime,
+			e.DailyOccursOnceTime = DailyOccursOnceTime, e.DailyOccursEvery = DailyOccursEvery, e.RecursEveryPeriod = RecursEveryPeriod,
+			e.SelectedDayCode = SelectedDayCode, e.MonthlyDay = MonthlyDay, e.MonthlyFrequencyTypeSys = MonthlyFrequencyTypeSys,
+			e.MonthlyWeekOrderSys = MonthlyWeekOrderSys, e.OccurrenceDurationInSeconds = OccurrenceDurationInSeconds, e.ScheduleDescription = ScheduleDescription
 		WHERE e.EventSys = vSys;
-		IF IFNULL(AddFutureStatus, 0) = 1 AND IFNULL(Recurrence, 0) = 0 AND FutureStatus IS NOT NULL AND StartDateTime IS NOT NULL THEN
+		IF IFNULL(FutureStatus, 0) = 1 AND AddFutureStatus > 0 AND IFNULL(Recurrence, 0) = 0 AND StartDateTime IS NOT NULL THEN
 			INSERT INTO FutureStatus (ContactSys, StatusSys, StartDate, DateReturning, Comment, AutoReturnStatus, CompanyCalendar, UserSys, DateAdded, EventSys)
-			SELECT p.ContactSys, FutureStatus, StartDateTime, EndDateTime, IFNULL(FutureStatusMessage, EventName), IFNULL(AutoReturnStatus, 0), 1,
+			SELECT p.ContactSys, AddFutureStatus, StartDateTime, EndDateTime, IFNULL(FutureStatusMessage, EventName), IFNULL(AutoReturnStatus, 0), 1,
 				UserSys, NOW(), vSys
 			FROM (SELECT ContactSys AS ContactSys FROM DUAL WHERE IFNULL(ExcludeMe, 0) = 0
 				UNION SELECT jt.ContactSys FROM JSON_TABLE(eb_ListToJson(ContactSysString), '$[*]' COLUMNS (ContactSys INT PATH '$')) jt
@@ -187,6 +199,29 @@ BEGIN
 		END IF;
 	END IF;
 	SELECT e.EventSys FROM CalendarEvent e WHERE e.EventSys = vSys;
+END //
+
+DROP PROCEDURE IF EXISTS eb_GetEvents //
+CREATE PROCEDURE eb_GetEvents(IN OrganizationSys INT, IN StartDate DATETIME, IN EndDate DATETIME)
+BEGIN
+	-- The organisation's events that overlap the range (recurring ones over their whole span),
+	-- with the names of their people.
+	SELECT e.EventSys, e.EventName, e.EventDescription, e.UserSys, e.ContactSys, e.StartDateTime, e.EndDateTime,
+		e.StartDateTime AS StartDate, e.EndDateTime AS DateReturning, IFNULL(e.FutureStatusMessage, e.EventName) AS Comment,
+		CAST(e.AllDay AS SIGNED) AS AllDay, CAST(e.MeOnly AS SIGNED) AS MeOnly, CAST(e.ExcludeMe AS SIGNED) AS ExcludeMe,
+		IFNULL(e.AddFutureStatus, 0) AS AddFutureStatus, IFNULL(e.AddFutureStatus, 0) AS StatusSys, s.Status, CAST(e.AutoAccept AS SIGNED) AS AutoAccept,
+		e.FutureStatus, e.AutoReturnStatus, e.FutureStatusMessage, e.PrivateNote, e.EmailNote, e.ResourceSysString, e.ContactSysString,
+		(SELECT GROUP_CONCAT(TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) ORDER BY c.LastName, c.FirstName SEPARATOR ';')
+			FROM JSON_TABLE(eb_ListToJson(e.ContactSysString), '$[*]' COLUMNS (Sys INT PATH '$')) jt JOIN Contact c ON c.ContactSys = jt.Sys)
+			AS ContactNameString,
+		e.Recurrence, e.ScheduleDescription, e.RecurringTypeSys, e.RunOnceLaunchDateTime, e.DailyFrequencyTypeSys, e.DurationStartDate,
+		e.DurationEndDate, e.DailyStartTime, e.DailyEndTime, e.DailyOccursOnceTime, e.DailyOccursEvery, e.RecursEveryPeriod, e.SelectedDayCode,
+		e.MonthlyDay, e.MonthlyFrequencyTypeSys, e.MonthlyWeekOrderSys, IFNULL(e.OccurrenceDurationInSeconds, 0) AS OccurrenceDurationInSeconds
+	FROM CalendarEvent e LEFT JOIN Status s ON s.StatusSys = e.AddFutureStatus
+	WHERE e.OrganizationSys = OrganizationSys
+		AND (EndDate IS NULL OR IF(e.Recurrence = 1, IFNULL(e.DurationStartDate, e.StartDateTime), e.StartDateTime) < EndDate)
+		AND (StartDate IS NULL OR IF(e.Recurrence = 1, IFNULL(e.DurationEndDate, '9999-12-31'), e.EndDateTime) > StartDate)
+	ORDER BY e.StartDateTime, e.EventSys;
 END //
 
 DELIMITER ;

@@ -1,4 +1,4 @@
--- Stands in for the maker's SQL Server database (status alerts and the roll call): the tables and procedures the screens
+-- Stands in for the maker's SQL Server database (status alerts, group moves and the roll call): the tables and procedures the screens
 -- call through the data layer. Safe to load again.
 
 CREATE TABLE IF NOT EXISTS StatusNotification (
@@ -42,6 +42,19 @@ DROP PROCEDURE IF EXISTS eb_GetNotifications //
 CREATE PROCEDURE eb_GetNotifications(IN ContactSys INT)
 BEGIN
 	SELECT n.ContactSys, n.WatchedContactSys, n.IgnoreIdle, n.OneTime FROM StatusNotification n WHERE n.ContactSys = ContactSys ORDER BY n.WatchedContactSys;
+END //
+
+DROP PROCEDURE IF EXISTS eb_ContactGroupsRemove //
+CREATE PROCEDURE eb_ContactGroupsRemove(IN ContactSys INT, IN GroupSys INT)
+BEGIN
+	-- Without a group the person leaves every group.
+	DELETE cg FROM ContactGroup cg WHERE cg.ContactSys = ContactSys AND (GroupSys IS NULL OR cg.GroupSys = GroupSys);
+END //
+
+DROP PROCEDURE IF EXISTS eb_ContactGroupsAdd //
+CREATE PROCEDURE eb_ContactGroupsAdd(IN ContactSys INT, IN GroupSys INT)
+BEGIN
+	INSERT IGNORE INTO ContactGroup (ContactSys, GroupSys) VALUES (ContactSys, GroupSys);
 END //
 
 DROP PROCEDURE IF EXISTS eb_UpdateRollCallStatus //
