@@ -540,9 +540,9 @@ namespace CydeDor
 			set { SettingsManager.SetValue(SettingTypes.LockWorkstationStatus, value); }
 		}
 
-		public int? DefOnCallStatus
+		public int DefOnCallStatus
 		{
-			get { return SettingsManager.GetValue<int?>(SettingTypes.OnCallSetStatus); }
+			get { return SettingsManager.GetValue<int>(SettingTypes.OnCallSetStatus); }
 			set { SettingsManager.SetValue(SettingTypes.OnCallSetStatus, value); }
 		}
 

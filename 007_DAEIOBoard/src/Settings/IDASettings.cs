@@ -270,7 +270,7 @@ namespace CydeDor
 		int DefLockStatus { get; set; }
 
 		/// <summary>Status on a call.</summary>
-		int? DefOnCallStatus { get; set; }
+		int DefOnCallStatus { get; set; }
 
 		/// <summary>Status on suspend.</summary>
 		int DefSuspendStatus { get; set; }

@@ -32,7 +32,7 @@ namespace CydeDor
 			Define(SettingTypes.ReturnFromIdleSetStatus, SettingValueTypes.StatusWithPrev_ID, "-1", SettingStore.Database, "Status on return from idle");
 			Define(SettingTypes.LastUserName, SettingValueTypes.String, null, SettingStore.Registry, "User name");
 			Define(SettingTypes.AutoLogin, SettingValueTypes.BOOL, "False", SettingStore.Registry, "Log in automatically");
-			Define(SettingTypes.CallHistoryDirection, SettingValueTypes.INT, "2", SettingStore.Database, "Call history direction");
+			Define(SettingTypes.CallHistoryDirection, SettingValueTypes.INT, "0", SettingStore.Database, "Call history direction");
 			Define(SettingTypes.DefLogoutStatus, SettingValueTypes.BDStatus_ID, "0", SettingStore.Database, "Status on logout");
 			Define(SettingTypes.DefIdle, SettingValueTypes.BOOL, "False", SettingStore.Database, "Change status when idle");
 			Define(SettingTypes.LastPassword, SettingValueTypes.StringEncrypted, null, SettingStore.Registry, "Password");
@@ -100,7 +100,7 @@ namespace CydeDor
 			Define(SettingTypes.ChatAlwaysOpenMinimized, SettingValueTypes.BOOL, "False", SettingStore.Database, "Open chat minimized");
 			Define(SettingTypes.OnEndCallSetStatus, SettingValueTypes.StatusWithPrev_ID, "-1", SettingStore.Database, "Status at the end of a call");
 			Define(SettingTypes.LockWorkstationStatus, SettingValueTypes.BDStatus_ID, "0", SettingStore.Database, "Status on lock");
-			Define(SettingTypes.OnCallSetStatus, SettingValueTypes.BDStatus_ID, null, SettingStore.Database, "Status on a call");
+			Define(SettingTypes.OnCallSetStatus, SettingValueTypes.BDStatus_ID, "0", SettingStore.Database, "Status on a call");
 			Define(SettingTypes.OnSuspendSetStatus, SettingValueTypes.BDStatus_ID, "0", SettingStore.Database, "Status on suspend");
 			Define(SettingTypes.DoNotPromptForOptionalUpgrades, SettingValueTypes.BOOL, "False", SettingStore.Database, "Do not prompt for optional upgrades");
 			Define(SettingTypes.DoNotRemindMeADayAgo, SettingValueTypes.BOOL, "False", SettingStore.Database, null);
