@@ -82,7 +82,10 @@ namespace CydeDor
 			}
 		}
 
-		/// <summary>Stops the loader; with <paramref name="wait"/> until its pass has ended.</summary>
+		/// <summary>
+		/// Stops the loader; with <paramref name="wait"/> until its pass has ended (at most 10
+		/// seconds, so a pass waiting for the caller's thread can't hold it for ever).
+		/// </summary>
 		public static void Stop(bool wait)
 		{
 			Thread running;
@@ -96,7 +99,7 @@ namespace CydeDor
 				wake.Set();
 			}
 			if (wait && running != null && running != Thread.CurrentThread)
-				running.Join();
+				running.Join(TimeSpan.FromSeconds(10));
 		}
 
 		/// <summary>Asks for a full pass now.</summary>

@@ -23,6 +23,8 @@ namespace CydeDor.DataAccess
 
 		public override void Reload(DABoard daBoard)
 		{
+			if (daBoard == null || daBoard.CurrentUser == null)
+				return;
 			DataSet ds = this.LoadDataSet(daBoard);
 			DAUser.CurrentObject.Fill(ds);
 

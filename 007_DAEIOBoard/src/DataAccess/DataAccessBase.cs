@@ -52,10 +52,12 @@ namespace CydeDor.DataAccess
 		}
 
 		/// <summary>
-		/// Reads the list again from the database and raises DataChanged.
+		/// Reads the list again from the database and raises DataChanged; nothing while logged out.
 		/// </summary>
 		public virtual void Reload(DABoard daBoard)
 		{
+			if (daBoard == null || daBoard.CurrentUser == null)
+				return;
 			DataSet ds = this.LoadDataSet(daBoard);
 			if (ds != null)
 				this.Fill(ds);
