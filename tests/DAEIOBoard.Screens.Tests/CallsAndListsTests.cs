@@ -61,5 +61,50 @@ namespace DAEIOBoard.Screens.Tests
 			Assert.DoesNotContain(board.GetAllAtOnceOrganizationEmployeeLists_ContactList(fixture.OrganizationSys, null)[0].Tables[0].Rows.Cast<DataRow>(),
 				r => Convert.ToInt32(r["OrganizationEmployeeListSys"]) == listSys);
 		}
+
+		[Fact]
+		public void TimeCard_RoundTrip()
+		{
+			DABoard board = fixture.Board;
+			DateTime start = DateTime.Today.AddDays(-14);
+			DataSet created = board.CreateTimeCard(new ArrayList<Item>
+			{
+				new Item("OrganizationSys", fixture.OrganizationSys), new Item("ContactSys", fixture.ContactSys), new Item("StartDate", start),
+				new Item("EndDate", start.AddDays(6)), new Item("UserSys", fixture.UserSys)
+			});
+			int timeCard = Convert.ToInt32(created.Tables[0].Rows[0]["TimeCardSys"]);
+
+			DataRow last = board.GetContactLastTimeCard(new ArrayList<Item> { new Item("OrganizationSys", fixture.OrganizationSys), new Item("StrContactSys", fixture.ContactSys.ToString()) })
+				.Tables[0].Rows[0];
+			Assert.Equal(timeCard, Convert.ToInt32(last["TimeCardSys"]));
+			Assert.Equal(start.AddDays(6), Convert.ToDateTime(last["EndDate"]));
+			Assert.Equal(fixture.FullName, last["CreatedByName"]);
+
+			board.TimeCardDelete(new ArrayList<Item> { new Item("lngTimeCardSys", timeCard), new Item("lngUserSys", fixture.UserSys) });
+			ArrayList<Item> search = new ArrayList<Item>
+			{
+				new Item("OrganizationSys", fixture.OrganizationSys), new Item("ContactSys", fixture.ContactSys), new Item("TimeCardSys", -1),
+				new Item("StartDate", DBNull.Value), new Item("EndDate", DBNull.Value), new Item("MaxRecord", 1)
+			};
+			Assert.DoesNotContain(board.GetTimeCards(search).Tables[0].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["TimeCardSys"]) == timeCard);
+		}
+
+		[Fact]
+		public void StatusAlertWatch_RoundTrip()
+		{
+			DABoard board = fixture.Board;
+			ArrayList<Item> watch = new ArrayList<Item>
+			{
+				new Item("Action", "ADD"), new Item("ContactSys", fixture.ContactSys), new Item("WatchedContactSys", fixture.ContactSys),
+				new Item("IgnoreIdle", "0"), new Item("OneTime", 1)
+			};
+			board.InsertUpdateNotifications(watch);
+			ArrayList<Item> mine = new ArrayList<Item> { new Item("ContactSys", fixture.ContactSys) };
+			DataRow row = board.GetNotifications(mine).Tables[0].Rows.Cast<DataRow>().Single();
+			Assert.True(Convert.ToBoolean(row["OneTime"]));
+
+			board.InsertUpdateNotifications(fixture.ContactSys, new ArrayList<int>());
+			Assert.Empty(board.GetNotifications(mine).Tables[0].Rows);
+		}
 	}
 }
