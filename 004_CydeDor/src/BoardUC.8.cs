@@ -6,7 +6,6 @@ using System.Xml.Serialization;
 using System.Data;
 using System.ServiceModel;
 using System.Linq;
-using System.Web.Services;
 using System.Security.AccessControl;
 using System.Security.Principal;
 using DevExpress.XtraGrid.Views.Base;

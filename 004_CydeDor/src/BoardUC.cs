@@ -23,7 +23,6 @@ using System.Runtime.InteropServices;
 using System.Security.Policy;
 using System.Threading;
 using System.Windows.Forms;
-using Excel = Microsoft.Office.Interop.Excel;
 namespace CydeDor
 {
     public partial class BoardUC : AsyncLoadDataUControl

@@ -8,7 +8,6 @@ using System.Diagnostics;
 using System.Net.Sockets;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
-using MessageBox = DevExpress.XtraEditors.XtraMessageBox;
 
 using System.Xml;
 using System.Xml.Serialization;

@@ -24,7 +24,6 @@ using System.Windows.Forms.VisualStyles;
 using CydeDor.Forms.CompanyNotes;
 using DevExpress.XtraReports.UI;
 using Newtonsoft.Json.Linq;
-using static CydeDor.DataAccess.DataAccessBase<CydeDor.SkillTeam>;
 using CydeDor.Forms.AddPatient;
 using GlobalLibrary;
 using Newtonsoft.Json;

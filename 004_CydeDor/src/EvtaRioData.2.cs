@@ -39,7 +39,6 @@ using EBLP;
 using CydeDor.Forms;
 using DevExpress.XtraBars;
 using System.Security.Principal;
-using System.Web.Services;
 using System.ComponentModel.Design.Serialization;
 using Microsoft.Office.Interop;
 using System.Data.SqlClient;

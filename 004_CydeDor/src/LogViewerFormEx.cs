@@ -6,7 +6,6 @@ using System.IO;
 using System.Diagnostics;
 
 using HelperLibrary;
-using ScintillaNet;
 
 namespace CydeDor
 {

@@ -8,8 +8,6 @@ using System.ComponentModel;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraGrid;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
@@ -23,7 +21,6 @@ using FarPoint.Win.Spread.CellType;
 using CydeDor;
 using CydeDor.DataAccess;
 using CydeDor.BasicData;
-using DAEIOBoard.BasicRequests;
 using HelperLibrary;
 
 using GlobalLibrary;

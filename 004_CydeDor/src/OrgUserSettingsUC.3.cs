@@ -18,11 +18,8 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using DevExpress.XtraLayout;
-using DevExpress.XtraLayout.Customization;
 using DevExpress.XtraTab;
 using DevExpress.XtraTreeList.Nodes;
-using CydeDor.LabelBuilder;
 using CydeDor.Properties;
 using HelperLibrary;
 

@@ -1,7 +1,6 @@
 #region using
 
 using CydeDor;
-using DAEIOBoard.Base;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using DevExpress.Utils;
@@ -13,7 +12,6 @@ using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid.Views.Grid.ViewInfo;
-using CydeDor.Payroll;
 using GlobalLibrary;
 using System;
 using System.ComponentModel;

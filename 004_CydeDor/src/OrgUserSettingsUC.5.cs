@@ -4,7 +4,6 @@ using CydeDor.Forms.Administration;
 using CydeDor.UserControls.Administration;
 using static CydeDor.EIOBoardData;
 using CydeDor.BasicData;
-using CydeDor.Forms.Calendar;
 using DevExpress.XtraEditors;
 using DevExpress.XtraReports.UI;
 

@@ -9,28 +9,18 @@ using GlobalDALRETRO;
 using CydeDor;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
-using DevExpress.XtraLayout;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid;
-using DevExpress.XtraGrid.Views.Card;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.ViewInfo;
-using DevExpress.XtraExport;
 using DevExpress.XtraPrinting;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid;
 using CydeDor.UserControls.Administration;
-using CydeDor.UserControls.Documents.FolderExplorer;
-using GlobalDALRETRO.GroupwareTAPI;
 using System.ServiceModel;
 using GlobalLibrary;
 using EioboardAppUtilityService;
-using DAEIOBoard.Tables;
-using GlobalLibrary.Document;
 using System.ServiceModel.Channels;
 using HelperLibrary;
 
@@ -159,7 +149,7 @@ namespace CydeDor
         private DevExpress.XtraEditors.Repository.RepositoryItemTextEdit repositoryItemTextEditPassword;
 
 
-        private System.Windows.Forms.IContainer components = null;
+        private System.ComponentModel.IContainer components = null;
 
         private System.Data.DataTable dtQuestions;
 

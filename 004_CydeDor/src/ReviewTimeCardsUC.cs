@@ -1,4 +1,3 @@
-using DADataAccess;
 using CydeDor;
 using CydeDor.Properties;
 using GlobalLibrary;

@@ -8,10 +8,8 @@ using DevExpress.XtraEditors;
 using HelperLibrary;
 using GlobalLibrary;
 using CydeDor;
-using DAEIOBoard.DBCustomColumns;
 using CydeDor.DataAccess;
 using System.ComponentModel;
-using ExceptionLibrary;
 using CydeDor.BasicData;
 using FarPoint.Win.Spread.CellType;
 

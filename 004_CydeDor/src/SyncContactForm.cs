@@ -10,7 +10,6 @@ using System.Runtime.InteropServices;
 using GlobalLibrary;
 
 using HelperLibrary;
-using HelperLibrary.Windows;
 
 using Global = GlobalLibrary.Global;
 using SyncController = CydeDor.Sync.SyncController;
@@ -18,7 +17,6 @@ using Properties    = CydeDor.Properties;
 using CydeDor;
 using CydeDor.DataAccess;
 using CydeDor.Sync;
-using HelperLibrary.Extensions;
 
 namespace CydeDor
 {

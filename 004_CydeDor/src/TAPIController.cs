@@ -1,6 +1,5 @@
 using CydeDor;
 using CydeDor.DataAccess;
-using Groupware_TypeLibrary;
 using HelperLibrary;
 using SQLiteLibrary;
 using System;

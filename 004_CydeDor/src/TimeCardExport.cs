@@ -4,7 +4,6 @@ using System.Text;
 using System.Data;
 using HelperLibrary;
 using DABoard = CydeDor.DABoard;
-using Config = DAEIOBoard.Config;
 
 namespace CydeDor
 {

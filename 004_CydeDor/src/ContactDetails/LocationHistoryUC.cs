@@ -1,8 +1,5 @@
-using DevExpress.Utils.Extensions;
-using DevExpress.XtraDataLayout;
 using GlobalLibrary;
 using HelperLibrary;
-using HelperLibrary.ClientServer;
 using System;
 using System.ComponentModel;
 using System.Data;

@@ -2,7 +2,6 @@ using CydeDor;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using EBLP;
-using CydeDor.Common;
 using CydeDor.Notes;
 using CydeDor.Properties;
 using GlobalLibrary;

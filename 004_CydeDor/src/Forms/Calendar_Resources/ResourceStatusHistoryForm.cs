@@ -5,10 +5,8 @@ using System.Drawing;
 using System.Windows.Forms;
 using CydeDor;
 using CydeDor.BasicData;
-using DAEIOBoard.EBLP;
 using HelperLibrary;
 using System.Linq;
-using CydeDor.UserInterface;
 using GlobalLibrary;
 using CydeDor.Properties;
 

@@ -8,7 +8,6 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using CydeDor.DataAccess;
-using DAEIOBoard.DataLayer;
 using CydeDor.Forms.Call.CallUC;
 using CydeDor.Properties;
 using GlobalTAPICommon;
