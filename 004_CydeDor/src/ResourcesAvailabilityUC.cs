@@ -21,7 +21,7 @@ namespace CydeDor
 		private readonly BackgroundWorker bwLoad;
 		private bool reRun;
 		private List<BDResource> resources = new List<BDResource>();
-		private List<FutureStatusItem> events = new List<FutureStatusItem>();
+		private List<DataRow> events = new List<DataRow>();
 
 		public ResourcesAvailabilityUC()
 		{
@@ -97,10 +97,7 @@ namespace CydeDor
 				DAResource.CurrentObject.Reload(EIOBoardData.DABoard);
 				List<BDResource> loadedResources = DAResource.CurrentObject.List.Where(r => r.CurrentValue).OrderBy(r => r.ResourceName).ToList();
 				DataSet ds = EIOBoardData.DABoard.GetEvents(EIOBoardData.DABoard.CurrentUser.OrganizationSys, DateTime.Today, DateTime.Today.AddDays(1));
-				List<FutureStatusItem> loadedEvents = new List<FutureStatusItem>();
-				if (ds != null && ds.Tables.Count > 0)
-					foreach (FutureStatusItem item in FutureStatusItem.Create(ds))
-						loadedEvents.Add(item);
+				List<DataRow> loadedEvents = ds != null && ds.Tables.Count > 0 ? ds.Tables[0].Rows.Cast<DataRow>().ToList() : new List<DataRow>();
 				e.Result = new object[] { loadedResources, loadedEvents };
 			}
 			while (this.reRun && !this.bwLoad.CancellationPending);
@@ -119,7 +116,7 @@ namespace CydeDor
 				}
 				object[] result = (object[])e.Result;
 				this.resources = (List<BDResource>)result[0];
-				this.events = (List<FutureStatusItem>)result[1];
+				this.events = (List<DataRow>)result[1];
 				this.ShowResources();
 			}
 			catch (Exception ex)
@@ -138,15 +135,15 @@ namespace CydeDor
 				this.dgvResources.Rows.Clear();
 				foreach (BDResource resource in this.resources)
 				{
-					List<FutureStatusItem> booked = this.events.Where(ev => HoldsResource(ev, resource.ResourceSys)).OrderBy(ev => ev.StartDateTime).ToList();
-					FutureStatusItem current = booked.FirstOrDefault(ev => ev.StartDateTime <= now && ev.EndDateTime > now);
-					FutureStatusItem next = booked.FirstOrDefault(ev => ev.StartDateTime > now);
+					List<DataRow> booked = this.events.Where(ev => EventWizard.ResourceWizardForm.ResourcesOf(ev).Contains(resource.ResourceSys)).OrderBy(Start).ToList();
+					DataRow current = booked.FirstOrDefault(ev => Start(ev) <= now && End(ev) > now);
+					DataRow next = booked.FirstOrDefault(ev => Start(ev) > now);
 					int index = this.dgvResources.Rows.Add(
 						resource.ResourceName,
 						current != null ? "In use" : "Available",
-						current != null ? current.EventName : string.Empty,
-						current != null ? current.EndDateTime.ToShortTimeString() : string.Empty,
-						next != null ? string.Format("{0} {1}", next.StartDateTime.ToShortTimeString(), next.EventName) : string.Empty);
+						current != null ? current["EventName"] : string.Empty,
+						current != null ? End(current).ToShortTimeString() : string.Empty,
+						next != null ? string.Format("{0} {1}", Start(next).ToShortTimeString(), next["EventName"]) : string.Empty);
 					DataGridViewRow row = this.dgvResources.Rows[index];
 					row.Tag = resource;
 					row.DefaultCellStyle.ForeColor = current != null ? System.Drawing.Color.DarkRed : System.Drawing.Color.DarkGreen;
@@ -160,11 +157,14 @@ namespace CydeDor
 			}
 		}
 
-		/// <summary>Whether the event's resource list (";"-separated ResourceSys) holds the resource.</summary>
-		private static bool HoldsResource(FutureStatusItem ev, int resourceSys)
+		private static DateTime Start(DataRow ev)
 		{
-			string list = ev.ResourceNameString;
-			return (list ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries).Any(p => p.Trim() == resourceSys.ToString());
+			return Convert.ToDateTime(ev["StartDateTime"]);
+		}
+
+		private static DateTime End(DataRow ev)
+		{
+			return Convert.ToDateTime(ev["EndDateTime"]);
 		}
 
 		private void dgvResources_CellDoubleClick(object sender, DataGridViewCellEventArgs e)

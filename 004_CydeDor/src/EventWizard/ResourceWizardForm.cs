@@ -69,6 +69,7 @@ namespace CydeDor.EventWizard
 		private readonly Button btnOK = new Button { Name = "btnOK", Text = "OK", Width = 80 };
 		private readonly Button btnCancel = new Button { Name = "btnCancel", Text = "Cancel", Width = 80, DialogResult = DialogResult.Cancel };
 		private int updateCount;
+		private bool fieldsShown;
 
 		/// <summary>The wizard that is open (ScheduleForm and the tool strip share it).</summary>
 		public static ResourceWizardForm StaticForm { get; set; }
@@ -112,7 +113,7 @@ namespace CydeDor.EventWizard
 			this.btnOK.Click += this.btnOK_Click;
 			this.Load += (s, e) =>
 			{
-				if (this.updateCount == 0)
+				if (this.updateCount == 0 && !this.fieldsShown)
 					this.ShowFields();
 			};
 		}
@@ -170,13 +171,13 @@ namespace CydeDor.EventWizard
 				return conflicts;
 
 			HashSet<int> busy = new HashSet<int>();
-			foreach (FutureStatusItem other in FutureStatusItem.Create(ds))
+			foreach (DataRow other in ds.Tables[0].Rows)
 			{
-				if (eventSys.HasValue && other.EventSys == eventSys)
+				if (eventSys.HasValue && other["EventSys"] != DBNull.Value && Convert.ToInt32(other["EventSys"]) == eventSys.Value)
 					continue;
-				if (other.StartDateTime >= end || other.EndDateTime <= start)
+				if (Convert.ToDateTime(other["StartDateTime"]) >= end || Convert.ToDateTime(other["EndDateTime"]) <= start)
 					continue;
-				foreach (int sys in ParseSysList((string)other.ResourceNameString))
+				foreach (int sys in ResourcesOf(other))
 					busy.Add(sys);
 			}
 
@@ -225,6 +226,7 @@ namespace CydeDor.EventWizard
 		/// </summary>
 		private void ShowFields()
 		{
+			this.fieldsShown = true;
 			this.tbName.Text = this.stringEventName ?? string.Empty;
 			this.tbDescription.Text = this.stringEventDescription ?? string.Empty;
 			this.dtpStartDate.Value = this.DateTimeStartDate.Date;
@@ -282,11 +284,13 @@ namespace CydeDor.EventWizard
 		}
 
 		/// <summary>
-		/// The ResourceSys listed in an event's ";"-separated resource list; entries that are not
-		/// numbers are left out.
+		/// The ResourceSys an event row (eb_GetEvents) books: its ";"-separated ResourceSysString
+		/// (or ResourceNameString); entries that are not numbers are left out.
 		/// </summary>
-		private static int[] ParseSysList(string list)
+		internal static int[] ResourcesOf(DataRow row)
 		{
+			string column = row.Table.Columns.Contains("ResourceSysString") ? "ResourceSysString" : "ResourceNameString";
+			string list = row.Table.Columns.Contains(column) ? Convert.ToString(row[column]) : null;
 			List<int> result = new List<int>();
 			foreach (string part in (list ?? string.Empty).Split(new[] { ';', ',' }, StringSplitOptions.RemoveEmptyEntries))
 			{
@@ -352,10 +356,13 @@ namespace CydeDor.EventWizard
 			items.Add(new Item("ContactSys", EIOBoardData.DABoard.CurrentUser.ContactSys));
 			items.Add(new Item("AllDay", this.cbAllDay.Checked ? 1 : 0));
 			items.Add(new Item("ExcludeMe", this.cbExcludeMe.Checked ? 1 : 0));
-			items.Add(new Item("AddFutureStatus", this.cbAddFutureStatus.Checked ? 1 : 0));
+			// FutureStatus switches the future status on, AddFutureStatus is the status it sets and
+			// AutoReturnStatus whether the people return on their own at the event's end.
+			object statusSys = this.cbAddFutureStatus.Checked ? SelectedSys(this.cbStatus) : null;
+			items.Add(new Item("AddFutureStatus", statusSys ?? 0));
 			items.Add(new Item("MeOnly", meOnly ? 1 : 0));
-			items.Add(new Item("FutureStatus", this.cbAddFutureStatus.Checked ? SelectedSys(this.cbStatus) : null));
-			items.Add(new Item("AutoReturnStatus", this.cbAddFutureStatus.Checked ? SelectedSys(this.cbReturnStatus) : null));
+			items.Add(new Item("FutureStatus", statusSys != null ? 1 : 0));
+			items.Add(new Item("AutoReturnStatus", statusSys != null && SelectedSys(this.cbReturnStatus) != null ? 1 : 0));
 			items.Add(new Item("FutureStatusMessage", this.tbNote.Text));
 			items.Add(new Item("PrivateNote", null));
 			items.Add(new Item("EmailNote", null));
