@@ -32,6 +32,14 @@ namespace CydeDor
 		}
 
 		/// <summary>
+		/// The people of an organisation (eb_GetContactList), or one of them.
+		/// </summary>
+		public DataSet GetContactList(int organizationSys, int? contactSys)
+		{
+			return this.Run(Global.DBGetContactList, "OrganizationSys", organizationSys, "ContactSys", contactSys);
+		}
+
+		/// <summary>
 		/// Moves a person to exactly one group (none when <paramref name="groupSys"/> is not
 		/// positive).
 		/// </summary>
