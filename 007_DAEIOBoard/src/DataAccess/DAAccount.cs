@@ -23,11 +23,19 @@ namespace CydeDor.DataAccess
 		}
 
 		/// <summary>
-		/// The accounts of the organisation, in the order they were read.
+		/// The accounts of the organisation.
 		/// </summary>
 		public static List<BDAccount> FilterList()
 		{
-			return new List<BDAccount>(CurrentObject.List);
+			return FilterList(null);
+		}
+
+		/// <summary>
+		/// The accounts (customers) the organisation filter lets through.
+		/// </summary>
+		public static List<BDAccount> FilterList(int? organizationFilterSys)
+		{
+			return OrganizationFilters.Apply(CurrentObject.List, organizationFilterSys, FilterDataTypes.Customers, f => f.AllCustomers);
 		}
 	}
 }
