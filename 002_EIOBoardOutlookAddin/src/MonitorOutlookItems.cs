@@ -141,7 +141,7 @@ namespace EIOBoard_Outlook_Addin
                         {                            
                             // Each enumerated item is released right away so that large folders do
                             // not keep thousands of COM objects alive.
-                            if (obj != null)
+                            if (obj != null && System.Runtime.InteropServices.Marshal.IsComObject(obj))
                             {
                                 System.Runtime.InteropServices.Marshal.ReleaseComObject(obj);                            
                                 obj = null;
@@ -151,7 +151,7 @@ namespace EIOBoard_Outlook_Addin
                 }
                 finally
                 {
-                    if (itemsEntry != null)
+                    if (itemsEntry != null && System.Runtime.InteropServices.Marshal.IsComObject(itemsEntry))
                     {
                         System.Runtime.InteropServices.Marshal.ReleaseComObject(itemsEntry);                                                
                         itemsEntry = null;
@@ -390,9 +390,9 @@ namespace EIOBoard_Outlook_Addin
                             result.Add(cachedEntryID[i]);
                             cachedEntryID.RemoveAt(i);
                         }
-                        System.Runtime.InteropServices.Marshal.ReleaseComObject(objTmpTyped);
+                        if (System.Runtime.InteropServices.Marshal.IsComObject(objTmpTyped)) System.Runtime.InteropServices.Marshal.ReleaseComObject(objTmpTyped);
                     }
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(objTmp);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(objTmp)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(objTmp);
                     objTmp = null;
                 }
                 catch

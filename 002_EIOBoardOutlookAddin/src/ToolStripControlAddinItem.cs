@@ -86,6 +86,7 @@ namespace EIOBoard_Outlook_Addin
             control = container.Add(MsoControlType.msoControlButton,
                 System.Reflection.Missing.Value, System.Reflection.Missing.Value, before, true)
                 as CommandBarButton;
+            (control as CommandBarButton).Click += new _CommandBarButtonEvents_ClickEventHandler(btn_Click);
 
             // Only controls with children get a popup and an item list; Items stays null
             // otherwise.
@@ -394,6 +395,7 @@ namespace EIOBoard_Outlook_Addin
         #region Main Functional Events
 
         event EventHandler click = null;
+        public event EventHandler Click { add { click += value; } remove { click -= value; } }
         private void btn_Click(CommandBarButton Ctrl, ref bool CancelDefault)
         {
             if (click != null)
@@ -421,12 +423,12 @@ namespace EIOBoard_Outlook_Addin
                 }
             }
 
-            if (control != null)
+            if (control != null && System.Runtime.InteropServices.Marshal.IsComObject(control))
             {
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(control);
             }
 
-            if (dropDownControl != null)
+            if (dropDownControl != null && System.Runtime.InteropServices.Marshal.IsComObject(dropDownControl))
             {
                 System.Runtime.InteropServices.Marshal.ReleaseComObject(dropDownControl);
             }

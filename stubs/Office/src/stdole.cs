@@ -2,12 +2,8 @@
 // package is an empty facade whose types are forwarded to an assembly that is not on this machine.)
 namespace stdole
 {
-	/// <summary>A picture: its handle, kind and size (in HIMETRIC units, as OLE gives them).</summary>
+	/// <summary>A picture (the add-ins only hand it on, so no member is declared).</summary>
 	public interface IPictureDisp
 	{
-		int Handle { get; }
-		short Type { get; }
-		int Width { get; }
-		int Height { get; }
 	}
 }
