@@ -621,6 +621,25 @@ namespace CydeDor
 			this.administerUserToolStripMenuItem.Click += new EventHandler(this.administerUserToolStripMenuItem_Click);
 			this.moveToGroupToolStripMenuItem.DropDownOpening += new EventHandler(this.moveToGroupToolStripMenuItem_DropDownOpening);
 			this.setGroupstoolStripMenuItem.DropDownOpening += new EventHandler(this.setGroupstoolStripMenuItem_DropDownOpening);
+			this.extToolStripMenuItem.Click += new EventHandler(this.extToolStripMenuItem_Click);
+			this.phoneToolStripMenuItem.Click += new EventHandler(this.phoneToolStripMenuItem_Click);
+			this.homeToolStripMenuItem.Click += new EventHandler(this.homeToolStripMenuItem_Click);
+			this.pagerToolStripMenuItem.Click += new EventHandler(this.pagerToolStripMenuItem_Click);
+			this.cellToolStripMenuItem.Click += new EventHandler(this.cellToolStripMenuItem_Click);
+			this.sendPageMsgToolStripItem.Click += new EventHandler(this.sendPageMsgToolStripItem_Click);
+			this.goToMeetingToolStripMenuItem.Click += new EventHandler(this.goToMeetingToolStripMenuItem_Click);
+			this.callHistoryToolStripMenuItem.Click += new EventHandler(this.callHistoryToolStripMenuItem_Click);
+			this.gpsHistoryToolStripMenuItem.Click += new EventHandler(this.gpsHistoryToolStripMenuItem_Click);
+			this.locationHistoryToolStripMenuItem.Click += new EventHandler(this.locationHistoryToolStripMenuItem_Click);
+			this.viewStatusHistoryToolStripMenuItem.Click += new EventHandler(this.viewStatusHistoryToolStripMenuItem_Click);
+			this.toolStripMenuItemViewUserStatusHistory.Click += new EventHandler(this.viewStatusHistoryToolStripMenuItem_Click);
+			this.presentToolStripMenuItem.Click += new EventHandler(this.presentToolStripMenuItem_Click);
+			this.notPresentToolStripMenuItem.Click += new EventHandler(this.notPresentToolStripMenuItem_Click);
+			this.unknownToolStripMenuItem.Click += new EventHandler(this.unknownToolStripMenuItem_Click);
+			this.contactDetailsToolStripMenuItem.Click += new EventHandler(this.toolStripMenuItemContactDetails_Click);
+			this.changeGuestStatusToolStripMenuItem.Click += new EventHandler(this.changeGuestStatusToolStripMenuItem_Click);
+			this.printToolStripMenuItem1.Click += new EventHandler(this.printToolStripMenuItem_Click);
+			this.printToolStripMenuItem2.Click += new EventHandler(this.printToolStripMenuItem_Click);
 			// The group menus list the groups when they open; an empty entry keeps the arrow.
 			this.moveToGroupToolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem());
 			this.setGroupstoolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem());
@@ -640,10 +659,16 @@ namespace CydeDor
 			this.timerDrawing.Enabled = true;
 			this.timerDrawing.Interval = 250;
 			this.timerDrawing.Tick += new EventHandler(this.timerDrawing_Tick);
+			this.timerCounter.Enabled = true;
 			this.timerCounter.Interval = 1000;
+			this.timerCounter.Tick += new EventHandler(this.timerCounter_Tick);
+			this.timerCounterFlash.Enabled = true;
 			this.timerCounterFlash.Interval = 500;
+			this.timerCounterFlash.Tick += new EventHandler(this.timerCounterFlash_Tick);
 			this.timerWaitTimeCounter.Interval = 1000;
+			this.timerWaitTimeCounter.Tick += new EventHandler(this.timerWaitTimeCounter_Tick);
 			this.timerAgeCounter.Interval = 60000;
+			this.timerAgeCounter.Tick += new EventHandler(this.timerAgeCounter_Tick);
 			//
 			// BoardUC
 			//
