@@ -109,7 +109,7 @@ namespace CydeDor.Sync
 
 		public string SyncAppointment(DateTime start, DateTime end, string status, string subject, string entryID)
 		{
-			AppointmentItem item = string.IsNullOrEmpty(entryID) ? null : this.FindItem(entryID) as AppointmentItem;
+			AppointmentItem item = string.IsNullOrEmpty(entryID) ? null : this.FindAppointment(entryID);
 
 			if (status == null && subject == null)
 			{
@@ -230,21 +230,18 @@ namespace CydeDor.Sync
 			get { return this.Application.GetNamespace("MAPI"); }
 		}
 
-		private object FindItem(string entryID)
+		/// <summary>
+		/// The calendar's appointment with the entry id, or null (deleted items no longer count).
+		/// </summary>
+		private AppointmentItem FindAppointment(string entryID)
 		{
-			try
+			foreach (object o in this.NameSpace.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items)
 			{
-				return this.NameSpace.GetItemFromID(entryID, Type.Missing);
+				AppointmentItem item = o as AppointmentItem;
+				if (item != null && item.EntryID == entryID)
+					return item;
 			}
-			catch (System.Runtime.InteropServices.COMException)
-			{
-				// Deleted in Outlook meanwhile.
-				return null;
-			}
-			catch (ArgumentException)
-			{
-				return null;
-			}
+			return null;
 		}
 
 		private IEnumerable Contacts()
@@ -257,23 +254,21 @@ namespace CydeDor.Sync
 		}
 
 		/// <summary>
-		/// Outlook's copy of a board contact: by entry id, else by sync key (its ContactSys).
+		/// Outlook's copy of a board contact in the contacts folder: by entry id, else by sync key
+		/// (its ContactSys).
 		/// </summary>
 		private ContactItem FindContact(MapContactItem contact)
 		{
-			if (!string.IsNullOrEmpty(contact.EntryID))
-			{
-				ContactItem item = this.FindItem(contact.EntryID) as ContactItem;
-				if (item != null)
-					return item;
-			}
 			string key = contact.User.ContactSys.ToString(CultureInfo.InvariantCulture);
+			ContactItem byKey = null;
 			foreach (ContactItem item in this.Contacts())
 			{
-				if (item.Companies == key)
+				if (!string.IsNullOrEmpty(contact.EntryID) && item.EntryID == contact.EntryID)
 					return item;
+				if (byKey == null && item.Companies == key)
+					byKey = item;
 			}
-			return null;
+			return byKey;
 		}
 
 		/// <summary>
