@@ -63,6 +63,9 @@ namespace CydeDor
 		public int? SignatureSys { get; set; }
 		public bool Invisible { get; set; }
 		public string UserName { get; set; }
+
+		/// <summary>A new password typed for the user; never read from the database.</summary>
+		public string Password { get; set; }
 		public string UserNameSys { get; set; }
 		public string UserID { get; set; }
 		public string UserPIN { get; set; }
