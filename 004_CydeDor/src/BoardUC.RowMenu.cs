@@ -361,8 +361,12 @@ namespace CydeDor
 		/// </summary>
 		private void UpdateStandardColumnCells(StandardColumns column, Action<DataGridViewCell, UserInfo, BDCustomColumns> update)
 		{
+			if (this.TCView_SelectedView != 0 || this.dgvUserStatuses.Rows.Count == 0)
+			{
+				return;
+			}
 			string name = this.GetStandardColumnText(column);
-			if (this.TCView_SelectedView != 0 || string.IsNullOrEmpty(name) || !this.dgvUserStatuses.Columns.Contains(name) || !this.dgvUserStatuses.Columns[name].Visible)
+			if (string.IsNullOrEmpty(name) || !this.dgvUserStatuses.Columns.Contains(name) || !this.dgvUserStatuses.Columns[name].Visible)
 			{
 				return;
 			}
