@@ -48,7 +48,8 @@ namespace CydeDor
 
 		/// <summary>
 		/// The connection string built from the WebAddress setting (the server's host) and the
-		/// database name, user and password of the program's configuration file.
+		/// database name, user and password of the program's configuration file (each "cydedor"
+		/// when not set, as stubs/database/start.sh creates them).
 		/// </summary>
 		public string ConnectionString
 		{
@@ -61,7 +62,7 @@ namespace CydeDor
 				builder.Port = string.IsNullOrEmpty(port) ? 3306u : Convert.ToUInt32(port);
 				builder.Database = ConfigurationManager.AppSettings[DatabaseNameKey] ?? "cydedor";
 				builder.UserID = ConfigurationManager.AppSettings[DatabaseUserKey] ?? "cydedor";
-				builder.Password = ConfigurationManager.AppSettings[DatabasePasswordKey] ?? string.Empty;
+				builder.Password = ConfigurationManager.AppSettings[DatabasePasswordKey] ?? "cydedor";
 				builder.ConnectionTimeout = 15;
 				builder.AllowUserVariables = true;
 				return builder.ConnectionString;
