@@ -108,6 +108,7 @@ namespace GlobalLibrary
         ADMINISTRATOR_GRANTED = EBAdmin,
         Administration = EBAdmin,
         Ap_Administration = EBAdmin,
+        AllowAccessAsAdministrator = EBAdmin,
         SOEIOAppAdministrator = EBMasterAdmin,
         EIOBoard_Management = EBMasterAdmin,
         CHANGEUSERSTATUS = EBUpdateOthersStatus,

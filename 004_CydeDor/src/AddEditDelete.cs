@@ -1,12 +1,12 @@
 namespace CydeDor
 {
 	/// <summary>
-	/// The change made to a row.
+	/// The change made to a row, as the data layer's AddEditDeleteAction parameter takes it.
 	/// </summary>
 	public enum AddEditDelete
 	{
-		Add,
-		Edit,
-		Delete
+		Add = 1,
+		Edit = 2,
+		Delete = 3
 	}
 }

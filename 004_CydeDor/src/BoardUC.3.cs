@@ -28,7 +28,7 @@ namespace CydeDor
         /// Both lists should end up holding one entry per column so cells stay aligned with their
         /// columns.
         /// </summary>
-        private List<object> GetRow(UserInfo user, out List<object> rowRaw)
+        private ArrayList<object> GetRow(UserInfo user, out ArrayList<object> rowRaw)
         {
             // Each flag is true only when the matching name column exists and is visible. The
             // flags decide which name column carries the "*" online marker.
@@ -64,8 +64,8 @@ namespace CydeDor
                 showLastName = dgvUserStatuses.Columns[GetStandardColumnText(StandardColumns.LastName)].Visible;
             }
 
-            List<object> row = new List<object>();
-            rowRaw = new List<object>();
+            ArrayList<object> row = new ArrayList<object>();
+            rowRaw = new ArrayList<object>();
 
             // Every column's Tag is cast to BDCustomColumns with no type check, so a column
             // without that Tag throws here. AdjustColumns, by contrast, skips such columns.

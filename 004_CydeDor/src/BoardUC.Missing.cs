@@ -74,8 +74,8 @@ namespace CydeDor
 						customer.UserType,
 						customer.Ext,
 						customer.Status,
-						customer.GetReturningDate(),
-						customer.GetReturningTime(),
+						customer.GetReturningDate(null),
+						customer.GetReturningTime(null),
 						customer.GetComment());
 					dataGridViewCustomers.Rows[index].Tag = customer;
 				}

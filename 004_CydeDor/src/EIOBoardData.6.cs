@@ -47,7 +47,7 @@ namespace CydeDor
         private static LoginForm loginForm = null;
 
 
-        public static CydeDor.Forms.Administration.AdministrationForm adminForm = null;
+        public static CydeDor.AdministrationForm adminForm = null;
         private static CydeDor.Forms.Administration.SelectMultipleUsersForm selectMultipleUsersForm = null;
         private static TimecardMainForm timecardmain = null;
         private static BoardUC boardUC = null;

@@ -544,7 +544,7 @@ namespace CydeDor
                 // call's arguments.
                 if (statusForm == null || statusForm.IsDisposed)
                 {
-                    EvtaRioData.statusForm = new CydeDor.Forms.StatusForm();
+                    EvtaRioData.statusForm = new CydeDor.StatusForm();
 
                     // Another person's status is being set, so that user is added to the form. For
                     // the current user, Users is left empty.
@@ -736,7 +736,7 @@ namespace CydeDor
 
                 if (adminForm == null || adminForm.IsDisposed)
                 {
-                    adminForm = new CydeDor.Forms.AdministrationForm();
+                    adminForm = new CydeDor.AdministrationForm();
                     adminForm.ShowTab(tabType);
 
                     // With showDialog set, this call blocks until the window closes.
@@ -880,7 +880,7 @@ namespace CydeDor
                 }
                 else
                 {
-                    EvtaRioData.timecardmain = new CydeDor.Forms.TimecardMainForm();
+                    EvtaRioData.timecardmain = new CydeDor.TimecardMainForm();
                     EvtaRioData.timecardmain.Show();
                 }
 
@@ -1005,7 +1005,7 @@ namespace CydeDor
                         EvtaRioData.mForm.Activate();
                     else
                     {
-                        EvtaRioData.mForm = new CydeDor.Forms.MultipleUsersForm();
+                        EvtaRioData.mForm = new CydeDor.MultipleUsersForm();
                         EvtaRioData.mForm.Mode = CydeDor.UserControls.MultipleUsersFormMode.Status;
                         EvtaRioData.mForm.Show();
                         // Init is queued after Show so it runs once the form's handle exists and
@@ -1113,7 +1113,7 @@ namespace CydeDor
                     }
                     else
                     {
-                        reviewTimeCardForm = new CydeDor.Forms.CreateReviewTimeCardForm();
+                        reviewTimeCardForm = new CydeDor.CreateReviewTimeCardForm();
                         // The create and review windows use the same form class, told apart by
                         // FormMode and the title. Each has its own field, so both can be open at
                         // once.
@@ -1150,7 +1150,7 @@ namespace CydeDor
                     }
                     else
                     {
-                        createTimeCardForm = new CydeDor.Forms.CreateReviewTimeCardForm();
+                        createTimeCardForm = new CydeDor.CreateReviewTimeCardForm();
                         createTimeCardForm.FormMode = CreateReviewMode.Create;
                         createTimeCardForm.Text = "Create Timecard";
                         createTimeCardForm.Show();
@@ -1183,7 +1183,7 @@ namespace CydeDor
                     }
                     else
                     {
-                        reviewTimeRecordForm = new CydeDor.Forms.ReviewTimeRecordForm();
+                        reviewTimeRecordForm = new CydeDor.ReviewTimeRecordForm();
                         reviewTimeRecordForm.Show();
                     }
 
@@ -1218,7 +1218,7 @@ namespace CydeDor
                         EvtaRioData.multiChatForm.Activate();
                     else
                     {
-                        EvtaRioData.multiChatForm = new CydeDor.Forms.MultipleUsersForm();
+                        EvtaRioData.multiChatForm = new CydeDor.MultipleUsersForm();
                         EvtaRioData.multiChatForm.Mode = CydeDor.UserControls.MultipleUsersFormMode.Chat;
                         EvtaRioData.multiChatForm.Show();
                         EvtaRioData.multiChatForm.BeginInvoke(new MethodInvoker(EvtaRioData.multiChatForm.Init));

@@ -1,11 +1,12 @@
 namespace CydeDor
 {
 	/// <summary>
-	/// The order in which a person's names are shown.
+	/// The order in which a person's names are shown, as the company's SortOrder setting holds it
+	/// (GlobalLibrary.UserNameSortOrderModes).
 	/// </summary>
-	public enum NameOrder
+	public static class NameOrder
 	{
-		FirstName,
-		LastName
+		public const int LastName = 0;
+		public const int FirstName = 1;
 	}
 }

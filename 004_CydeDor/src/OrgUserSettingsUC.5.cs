@@ -55,7 +55,7 @@ namespace CydeDor
                     if(dResult == DialogResult.Yes)
                     {
                         // Delete the profile
-                        DABoard.InsertUpdateOrgUserSettingsProfile(this.OrgUserSettingsProfileSys, this.OrganizationSys, profileToEdit.ProfileName, profileToEdit.Precedence, false);
+                        EIOBoardData.DABoard.InsertUpdateOrgUserSettingsProfile(this.OrgUserSettingsProfileSys, this.OrganizationSys, profileToEdit.ProfileName, profileToEdit.Precedence, false);
 
                         // The selector is reloaded with null because the deleted profile no longer
                         // exists and cannot be reselected.

@@ -4,6 +4,7 @@ using System.Data;
 using System.IO;
 using System.Windows.Forms;
 using HelperLibrary;
+using GlobalLibrary;
 
 namespace CydeDor
 {

@@ -426,7 +426,7 @@ namespace CydeDor
 			items.Add(new Item("FutureStatusSys", item.FutureStatusSys));
 			EIOBoardData.DABoard.RemoveFutureStatus(items);
 			RemoveFromMap(calendarStatusItems, item);
-			DACurrentStatus.CurrentObject.Reload();
+			DACurrentStatus.CurrentObject.Reload(EIOBoardData.DABoard);
 		}
 
 		/// <summary>

@@ -137,6 +137,22 @@ namespace CydeDor
 namespace EIOBoard
 {
 	/// <summary>
+	/// The board's own codes.
+	/// </summary>
+	public static class EIOBoard
+	{
+		/// <summary>
+		/// The change made to a row, as the data layer's AddEditDeleteAction parameter takes it.
+		/// </summary>
+		public enum AddEditDeleteAction
+		{
+			New = 1,
+			Modify = 2,
+			Delete = 3
+		}
+	}
+
+	/// <summary>
 	/// A menu item that shows a round radio mark, filled with RadioButtonBackColor while checked;
 	/// checking it unchecks its radio siblings.
 	/// </summary>

@@ -137,7 +137,7 @@ namespace CydeDor
 					// Images are assigned and the first full refresh runs on the manager thread's
 					// timer rather than inline. The list is therefore returned to the caller
 					// before any item has its icons, and the first refresh sees a complete list.
-					EIOBoardData.ManagerThread.EnqueueEventUsingTimer((object s, EventArgs e) =>
+					EIOBoardData.ManagerThread.EnqueueEventUsingTimer(new EventHandler((object s, EventArgs e) =>
 					{
 						try
 						{
@@ -151,7 +151,7 @@ namespace CydeDor
 						{
 							Trace.WriteLine(ex.ToStringRecursive());
 						}
-					}, EventArgs.Empty);
+					}), EventArgs.Empty);
 				}
 				catch (Exception ex)
 				{
@@ -1584,10 +1584,10 @@ namespace CydeDor
 					case ToolStripItemType.TempDisplayWindow:
 						// The kiosk window is opened later through the manager thread's timer, not
 						// during the click handler.
-						EIOBoardData.ManagerThread.EnqueueEventUsingTimer((object s, EventArgs ev) =>
+						EIOBoardData.ManagerThread.EnqueueEventUsingTimer(new EventHandler((object s, EventArgs ev) =>
 						{
 							EIOBoardData.OpenKiosk();
-						}, EventArgs.Empty);
+						}), EventArgs.Empty);
 						break;
 					// These types are submenu containers, so a click on the parent does nothing
 					// and the child entries carry the actions.

@@ -8,7 +8,7 @@ using CydeDor.DataAccess;
 using GlobalLibrary;
 using HelperLibrary;
 
-namespace CydeDor.Forms
+namespace CydeDor
 {
 	/// <summary>
 	/// Chooses a status, the time of return and a comment for one user or several (Users; none

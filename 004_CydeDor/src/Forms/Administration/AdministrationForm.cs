@@ -7,7 +7,7 @@ using CydeDor.UserControls.Administration;
 using GlobalLibrary;
 using HelperLibrary;
 
-namespace CydeDor.Forms.Administration
+namespace CydeDor
 {
 	/// <summary>
 	/// The administration window: one tab per administration page (IAdministrationTab) for the

@@ -11,6 +11,11 @@ namespace CydeDor.Forms.Administration
 {
 	public partial class AssignProfileForm : Form
 	{
+		/// <summary>
+		/// The session's data layer; its calls in this class go to EIOBoardData.DABoard, not to the DABoard type.
+		/// </summary>
+		private static DABoard DABoard { get { return EIOBoardData.DABoard; } }
+
 		private BackgroundWorker bwLoadProfileMap, bwUpdateProfile;
 
 		public int OrgUserSettingsProfileSys { get; private set; }

@@ -4,6 +4,7 @@ using System.Windows.Forms;
 
 using HelperLibrary;
 using static CydeDor.EIOBoardData;
+using EvtaRioData = CydeDor.EIOBoardData;
 using CydeDor.UserControls.Administration;
 using CydeDor.Properties;
 
@@ -11,6 +12,11 @@ namespace CydeDor.Forms.Administration
 {
 	public class ContactTypesForm : Form
 	{
+		/// <summary>
+		/// The session's data layer; its calls in this class go to EIOBoardData.DABoard, not to the DABoard type.
+		/// </summary>
+		private static DABoard DABoard { get { return EIOBoardData.DABoard; } }
+
 		public static void ShowForm(int organizationSys)
 		{
 			// One instance is cached and reused, so a dialog already created keeps its controls

@@ -14,6 +14,11 @@ namespace CydeDor.Forms.Administration
     public class LocationStatusUpdateRules : Form
     {
         /// <summary>
+        /// The session's data layer; its calls in this class go to EIOBoardData.DABoard, not to the DABoard type.
+        /// </summary>
+        private static DABoard DABoard { get { return EIOBoardData.DABoard; } }
+
+        /// <summary>
         /// These values are compared with the stored InfoType numbers (0, 1, 2), so their order
         /// must not change.
         /// </summary>

@@ -16,6 +16,11 @@ namespace CydeDor.Forms.CompanyNotes
 {
 	public partial class CompanyNotesUC : UserControl
     {
+		/// <summary>
+		/// The session's data layer; its calls in this class go to EIOBoardData.DABoard, not to the DABoard type.
+		/// </summary>
+		private static DABoard DABoard { get { return EIOBoardData.DABoard; } }
+
         #region Fields
 
         /// <summary>

@@ -23,6 +23,11 @@ namespace CydeDor.UserControls.Administration
 	/// </summary>
 	public partial class CustomColumnsUC : UserControl, IAdministrationTab
 	{
+		/// <summary>
+		/// The session's data layer; its calls in this class go to EIOBoardData.DABoard, not to the DABoard type.
+		/// </summary>
+		private static DABoard DABoard { get { return EIOBoardData.DABoard; } }
+
 		#region Fields
 		private int organizationSys = -1;
 		private UserInfo userInfo;

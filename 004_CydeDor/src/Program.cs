@@ -1,0 +1,41 @@
+using System;
+using System.Windows.Forms;
+using CydeDor.Forms;
+
+namespace CydeDor
+{
+	/// <summary>
+	/// The program's start: the host window, the board's state, the board with its tool strip, the
+	/// tray icon, the running state and the log-in, then the message loop.
+	/// </summary>
+	static class Program
+	{
+		[STAThread]
+		static void Main()
+		{
+			Application.EnableVisualStyles();
+			Application.SetCompatibleTextRenderingDefault(false);
+
+			MainForm mainForm = new MainForm();
+			EIOBoardData.Actions = mainForm;
+			EIOBoardData.Init(mainForm.InterfaceSys);
+			mainForm.InitBoard();
+			NotifyIconForm.ShowForm();
+			EIOBoardData.StartRunning();
+
+			if (!EIOBoardData.IsLoggedIn() && !EIOBoardData.DASettings.AutoLogin)
+			{
+				EIOBoardData.Logon();
+			}
+			if (EIOBoardData.IsLoggedIn())
+			{
+				EIOBoardData.OpenMainForm(true);
+			}
+			else if (!EIOBoardData.DASettings.AutoLogin || !NotifyIconForm.CurrentForm.IsIconVisible)
+			{
+				mainForm.ActivateMainForm();
+			}
+			Application.Run();
+		}
+	}
+}
