@@ -85,7 +85,10 @@ namespace CydeDor.UserControls.TimeCard
 					int index = this.dgvSheet.Columns.Add("c" + this.dgvSheet.Columns.Count, column.ExportColumnName);
 					this.dgvSheet.Columns[index].ReadOnly = column.ExportColumnType != BDExportColumn.BDExportColumnType.CustomColumn || this.IsHoursColumnReadOnly;
 					if (column.ExportColumnType != BDExportColumn.BDExportColumnType.CustomColumn)
+					{
 						this.dgvSheet.Columns[index].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
+						this.dgvSheet.Columns[index].DefaultCellStyle.Format = "0.00";
+					}
 				}
 
 				DateTime? first = null, last = null;
