@@ -24,6 +24,7 @@ namespace CydeDor.Forms.AddPatient
 		private readonly AddPatientSearchResultUC searchResultPage;
 		private readonly AddPatientChangeStatusUC changeStatusPage;
 		private AddPatientBaseUC currentPage;
+		private UserInfo storedPatient;
 
 		public AddPatientForm()
 		{
@@ -100,8 +101,19 @@ namespace CydeDor.Forms.AddPatient
 			}
 			else if (this.currentPage == this.searchResultPage)
 			{
-				this.IsNewPatient = this.SelectedPatient != null && this.SelectedPatient.ContactSys <= 0;
-				this.ShowPage(this.IsNewPatient ? (AddPatientBaseUC)this.editPage : this.changeStatusPage, true);
+				// Back from the visit after the new patient was stored, the same details give the
+				// stored patient again rather than a second one.
+				UserInfo patient = this.SelectedPatient;
+				if (patient != null && patient.ContactSys <= 0 && this.storedPatient != null
+					&& string.Equals(patient.LastName, this.storedPatient.LastName, StringComparison.CurrentCultureIgnoreCase)
+					&& string.Equals(patient.FirstName ?? string.Empty, this.storedPatient.FirstName ?? string.Empty, StringComparison.CurrentCultureIgnoreCase)
+					&& patient.DOB == this.storedPatient.DOB)
+				{
+					this.SelectedPatient = this.storedPatient;
+				}
+				bool toStore = this.SelectedPatient != null && this.SelectedPatient.ContactSys <= 0;
+				this.IsNewPatient = toStore || (this.SelectedPatient != null && this.SelectedPatient == this.storedPatient);
+				this.ShowPage(toStore ? (AddPatientBaseUC)this.editPage : this.changeStatusPage, true);
 			}
 			else if (this.currentPage == this.editPage)
 			{
@@ -117,7 +129,7 @@ namespace CydeDor.Forms.AddPatient
 		public void ShowPreviousPage()
 		{
 			if (this.currentPage == this.changeStatusPage)
-				this.ShowPage(this.IsNewPatient && this.SelectedPatient != null && this.SelectedPatient.ContactSys <= 0 ? (AddPatientBaseUC)this.editPage : this.searchResultPage, false);
+				this.ShowPage(this.searchResultPage, false);
 			else if (this.currentPage == this.editPage)
 				this.ShowPage(this.searchResultPage, false);
 			else if (this.currentPage == this.searchResultPage)
@@ -191,6 +203,7 @@ namespace CydeDor.Forms.AddPatient
 			UserInfo stored = DAUser.CurrentObject.FindByContactSys(patient.ContactSys);
 			if (stored != null)
 				this.SelectedPatient = stored;
+			this.storedPatient = this.SelectedPatient;
 		}
 
 		/// <summary>
