@@ -149,6 +149,9 @@ namespace CydeDor
 						detail.Add(new Item("PayrollTypeSys", payrollTypeSys));
 						detail.Add(new Item("PaidTime", day.Hours));
 						detail.Add(new Item("UserSys", EIOBoardData.DABoard.CurrentUser.UserSys));
+						// Type 1: hours paid (0 would be the base pay rate).
+						detail.Add(new Item("TimecardDetailType", 1));
+						detail.Add(new Item("TimecardDetailValue", null));
 						EIOBoardData.DABoard.CreateTimeCardDetail(detail);
 					}
 					created.Add(timeCardSys.ToString());
