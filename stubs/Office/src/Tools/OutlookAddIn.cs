@@ -42,6 +42,12 @@ namespace Microsoft.Office.Tools.Outlook
 			get { lock (openRibbons) { return openRibbons.ToArray(); } }
 		}
 
+		/// <summary>The designer ribbons shown in one window (what Outlook draws there).</summary>
+		public static OfficeRibbon[] RibbonsOf(object window)
+		{
+			lock (openRibbons) { return openRibbons.FindAll(r => r.Context == window).ToArray(); }
+		}
+
 		public OL.Application Application { get; private set; }
 
 		public event EventHandler Startup;
