@@ -51,6 +51,15 @@ namespace CydeDor
 		}
 
 		/// <summary>
+		/// Puts a person in a group (<paramref name="member"/>) or takes them out of it, keeping
+		/// their other groups.
+		/// </summary>
+		public void AdminSetContactGroup(UserInfo contact, int groupSys, bool member)
+		{
+			this.Run(member ? Global.DBContactGroupsAdd : Global.DBContactGroupsRemove, "ContactSys", contact.ContactSys, "GroupSys", groupSys);
+		}
+
+		/// <summary>
 		/// The groups of the settings tree.
 		/// </summary>
 		public DataSet GetSettingGroups()
