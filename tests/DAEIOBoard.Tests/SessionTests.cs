@@ -42,7 +42,7 @@ namespace DAEIOBoard.Tests
 		/// checked, the organisation created, and the licence written by the product's code;
 		/// <paramref name="adjust"/> may change the licence before it is encrypted.
 		/// </summary>
-		private string SignUp(Action<EBApplicationSecurity> adjust = null)
+		private string SignUp(Action<EBApplicationSecurity> adjust = null, int maxUsers = 25)
 		{
 			string stamp = DateTime.Now.ToString("yyyyMMddHHmmssfff") + Guid.NewGuid().ToString("N").Substring(0, 4);
 			string userName = "user" + stamp;
@@ -57,7 +57,7 @@ namespace DAEIOBoard.Tests
 			ArrayList<Item> items = new ArrayList<Item>();
 			items.Add(new Item("strCompanyName", company));
 			items.Add(new Item("strCompanyDescription", "Demo Company used for showing Workplace Functionality"));
-			items.Add(new Item("intMaxUsers", 25));
+			items.Add(new Item("intMaxUsers", maxUsers));
 			items.Add(new Item("strFirstName", "Ann"));
 			items.Add(new Item("strLastName", "Admin"));
 			items.Add(new Item("strEmailAddress", "ann@example.invalid"));
@@ -222,6 +222,37 @@ namespace DAEIOBoard.Tests
 			}
 
 			Assert.Equal("Out", DACurrentStatus.CurrentObject.List.Single(u => u.ContactSys == board.CurrentUser.ContactSys).Status);
+		}
+
+		private DataSet AddUser(string userName)
+		{
+			ArrayList<Item> items = new ArrayList<Item>();
+			items.Add(new Item("ContactSys", null));
+			items.Add(new Item("UserSys", null));
+			items.Add(new Item("OrganizationSys", board.CurrentUser.OrganizationSys));
+			items.Add(new Item("UserTypeSys", (int)UserTypes.Staff));
+			items.Add(new Item("FirstName", "Bob"));
+			items.Add(new Item("LastName", userName));
+			items.Add(new Item("UserName", userName));
+			items.Add(new Item("Password", PasswordText));
+			items.Add(new Item("ModifiedByUserSys", board.CurrentUser.UserSys));
+			return board.AdminInsertUpdateUser(items);
+		}
+
+		[Fact]
+		public void AddedUser_CanLogIn_UntilTheOrganizationsUsersAreUsedUp()
+		{
+			Login(SignUp(null, 2), PasswordText);
+			string second = "second" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+			int contactSys = Convert.ToInt32(AddUser(second).Tables[0].Rows[0]["ContactSys"]);
+			Assert.Equal("In", DAUser.CurrentObject.FindByContactSys(contactSys).Status);
+			Exception full = Assert.ThrowsAny<Exception>(() => AddUser("third" + Guid.NewGuid().ToString("N").Substring(0, 8)));
+			Assert.Contains("number of users", full.Message);
+
+			board.Logout();
+			Login(second, PasswordText);
+			Assert.Equal(contactSys, board.CurrentUser.ContactSys);
 		}
 
 		[Fact]

@@ -46,7 +46,7 @@ namespace CydeDor
 	/// A future status (a planned status with its start and return) or a calendar event with its
 	/// recurrence: one row of eb_GetFutureStatuses or eb_GetEvents.
 	/// </summary>
-	public class FutureStatusItem
+	public class FutureStatusItem : IDisposable
 	{
 		public FutureStatusItem() { }
 
@@ -63,16 +63,19 @@ namespace CydeDor
 		public string Comment { get; set; }
 		public DateTime StartDate { get; set; }
 		public DateTime DateReturning { get; set; }
-		public int? LocationSys { get; set; }
-		public int? AccountSys { get; set; }
+		public int LocationSys { get; set; }
+		public int AccountSys { get; set; }
 		public bool CompanyCalendar { get; set; }
 		public bool AutoReturnStatus { get; set; }
-		public int? ReturnStatusSys { get; set; }
+		public int ReturnStatusSys { get; set; }
 		public string OutlookEntryID { get; set; }
 		public bool HasHigherPrecedence { get; set; }
 		public bool Processed { get; set; }
-		public DateTime? DateAdded { get; set; }
-		public DateTime? DateUpdated { get; set; }
+		public DateTime DateAdded { get; set; }
+		public DateTime DateUpdated { get; set; }
+
+		/// <summary>Who entered the future status.</summary>
+		public string CreatorName { get; set; }
 
 		/// <summary>Set by synchronisation when a value changed since the last pass.</summary>
 		public bool IsPropertyValueChanged { get; set; }
@@ -120,9 +123,9 @@ namespace CydeDor
 		/// </summary>
 		public string GenerateFormatedStatusComment(string subject)
 		{
-			if (DACompanySettings.Settings.ShowLocationWithStatus && LocationSys.HasValue)
+			if (DACompanySettings.Settings.ShowLocationWithStatus && LocationSys > 0)
 			{
-				BDLocation location = DALocation.CurrentObject.ItemBySys(LocationSys.Value);
+				BDLocation location = DALocation.CurrentObject.ItemBySys(LocationSys);
 				if (location != null)
 					return BDStatus.GetFormatedComment(location.LocationName, subject);
 			}
@@ -146,9 +149,9 @@ namespace CydeDor
 			}
 			sb.AppendLine(string.Format("From: {0:g}", StartDate));
 			sb.AppendLine(string.Format("Returning: {0:g}", DateReturning));
-			if (AutoReturnStatus && ReturnStatusSys.HasValue)
+			if (AutoReturnStatus && ReturnStatusSys > 0)
 			{
-				BDStatus returnStatus = DAStatus.CurrentObject.ItemBySys(ReturnStatusSys.Value);
+				BDStatus returnStatus = DAStatus.CurrentObject.ItemBySys(ReturnStatusSys);
 				if (returnStatus != null)
 					sb.AppendLine("Return status: " + returnStatus.Status);
 			}
@@ -208,6 +211,13 @@ namespace CydeDor
 		public static ArrayList<FutureStatusItem> Create(DataSet ds)
 		{
 			return new ArrayList<FutureStatusItem>(DataAccessBase<FutureStatusItem>.StaticListFromDataSet(ds));
+		}
+
+		/// <summary>Lets go of the calendar item's lists when the calendar drops the item.</summary>
+		public void Dispose()
+		{
+			ResourceNameString = default(NameListString);
+			ContactNameString = null;
 		}
 
 		public override string ToString()

@@ -60,7 +60,7 @@ namespace CydeDor
 		public string HomeEMail { get; set; }
 		public bool ShowHomeInfo { get; set; }
 		public string StaticComment { get; set; }
-		public int? SignatureSys { get; set; }
+		public int SignatureSys { get; set; }
 		public bool Invisible { get; set; }
 		public string UserName { get; set; }
 
@@ -69,7 +69,7 @@ namespace CydeDor
 		public string UserNameSys { get; set; }
 		public string UserID { get; set; }
 		public string UserPIN { get; set; }
-		public int? MobileCarrierSys { get; set; }
+		public int MobileCarrierSys { get; set; }
 		public string AIMAccountName { get; set; }
 		public string MSNAccountName { get; set; }
 		public string SkypeUserName { get; set; }
@@ -77,6 +77,11 @@ namespace CydeDor
 		public DateTime? DOB { get; set; }
 		public string Age { get; set; }
 		public string MedicalRecordNumber { get; set; }
+		public string GovernmentID { get; set; }
+		public string WatchlistComment { get; set; }
+
+		/// <summary>Set on the search result that matches the searched values best.</summary>
+		public bool IsBestMatch { get; set; }
 		public string CustomerAccountName { get; set; }
 		public string ContactPictureLocation { get; set; }
 		public Image Image { get; set; }
