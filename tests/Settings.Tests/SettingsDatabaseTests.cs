@@ -114,15 +114,18 @@ namespace Settings.Tests
 			SettingsManager.Settings.RefreshInterval = 45;
 			SettingsManager.SaveUserSettings();
 
-			board.ExecuteDataSet(GlobalLibrary.Global.DBProcInsertUpdateOrganizationUserSetting, "OrganizationSys", organizationSys,
-				"OrgUserSettingsProfileSys", null, "SettingType", (int)SettingTypes.BoardRefreshInterval, "SettingValue", "60", "Locked", true);
+			// What the organisation settings screen stores (OrgUserSettingsUC.Save).
+			SettingItemDB organizationValue = new SettingItemDB(SettingTypes.BoardRefreshInterval, SettingValueTypes.INT, null, true);
+			organizationValue.OrganizationUserSettingValue = "60";
+			organizationValue.Locked = true;
+			board.InsertUpdateOrganizationUserSetting(organizationSys, null, new ISettingItemDB[] { organizationValue });
 			SettingsManager.LoadDatabaseSettings();
 			Assert.True(SettingsManager.GetUserSettingValueLocked(SettingTypes.BoardRefreshInterval));
 			SettingsManager.Settings.RefreshInterval = 50;
 			Assert.Equal(60, SettingsManager.Settings.RefreshInterval);
 
-			board.ExecuteDataSet(GlobalLibrary.Global.DBProcInsertUpdateOrganizationUserSetting, "OrganizationSys", organizationSys,
-				"OrgUserSettingsProfileSys", null, "SettingType", (int)SettingTypes.BoardRefreshInterval, "SettingValue", "60", "Locked", false);
+			organizationValue.Locked = false;
+			board.InsertUpdateOrganizationUserSetting(organizationSys, null, new ISettingItemDB[] { organizationValue });
 			SettingsManager.LoadDatabaseSettings();
 			Assert.Equal(45, SettingsManager.Settings.RefreshInterval);
 		}
