@@ -181,5 +181,24 @@ namespace DAEIOBoard.Screens.Tests
 			DAWorkItemStatus.CurrentObject.Reload(board);
 			Assert.Equal((string)red["ColorCode"], DAWorkItemStatus.CurrentObject.ItemBySys(2).ColorCode);
 		}
+
+		[Fact]
+		public void GroupMembership_IsSetAndMoved()
+		{
+			DABoard board = fixture.Board;
+			int group = (int)board.GetAllAtOnceLocations_Groups_SecurityObjects(fixture.OrganizationSys)[1].Tables[0].Rows[0]["GroupSys"];
+			UserInfo me = new UserInfo { ContactSys = fixture.ContactSys };
+			Func<string> groups = () => Convert.ToString(board.GetContactInformation(new ArrayList<Item> { new Item("ContactSys", fixture.ContactSys), new Item("UserSys", fixture.UserSys) })
+				.Tables[0].Rows[0]["GroupSysList"]);
+
+			board.AdminSetContactGroup(me, group, false);
+			Assert.Equal(string.Empty, groups());
+			board.AdminSetContactGroup(me, group, true);
+			Assert.Equal(group.ToString(), groups());
+			board.AdminMoveContactToGroup(me, 0);
+			Assert.Equal(string.Empty, groups());
+			board.AdminMoveContactToGroup(me, group);
+			Assert.Equal(group.ToString(), groups());
+		}
 	}
 }
