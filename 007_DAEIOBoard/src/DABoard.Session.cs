@@ -163,9 +163,13 @@ namespace CydeDor
 					password = Convert.ToString(item.Tag);
 
 			LoginCheckItem user = new LoginCheckItem(ds, password);
-			this.CheckLicense(user, row);
+			EBApplicationSecurity security = this.CheckLicense(user, row);
 
+			// A new login ends the session of the user logged in before.
+			if (this.CurrentUser != null)
+				this.Logout();
 			this.CurrentUser = user;
+			this.AppSec = security;
 			this.SetSession(Convert.ToString(parameters.FirstOrDefault(i => Convert.ToString(i.Value) == "IPv4Address")?.Tag));
 			this.GetUserSecurity();
 			this.RefreshCache();
@@ -192,12 +196,12 @@ namespace CydeDor
 		}
 
 		/// <summary>
-		/// Decrypts the organisation's licence into AppSec. An organisation whose licence is
+		/// Decrypts the organisation's licence. An organisation whose licence is
 		/// missing, altered, issued to another organisation, inactive or expired (by the server's
 		/// clock), or whose expiration date has passed, may not log in: Expired is raised and an
 		/// ExpiredException thrown.
 		/// </summary>
-		private void CheckLicense(LoginCheckItem user, DataRow row)
+		private EBApplicationSecurity CheckLicense(LoginCheckItem user, DataRow row)
 		{
 			string message = null;
 			EBApplicationSecurity security = null;
@@ -223,13 +227,12 @@ namespace CydeDor
 
 			if (message != null)
 			{
-				this.AppSec = null;
 				EventHandler<EventArgs<LoginCheckItem, string>> handler = this.Expired;
 				if (handler != null)
 					handler(this, new EventArgs<LoginCheckItem, string>(user, message));
 				throw new ExpiredException(message);
 			}
-			this.AppSec = security;
+			return security;
 		}
 
 		/// <summary>
