@@ -9,7 +9,8 @@ namespace EIOBoard_Outlook_Addin_Ext
 		/// <summary>
 		/// The appointment's window opened: the ribbon takes its item, saves its choices when the
 		/// item is written (currentItem_Write), and loads the statuses and this appointment's
-		/// choices in the background, the controls locked and the group marked meanwhile.
+		/// choices in the background, the group marked meanwhile. (The controls stay enabled: the
+		/// loader's replay of chkSync_Click enables them as chkSync's own state says.)
 		/// </summary>
 		private void EBRibbon_Load(object sender, RibbonUIEventArgs e)
 		{
@@ -19,7 +20,6 @@ namespace EIOBoard_Outlook_Addin_Ext
 				return;
 			currentItem.Write += new Outlook.ItemEvents_10_WriteEventHandler(currentItem_Write);
 
-			HandleControls(false);
 			grpEIOBoard.Label = "EIOBoard (loading)";
 			bwLoader.WorkerSupportsCancellation = true;
 			bwLoader.DoWork += new System.ComponentModel.DoWorkEventHandler(bwLoader_DoWork);
