@@ -26,7 +26,8 @@ namespace CydeDor.Sync
 		/// <summary>
 		/// Writes a board status into the calendar: with entryID, the appointment with that id is
 		/// updated (or, when status and subject are both null, deleted); without one, a new
-		/// appointment is made. Returns the appointment's entry id (null after a delete).
+		/// appointment is made. Returns the appointment's entry id (null after a delete). An
+		/// occurrence's key (see GetAppointments) leaves its recurring series as it is.
 		/// </summary>
 		string SyncAppointment(DateTime start, DateTime end, string status, string subject, string entryID);
 

@@ -109,6 +109,11 @@ namespace CydeDor.Sync
 
 		public string SyncAppointment(DateTime start, DateTime end, string status, string subject, string entryID)
 		{
+			// An occurrence of a recurring appointment (key "entry id|start ticks", see
+			// GetAppointments) belongs to its series, which the board does not change.
+			if (!string.IsNullOrEmpty(entryID) && entryID.IndexOf('|') >= 0)
+				return status == null && subject == null ? null : entryID;
+
 			AppointmentItem item = string.IsNullOrEmpty(entryID) ? null : this.FindAppointment(entryID);
 
 			if (status == null && subject == null)
