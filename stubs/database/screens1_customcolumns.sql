@@ -297,13 +297,19 @@ END //
 DROP PROCEDURE IF EXISTS eb_SearchContactColumnValues //
 CREATE PROCEDURE eb_SearchContactColumnValues(IN ContactColumnValueSys INT, IN ContactSys INT, IN CustomColumnSys INT, IN ColumnValue TEXT, IN IsContact BOOLEAN)
 BEGIN
+	-- IsContact true keeps the values of the columns beneath the Status categories (those of the
+	-- person's current status), false those of the other columns, NULL all.
 	SELECT v.ContactColumnValueSys, v.ContactSys, v.CustomColumnSys, v.ColumnValue
 	FROM ContactColumnValue v JOIN CustomColumn c ON c.CustomColumnSys = v.CustomColumnSys
 	WHERE (ContactColumnValueSys IS NULL OR v.ContactColumnValueSys = ContactColumnValueSys)
 		AND (ContactSys IS NULL OR v.ContactSys = ContactSys)
 		AND (CustomColumnSys IS NULL OR v.CustomColumnSys = CustomColumnSys)
 		AND (ColumnValue IS NULL OR v.ColumnValue = ColumnValue)
-		AND (IsContact IS NULL OR (IFNULL(c.MappedTableName, '') LIKE 'WorkItem%') = (IsContact = 0))
+		AND (IsContact IS NULL OR (c.ColumnCategorySys IN (
+			WITH RECURSIVE StatusCategories AS (
+				SELECT cc.ColumnCategorySys FROM ColumnCategory cc WHERE cc.SystemName = 'Status'
+				UNION SELECT child.ColumnCategorySys FROM ColumnCategory child JOIN StatusCategories p ON child.ParentColumnCategorySys = p.ColumnCategorySys)
+			SELECT ColumnCategorySys FROM StatusCategories)) = (IsContact = 1))
 		AND c.CurrentValue = 1;
 END //
 

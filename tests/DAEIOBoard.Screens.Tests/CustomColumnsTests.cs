@@ -34,8 +34,9 @@ namespace DAEIOBoard.Screens.Tests
 
 			board.InsertUpdateContactColumnValues(new ArrayList<int?> { null }, fixture.ContactSys, new ArrayList<int> { column }, new ArrayList<string> { "B-42" }, false, false);
 
-			BDContactColumnValues value = board.SearchContactColumnValues(null, fixture.ContactSys, null, null, true).ToList<BDContactColumnValues>().Single(x => x.CustomColumnSys == column);
+			BDContactColumnValues value = board.SearchContactColumnValues(null, fixture.ContactSys, null, null, false).ToList<BDContactColumnValues>().Single(x => x.CustomColumnSys == column);
 			Assert.Equal("B-42", value.ColumnValue);
+			Assert.DoesNotContain(board.SearchContactColumnValues(null, fixture.ContactSys, null, null, true).ToList<BDContactColumnValues>(), x => x.CustomColumnSys == column);
 			DataSet[] all = board.GetAllAtOnceColumnCategories_CustomColumns_ColumnOptions(org);
 			BDCustomColumns saved = DACustomColumns.StaticListFromDataSet(all[1]).Single(x => x.CustomColumnSys == column);
 			Assert.Equal(category, saved.ColumnCategorySys);
@@ -47,6 +48,33 @@ namespace DAEIOBoard.Screens.Tests
 			Assert.DoesNotContain(DACustomColumns.StaticListFromDataSet(all[1]), x => x.CustomColumnSys == column);
 			Assert.DoesNotContain(DAColumnCategories.StaticListFromDataSet(all[0]), x => x.ColumnCategorySys == category);
 			Assert.Empty(board.SearchContactColumnValues(null, null, column, null, null).Tables[0].Rows);
+		}
+
+		[Fact]
+		public void StatusColumnValues_AreKeptApartFromContactColumns()
+		{
+			DABoard board = fixture.Board;
+			int org = fixture.OrganizationSys;
+			int statusCategory = Convert.ToInt32(board.InsertUpdateColumnCategories(null, "Status fields", null, null, true, org, true, true, "Status", 1)
+				.Tables[0].Rows[0]["ColumnCategorySys"]);
+			int subCategory = Convert.ToInt32(board.InsertUpdateColumnCategories(null, "Visit", null, statusCategory, true, org, false, true, null, 1)
+				.Tables[0].Rows[0]["ColumnCategorySys"]);
+			int statusColumn = Convert.ToInt32(board.InsertUpdateCustomColumns(null, "Room", null, true, (int)SettingValueTypes.String, subCategory, null, false, org,
+				false, null, null, true, 20, null, null, false, false, false, false, false, false, 1, 0).Tables[0].Rows[0]["CustomColumnSys"]);
+			int contactColumn = fixture.NewColumn("Badge colour");
+			board.InsertUpdateContactColumnValues(new ArrayList<int?> { null, null }, fixture.ContactSys, new ArrayList<int> { statusColumn, contactColumn },
+				new ArrayList<string> { "12B", "Blue" }, false, false);
+
+			Assert.Equal(new[] { statusColumn }, board.SearchContactColumnValues(null, fixture.ContactSys, null, null, true).ToList<BDContactColumnValues>()
+				.Select(x => x.CustomColumnSys).Where(x => x == statusColumn || x == contactColumn));
+			DAColumnCategories.CurrentObject.Reload(board);
+			DACustomColumns.CurrentObject.Reload(board);
+			DAContactColumnValues.CurrentObject.Reload(board);
+			Assert.Contains(DAContactColumnValues.CurrentObject.FindByContactSys(fixture.ContactSys, false), x => x.CustomColumnSys == contactColumn);
+			Assert.DoesNotContain(DAContactColumnValues.CurrentObject.FindByContactSys(fixture.ContactSys, false), x => x.CustomColumnSys == statusColumn);
+
+			board.DeleteColumnCategories(statusCategory);
+			Assert.Empty(board.SearchContactColumnValues(null, null, statusColumn, null, null).Tables[0].Rows);
 		}
 
 		[Fact]

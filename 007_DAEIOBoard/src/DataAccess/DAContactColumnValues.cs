@@ -34,14 +34,15 @@ namespace CydeDor.DataAccess
 		}
 
 		/// <summary>
-		/// The values of one person; <paramref name="workItemController"/> true gives those of the
-		/// work item columns, false those of the other columns.
+		/// The values of one person: with <paramref name="statusColumns"/> those of the columns
+		/// beneath the Status categories (kept with the person's current status), otherwise those
+		/// of the other columns.
 		/// </summary>
-		public List<BDContactColumnValues> FindByContactSys(int contactSys, bool workItemController)
+		public List<BDContactColumnValues> FindByContactSys(int contactSys, bool statusColumns)
 		{
-			HashSet<int> workItemColumns = new HashSet<int>(DACustomColumns.CurrentObject.List
-				.Where(x => (x.MappedTableName ?? string.Empty).StartsWith("WorkItem")).Select(x => x.CustomColumnSys));
-			return this.List.Where(x => x.ContactSys == contactSys && workItemColumns.Contains(x.CustomColumnSys) == workItemController).ToList();
+			HashSet<int> status = new HashSet<int>(DACustomColumns.GetColumnsRecursiveBeneathCategory(DAColumnCategories.CurrentObject.List,
+				DACustomColumns.CurrentObject.List, ColumnCategorySystems.Status).Select(x => x.CustomColumnSys));
+			return this.List.Where(x => x.ContactSys == contactSys && status.Contains(x.CustomColumnSys) == statusColumns).ToList();
 		}
 	}
 }
