@@ -87,12 +87,12 @@ namespace EIOBoard_Outlook_Addin
             try
             {
                 cachedEntryID.Clear(); cachedEntryID = null;
-                if (olItems != null)
+                if (olItems != null && System.Runtime.InteropServices.Marshal.IsComObject(olItems))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(olItems);
                     olItems = null;
                 }
-                if (mapiFolder != null)
+                if (mapiFolder != null && System.Runtime.InteropServices.Marshal.IsComObject(mapiFolder))
                 {
                     System.Runtime.InteropServices.Marshal.ReleaseComObject(mapiFolder);
                     mapiFolder = null;
@@ -304,7 +304,7 @@ namespace EIOBoard_Outlook_Addin
                 if (Item != null)
                 {
                     try
-                    { System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Item); }
+                    { if (System.Runtime.InteropServices.Marshal.IsComObject(Item)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Item); }
                     catch (Exception ex) {
                         System.Diagnostics.Trace.WriteLine(AdvMessageBoxExt.PrintExceptionRec(ex)); }
                     Item = null;
@@ -339,7 +339,7 @@ namespace EIOBoard_Outlook_Addin
             {
                 if (Item != null)
                 {
-                    try { System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Item); }
+                    try { if (System.Runtime.InteropServices.Marshal.IsComObject(Item)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(Item); }
                     catch (Exception ex) {
                         System.Diagnostics.Trace.WriteLine(AdvMessageBoxExt.PrintExceptionRec(ex)); }
                     Item = null;
