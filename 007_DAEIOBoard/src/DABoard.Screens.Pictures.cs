@@ -39,6 +39,7 @@ namespace CydeDor
 			if (data == null || data.Length == 0 || string.IsNullOrEmpty(fileName))
 				return false;
 			object stored = FirstValue(this.Run(DBSavePictureFile, "FileName", fileName, "FileData", data));
+			DataAccess.DASytariaWS.OnTrafficPictureChanged(data.Length, 0);
 			return stored != null && Convert.ToInt32(stored) > 0;
 		}
 
@@ -52,6 +53,7 @@ namespace CydeDor
 			object data = FirstValue(this.Run(DBGetPictureFile, "FileName", fileName));
 			if (data == null)
 				return null;
+			DataAccess.DASytariaWS.OnTrafficPictureChanged(fileName.Length, ((byte[])data).Length);
 			using (MemoryStream stream = new MemoryStream((byte[])data))
 			using (Image image = Image.FromStream(stream))
 			{
