@@ -111,6 +111,13 @@ namespace CydeDor.DataAccess
 		/// </summary>
 		public static string GetColumnValueFormatted(BDCustomColumns customColumn, BDDataTypeFormats dataTypeFormat, object value)
 		{
+			// A date of a column that accounts for time zones is stored in UTC and shown in local time.
+			if (customColumn.AutoAccountForTimezone && value is string && IsDate(customColumn.SettingValueType))
+			{
+				object date = ParseColumnValue(customColumn.SettingValueType, (string)value);
+				if (date is DateTime)
+					value = DateTime.SpecifyKind((DateTime)date, DateTimeKind.Utc).ToLocalTime();
+			}
 			return GetColumnValueFormatted(customColumn.SettingValueType, dataTypeFormat, value, customColumn.PhoneNumberFormat);
 		}
 
