@@ -129,6 +129,8 @@ namespace EIOBoard_Outlook_Addin
             {
                 if (dropDownControl != null)
                 {
+                    if (e.Item.Control is CommandBarControl) { ((CommandBarControl)e.Item.Control).Move(dropDownControl.CommandBar, System.Reflection.Missing.Value); }
+                    if (e.Item.DropDownControl is CommandBarControl) { ((CommandBarControl)e.Item.DropDownControl).Move(dropDownControl.CommandBar, System.Reflection.Missing.Value); }
                 }
             }
         }

@@ -83,10 +83,14 @@ namespace Microsoft.Office.Core
 		string Tag { get; set; }
 		CommandBar Parent { get; }
 		void Delete(object Temporary = null);
+		/// <summary>Moves the control to Bar, before the 1-based position Before (Missing: at the end).</summary>
+		CommandBarControl Move(object Bar, object Before);
 	}
 
 	public interface CommandBarPopup : CommandBarControl
 	{
+		/// <summary>The menu the pop-up opens.</summary>
+		CommandBar CommandBar { get; }
 		CommandBarControls Controls { get; }
 	}
 
@@ -118,7 +122,6 @@ namespace Microsoft.Office.Core
 		bool IsPriorityDropped { get; }
 		int Left { get; }
 		IPictureDisp Mask { get; set; }
-		CommandBarControl Move(object Bar, object Before);
 		MsoControlOLEUsage OLEUsage { get; set; }
 		string OnAction { get; set; }
 		string Parameter { get; set; }

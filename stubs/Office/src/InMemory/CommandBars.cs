@@ -96,13 +96,20 @@ namespace InMemoryOutlook
 				control = new CommandBarButtonImpl(owner);
 			else
 				throw new ArgumentException("Unsupported control type " + type);
+			Insert(control, Before);
+			return control;
+		}
+
+		/// <summary>Puts a control on this bar, before the 1-based position Before (else at the end).</summary>
+		internal void Insert(CommandBarControlImpl control, object Before)
+		{
 			control.Removed = Remove;
+			control.Parent = owner;
 			lock (controls)
 			{
 				int position = Before is int ? (int)Before : controls.Count + 1;
 				controls.Insert(Math.Max(0, Math.Min(controls.Count, position - 1)), control);
 			}
-			return control;
 		}
 
 		private void Remove(CommandBarControl control)
@@ -133,12 +140,20 @@ namespace InMemoryOutlook
 		public bool Enabled { get; set; }
 		public string TooltipText { get; set; }
 		public string Tag { get; set; }
-		public CommandBar Parent { get; private set; }
+		public CommandBar Parent { get; internal set; }
 
 		public void Delete(object Temporary = null)
 		{
 			if (Removed != null)
 				Removed(this);
+		}
+
+		/// <summary>Takes the control off its bar and puts it on Bar, before the 1-based position Before.</summary>
+		public CommandBarControl Move(object Bar, object Before)
+		{
+			Delete();
+			((CommandBarControlsImpl)((CommandBar)Bar).Controls).Insert(this, Before);
+			return this;
 		}
 	}
 
@@ -152,6 +167,7 @@ namespace InMemoryOutlook
 		}
 
 		public CommandBarControls Controls { get { return menu.Controls; } }
+		public CommandBar CommandBar { get { return menu; } }
 	}
 
 	public class CommandBarButtonImpl : CommandBarControlImpl, CommandBarButton
@@ -193,7 +209,6 @@ namespace InMemoryOutlook
 		public bool IsPriorityDropped { get { return false; } }
 		public int Left { get { return 0; } }
 		public IPictureDisp Mask { get; set; }
-		public CommandBarControl Move(object Bar, object Before) { return this; }
 		public MsoControlOLEUsage OLEUsage { get; set; }
 		public string OnAction { get; set; }
 		public string Parameter { get; set; }
