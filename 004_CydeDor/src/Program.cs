@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using CydeDor.Forms;
+using EioboardAppUtilityService;
 
 namespace CydeDor
 {
@@ -13,6 +14,11 @@ namespace CydeDor
 		[STAThread]
 		static void Main()
 		{
+			// A second start brings the running board to the front instead.
+			if (new AppUtilityServiceHostManager { HostName = "Startup" }.RaiseActivateAppCallback("desktop"))
+			{
+				return;
+			}
 			Application.EnableVisualStyles();
 			Application.SetCompatibleTextRenderingDefault(false);
 
