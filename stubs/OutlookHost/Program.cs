@@ -80,6 +80,13 @@ namespace OutlookHost
 
 		private static void Run(string userName, string password)
 		{
+			// The first-run screen (GettingStartedForm) is for a person: marked seen, under the
+			// add-in's registry key, before the add-in starts.
+			string rootKey = new EIOBoard_Outlook_Addin.OutlookActions(null).RootResgitryKey;
+			SettingsManager.Init(rootKey, rootKey);
+			SettingsManager.Settings.FirstRun = false;
+			SettingsManager.SaveUserSettings();
+
 			OutlookApplication outlook = new OutlookApplication();
 
 			EIOBoard_Outlook_Addin.ThisAddIn core = new EIOBoard_Outlook_Addin.ThisAddIn();

@@ -43,6 +43,13 @@ namespace OutlookAddins.Tests
 				ui = form;
 			}
 
+			// The first-run screen (GettingStartedForm, shown by StartRunning) waits for a person:
+			// it is marked seen, under the add-in's registry key, before Outlook starts the add-in.
+			string rootKey = new EIOBoard_Outlook_Addin.OutlookActions(null).RootResgitryKey;
+			SettingsManager.Init(rootKey, rootKey);
+			SettingsManager.Settings.FirstRun = false;
+			SettingsManager.SaveUserSettings();
+
 			OnUI(() =>
 			{
 				Outlook = new OutlookApplication();
