@@ -57,13 +57,16 @@ CREATE TABLE IF NOT EXISTS CustomColumn (
 	AllowSelectMultiple BOOLEAN NOT NULL DEFAULT 0,
 	AutoAccountForTimezone BOOLEAN NOT NULL DEFAULT 0,
 	ShowOptionAsButton BOOLEAN NOT NULL DEFAULT 0,
-	UserTypeBitLegend INT NOT NULL DEFAULT 7,
+	UserTypeBitLegend INT NOT NULL DEFAULT 16383,
 	FileSys INT NULL,
 	PhoneNumberFormatSys INT NOT NULL DEFAULT 0,
 	CurrentValue BOOLEAN NOT NULL DEFAULT 1,
 	KEY IX_CustomColumn_Organization (OrganizationSys),
 	KEY IX_CustomColumn_Category (ColumnCategorySys)
 );
+
+-- A new column is shown for every user type and view (all GlobalLibrary.UserTypeBitLegendModes bits).
+ALTER TABLE CustomColumn ALTER COLUMN UserTypeBitLegend SET DEFAULT 16383;
 
 CREATE TABLE IF NOT EXISTS CustomColumnOption (
 	CustomColumnOptionSys INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
