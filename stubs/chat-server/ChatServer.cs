@@ -71,6 +71,8 @@ namespace ChatServer
 				open = peers.ToArray();
 			foreach (Peer peer in open)
 				peer.Socket.Close();
+			if (tapi != null)
+				tapi.Dispose();
 		}
 
 		private void Listener_ConnectionRequest(object sender, WinsockConnectionRequestEventArgs e)

@@ -21,7 +21,7 @@ namespace ChatServer
 			}
 			Trace.Listeners.Add(new ConsoleTraceListener());
 			// ChatMessage reads the time-zone offsets from the program's board; the server logs no one
-			// in, so a board without a session gives this computer's.
+			// in, so its board knows this computer's offset and no server offset (zero).
 			EIOBoardData.DABoard = new DABoard(null, 0);
 			using (ManualResetEvent stop = new ManualResetEvent(false))
 			using (Server server = new Server())
