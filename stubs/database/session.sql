@@ -293,6 +293,7 @@ BEGIN
 	DECLARE vSecurityGroupSys INT;
 	DECLARE vInStatusSys INT;
 	DECLARE vSalt VARCHAR(64);
+	DECLARE vStandardCategorySys INT;
 
 	IF IFNULL(TRIM(pName), '') = '' THEN
 		SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Please enter your company name.';
@@ -329,6 +330,21 @@ BEGIN
 		(pOrganizationSys, 'On the Phone', 3, -16711681, 0, 0, 0, NULL, 5),
 		(pOrganizationSys, 'Vacation', 2, -16776961, 1, 1, 0, NULL, 6),
 		(pOrganizationSys, 'Sick', 2, -8388480, 0, 0, 0, NULL, 7);
+
+	-- The board's standard view: the Standard system category and its virtual system columns
+	-- (MappedColumnName a GlobalLibrary.StandardColumns name; the status column fourth, as BoardUC colours it).
+	INSERT INTO ColumnCategory (OrganizationSys, ColumnCategoryName, SystemName, IsSystem, Position)
+	VALUES (pOrganizationSys, 'Standard', 'Standard', 1, 1);
+	SET vStandardCategorySys = LAST_INSERT_ID();
+	INSERT INTO CustomColumn (OrganizationSys, ColumnName, ColumnCategorySys, SettingValueTypeSys, IsSystem, IsVirtual,
+		MappedColumnName, Length, Position)
+	VALUES (pOrganizationSys, 'My', vStandardCategorySys, 20, 1, 1, 'MyFriend', 0, 1),
+		(pOrganizationSys, 'Name', vStandardCategorySys, 123, 1, 1, 'FullName', 100, 2),
+		(pOrganizationSys, 'Ext', vStandardCategorySys, 123, 1, 1, 'Ext', 20, 3),
+		(pOrganizationSys, 'Status', vStandardCategorySys, 123, 1, 1, 'Status', 100, 4),
+		(pOrganizationSys, 'Returning', vStandardCategorySys, 123, 1, 1, 'ReturningTime', 50, 5),
+		(pOrganizationSys, 'Comment', vStandardCategorySys, 123, 1, 1, 'Comment', 1000, 6),
+		(pOrganizationSys, 'Updated By', vStandardCategorySys, 123, 1, 1, 'UpdatedBy', 100, 7);
 
 	INSERT INTO Contact (OrganizationSys, OrganizationLocationSys, UserTypeSys, FirstName, LastName, EmailAddress, Phone)
 	VALUES (pOrganizationSys, vLocationSys, 1, pFirstName, pLastName, pEmailAddress, pPhone);

@@ -2,6 +2,9 @@
 -- adding and changing people (users, contacts, patients) as the people editors do. Safe to load
 -- again.
 
+-- Who last changed the person (eb_InsertUpdateUser sets it).
+ALTER TABLE Contact ADD COLUMN IF NOT EXISTS UpdatedByUserSys INT NULL;
+
 DELIMITER //
 
 -- Adds a person (ContactSys NULL) or changes one; a login is made or changed when a UserName is
