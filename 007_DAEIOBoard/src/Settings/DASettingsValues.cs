@@ -1282,10 +1282,11 @@ namespace CydeDor
 			SettingsManager.SetValue(SettingTypes.StandardColumnsVisible, map);
 		}
 
+		/// <summary>The stored width of a standard view column; a grid column's default width (100) when none is stored.</summary>
 		public int GetStandardColumnsSize(BDCustomColumns column)
 		{
 			int size;
-			return column != null && ReadNumbers(SettingTypes.StandardColumnsSize).TryGetValue(column.CustomColumnSys, out size) ? size : 0;
+			return column != null && ReadNumbers(SettingTypes.StandardColumnsSize).TryGetValue(column.CustomColumnSys, out size) ? size : 100;
 		}
 
 		public void SetStandardColumnsSize(BDCustomColumns column, int size)
