@@ -268,6 +268,25 @@ namespace HelperLibrary
 			base.OnDataError(displayErrorDialogIfNoHandler, e);
 		}
 
+		/// <summary>
+		/// A right click on a row shows the row's context menu (else the grid's), as a WinForms grid
+		/// does; the Mono grid shows only the grid's own.
+		/// </summary>
+		protected override void WndProc(ref Message m)
+		{
+			if (m.Msg == 0x007B)
+			{
+				Point point = PointToClient(Cursor.Position);
+				HitTestInfo hit = HitTest(point.X, point.Y);
+				if (hit.RowIndex >= 0 && Rows[hit.RowIndex].ContextMenuStrip != null)
+				{
+					Rows[hit.RowIndex].ContextMenuStrip.Show(this, point);
+					return;
+				}
+			}
+			base.WndProc(ref m);
+		}
+
 		protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
 		{
 			if (keyData == (Keys.Control | Keys.C) && CopyDataGridViewCell != null && CopyDataGridViewCell.CurrentCellOnly && CurrentCell != null && !IsCurrentCellInEditMode)
