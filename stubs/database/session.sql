@@ -4,6 +4,10 @@
 -- groups, users and their current statuses). Parameter names are those of the Item lists the
 -- data layer passes; result columns are those its readers take. Safe to load again.
 
+-- The sign-in policy that the person editor (CustomColumnsUC) reads with the organisation's settings.
+ALTER TABLE OrganizationSettings ADD COLUMN IF NOT EXISTS OnlyAllowAzureADLogin TINYINT(1) NOT NULL DEFAULT 0;
+ALTER TABLE OrganizationSettings ADD COLUMN IF NOT EXISTS DisablePasswordChanges TINYINT(1) NOT NULL DEFAULT 0;
+
 DELIMITER //
 
 CREATE OR REPLACE PROCEDURE eb_VersionCheck()
