@@ -873,6 +873,7 @@ namespace CydeDor
 			this.groupBoxDALRETRO.Controls.Add(this.chkEnableDALRETRO);
 			this.btnActivateDALRETRO.Name = "btnActivateDALRETRO";
 			this.btnActivateDALRETRO.Text = "Activate...";
+			this.btnActivateDALRETRO.Click += new EventHandler(this.btnActivateDALRETRO_Click);
 			this.btnActivateDALRETRO.Location = new Point(125, 20);
 			this.btnActivateDALRETRO.Size = new Size(90, 24);
 			this.groupBoxDALRETRO.Controls.Add(this.btnActivateDALRETRO);
@@ -1071,6 +1072,22 @@ namespace CydeDor
 		}
 
 		#region Handlers the designer wires
+		/// <summary>
+		/// Activates the meeting service for the user; the token it returns is saved with the settings.
+		/// </summary>
+		private void btnActivateDALRETRO_Click(object sender, EventArgs e)
+		{
+			using (DALRETROActivationFormExt form = new DALRETROActivationFormExt(System.Configuration.ConfigurationManager.AppSettings["DALRETRODeveloperKey"]))
+			{
+				if (form.ShowDialog(this) == DialogResult.OK)
+				{
+					lblDALRETROActivation.Tag = form.AuthenticationKey;
+					Control_ValueChanged(sender, e);
+					HandleControls();
+				}
+			}
+		}
+
 		/// <summary>
 		/// Any change of a setting control: Apply becomes available once the form has loaded.
 		/// </summary>
@@ -1475,6 +1492,7 @@ namespace CydeDor
 				EIOBoardData.DASettings.SetCommentForPrivateEvents = chkSetCommentForPrivateEvents.Checked;
 				EIOBoardData.DASettings.ShowOutlookLocationInStatusComment = chkShowOutlookLocationInStatusComment.Checked;
 				EIOBoardData.DASettings.EnableDALRETRO = chkEnableDALRETRO.Checked;
+				EIOBoardData.DASettings.DALRETROKey = Convert.ToString(lblDALRETROActivation.Tag);
 				EIOBoardData.DASettings.MonitorDefaultExtension = rbMonitorDefault.Checked;
 				EIOBoardData.DASettings.ExtensionMonitored = txtExt.Text;
 				EIOBoardData.DASettings.TAPILogEnabled = chkTAPILog.Checked;
