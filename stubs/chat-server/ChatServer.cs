@@ -180,6 +180,7 @@ namespace ChatServer
 			answer.ApplicationVersion = ApplicationVersion;
 			Send(peer, answer);
 			Console.WriteLine("{0:T} {1} ({2}) connected, organisation {3}", DateTime.Now, peer.UserName, peer.FullName, peer.OrganizationSys);
+			SetPresence(peer, true);
 			AnnounceOnline(peer.OrganizationSys, null);
 			OpenLine(peer);
 		}
@@ -255,6 +256,8 @@ namespace ChatServer
 				gone = !peers.Exists(p => p.Accepted && p.OrganizationSys == peer.OrganizationSys && SameUser(p.UserName, peer.UserName));
 			}
 			Console.WriteLine("{0:T} {1} disconnected", DateTime.Now, peer.UserName);
+			if (gone)
+				SetPresence(peer, false);
 			AnnounceOnline(peer.OrganizationSys, gone ? ChatUser(peer.UserName, peer.FullName, peer.ContactSys) : null);
 		}
 

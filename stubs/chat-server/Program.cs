@@ -23,6 +23,7 @@ namespace ChatServer
 			// ChatMessage reads the time-zone offsets from the program's board; the server logs no one
 			// in, so its board knows this computer's offset and no server offset (zero).
 			EIOBoardData.DABoard = new DABoard(null, 0);
+			Server.ClearPresence();
 			using (ManualResetEvent stop = new ManualResetEvent(false))
 			using (Server server = new Server())
 			{

@@ -155,7 +155,10 @@ BEGIN
 			JOIN OrganizationGroup g ON g.GroupSys = cg.GroupSys WHERE cg.ContactSys = c.ContactSys) AS GroupList,
 		(SELECT GROUP_CONCAT(cg.GroupSys ORDER BY cg.GroupSys) FROM ContactGroup cg
 			WHERE cg.ContactSys = c.ContactSys) AS GroupSysList,
-		EXISTS (SELECT 1 FROM MyFriends mf WHERE mf.ContactSys = UserContactSys AND mf.FriendContactSys = c.ContactSys) AS MyFriend
+		EXISTS (SELECT 1 FROM MyFriends mf WHERE mf.ContactSys = UserContactSys AND mf.FriendContactSys = c.ContactSys) AS MyFriend,
+		EXISTS (SELECT 1 FROM ChatPresence p WHERE p.ContactSys = c.ContactSys) AS ChatOnline,
+		(SELECT CONCAT(i.ImageSys, i.Extension) FROM ContactPicture cp JOIN Image i ON i.ImageSys = cp.ImageSys
+			WHERE cp.ContactSys = c.ContactSys) AS ContactPictureLocation
 	FROM Contact c
 	JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
 	LEFT JOIN Users u ON u.ContactSys = c.ContactSys
@@ -238,7 +241,10 @@ END //
 CREATE OR REPLACE PROCEDURE eb_GetContactList(IN OrganizationSys INT, IN Guest TINYINT, IN UserTypeSys INT, IN ContactSys INT)
 BEGIN
 	SELECT c.ContactSys, u.UserSys, u.UserName, c.OrganizationSys, c.OrganizationLocationSys, ol.LocationName,
-		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell
+		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell,
+		EXISTS (SELECT 1 FROM ChatPresence p WHERE p.ContactSys = c.ContactSys) AS ChatOnline,
+		(SELECT CONCAT(i.ImageSys, i.Extension) FROM ContactPicture cp JOIN Image i ON i.ImageSys = cp.ImageSys
+			WHERE cp.ContactSys = c.ContactSys) AS ContactPictureLocation
 	FROM Contact c
 	LEFT JOIN Users u ON u.ContactSys = c.ContactSys
 	LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
