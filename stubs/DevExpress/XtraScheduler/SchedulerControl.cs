@@ -160,6 +160,12 @@ namespace DevExpress.XtraScheduler
 		private SchedulerViewType activeViewType = SchedulerViewType.Day;
 		private SchedulerGroupType groupType;
 		private DateTime start = DateTime.Today;
+
+		/// <summary>
+		/// The day last asked for, which a change of view keeps showing (as the month's first week
+		/// would not).
+		/// </summary>
+		private DateTime anchor = DateTime.Today;
 		private ToolTipController toolTipController;
 		private int initializing;
 		private bool refreshPending;
@@ -238,7 +244,7 @@ namespace DevExpress.XtraScheduler
 				activeViewType = value;
 				Views.DayView.Days = 1;
 				ActiveViewChanged?.Invoke(this, EventArgs.Empty);
-				SetStart(start);
+				SetStart(anchor);
 			}
 		}
 
@@ -354,7 +360,7 @@ namespace DevExpress.XtraScheduler
 		/// </summary>
 		public void GoToDate(DateTime date, SchedulerViewType viewType)
 		{
-			start = date.Date;
+			start = anchor = date.Date;
 			if (activeViewType != viewType)
 			{
 				ActiveViewType = viewType;
@@ -440,6 +446,7 @@ namespace DevExpress.XtraScheduler
 
 		private void SetStart(DateTime date)
 		{
+			anchor = date.Date;
 			DateTime first = Views[activeViewType].FirstDay(date.Date);
 			if (first < LimitInterval.Start)
 			{
