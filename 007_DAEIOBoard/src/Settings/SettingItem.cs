@@ -232,6 +232,16 @@ namespace CydeDor
 					MapArrayList<int, bool> map = new MapArrayList<int, bool>();
 					if (empty)
 						return map;
+					// The checked-combo editor gives the checked keys (numbers or tool bar item names) joined by ",".
+					if (value.IndexOf('=') < 0)
+					{
+						foreach (string key in value.Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+						{
+							int number;
+							map.BinaryAdd(int.TryParse(key.Trim(), NumberStyles.Integer, invariant, out number) ? number : (int)Enum.Parse(typeof(GlobalLibrary.ToolStripItemType), key.Trim()), true);
+						}
+						return map;
+					}
 					foreach (string pair in value.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
 					{
 						string[] parts = pair.Split('=');

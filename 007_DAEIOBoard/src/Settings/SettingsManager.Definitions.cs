@@ -221,8 +221,8 @@ namespace CydeDor
 			Define(SettingTypes.StandardColumnsVisible, SettingValueTypes.CustomOptions, null, SettingStore.Database, null);
 			Define(SettingTypes.StandardColumnsSize, SettingValueTypes.CustomData, null, SettingStore.Database, null);
 			Define(SettingTypes.StandardColumnsDisplayIndex, SettingValueTypes.CustomData, null, SettingStore.Database, null);
-			Define(SettingTypes.ToolbarButtonsVisible, SettingValueTypes.ToolbarButtons, null, SettingStore.Database, null);
-			Define(SettingTypes.ToolbarButtonsCompletelyVisible, SettingValueTypes.ToolbarShowHideButtons, null, SettingStore.Database, null);
+			Define(SettingTypes.ToolbarButtonsVisible, SettingValueTypes.ToolbarButtons, null, SettingStore.Database, "Toolbar buttons in the toolbar");
+			Define(SettingTypes.ToolbarButtonsCompletelyVisible, SettingValueTypes.ToolbarShowHideButtons, null, SettingStore.Database, "Toolbar buttons shown");
 			Define(SettingTypes.SelectedCalendarResources, SettingValueTypes.DelimitedParametersString, null, SettingStore.Database, null);
 		}
 

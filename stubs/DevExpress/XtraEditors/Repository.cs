@@ -234,12 +234,27 @@ namespace DevExpress.XtraEditors.Repository
 		/// <inheritdoc/>
 		public override string GetDisplayText(object value)
 		{
-			string text = Convert.ToString(value);
-			if (string.IsNullOrEmpty(text))
-				return "";
-			IEnumerable<string> names = text.Split(SeparatorChar).Select(s => s.Trim())
-				.Select(v => Items.FirstOrDefault(i => Convert.ToString(i.Value) == v)?.Description ?? v);
+			IEnumerable<string> names = CheckedValues(value)
+				.Select(v => Items.FirstOrDefault(i => IsValue(i, v))?.Description ?? v);
 			return string.Join(SeparatorChar + " ", names);
+		}
+
+		/// <summary>
+		/// The checked values of an editor value: the separated text, or of a map (items with Key
+		/// and Value) the keys set to true.
+		/// </summary>
+		internal IEnumerable<string> CheckedValues(object value)
+		{
+			if (value is IEnumerable map && !(value is string))
+				return map.Cast<object>().Where(i => true.Equals(i.GetType().GetProperty("Value")?.GetValue(i)))
+					.Select(i => Convert.ToString(i.GetType().GetProperty("Key")?.GetValue(i))).ToList();
+			return Convert.ToString(value).Split(SeparatorChar).Select(s => s.Trim()).Where(s => s.Length > 0).ToList();
+		}
+
+		/// <summary>Whether the item has the value, by text or, for an enum value, by number.</summary>
+		internal static bool IsValue(CheckedListBoxItem item, string value)
+		{
+			return Convert.ToString(item.Value) == value || (item.Value is Enum && Convert.ToInt64(item.Value).ToString() == value);
 		}
 	}
 

@@ -748,11 +748,10 @@ namespace DevExpress.XtraGrid.Views.Grid
 		private void ShowCheckedList(RowEntry entry, GridColumn column, RepositoryItemCheckedComboBoxEdit editor)
 		{
 			string separator = editor.SeparatorChar.ToString();
-			HashSet<string> checkedValues = new HashSet<string>(Convert.ToString(GetItemValue(entry.Item, column))
-				.Split(editor.SeparatorChar).Select(s => s.Trim()).Where(s => s.Length > 0));
+			List<string> checkedValues = editor.CheckedValues(GetItemValue(entry.Item, column)).ToList();
 			CheckedListBox list = new CheckedListBox { CheckOnClick = true, BorderStyle = BorderStyle.None, IntegralHeight = false, Font = Grid.Font };
 			foreach (CheckedListBoxItem choice in editor.Items)
-				list.Items.Add(choice, checkedValues.Contains(Convert.ToString(choice.Value)));
+				list.Items.Add(choice, checkedValues.Any(v => RepositoryItemCheckedComboBoxEdit.IsValue(choice, v)));
 			list.ItemCheck += (s, e) =>
 			{
 				if (!((CheckedListBoxItem)list.Items[e.Index]).Enabled)
