@@ -115,7 +115,7 @@ END //
 
 CREATE OR REPLACE PROCEDURE eb_GetAvailableStatusTypes()
 BEGIN
-	SELECT StatusTypeSys, Name, PresentStatusType FROM StatusType ORDER BY StatusTypeSys;
+	SELECT StatusTypeSys, Name, Name AS StatusTypeName, PresentStatusType FROM StatusType ORDER BY StatusTypeSys;
 END //
 
 CREATE OR REPLACE PROCEDURE eb_GetOrganizationLocations(IN OrganizationSys INT)

@@ -23,14 +23,14 @@ namespace DevExpress.XtraGrid.Columns
 		public bool AllowEdit
 		{
 			get { return allowEdit; }
-			set { allowEdit = value; Owner?.Changed(); }
+			set { if (allowEdit != value) { allowEdit = value; Owner?.Changed(); } }
 		}
 
 		/// <summary>Whether the column's cells are read-only.</summary>
 		public bool ReadOnly
 		{
 			get { return readOnly; }
-			set { readOnly = value; Owner?.Changed(); }
+			set { if (readOnly != value) { readOnly = value; Owner?.Changed(); } }
 		}
 
 		/// <summary>Whether the user may hide the column.</summary>
@@ -89,7 +89,7 @@ namespace DevExpress.XtraGrid.Columns
 		public string Caption
 		{
 			get { return caption; }
-			set { caption = value ?? ""; Changed(); }
+			set { if (caption != (value ?? "")) { caption = value ?? ""; Changed(); } }
 		}
 
 		/// <summary>Name of the data field shown.</summary>
