@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -101,6 +102,8 @@ namespace CydeDor
 			if (load.LoadCalendarHeaders)
 			{
 				load.CalendarHeaders = new ArrayList<CalendarHeaderItem>();
+				// The user's own statuses come first, as the settings screen's "<My Calendar>" (-1).
+				load.CalendarHeaders.Add(new CalendarHeaderItem(-1, "<My Calendar>", false));
 				IEnumerable headers = CalendarHeaderItem.Create(EIOBoardData.DABoard.GetCalendarHeaders());
 				if (headers != null)
 					foreach (CalendarHeaderItem header in headers)
@@ -176,6 +179,7 @@ namespace CydeDor
 					lueCalendar.Properties.DisplayMember = "CalendarName";
 					lueCalendar.Properties.ValueMember = "CalendarHeaderSys";
 					lueCalendar.Properties.DataSource = calendarHeaders;
+					lueCalendar.EditValue = calendarHeaders.Any(h => h.CalendarHeaderSys == EIOBoardData.DASettings.SelectedCalendar) ? EIOBoardData.DASettings.SelectedCalendar : -1;
 					isFirstCalendarLoad = false;
 				}
 				FillStatusResources();
