@@ -1,18 +1,19 @@
 namespace CydeDor
 {
 	/// <summary>
-	/// Column indexes of the status history grid.
+	/// Column indexes of the status history grid, in the order of its designer's columns; Account
+	/// and Location only keep keys in cell tags, after them.
 	/// </summary>
 	public enum ColHeaderStatusHistory
 	{
-		Account,
-		Status,
-		Location,
-		Comment,
-		Time,
-		Return,
 		TimeStamp,
+		Status,
+		Paid,
+		Return,
+		Comment,
 		ChangedBy,
-		Paid
+		Time,
+		Account,
+		Location
 	}
 }
