@@ -230,6 +230,8 @@ namespace CydeDor.ContactDetails
 			this.btnCancel.Size = new System.Drawing.Size(75, 23);
 			this.btnCancel.TabIndex = 2;
 			this.btnCancel.Text = "Cancel";
+			// The editor is shown modeless, where a DialogResult alone does not close it.
+			this.btnCancel.Click += (sender, e) => this.Close();
 			// 
 			// MyInfoForm
 			// 
