@@ -149,7 +149,7 @@ END //
 DROP PROCEDURE IF EXISTS eb_GetColumnCategories //
 CREATE PROCEDURE eb_GetColumnCategories(IN OrganizationSys INT)
 BEGIN
-	SELECT cc.ColumnCategorySys, cc.OrganizationSys, cc.ParentColumnCategorySys, cc.ColumnCategoryName, cc.Description, cc.SystemName,
+	SELECT cc.ColumnCategorySys, cc.OrganizationSys, IFNULL(cc.ParentColumnCategorySys, 0) AS ParentColumnCategorySys, cc.ColumnCategoryName, cc.Description, cc.SystemName,
 		cc.IsSystem, cc.IsVisible, cc.Position, cc.CurrentValue
 	FROM ColumnCategory cc
 	WHERE cc.OrganizationSys = OrganizationSys AND cc.CurrentValue = 1

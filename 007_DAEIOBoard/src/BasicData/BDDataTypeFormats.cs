@@ -7,7 +7,7 @@ namespace CydeDor.BasicData
 	/// A display format of custom column values (a row of eb_GetDataTypeFormats): the value type it
 	/// applies to and a .NET format string, for text values the kind of text.
 	/// </summary>
-	public class BDDataTypeFormats
+	public class BDDataTypeFormats : IBasicData
 	{
 		public int DataTypeFormatSys { get; set; }
 		public string DataTypeFormatName { get; set; }
@@ -15,6 +15,9 @@ namespace CydeDor.BasicData
 		public string Format { get; set; }
 		public int StringDataFormatSys { get; set; }
 		public bool CurrentValue { get; set; } = true;
+
+		public int Sys { get { return DataTypeFormatSys; } }
+		public string Name { get { return DataTypeFormatName; } }
 
 		/// <summary>
 		/// The value type the format applies to.

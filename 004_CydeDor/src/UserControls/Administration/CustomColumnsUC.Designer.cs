@@ -178,7 +178,8 @@ namespace CydeDor.UserControls.Administration
 			}
 			set
 			{
-				if (organizationSys == value)
+				// The getter may already have taken the user's organisation; it is loaded all the same.
+				if (organizationSys == value && IsCustomColumnsLoaded)
 					return;
 				organizationSys = value;
 				if (value > 0 && !DesignMode)
