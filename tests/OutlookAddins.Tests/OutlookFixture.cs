@@ -71,7 +71,11 @@ namespace OutlookAddins.Tests
 				Ext.Unload();
 				Core.Unload();
 			});
-			ui.BeginInvoke((MethodInvoker)ui.Close);
+			// Unloading the board may already have ended Outlook's message loop.
+			if (ui.IsHandleCreated)
+			{
+				ui.BeginInvoke((MethodInvoker)ui.Close);
+			}
 		}
 
 		/// <summary>Runs on Outlook's thread.</summary>
