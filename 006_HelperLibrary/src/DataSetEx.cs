@@ -121,6 +121,11 @@ namespace HelperLibrary
 			{
 				return AdvConvert.ToBoolean(boolText);
 			}
+			if (target == typeof(System.Drawing.Color))
+			{
+				// Colours are kept as ARGB numbers.
+				return System.Drawing.Color.FromArgb(Convert.ToInt32(value, System.Globalization.CultureInfo.InvariantCulture));
+			}
 			return Convert.ChangeType(value, target, System.Globalization.CultureInfo.InvariantCulture);
 		}
 	}
