@@ -26,12 +26,15 @@ namespace CydeDor
         /// </summary>
         enum GettingStartedFormMode
         {
+            DoYouHaveAccount,
             ConnectionMode,
+            RegisterDemo,
+            Registered,
             Auth,
             FinishAuth,
         }
 
-        private GettingStartedFormMode formMode = GettingStartedFormMode.ConnectionMode;
+        private GettingStartedFormMode formMode = GettingStartedFormMode.DoYouHaveAccount;
 
         /// <summary>
         /// Path of visited steps, oldest first. The constructor seeds it with the starting step, so
@@ -257,8 +260,8 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// Opens the wizard already on the trial path. Clicking Next programmatically runs the
-        /// ConnectionMode branch before the dialog is shown.
+        /// Opens the wizard already on the trial path. Clicking Next programmatically moves past the
+        /// first step to the hosting choice before the dialog is shown.
         /// </summary>
         public static void RegisterForDemo()
         {
@@ -411,6 +414,57 @@ namespace CydeDor
         {
             switch (formMode)
             {
+                case GettingStartedFormMode.DoYouHaveAccount:
+                    this.panelFinishAuth.Visible = this.panelAuth.Visible = this.panelConnectionMode.Visible = false;
+                    this.panelRegisterDemo.Visible = this.panelRegistered.Visible = false;
+                    this.panelDoYouHaveAccount.Visible = true;
+                    this.panelDoYouHaveAccount.Dock = DockStyle.Fill;
+                    this.panelDoYouHaveAccount.BringToFront();
+
+                    this.rtbGeneral.Visible = true;
+                    this.rtbGeneral.Text = "Welcome! Do you already have an account, or do you want to start a trial?";
+                    this.lnkGeneral.Visible = false;
+                    this.lblHeader.Text = "First Time Setup Wizard";
+                    this.btnNext.Text = "&Next";
+                    this.btnCancel.Enabled = this.btnNext.Enabled = true;
+                    this.btnBack.Enabled = false;
+                    UseWaitCursor = false;
+                    break;
+
+                case GettingStartedFormMode.RegisterDemo:
+                    this.panelFinishAuth.Visible = this.panelAuth.Visible = this.panelConnectionMode.Visible = false;
+                    this.panelDoYouHaveAccount.Visible = this.panelRegistered.Visible = false;
+                    this.panelRegisterDemo.Visible = true;
+                    this.panelRegisterDemo.Dock = DockStyle.Fill;
+                    this.panelRegisterDemo.BringToFront();
+
+                    this.rtbGeneral.Visible = true;
+                    this.rtbGeneral.Text = "Please tell us about you and your organization to start the 30-day trial.";
+                    this.lnkGeneral.Visible = false;
+                    this.lblHeader.Text = "Start a Trial";
+                    this.btnNext.Text = "&Register";
+                    // Nothing can be changed while the registration runs.
+                    this.btnCancel.Enabled = this.btnBack.Enabled = this.btnNext.Enabled = !bWorkerRegisterDemo.IsBusy;
+                    UseWaitCursor = bWorkerRegisterDemo.IsBusy;
+                    break;
+
+                case GettingStartedFormMode.Registered:
+                    this.panelFinishAuth.Visible = this.panelAuth.Visible = this.panelConnectionMode.Visible = false;
+                    this.panelDoYouHaveAccount.Visible = this.panelRegisterDemo.Visible = false;
+                    this.panelRegistered.Visible = true;
+                    this.panelRegistered.Dock = DockStyle.Fill;
+                    this.panelRegistered.BringToFront();
+
+                    this.rtbGeneral.Visible = true;
+                    this.rtbGeneral.Text = "Your trial is registered. Click Next to log in with it.";
+                    this.lnkGeneral.Visible = false;
+                    this.lblHeader.Text = "Trial Registered";
+                    this.btnNext.Text = "&Next";
+                    this.btnCancel.Enabled = this.btnNext.Enabled = true;
+                    this.btnBack.Enabled = false;
+                    UseWaitCursor = false;
+                    break;
+
                 case GettingStartedFormMode.ConnectionMode:
                     this.panelFinishAuth.Visible = this.panelAuth.Visible = this.panelDoYouHaveAccount.Visible = false;
                     this.panelRegisterDemo.Visible = this.panelRegistered.Visible = false;
@@ -555,10 +609,27 @@ namespace CydeDor
             {
                 switch (FormMode)
                 {
+                    case GettingStartedFormMode.DoYouHaveAccount:
+                        FormMode = GettingStartedFormMode.ConnectionMode;
+                        break;
+
+                    case GettingStartedFormMode.RegisterDemo:
+                        RegisterDemoAsync();
+                        break;
+
+                    case GettingStartedFormMode.Registered:
+                        // The registration saved the trial account's credentials and address; the
+                        // login control takes them up.
+                        lgnUC.LoadSettings();
+                        lgnUC.IsEIOBoardHosted = rbEBHosted.Checked;
+                        FormMode = GettingStartedFormMode.Auth;
+                        break;
+
                     case GettingStartedFormMode.ConnectionMode:
                         if (rbRegisterDemo.Checked)
                         {
                             FillAmountOfUsersComboBox();
+                            FormMode = GettingStartedFormMode.RegisterDemo;
                         }
                         else
                         {
@@ -1294,7 +1365,8 @@ namespace CydeDor
                     AddTextToRTB(rtbTrialMessage, string.Format("You need to install the EIOBoard Server portion on your server to continue, once this is completed, you will need to note the EIOBoard URL and click Next to continue. {0}{0}", Environment.NewLine), regularFont);
                 }
 
-                using (Font boldFont = new Font(regularFont, FontStyle.Bold))
+                // Not disposed: the recap box keeps using the font it was given (Mono draws with it later).
+                Font boldFont = new Font(regularFont, FontStyle.Bold);
                 {
                     AddTextToRTB(rtbTrialMessage, "First Name: ", boldFont);
                     AddTextToRTB(rtbTrialMessage, textBoxFirstName.Text + Environment.NewLine, regularFont);
@@ -1331,6 +1403,7 @@ namespace CydeDor
                 }
 
                 CydeDor.SettingsManager.SaveUserSettings();
+                FormMode = GettingStartedFormMode.Registered;
             }
             catch (TargetInvocationException tie)
             {
