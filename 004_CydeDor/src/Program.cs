@@ -35,7 +35,9 @@ namespace CydeDor
 			}
 			if (EIOBoardData.IsLoggedIn())
 			{
-				EIOBoardData.OpenMainForm(true);
+				// Queued behind the session changes the start-up made (the first-run wizard logs off
+				// and on again), so that their handlers don't hide the board after it opens.
+				EIOBoardData.ManagerThread.EnqueueEventUsingTimer((EventHandler)delegate { EIOBoardData.OpenMainForm(true); }, EventArgs.Empty);
 			}
 			else if (!EIOBoardData.DASettings.AutoLogin || !NotifyIconForm.CurrentForm.IsIconVisible)
 			{
