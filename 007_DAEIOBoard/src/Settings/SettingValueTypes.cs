@@ -59,8 +59,9 @@ namespace CydeDor
 		Double = 50,
 		DoubleFloat = 51,
 		DropDown = 52,
-		DropDownList = 53,
-		DropdownList = 54,
+		// The same drop-down of options, as the callers spell it in other files.
+		DropDownList = DropDown,
+		DropdownList = DropDown,
 		EditBoard_Columns = 55,
 		EditGuest_Columns = 56,
 		EditResource_Columns = 57,
