@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using CydeDor;
 using CydeDor.Forms;
+using HelperLibrary;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -13,7 +15,7 @@ namespace CydeDor.Tests
 {
 	/// <summary>
 	/// The program joined as Program.Main joins it (the main form as EIOBoardData.Actions,
-	/// EIOBoardData.Init, InitBoard, the tray, StartRunning), on one window thread that runs the
+	/// EIOBoardData.Init, InitBoard, the tray, StartRunning, the main window opened once logged in), on one window thread that runs the
 	/// message loop; tests hand their work to that thread. The first-run wizard is not shown at
 	/// start (it is a modal dialog): the sign-up runs GettingStartedForm's own trial registration.
 	/// </summary>
@@ -22,6 +24,7 @@ namespace CydeDor.Tests
 		public const string Password = "Sh3ll!pass";
 		private static readonly object sync = new object();
 		private static MainForm mainForm;
+		private static readonly ConcurrentQueue<string> messages = new ConcurrentQueue<string>();
 
 		public static string UserName { get; private set; }
 
@@ -62,11 +65,11 @@ namespace CydeDor.Tests
 		}
 
 		/// <summary>
-		/// Pumps the window thread's messages until the condition holds (at most 60 seconds).
+		/// Pumps the window thread's messages until the condition holds (at most the seconds given).
 		/// </summary>
-		public static bool WaitFor(Func<bool> condition)
+		public static bool WaitFor(Func<bool> condition, int seconds = 60)
 		{
-			DateTime end = DateTime.Now.AddSeconds(60);
+			DateTime end = DateTime.Now.AddSeconds(seconds);
 			while (!condition() && DateTime.Now < end)
 			{
 				Application.DoEvents();
@@ -83,6 +86,12 @@ namespace CydeDor.Tests
 			{
 				try
 				{
+					// The program's messages are read here instead of waiting in message boxes.
+					AdvMessageBox.BeforeShow += (sender, e) =>
+					{
+						messages.Enqueue(e.Text);
+						e.Cancel = true;
+					};
 					MainForm form = new MainForm();
 					EIOBoardData.Actions = form;
 					EIOBoardData.Init(form.InterfaceSys);
@@ -92,6 +101,7 @@ namespace CydeDor.Tests
 					EIOBoardData.StartRunning();
 					IntPtr handle = form.Handle;
 					SignUp();
+					EIOBoardData.OpenMainForm(true);
 					mainForm = form;
 				}
 				catch (Exception ex)
@@ -147,22 +157,25 @@ namespace CydeDor.Tests
 		/// </summary>
 		public static void LogIn()
 		{
+			// A login of the manager thread may be under way (or end in the wizard's log-out):
+			// it is let finish before the program's own Logon is tried again.
+			for (int attempt = 0; attempt < 3 && !EIOBoardData.IsLoggedIn(); attempt++)
+			{
+				WaitFor(() => EIOBoardData.IsLoggedIn() || EIOBoardData.IsLoggedOut(), 30);
+				if (!EIOBoardData.IsLoggedIn())
+					EIOBoardData.Logon();
+				WaitFor(EIOBoardData.IsLoggedIn, 20);
+			}
 			if (!EIOBoardData.IsLoggedIn())
-				EIOBoardData.Logon();
-			if (!WaitFor(EIOBoardData.IsLoggedIn))
 				throw new TimeoutException("The administrator was not logged in.");
 		}
 
 		/// <summary>
-		/// Closes the message boxes the program has left open (on whichever thread showed them).
+		/// Whether the program has given a message containing the text.
 		/// </summary>
-		public static void CloseMessageBoxes()
+		public static bool IsMessageShown(string text)
 		{
-			foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-			{
-				if (form != mainForm && !(form is NotifyIconForm))
-					form.Invoke(new MethodInvoker(form.Close));
-			}
+			return messages.Any(message => message.Contains(text));
 		}
 
 		private static void Set(object owner, string field, string property, object value)

@@ -33,15 +33,15 @@ namespace CydeDor.Tests
 		}
 
 		[Fact]
-		public void WrongPasswordIsRefusedAndTheRightOneLogsIn()
+		public void WrongPasswordIsRefusedWithTheProductsMessageAndTheRightOneLogsIn()
 		{
 			ProgramShell.Run(() =>
 			{
 				LogOut();
-				PException refused = Assert.Throws<PException>(() => EIOBoardData.LogonCore(ProgramShell.UserName, "wrong", false, false));
-				Assert.Equal("Invalid User Name or Password.", refused.Message);
+				// The login thread gives the refusal as a message; LogonCore returns.
+				EIOBoardData.LogonCore(ProgramShell.UserName, "wrong", false, false);
+				Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Invalid User Name or Password."), 20));
 				Assert.False(EIOBoardData.IsLoggedIn());
-				ProgramShell.CloseMessageBoxes();
 
 				EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
 				Assert.True(EIOBoardData.IsLoggedIn());
