@@ -1,17 +1,17 @@
 namespace CydeDor
 {
-	/// <summary>
-	/// What CustomColumnsUC is doing: listing the columns, editing one, or showing a contact's values.
-	/// </summary>
-	public enum CustomColumnsUCState
-	{
-		Default,
-		Normal,
-		AddColumnCategory,
-		EditColumnCategory,
-		AddCustomColumn,
-		EditCustomColumn,
-		ShowValues,
-		EditorForCurrentOrganization
-	}
+    /// <summary>
+    /// What CustomColumnsUC is doing: listing the columns, editing one, or showing a contact's values.
+    /// </summary>
+    public enum CustomColumnsUCState
+    {
+        Default,
+        Normal,
+        AddColumnCategory,
+        EditColumnCategory,
+        AddCustomColumn,
+        EditCustomColumn,
+        ShowValues,
+        EditorForCurrentOrganization
+    }
 }

@@ -1,11 +1,11 @@
 namespace CydeDor
 {
-	/// <summary>
-	/// Tags of the board's special group tabs (a group tab's tag is otherwise its GroupSys).
-	/// </summary>
-	public enum SelectedGroup
-	{
-		All = 0,
-		MyFriends = -1
-	}
+    /// <summary>
+    /// Tags of the board's special group tabs (a group tab's tag is otherwise its GroupSys).
+    /// </summary>
+    public enum SelectedGroup
+    {
+        All = 0,
+        MyFriends = -1
+    }
 }

@@ -1,11 +1,11 @@
 namespace CydeDor
 {
-	/// <summary>
-	/// A yes/no cell value of the status history grid.
-	/// </summary>
-	public enum TrueFalseData
-	{
-		False,
-		True
-	}
+    /// <summary>
+    /// A yes/no cell value of the status history grid.
+    /// </summary>
+    public enum TrueFalseData
+    {
+        False,
+        True
+    }
 }

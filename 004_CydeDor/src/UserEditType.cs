@@ -1,12 +1,12 @@
 namespace CydeDor
 {
-	/// <summary>
-	/// What the user editor edits.
-	/// </summary>
-	public enum UserEditType
-	{
-		User,
-		Contact,
-		CustomerContacts
-	}
+    /// <summary>
+    /// What the user editor edits.
+    /// </summary>
+    public enum UserEditType
+    {
+        User,
+        Contact,
+        CustomerContacts
+    }
 }

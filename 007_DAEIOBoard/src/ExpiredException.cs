@@ -3,14 +3,14 @@ using HelperLibrary;
 
 namespace CydeDor
 {
-	/// <summary>
-	/// Thrown when the organisation's licence or trial has run out.
-	/// </summary>
-	[Serializable]
-	public class ExpiredException : PException
-	{
-		public ExpiredException(string message) : base(message) { }
+    /// <summary>
+    /// Thrown when the organisation's licence or trial has run out.
+    /// </summary>
+    [Serializable]
+    public class ExpiredException : PException
+    {
+        public ExpiredException(string message) : base(message) { }
 
-		public ExpiredException(string message, Exception innerException) : base(message, innerException) { }
-	}
+        public ExpiredException(string message, Exception innerException) : base(message, innerException) { }
+    }
 }

@@ -1,11 +1,11 @@
 namespace CydeDor
 {
-	/// <summary>
-	/// The extended properties stored for a custom column.
-	/// </summary>
-	public enum ExtendedProperties
-	{
-		WebPageViewerUrl = 0,
-		WebPageViewerUrlMode
-	}
+    /// <summary>
+    /// The extended properties stored for a custom column.
+    /// </summary>
+    public enum ExtendedProperties
+    {
+        WebPageViewerUrl = 0,
+        WebPageViewerUrlMode
+    }
 }

@@ -2,19 +2,19 @@ using System;
 
 namespace CydeDor
 {
-	/// <summary>
-	/// Bytes sent and received by one exchange with a server.
-	/// </summary>
-	public class TrafficEventArgs : EventArgs
-	{
-		public TrafficEventArgs(int bytesSent, int bytesReceived)
-		{
-			BytesSent = bytesSent;
-			BytesReceived = bytesReceived;
-		}
+    /// <summary>
+    /// Bytes sent and received by one exchange with a server.
+    /// </summary>
+    public class TrafficEventArgs : EventArgs
+    {
+        public TrafficEventArgs(int bytesSent, int bytesReceived)
+        {
+            BytesSent = bytesSent;
+            BytesReceived = bytesReceived;
+        }
 
-		public int BytesSent { get; private set; }
+        public int BytesSent { get; private set; }
 
-		public int BytesReceived { get; private set; }
-	}
+        public int BytesReceived { get; private set; }
+    }
 }

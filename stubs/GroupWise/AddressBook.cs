@@ -5,43 +5,43 @@ using System.Collections.Generic;
 
 namespace GroupwareTypeLibrary
 {
-	/// <summary>
-	/// One named value of an address-book entry.
-	/// </summary>
-	public class Field
-	{
-		public string Name { get; set; }
-		public object Value { get; set; }
-	}
+    /// <summary>
+    /// One named value of an address-book entry.
+    /// </summary>
+    public class Field
+    {
+        public string Name { get; set; }
+        public object Value { get; set; }
+    }
 
-	/// <summary>
-	/// The fields of an address-book entry.
-	/// </summary>
-	public class Fields : IEnumerable
-	{
-		private readonly List<Field> fields = new List<Field>();
+    /// <summary>
+    /// The fields of an address-book entry.
+    /// </summary>
+    public class Fields : IEnumerable
+    {
+        private readonly List<Field> fields = new List<Field>();
 
-		public void Add(string name, object value)
-		{
-			fields.Add(new Field { Name = name, Value = value });
-		}
+        public void Add(string name, object value)
+        {
+            fields.Add(new Field { Name = name, Value = value });
+        }
 
-		public IEnumerator GetEnumerator()
-		{
-			return fields.GetEnumerator();
-		}
-	}
+        public IEnumerator GetEnumerator()
+        {
+            return fields.GetEnumerator();
+        }
+    }
 
-	/// <summary>
-	/// A contact of the GroupWise address book.
-	/// </summary>
-	public class AddressBookEntry
-	{
-		public AddressBookEntry()
-		{
-			Fields = new Fields();
-		}
+    /// <summary>
+    /// A contact of the GroupWise address book.
+    /// </summary>
+    public class AddressBookEntry
+    {
+        public AddressBookEntry()
+        {
+            Fields = new Fields();
+        }
 
-		public Fields Fields { get; private set; }
-	}
+        public Fields Fields { get; private set; }
+    }
 }

@@ -20,151 +20,151 @@ using OutlookAddIn = Microsoft.Office.Tools.Outlook.OutlookAddIn;
 
 namespace OutlookHost
 {
-	internal static class Program
-	{
-		private static Form ui;
+    internal static class Program
+    {
+        private static Form ui;
 
-		[STAThread]
-		private static int Main(string[] args)
-		{
-			if (args.Length < 2)
-			{
-				Console.WriteLine("Usage: OutlookHost <user name> <password>");
-				return 2;
-			}
-			int exitCode = 1;
-			ui = new Form { ShowInTaskbar = false, WindowState = FormWindowState.Minimized };
-			ui.Shown += delegate
-			{
-				Thread user = new Thread(() =>
-				{
-					try
-					{
-						Run(args[0], args[1]);
-						exitCode = 0;
-					}
-					catch (System.Exception ex)
-					{
-						Console.WriteLine("Failed: " + ex);
-					}
-					ui.BeginInvoke((MethodInvoker)ui.Close);
-				});
-				user.IsBackground = true;
-				user.Start();
-			};
-			System.Windows.Forms.Application.Run(ui);
-			return exitCode;
-		}
+        [STAThread]
+        private static int Main(string[] args)
+        {
+            if (args.Length < 2)
+            {
+                Console.WriteLine("Usage: OutlookHost <user name> <password>");
+                return 2;
+            }
+            int exitCode = 1;
+            ui = new Form { ShowInTaskbar = false, WindowState = FormWindowState.Minimized };
+            ui.Shown += delegate
+            {
+                Thread user = new Thread(() =>
+                {
+                    try
+                    {
+                        Run(args[0], args[1]);
+                        exitCode = 0;
+                    }
+                    catch (System.Exception ex)
+                    {
+                        Console.WriteLine("Failed: " + ex);
+                    }
+                    ui.BeginInvoke((MethodInvoker)ui.Close);
+                });
+                user.IsBackground = true;
+                user.Start();
+            };
+            System.Windows.Forms.Application.Run(ui);
+            return exitCode;
+        }
 
-		/// <summary>Runs on Outlook's (the window's) thread.</summary>
-		private static T OnUI<T>(Func<T> f)
-		{
-			return (T)ui.Invoke(f);
-		}
+        /// <summary>Runs on Outlook's (the window's) thread.</summary>
+        private static T OnUI<T>(Func<T> f)
+        {
+            return (T)ui.Invoke(f);
+        }
 
-		private static void OnUI(MethodInvoker f)
-		{
-			ui.Invoke(f);
-		}
+        private static void OnUI(MethodInvoker f)
+        {
+            ui.Invoke(f);
+        }
 
-		private static void WaitFor(string what, Func<bool> done, int seconds = 60)
-		{
-			DateTime until = DateTime.Now.AddSeconds(seconds);
-			while (!OnUI(done))
-			{
-				if (DateTime.Now > until)
-					throw new TimeoutException("Waited in vain for " + what);
-				Thread.Sleep(200);
-			}
-		}
+        private static void WaitFor(string what, Func<bool> done, int seconds = 60)
+        {
+            DateTime until = DateTime.Now.AddSeconds(seconds);
+            while (!OnUI(done))
+            {
+                if (DateTime.Now > until)
+                    throw new TimeoutException("Waited in vain for " + what);
+                Thread.Sleep(200);
+            }
+        }
 
-		private static void Run(string userName, string password)
-		{
-			// The first-run screen (GettingStartedForm) is for a person: marked seen, under the
-			// add-in's registry key, before the add-in starts.
-			string rootKey = new EIOBoard_Outlook_Addin.OutlookActions(null).RootResgitryKey;
-			SettingsManager.Init(rootKey, rootKey);
-			SettingsManager.Settings.FirstRun = false;
-			SettingsManager.SaveUserSettings();
+        private static void Run(string userName, string password)
+        {
+            // The first-run screen (GettingStartedForm) is for a person: marked seen, under the
+            // add-in's registry key, before the add-in starts.
+            string rootKey = new EIOBoard_Outlook_Addin.OutlookActions(null).RootResgitryKey;
+            SettingsManager.Init(rootKey, rootKey);
+            SettingsManager.Settings.FirstRun = false;
+            SettingsManager.SaveUserSettings();
 
-			OutlookApplication outlook = new OutlookApplication();
+            OutlookApplication outlook = new OutlookApplication();
 
-			EIOBoard_Outlook_Addin.ThisAddIn core = new EIOBoard_Outlook_Addin.ThisAddIn();
-			OnUI(() => core.Load(outlook, Global.EBCoreAddinProgId));
-			CommandBar toolBar = outlook.ActiveExplorer().CommandBars[Global.ProductName];
-			Console.WriteLine("Core add-in started: toolbar \"{0}\" with {1} controls; calendar watched: {2}",
-				toolBar.Name, toolBar.Controls.Count, core.CalendarMonitor != null);
+            EIOBoard_Outlook_Addin.ThisAddIn core = new EIOBoard_Outlook_Addin.ThisAddIn();
+            OnUI(() => core.Load(outlook, Global.EBCoreAddinProgId));
+            CommandBar toolBar = outlook.ActiveExplorer().CommandBars[Global.ProductName];
+            Console.WriteLine("Core add-in started: toolbar \"{0}\" with {1} controls; calendar watched: {2}",
+                toolBar.Name, toolBar.Controls.Count, core.CalendarMonitor != null);
 
-			EIOBoard_Outlook_Addin_Ext.ThisAddIn ext = new EIOBoard_Outlook_Addin_Ext.ThisAddIn();
-			OnUI(() => ext.Load(outlook, Global.EBExtAddinProgId));
-			Console.WriteLine("Ext add-in started: reaches the board through the core add-in: {0}", ext.EntryPoint != null);
+            EIOBoard_Outlook_Addin_Ext.ThisAddIn ext = new EIOBoard_Outlook_Addin_Ext.ThisAddIn();
+            OnUI(() => ext.Load(outlook, Global.EBExtAddinProgId));
+            Console.WriteLine("Ext add-in started: reaches the board through the core add-in: {0}", ext.EntryPoint != null);
 
-			OnUI(() =>
-			{
-				EIOBoardData.DASettings.WebAddress = "localhost";
-				EIOBoardData.LogonCore(userName, password, false, false);
-			});
-			WaitFor("the login", () => EIOBoardData.IsLoggedIn());
-			Console.WriteLine("Logged in as {0}", EIOBoardData.DABoard.CurrentUser.UserName);
+            OnUI(() =>
+            {
+                EIOBoardData.DASettings.WebAddress = "localhost";
+                EIOBoardData.LogonCore(userName, password, false, false);
+            });
+            WaitFor("the login", () => EIOBoardData.IsLoggedIn());
+            Console.WriteLine("Logged in as {0}", EIOBoardData.DABoard.CurrentUser.UserName);
 
-			// The Status command's menu: a button per status; clicking one sets it.
-			OnUI(() => core.Actions.QuickStatus());
-			RadioBarButton statusButton = core.Actions.StatusButtons.First(b => !b.IsChecked);
-			Console.WriteLine("Status buttons: {0}", string.Join(", ", core.Actions.StatusButtons.Select(b => b.Caption)));
-			OnUI(() => statusButton.Execute());
-			WaitFor("the status", () => statusButton.IsChecked);
-			Console.WriteLine("Clicked \"{0}\": the board shows {1}", statusButton.Caption, EIOBoardData.ManagerThread.StatusInfo.Status);
+            // The Status command's menu: a button per status; clicking one sets it.
+            OnUI(() => core.Actions.QuickStatus());
+            RadioBarButton statusButton = core.Actions.StatusButtons.First(b => !b.IsChecked);
+            Console.WriteLine("Status buttons: {0}", string.Join(", ", core.Actions.StatusButtons.Select(b => b.Caption)));
+            OnUI(() => statusButton.Execute());
+            WaitFor("the status", () => statusButton.IsChecked);
+            Console.WriteLine("Clicked \"{0}\": the board shows {1}", statusButton.Caption, EIOBoardData.ManagerThread.StatusInfo.Status);
 
-			// A new appointment: its window opens and the ribbon loads.
-			AppointmentItem appointment = (AppointmentItem)outlook.CreateItem(OlItemType.olAppointmentItem);
-			appointment.Subject = "Dentist";
-			appointment.Start = DateTime.Today.AddDays(1).AddHours(10);
-			appointment.End = appointment.Start.AddHours(1);
-			Inspector inspector = OnUI(() => appointment.GetInspector);
-			EIOBoard_Outlook_Addin_Ext.EBRibbon ribbon = (EIOBoard_Outlook_Addin_Ext.EBRibbon)OutlookAddIn.RibbonsOf(inspector).Single();
-			WaitFor("the ribbon", () => ribbon.IsLoaded);
-			RibbonCheckBox sync = Control<RibbonCheckBox>(ribbon, "chkSync");
-			RibbonDropDown status = Control<RibbonDropDown>(ribbon, "ddStatus");
-			Console.WriteLine("Ribbon loaded: Synchronize {0}, Status \"{1}\" of {2}", sync.Checked, status.SelectedItem.Label, status.Items.Count);
+            // A new appointment: its window opens and the ribbon loads.
+            AppointmentItem appointment = (AppointmentItem)outlook.CreateItem(OlItemType.olAppointmentItem);
+            appointment.Subject = "Dentist";
+            appointment.Start = DateTime.Today.AddDays(1).AddHours(10);
+            appointment.End = appointment.Start.AddHours(1);
+            Inspector inspector = OnUI(() => appointment.GetInspector);
+            EIOBoard_Outlook_Addin_Ext.EBRibbon ribbon = (EIOBoard_Outlook_Addin_Ext.EBRibbon)OutlookAddIn.RibbonsOf(inspector).Single();
+            WaitFor("the ribbon", () => ribbon.IsLoaded);
+            RibbonCheckBox sync = Control<RibbonCheckBox>(ribbon, "chkSync");
+            RibbonDropDown status = Control<RibbonDropDown>(ribbon, "ddStatus");
+            Console.WriteLine("Ribbon loaded: Synchronize {0}, Status \"{1}\" of {2}", sync.Checked, status.SelectedItem.Label, status.Items.Count);
 
-			OnUI(() => sync.PerformClick());
-			RibbonDropDownItem choice = status.Items.First(i => i != status.SelectedItem);
-			OnUI(() => status.PerformSelect(choice));
-			Console.WriteLine("Ribbon: Synchronize {0}, Status \"{1}\"", sync.Checked, choice.Label);
+            OnUI(() => sync.PerformClick());
+            RibbonDropDownItem choice = status.Items.First(i => i != status.SelectedItem);
+            OnUI(() => status.PerformSelect(choice));
+            Console.WriteLine("Ribbon: Synchronize {0}, Status \"{1}\"", sync.Checked, choice.Label);
 
-			// Saving writes the ribbon's choices; the calendar reports the new item to the watcher,
-			// which hands it to the board as a future status.
-			OnUI(() => appointment.Save());
-			WaitFor("the future status", () => FutureStatuses(appointment.EntryID).Rows.Count > 0);
-			DataRow fs = FutureStatuses(appointment.EntryID).Rows[0];
-			Console.WriteLine("Saved \"{0}\": future status {1} from {2}", appointment.Subject, fs["StatusSys"], fs["StartDate"]);
+            // Saving writes the ribbon's choices; the calendar reports the new item to the watcher,
+            // which hands it to the board as a future status.
+            OnUI(() => appointment.Save());
+            WaitFor("the future status", () => FutureStatuses(appointment.EntryID).Rows.Count > 0);
+            DataRow fs = FutureStatuses(appointment.EntryID).Rows[0];
+            Console.WriteLine("Saved \"{0}\": future status {1} from {2}", appointment.Subject, fs["StatusSys"], fs["StartDate"]);
 
-			// Moving it an hour later: ItemChange, and the future status follows.
-			OnUI(() =>
-			{
-				appointment.Start = appointment.Start.AddHours(1);
-				appointment.End = appointment.End.AddHours(1);
-				appointment.Save();
-			});
-			WaitFor("the moved future status", () => FutureStatuses(appointment.EntryID).Rows.Cast<DataRow>()
-				.Any(r => Convert.ToDateTime(r["StartDate"]) == appointment.Start));
-			Console.WriteLine("Moved to {0}: the future status moved with it", appointment.Start);
+            // Moving it an hour later: ItemChange, and the future status follows.
+            OnUI(() =>
+            {
+                appointment.Start = appointment.Start.AddHours(1);
+                appointment.End = appointment.End.AddHours(1);
+                appointment.Save();
+            });
+            WaitFor("the moved future status", () => FutureStatuses(appointment.EntryID).Rows.Cast<DataRow>()
+                .Any(r => Convert.ToDateTime(r["StartDate"]) == appointment.Start));
+            Console.WriteLine("Moved to {0}: the future status moved with it", appointment.Start);
 
-			OnUI(() => ((OutlookInspector)inspector).Close(OlInspectorClose.olSave));
-			OnUI(() => ext.Unload());
-			OnUI(() => core.Unload());
-			Console.WriteLine("Both add-ins stopped");
-		}
+            OnUI(() => ((OutlookInspector)inspector).Close(OlInspectorClose.olSave));
+            OnUI(() => ext.Unload());
+            OnUI(() => core.Unload());
+            Console.WriteLine("Both add-ins stopped");
+        }
 
-		private static DataTable FutureStatuses(string entryID)
-		{
-			return EIOBoardData.DABoard.GetFutureStatuses(EIOBoardData.DABoard.CurrentUser.ContactSys, null, null, entryID).Tables[0];
-		}
+        private static DataTable FutureStatuses(string entryID)
+        {
+            return EIOBoardData.DABoard.GetFutureStatuses(EIOBoardData.DABoard.CurrentUser.ContactSys, null, null, entryID).Tables[0];
+        }
 
-		/// <summary>A control of the ribbon by name, as Outlook draws it.</summary>
-		private static T Control<T>(OfficeRibbon ribbon, string name) where T : RibbonControl
-		{
-			return ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == name);
-		}
-	}
+        /// <summary>A control of the ribbon by name, as Outlook draws it.</summary>
+        private static T Control<T>(OfficeRibbon ribbon, string name) where T : RibbonControl
+        {
+            return ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == name);
+        }
+    }
 }

@@ -9,24 +9,24 @@ using Xunit;
 
 namespace DAEIOBoard.Tests
 {
-	/// <summary>
-	/// A Global.DB* command runs as a stored procedure with the Item list's names as parameters.
-	/// </summary>
-	public class ExecutorTests
-	{
-		[Fact]
-		public void Parameter_TheProcedureDoesNotDeclare_IsRefused()
-		{
-			SettingsManager.Init(null, null);
-			SettingsManager.Settings.WebAddress = "localhost";
-			DABoard board = new DABoard(SettingsManager.Settings, 1);
-			ArrayList<Item> items = new ArrayList<Item>();
-			items.Add(new Item("UserName", "nobody"));
-			items.Add(new Item("NoSuchParameter", 1));
+    /// <summary>
+    /// A Global.DB* command runs as a stored procedure with the Item list's names as parameters.
+    /// </summary>
+    public class ExecutorTests
+    {
+        [Fact]
+        public void Parameter_TheProcedureDoesNotDeclare_IsRefused()
+        {
+            SettingsManager.Init(null, null);
+            SettingsManager.Settings.WebAddress = "localhost";
+            DABoard board = new DABoard(SettingsManager.Settings, 1);
+            ArrayList<Item> items = new ArrayList<Item>();
+            items.Add(new Item("UserName", "nobody"));
+            items.Add(new Item("NoSuchParameter", 1));
 
-			PException ex = Assert.Throws<PException>(() => board.AdminCheckUserExists(items));
+            PException ex = Assert.Throws<PException>(() => board.AdminCheckUserExists(items));
 
-			Assert.Contains("@NoSuchParameter", ex.Message);
-		}
-	}
+            Assert.Contains("@NoSuchParameter", ex.Message);
+        }
+    }
 }

@@ -10,91 +10,91 @@ using OutlookAddIn = Microsoft.Office.Tools.Outlook.OutlookAddIn;
 
 namespace OutlookAddins.Tests
 {
-	/// <summary>
-	/// The two add-ins in the in-memory Outlook, with the board logged in (OutlookFixture). The
-	/// tests share one Outlook and one board: they run one after the other.
-	/// </summary>
-	public class OutlookAddinsTests : IClassFixture<OutlookFixture>
-	{
-		private readonly OutlookFixture outlook;
+    /// <summary>
+    /// The two add-ins in the in-memory Outlook, with the board logged in (OutlookFixture). The
+    /// tests share one Outlook and one board: they run one after the other.
+    /// </summary>
+    public class OutlookAddinsTests : IClassFixture<OutlookFixture>
+    {
+        private readonly OutlookFixture outlook;
 
-		public OutlookAddinsTests(OutlookFixture outlook)
-		{
-			this.outlook = outlook;
-		}
+        public OutlookAddinsTests(OutlookFixture outlook)
+        {
+            this.outlook = outlook;
+        }
 
-		private AppointmentItem NewAppointment(string subject, int daysAhead)
-		{
-			AppointmentItem item = (AppointmentItem)outlook.Outlook.CreateItem(OlItemType.olAppointmentItem);
-			item.Subject = subject;
-			item.Start = DateTime.Today.AddDays(daysAhead).AddHours(10);
-			item.End = item.Start.AddHours(1);
-			return item;
-		}
+        private AppointmentItem NewAppointment(string subject, int daysAhead)
+        {
+            AppointmentItem item = (AppointmentItem)outlook.Outlook.CreateItem(OlItemType.olAppointmentItem);
+            item.Subject = subject;
+            item.Start = DateTime.Today.AddDays(daysAhead).AddHours(10);
+            item.End = item.Start.AddHours(1);
+            return item;
+        }
 
-		/// <summary>Opens the appointment's window and waits for its EIOBoard ribbon to load.</summary>
-		private EBRibbon Open(AppointmentItem item, out Inspector inspector)
-		{
-			Inspector window = outlook.OnUI(() => item.GetInspector);
-			EBRibbon ribbon = (EBRibbon)OutlookAddIn.RibbonsOf(window).Single();
-			outlook.WaitFor(() => ribbon.IsLoaded);
-			inspector = window;
-			return ribbon;
-		}
+        /// <summary>Opens the appointment's window and waits for its EIOBoard ribbon to load.</summary>
+        private EBRibbon Open(AppointmentItem item, out Inspector inspector)
+        {
+            Inspector window = outlook.OnUI(() => item.GetInspector);
+            EBRibbon ribbon = (EBRibbon)OutlookAddIn.RibbonsOf(window).Single();
+            outlook.WaitFor(() => ribbon.IsLoaded);
+            inspector = window;
+            return ribbon;
+        }
 
-		private static T Control<T>(OfficeRibbon ribbon, string name) where T : RibbonControl
-		{
-			return ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == name);
-		}
+        private static T Control<T>(OfficeRibbon ribbon, string name) where T : RibbonControl
+        {
+            return ribbon.Tabs.SelectMany(t => t.Groups).SelectMany(g => g.Items).OfType<T>().Single(c => c.Name == name);
+        }
 
-		[Fact]
-		public void RibbonChoices_SavedOnAppointment_AreReadBackWhenItIsOpenedAgain()
-		{
-			AppointmentItem item = NewAppointment("Ribbon choices", 2);
-			outlook.OnUI(() => item.Save());
+        [Fact]
+        public void RibbonChoices_SavedOnAppointment_AreReadBackWhenItIsOpenedAgain()
+        {
+            AppointmentItem item = NewAppointment("Ribbon choices", 2);
+            outlook.OnUI(() => item.Save());
 
-			Inspector inspector;
-			EBRibbon ribbon = Open(item, out inspector);
-			RibbonCheckBox sync = Control<RibbonCheckBox>(ribbon, "chkSync");
-			RibbonDropDown status = Control<RibbonDropDown>(ribbon, "ddStatus");
-			Assert.False(sync.Checked);
-			RibbonDropDownItem choice = status.Items.Last(i => i != status.SelectedItem);
-			outlook.OnUI(() =>
-			{
-				sync.PerformClick();
-				status.PerformSelect(choice);
-				((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olSave);
-			});
+            Inspector inspector;
+            EBRibbon ribbon = Open(item, out inspector);
+            RibbonCheckBox sync = Control<RibbonCheckBox>(ribbon, "chkSync");
+            RibbonDropDown status = Control<RibbonDropDown>(ribbon, "ddStatus");
+            Assert.False(sync.Checked);
+            RibbonDropDownItem choice = status.Items.Last(i => i != status.SelectedItem);
+            outlook.OnUI(() =>
+            {
+                sync.PerformClick();
+                status.PerformSelect(choice);
+                ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olSave);
+            });
 
-			EBRibbon reopened = Open(item, out inspector);
-			Assert.NotSame(ribbon, reopened);
-			Assert.True(Control<RibbonCheckBox>(reopened, "chkSync").Checked);
-			Assert.Equal(Convert.ToInt32(choice.Tag), Convert.ToInt32(Control<RibbonDropDown>(reopened, "ddStatus").SelectedItem.Tag));
-			Assert.True(Control<RibbonDropDown>(reopened, "ddStatus").Enabled);
-			outlook.OnUI(() => ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olDiscard));
-		}
+            EBRibbon reopened = Open(item, out inspector);
+            Assert.NotSame(ribbon, reopened);
+            Assert.True(Control<RibbonCheckBox>(reopened, "chkSync").Checked);
+            Assert.Equal(Convert.ToInt32(choice.Tag), Convert.ToInt32(Control<RibbonDropDown>(reopened, "ddStatus").SelectedItem.Tag));
+            Assert.True(Control<RibbonDropDown>(reopened, "ddStatus").Enabled);
+            outlook.OnUI(() => ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olDiscard));
+        }
 
-		[Fact]
-		public void AppointmentAddedToCalendar_ReachesTheBoardAsFutureStatus()
-		{
-			int outStatusSys = outlook.OnUI(() => EIOBoardData.DABoard.OutStatusSys);
-			outlook.OnUI(() =>
-			{
-				EIOBoardData.DASettings.AutoSync = true;
-				EIOBoardData.DASettings.AutoBusySync = true;
-				EIOBoardData.DASettings.AutoBusySyncStatus = outStatusSys;
-			});
-			outlook.WaitFor(() => outlook.Core.CalendarMonitor.IsInitialized);
+        [Fact]
+        public void AppointmentAddedToCalendar_ReachesTheBoardAsFutureStatus()
+        {
+            int outStatusSys = outlook.OnUI(() => EIOBoardData.DABoard.OutStatusSys);
+            outlook.OnUI(() =>
+            {
+                EIOBoardData.DASettings.AutoSync = true;
+                EIOBoardData.DASettings.AutoBusySync = true;
+                EIOBoardData.DASettings.AutoBusySyncStatus = outStatusSys;
+            });
+            outlook.WaitFor(() => outlook.Core.CalendarMonitor.IsInitialized);
 
-			AppointmentItem item = NewAppointment("Dentist", 3);
-			outlook.OnUI(() => item.Save());
+            AppointmentItem item = NewAppointment("Dentist", 3);
+            outlook.OnUI(() => item.Save());
 
-			int contactSys = EIOBoardData.DABoard.CurrentUser.ContactSys;
-			DataTable futureStatuses = null;
-			outlook.WaitFor(() => (futureStatuses = EIOBoardData.DABoard.GetFutureStatuses(contactSys, null, null, item.EntryID).Tables[0]).Rows.Count > 0);
-			DataRow row = futureStatuses.Rows[0];
-			Assert.Equal(outStatusSys, Convert.ToInt32(row["StatusSys"]));
-			Assert.Equal(item.Start, Convert.ToDateTime(row["StartDate"]));
-		}
-	}
+            int contactSys = EIOBoardData.DABoard.CurrentUser.ContactSys;
+            DataTable futureStatuses = null;
+            outlook.WaitFor(() => (futureStatuses = EIOBoardData.DABoard.GetFutureStatuses(contactSys, null, null, item.EntryID).Tables[0]).Rows.Count > 0);
+            DataRow row = futureStatuses.Rows[0];
+            Assert.Equal(outStatusSys, Convert.ToInt32(row["StatusSys"]));
+            Assert.Equal(item.Start, Convert.ToDateTime(row["StartDate"]));
+        }
+    }
 }

@@ -1,29 +1,29 @@
 namespace CydeDor.BasicData
 {
-	/// <summary>
-	/// An option of a list custom column (a row of eb_GetCustomColumnOptions).
-	/// </summary>
-	public class BDCustomColumnOptions : IBasicData
-	{
-		public int CustomColumnOptionSys { get; set; }
-		public int CustomColumnSys { get; set; }
-		public string OptionName { get; set; }
-		public int SortOrder { get; set; }
-		public bool CurrentValue { get; set; } = true;
+    /// <summary>
+    /// An option of a list custom column (a row of eb_GetCustomColumnOptions).
+    /// </summary>
+    public class BDCustomColumnOptions : IBasicData
+    {
+        public int CustomColumnOptionSys { get; set; }
+        public int CustomColumnSys { get; set; }
+        public string OptionName { get; set; }
+        public int SortOrder { get; set; }
+        public bool CurrentValue { get; set; } = true;
 
-		public override string ToString()
-		{
-			return this.OptionName;
-		}
+        public override string ToString()
+        {
+            return this.OptionName;
+        }
 
-		public int Sys
-		{
-			get { return this.CustomColumnOptionSys; }
-		}
+        public int Sys
+        {
+            get { return this.CustomColumnOptionSys; }
+        }
 
-		public string Name
-		{
-			get { return this.OptionName; }
-		}
-	}
+        public string Name
+        {
+            get { return this.OptionName; }
+        }
+    }
 }

@@ -7,19 +7,19 @@ using GlobalLibrary;
 
 namespace CydeDor.DataAccess
 {
-	/// <summary>
-	/// The cached display formats of custom column values (eb_GetDataTypeFormats).
-	/// </summary>
-	public class DADataTypeFormats : DataAccessBase<BDDataTypeFormats>
-	{
-		/// <summary>
-		/// The list of the logged-in user's organisation.
-		/// </summary>
-		public static DADataTypeFormats CurrentObject { get; } = new DADataTypeFormats();
+    /// <summary>
+    /// The cached display formats of custom column values (eb_GetDataTypeFormats).
+    /// </summary>
+    public class DADataTypeFormats : DataAccessBase<BDDataTypeFormats>
+    {
+        /// <summary>
+        /// The list of the logged-in user's organisation.
+        /// </summary>
+        public static DADataTypeFormats CurrentObject { get; } = new DADataTypeFormats();
 
-		protected override DataSet LoadDataSet(DABoard daBoard)
-		{
-			return daBoard.ExecuteDataSet(Global.DBGetDataTypeFormats);
-		}
-	}
+        protected override DataSet LoadDataSet(DABoard daBoard)
+        {
+            return daBoard.ExecuteDataSet(Global.DBGetDataTypeFormats);
+        }
+    }
 }

@@ -7,19 +7,19 @@ using GlobalLibrary;
 
 namespace CydeDor.DataAccess
 {
-	/// <summary>
-	/// The cached mobile carriers (eb_GetMobileCarriers).
-	/// </summary>
-	public class DAMobileCarrier : DataAccessBase<BDMobileCarrier>
-	{
-		/// <summary>
-		/// The list of the logged-in user's organisation.
-		/// </summary>
-		public static DAMobileCarrier CurrentObject { get; } = new DAMobileCarrier();
+    /// <summary>
+    /// The cached mobile carriers (eb_GetMobileCarriers).
+    /// </summary>
+    public class DAMobileCarrier : DataAccessBase<BDMobileCarrier>
+    {
+        /// <summary>
+        /// The list of the logged-in user's organisation.
+        /// </summary>
+        public static DAMobileCarrier CurrentObject { get; } = new DAMobileCarrier();
 
-		protected override DataSet LoadDataSet(DABoard daBoard)
-		{
-			return daBoard.ExecuteDataSet(Global.DBGetMobileCarriers);
-		}
-	}
+        protected override DataSet LoadDataSet(DABoard daBoard)
+        {
+            return daBoard.ExecuteDataSet(Global.DBGetMobileCarriers);
+        }
+    }
 }

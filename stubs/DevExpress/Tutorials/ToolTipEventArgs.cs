@@ -5,15 +5,15 @@ using System;
 
 namespace DevExpress.Tutorials.Win
 {
-	public class ToolTipCalcSizeEventArgs : EventArgs
-	{
-	}
+    public class ToolTipCalcSizeEventArgs : EventArgs
+    {
+    }
 
-	public class ToolTipCanShowEventArgs : EventArgs
-	{
-	}
+    public class ToolTipCanShowEventArgs : EventArgs
+    {
+    }
 
-	public class ToolTipCustomDrawEventArgs : EventArgs
-	{
-	}
+    public class ToolTipCustomDrawEventArgs : EventArgs
+    {
+    }
 }

@@ -2,8 +2,8 @@
 // package is an empty facade whose types are forwarded to an assembly that is not on this machine.)
 namespace stdole
 {
-	/// <summary>A picture (the add-ins only hand it on, so no member is declared).</summary>
-	public interface IPictureDisp
-	{
-	}
+    /// <summary>A picture (the add-ins only hand it on, so no member is declared).</summary>
+    public interface IPictureDisp
+    {
+    }
 }

@@ -12,128 +12,128 @@ using Xunit;
 
 namespace CydeDor.Tests
 {
-	/// <summary>
-	/// The board's and the shell's jobs in the program joined as Program.Main joins it: sign-up,
-	/// login, the board's rows, a status change and the settings across a new login.
-	/// </summary>
-	public class ShellTests
-	{
-		[Fact]
-		public void SignUpMakesATrialTheAdministratorLogsInWith()
-		{
-			ProgramShell.Run(() =>
-			{
-				ProgramShell.LogIn();
-				Assert.Equal(ProgramShell.UserName, EIOBoardData.DASettings.UserName);
-				Assert.True(EIOBoardData.DASettings.AutoLogin);
-				Assert.True(EIOBoardData.DABoard.AppSec.BDemoTrial);
-				Assert.Equal(DateTime.Now.AddDays(30).Date, EIOBoardData.DABoard.AppSec.DTExpirationDate);
-				Assert.True(EIOBoardData.DABoard.CheckSecurityObject(SecurityObject.Ap_Administration));
-			});
-		}
+    /// <summary>
+    /// The board's and the shell's jobs in the program joined as Program.Main joins it: sign-up,
+    /// login, the board's rows, a status change and the settings across a new login.
+    /// </summary>
+    public class ShellTests
+    {
+        [Fact]
+        public void SignUpMakesATrialTheAdministratorLogsInWith()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.Equal(ProgramShell.UserName, EIOBoardData.DASettings.UserName);
+                Assert.True(EIOBoardData.DASettings.AutoLogin);
+                Assert.True(EIOBoardData.DABoard.AppSec.BDemoTrial);
+                Assert.Equal(DateTime.Now.AddDays(30).Date, EIOBoardData.DABoard.AppSec.DTExpirationDate);
+                Assert.True(EIOBoardData.DABoard.CheckSecurityObject(SecurityObject.Ap_Administration));
+            });
+        }
 
-		[Fact]
-		public void WrongPasswordIsRefusedWithTheProductsMessageAndTheRightOneLogsIn()
-		{
-			ProgramShell.Run(() =>
-			{
-				LogOut();
-				// The login thread gives the refusal as a message; LogonCore returns.
-				EIOBoardData.LogonCore(ProgramShell.UserName, "wrong", false, false);
-				Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Invalid User Name or Password."), 20));
-				Assert.False(EIOBoardData.IsLoggedIn());
+        [Fact]
+        public void WrongPasswordIsRefusedWithTheProductsMessageAndTheRightOneLogsIn()
+        {
+            ProgramShell.Run(() =>
+            {
+                LogOut();
+                // The login thread gives the refusal as a message; LogonCore returns.
+                EIOBoardData.LogonCore(ProgramShell.UserName, "wrong", false, false);
+                Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Invalid User Name or Password."), 20));
+                Assert.False(EIOBoardData.IsLoggedIn());
 
-				EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
-				Assert.True(EIOBoardData.IsLoggedIn());
-			});
-		}
+                EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
+                Assert.True(EIOBoardData.IsLoggedIn());
+            });
+        }
 
-		[Fact]
-		public void BoardShowsTheOrganisationsUsers()
-		{
-			ProgramShell.Run(() =>
-			{
-				ProgramShell.LogIn();
-				Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
-				Assert.All(BoardUsers(), user => Assert.Equal(EIOBoardData.DABoard.CurrentUser.OrganizationSys, user.OrganizationSys));
-			});
-		}
+        [Fact]
+        public void BoardShowsTheOrganisationsUsers()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                Assert.All(BoardUsers(), user => Assert.Equal(EIOBoardData.DABoard.CurrentUser.OrganizationSys, user.OrganizationSys));
+            });
+        }
 
-		[Fact]
-		public void StatusSetInStatusFormShowsOnTheBoard()
-		{
-			ProgramShell.Run(() =>
-			{
-				ProgramShell.LogIn();
-				Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
-				UserInfo me = BoardUser(ProgramShell.UserName);
-				BDStatus status = DAStatus.FilterList().First(s => s.StatusSys != me.StatusSys && !s.RequireComment && !s.RequireReturnTime);
+        [Fact]
+        public void StatusSetInStatusFormShowsOnTheBoard()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                UserInfo me = BoardUser(ProgramShell.UserName);
+                BDStatus status = DAStatus.FilterList().First(s => s.StatusSys != me.StatusSys && !s.RequireComment && !s.RequireReturnTime);
 
-				using (StatusForm form = new StatusForm())
-				{
-					form.Users.Add(me);
-					form.SetNewValues(status.StatusSys, "Shell test", null, null, null);
-					form.Show();
-					((Button)Find(form, "btnOK")).PerformClick();
-				}
-				Assert.True(ProgramShell.WaitFor(() =>
-				{
-					EIOBoardData.BoardUC.RefreshGrid(true);
-					return BoardUser(ProgramShell.UserName)?.StatusSys == status.StatusSys;
-				}));
-				Assert.Equal("Shell test", BoardUser(ProgramShell.UserName).Comment);
-			});
-		}
+                using (StatusForm form = new StatusForm())
+                {
+                    form.Users.Add(me);
+                    form.SetNewValues(status.StatusSys, "Shell test", null, null, null);
+                    form.Show();
+                    ((Button)Find(form, "btnOK")).PerformClick();
+                }
+                Assert.True(ProgramShell.WaitFor(() =>
+                {
+                    EIOBoardData.BoardUC.RefreshGrid(true);
+                    return BoardUser(ProgramShell.UserName)?.StatusSys == status.StatusSys;
+                }));
+                Assert.Equal("Shell test", BoardUser(ProgramShell.UserName).Comment);
+            });
+        }
 
-		[Fact]
-		public void SettingsSavedAreReadBackAfterANewLogin()
-		{
-			ProgramShell.Run(() =>
-			{
-				ProgramShell.LogIn();
-				int interval = EIOBoardData.DASettings.RefreshInterval == 45 ? 50 : 45;
-				SettingsManager.SetUserSettingValueEx(SettingTypes.BoardRefreshInterval, interval);
-				SettingsManager.SaveUserSettings();
+        [Fact]
+        public void SettingsSavedAreReadBackAfterANewLogin()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int interval = EIOBoardData.DASettings.RefreshInterval == 45 ? 50 : 45;
+                SettingsManager.SetUserSettingValueEx(SettingTypes.BoardRefreshInterval, interval);
+                SettingsManager.SaveUserSettings();
 
-				LogOut();
-				ProgramShell.LogIn();
-				Assert.Equal(interval, EIOBoardData.DASettings.RefreshInterval);
-				Assert.Equal(ProgramShell.UserName, EIOBoardData.DASettings.UserName);
-			});
-		}
+                LogOut();
+                ProgramShell.LogIn();
+                Assert.Equal(interval, EIOBoardData.DASettings.RefreshInterval);
+                Assert.Equal(ProgramShell.UserName, EIOBoardData.DASettings.UserName);
+            });
+        }
 
-		private static void LogOut()
-		{
-			if (!EIOBoardData.IsLoggedOut())
-				EIOBoardData.LogOut(LoggedOutMode.User);
-			Assert.True(ProgramShell.WaitFor(EIOBoardData.IsLoggedOut));
-		}
+        private static void LogOut()
+        {
+            if (!EIOBoardData.IsLoggedOut())
+                EIOBoardData.LogOut(LoggedOutMode.User);
+            Assert.True(ProgramShell.WaitFor(EIOBoardData.IsLoggedOut));
+        }
 
-		private static IEnumerable<UserInfo> BoardUsers()
-		{
-			DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, null);
-			return grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Tag as UserInfo).Where(u => u != null);
-		}
+        private static IEnumerable<UserInfo> BoardUsers()
+        {
+            DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, null);
+            return grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>()).Select(c => c.Tag as UserInfo).Where(u => u != null);
+        }
 
-		private static UserInfo BoardUser(string userName)
-		{
-			return BoardUsers().FirstOrDefault(u => u.UserName == userName);
-		}
+        private static UserInfo BoardUser(string userName)
+        {
+            return BoardUsers().FirstOrDefault(u => u.UserName == userName);
+        }
 
-		/// <summary>
-		/// The control of that name, or (name null) the first grid, among the control's children.
-		/// </summary>
-		private static Control Find(Control parent, string name)
-		{
-			foreach (Control child in parent.Controls)
-			{
-				if (name == null ? child is DataGridView : child.Name == name)
-					return child;
-				Control found = Find(child, name);
-				if (found != null)
-					return found;
-			}
-			return null;
-		}
-	}
+        /// <summary>
+        /// The control of that name, or (name null) the first grid, among the control's children.
+        /// </summary>
+        private static Control Find(Control parent, string name)
+        {
+            foreach (Control child in parent.Controls)
+            {
+                if (name == null ? child is DataGridView : child.Name == name)
+                    return child;
+                Control found = Find(child, name);
+                if (found != null)
+                    return found;
+            }
+            return null;
+        }
+    }
 }

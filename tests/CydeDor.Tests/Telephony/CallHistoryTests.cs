@@ -9,51 +9,51 @@ using Xunit;
 
 namespace CydeDor.Tests.Telephony
 {
-	/// <summary>
-	/// A call on the stand-in line, its events handed to ChatClass's call handlers as
-	/// EIOBoardData.StartTAPIObj wires them, and the call history that ChatClass records.
-	/// </summary>
-	[Collection(TelephoneLine.Name)]
-	public class CallHistoryTests
-	{
-		[Fact]
-		public void PlacedCall_GoesDialingConnectedIdle_AndIsRecordedInCallHistory()
-		{
-			DABoard board = SignedInBoard.Board;
-			DACompanySettings.Settings.KeepCallHistory = true;
-			EIOBoardData.DASettings.IsDefOnCallStatus = false;
-			EIOBoardData.DASettings.IsDefFinishCallStatus = false;
-			EIOBoardData.DASettings.ShowDialerOnEvent = false;
-			EIOBoardData.DASettings.TAPILogEnabled = true;
-			Exchange.AnswerDelay = TimeSpan.Zero;
-			ChatClass chat = EIOBoardData.ChatClass;
-			List<string> states = new List<string>();
-			TAPI tapi = new TAPI(600);
-			tapi.NewCall += chat.NewTAPICall;
-			tapi.CallStateChanged += chat.NewTAPICallStateChanged;
-			tapi.AddressStatusChanged += (s, e) => chat.NewTAPIMessagedReceived(s, e);
-			tapi.NewCall += (s, e) => states.Add(e.CallState.ToString());
-			tapi.CallStateChanged += (s, e) => states.Add(e.CallState.ToString());
-			Assert.Equal(1, tapi.RegisterTAPI(Exchange.ProviderName, "2201"));
-			try
-			{
-				DateTime from = DateTime.Now.AddMinutes(-1);
-				tapi.Dial(Exchange.ProviderName, "2201", "5550201");
-				int callId = Exchange.OpenLine(Exchange.ProviderName, "2201").Calls.Single().Id;
-				Assert.True(chat.CallHistoryDictionary.ContainsKey(callId));
-				tapi.DropCall(Exchange.ProviderName, "2201", "5550201");
+    /// <summary>
+    /// A call on the stand-in line, its events handed to ChatClass's call handlers as
+    /// EIOBoardData.StartTAPIObj wires them, and the call history that ChatClass records.
+    /// </summary>
+    [Collection(TelephoneLine.Name)]
+    public class CallHistoryTests
+    {
+        [Fact]
+        public void PlacedCall_GoesDialingConnectedIdle_AndIsRecordedInCallHistory()
+        {
+            DABoard board = SignedInBoard.Board;
+            DACompanySettings.Settings.KeepCallHistory = true;
+            EIOBoardData.DASettings.IsDefOnCallStatus = false;
+            EIOBoardData.DASettings.IsDefFinishCallStatus = false;
+            EIOBoardData.DASettings.ShowDialerOnEvent = false;
+            EIOBoardData.DASettings.TAPILogEnabled = true;
+            Exchange.AnswerDelay = TimeSpan.Zero;
+            ChatClass chat = EIOBoardData.ChatClass;
+            List<string> states = new List<string>();
+            TAPI tapi = new TAPI(600);
+            tapi.NewCall += chat.NewTAPICall;
+            tapi.CallStateChanged += chat.NewTAPICallStateChanged;
+            tapi.AddressStatusChanged += (s, e) => chat.NewTAPIMessagedReceived(s, e);
+            tapi.NewCall += (s, e) => states.Add(e.CallState.ToString());
+            tapi.CallStateChanged += (s, e) => states.Add(e.CallState.ToString());
+            Assert.Equal(1, tapi.RegisterTAPI(Exchange.ProviderName, "2201"));
+            try
+            {
+                DateTime from = DateTime.Now.AddMinutes(-1);
+                tapi.Dial(Exchange.ProviderName, "2201", "5550201");
+                int callId = Exchange.OpenLine(Exchange.ProviderName, "2201").Calls.Single().Id;
+                Assert.True(chat.CallHistoryDictionary.ContainsKey(callId));
+                tapi.DropCall(Exchange.ProviderName, "2201", "5550201");
 
-				Assert.Equal(new[] { "Dialing", "Ringback", "Connected", "Idle" }, states);
-				Assert.False(chat.CallHistoryDictionary.ContainsKey(callId));
-				CallHistory call = CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1))).Single();
-				Assert.Equal("5550201", call.CalledNumber);
-				Assert.Contains(EIOBoardData.DASQLite.GetLogLines(20).Rows.Cast<System.Data.DataRow>(),
-					row => (string)row["Type"] == "CallStateChanged" && ((string)row["Message"]).StartsWith("Call State Changed to Connected"));
-			}
-			finally
-			{
-				tapi.Shutdown();
-			}
-		}
-	}
+                Assert.Equal(new[] { "Dialing", "Ringback", "Connected", "Idle" }, states);
+                Assert.False(chat.CallHistoryDictionary.ContainsKey(callId));
+                CallHistory call = CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1))).Single();
+                Assert.Equal("5550201", call.CalledNumber);
+                Assert.Contains(EIOBoardData.DASQLite.GetLogLines(20).Rows.Cast<System.Data.DataRow>(),
+                    row => (string)row["Type"] == "CallStateChanged" && ((string)row["Message"]).StartsWith("Call State Changed to Connected"));
+            }
+            finally
+            {
+                tapi.Shutdown();
+            }
+        }
+    }
 }
