@@ -67,7 +67,7 @@ namespace GlobalLibrary
         FlexResponse,
         ManageCompany,
         /// <summary>
-        /// COUNT equals the number of columns before it, 42 here, so it sizes per-column arrays and
+        /// COUNT equals the number of columns before it, 59 here, so it sizes per-column arrays and
         /// loops.
         /// </summary>
         COUNT, // DO NOT REMOVE THIS LINE! This always has to be the last in the list

@@ -7,9 +7,9 @@ using GlobalLibrary;
 namespace CydeDor
 {
     /// <summary>
-    /// Tells the user that the organisation's licence or trial has ended (DABoard.Expired,
+    /// Tells the user that the organisation's license or trial has ended (DABoard.Expired,
     /// ExpiredException), with the message the server gave. It only informs: nothing typed or
-    /// clicked here renews the licence; the link opens the vendor's contact page.
+    /// clicked here renews the license; the link opens the vendor's contact page.
     /// </summary>
     public class OrgLicenseForm : Form
     {
@@ -61,7 +61,7 @@ namespace CydeDor
             lblOrganization.Text = user == null ? string.Empty
                 : string.Format("{0} {1}, {2}", user.FirstName, user.LastName, user.OrgName);
             tbMessage.Text = string.IsNullOrEmpty(message)
-                ? "The licence of your organisation has expired. Please contact your administrator or our sales team to renew it."
+                ? "The license of your organisation has expired. Please contact your administrator or our sales team to renew it."
                 : message;
         }
 
@@ -105,7 +105,7 @@ namespace CydeDor
             this.lblHeader.Location = new System.Drawing.Point(10, 10);
             this.lblHeader.Name = "lblHeader";
             this.lblHeader.Size = new System.Drawing.Size(380, 22);
-            this.lblHeader.Text = "Licence expired";
+            this.lblHeader.Text = "License expired";
             // 
             // lblOrganization
             // 
@@ -158,7 +158,7 @@ namespace CydeDor
             this.MinimizeBox = false;
             this.Name = "OrgLicenseForm";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
-            this.Text = "Workplace Licence";
+            this.Text = "Workplace License";
             this.TopMost = true;
             this.ResumeLayout(false);
             this.PerformLayout();

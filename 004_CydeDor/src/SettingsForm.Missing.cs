@@ -1194,7 +1194,7 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// The licence notice links to the sales contact page.
+        /// The license notice links to the sales contact page.
         /// </summary>
         private void linkLabelChatLicense_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {

@@ -200,9 +200,38 @@ namespace CydeDor
         public DataSet GetFlattenQuestionAnswers(int organizationSys, string guestName, DateTime? startDate, DateTime? endDate, int filter,
             int? guestLogSys, int? questionSys, int? questionProfileSys, bool currentValue, bool deleted, int? localeSys)
         {
-            return this.Run(Global.DBGetFlattenQuestionAnswers, "OrganizationSys", organizationSys, "GuestName", guestName, "StartDate", startDate,
+            DataSet answers = this.Run(Global.DBGetFlattenQuestionAnswers, "OrganizationSys", organizationSys, "GuestName", guestName, "StartDate", startDate,
                 "EndDate", endDate, "Filter", filter, "GuestLogSys", guestLogSys, "QuestionSys", questionSys, "QuestionProfileSys", questionProfileSys,
                 "CurrentValue", currentValue, "Deleted", deleted, "LocaleSys", localeSys);
+            if (answers == null || answers.Tables.Count == 0)
+            {
+                return answers;
+            }
+            // The procedure gives one row per guest and question; the board reads one per guest.
+            DataTable flat = new DataTable();
+            flat.Columns.Add("GuestLogSys", typeof(int));
+            Dictionary<int, DataRow> guests = new Dictionary<int, DataRow>();
+            foreach (DataRow answer in answers.Tables[0].Rows)
+            {
+                int guest = Convert.ToInt32(answer["GuestLogSys"]);
+                string question = Convert.ToString(answer["QuestionText"]);
+                DataRow row;
+                if (!guests.TryGetValue(guest, out row))
+                {
+                    row = flat.NewRow();
+                    row["GuestLogSys"] = guest;
+                    flat.Rows.Add(row);
+                    guests.Add(guest, row);
+                }
+                if (!flat.Columns.Contains(question))
+                {
+                    flat.Columns.Add(question);
+                }
+                row[question] = answer["Answer"];
+            }
+            DataSet result = new DataSet();
+            result.Tables.Add(flat);
+            return result;
         }
 
         /// <summary>

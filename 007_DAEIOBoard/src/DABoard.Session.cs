@@ -17,7 +17,7 @@ using HelperLibrary;
 namespace CydeDor
 {
     /// <summary>
-    /// The session: version check, login and logout, the user's rights, the licence, the server's
+    /// The session: version check, login and logout, the user's rights, the license, the server's
     /// time and the user's current status.
     /// </summary>
     public partial class DABoard
@@ -53,7 +53,7 @@ namespace CydeDor
         /// <summary>Raised before the session is ended.</summary>
         public event EventHandler BeforeLogout;
 
-        /// <summary>Raised when the organisation's licence or trial has run out (Data: the user, Tag: the message).</summary>
+        /// <summary>Raised when the organisation's license or trial has run out (Data: the user, Tag: the message).</summary>
         public event EventHandler<EventArgs<LoginCheckItem, string>> Expired;
 
         #endregion
@@ -69,7 +69,7 @@ namespace CydeDor
         /// <summary>The server session's key; null when logged out.</summary>
         public int? SessionSys { get; private set; }
 
-        /// <summary>The organisation's licence, decrypted at login; null when logged out.</summary>
+        /// <summary>The organisation's license, decrypted at login; null when logged out.</summary>
         public EBApplicationSecurity AppSec { get; private set; }
 
         /// <summary>The oldest program version the server accepts.</summary>
@@ -138,9 +138,9 @@ namespace CydeDor
         /// <summary>
         /// Checks the user's credentials (LoginCheck: IPv4Address, UserName, Password,
         /// WindowsAuthentication, InterfaceSys…). On success opens the session, reads the user's
-        /// rights, checks the organisation's licence, reads the cached lists and raises AfterLogin.
+        /// rights, checks the organisation's license, reads the cached lists and raises AfterLogin.
         /// Throws PException for wrong credentials and ExpiredException (after raising Expired) for
-        /// an organisation whose licence or trial has run out.
+        /// an organisation whose license or trial has run out.
         /// </summary>
         public DataSet LoginCheck_new(ArrayList<Item> parameters)
         {
@@ -196,7 +196,7 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// Decrypts the organisation's licence. An organisation whose licence is
+        /// Decrypts the organisation's license. An organisation whose license is
         /// missing, altered, issued to another organisation, inactive or expired (by the server's
         /// clock), or whose expiration date has passed, may not log in: Expired is raised and an
         /// ExpiredException thrown.
@@ -213,16 +213,16 @@ namespace CydeDor
             }
             catch (CryptographicException)
             {
-                message = string.Format("There is no valid licence for the organization '{0}'. Please enter your licence key.", user.OrgName);
+                message = string.Format("There is no valid license for the organization '{0}'. Please enter your license key.", user.OrgName);
             }
 
             if (message == null)
             {
                 if (security.OrganizationSys != user.OrganizationSys.ToString())
-                    message = string.Format("The licence does not belong to the organization '{0}'. Please enter your licence key.", user.OrgName);
+                    message = string.Format("The license does not belong to the organization '{0}'. Please enter your license key.", user.OrgName);
                 else if (Convert.ToBoolean(row["Expired"]) || !security.IsValid(now))
-                    message = string.Format("The {0} of the organization '{1}' expired on {2:d}. Please enter a new licence key.",
-                        security.BDemoTrial ? "trial" : "licence", user.OrgName, security.DTExpirationDate);
+                    message = string.Format("The {0} of the organization '{1}' expired on {2:d}. Please enter a new license key.",
+                        security.BDemoTrial ? "trial" : "license", user.OrgName, security.DTExpirationDate);
             }
 
             if (message != null)
@@ -247,7 +247,7 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// Raises BeforeLogout, ends the server session and forgets the user, the licence, the
+        /// Raises BeforeLogout, ends the server session and forgets the user, the license, the
         /// rights and the cached lists.
         /// </summary>
         public void Logout()
@@ -352,7 +352,7 @@ namespace CydeDor
 
         #endregion
 
-        #region Organisation sign-up and licence
+        #region Organisation sign-up and license
 
         /// <summary>Whether the user name is taken (eb_CheckUserExists: UserExists 1 or 0).</summary>
         public DataSet AdminCheckUserExists(ArrayList<Item> parameters)
@@ -381,7 +381,7 @@ namespace CydeDor
             return this.ExecuteDataSet(Global.DBInsertUpdateSytariaCustomer, parameters);
         }
 
-        /// <summary>Stores the customer's encrypted licence (eb_UpdateLicenseInformation).</summary>
+        /// <summary>Stores the customer's encrypted license (eb_UpdateLicenseInformation).</summary>
         public void UpdateLicenseInformation(int sytariaCustomerSys, string license)
         {
             this.ExecuteDataSet(Global.DBUpdateLicenseInformation, "SytariaCustomerSys", sytariaCustomerSys, "License", license);

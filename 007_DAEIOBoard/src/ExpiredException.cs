@@ -4,7 +4,7 @@ using HelperLibrary;
 namespace CydeDor
 {
     /// <summary>
-    /// Thrown when the organisation's licence or trial has run out.
+    /// Thrown when the organisation's license or trial has run out.
     /// </summary>
     [Serializable]
     public class ExpiredException : PException

@@ -2,7 +2,7 @@
 -- the tables the data layer (007_DAEIOBoard) reads and writes through the eb_* procedures.
 -- Keys are named <Entity>Sys. Loaded first by stubs/database/start.sh; safe to load again
 -- (CREATE TABLE IF NOT EXISTS keeps the data). Seeded with reference data only (status types,
--- version numbers): organisations, users and licences come from the product's own sign-up.
+-- version numbers): organisations, users and licenses come from the product's own sign-up.
 
 CREATE TABLE IF NOT EXISTS VersionInfo (
 	VersionInfoSys INT NOT NULL PRIMARY KEY,
@@ -12,7 +12,7 @@ CREATE TABLE IF NOT EXISTS VersionInfo (
 );
 INSERT IGNORE INTO VersionInfo VALUES (1, '0.0.0.0', '0.0.0.0', '1.0.0.0');
 
--- Customer records of the maker; License holds the encrypted licence (EBLP.EBEncryption).
+-- Customer records of the maker; License holds the encrypted license (EBLP.EBEncryption).
 CREATE TABLE IF NOT EXISTS SytariaCustomer (
 	SytariaCustomerSys INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
 	OrganizationSys INT NULL,

@@ -379,26 +379,19 @@ DROP PROCEDURE IF EXISTS eb_GetFlattenQuestionAnswers //
 CREATE PROCEDURE eb_GetFlattenQuestionAnswers(IN OrganizationSys INT, IN GuestName VARCHAR(200), IN StartDate DATETIME, IN EndDate DATETIME,
 	IN Filter INT, IN GuestLogSys INT, IN QuestionSys INT, IN QuestionProfileSys INT, IN CurrentValue BOOLEAN, IN Deleted BOOLEAN, IN LocaleSys INT)
 BEGIN
-	-- One row per guest and one column per question (named after the question), built from the
-	-- organisation's questions.
-	DECLARE vColumns TEXT;
-	SELECT GROUP_CONCAT(CONCAT('MAX(CASE WHEN a.QuestionSys = ', q.QuestionSys, ' THEN a.Answer END) AS `',
-		REPLACE(q.QuestionText, '`', ''), '`') ORDER BY q.SortOrder, q.QuestionSys SEPARATOR ', ')
-	INTO vColumns
-	FROM Question q
-	WHERE q.OrganizationSys = OrganizationSys AND q.CurrentValue = 1 AND (QuestionSys IS NULL OR q.QuestionSys = QuestionSys)
-		AND (QuestionProfileSys IS NULL OR q.QuestionProfileSys = QuestionProfileSys);
-	SET @ebFlattenSql = CONCAT('SELECT g.GuestLogSys', IF(vColumns IS NULL, '', CONCAT(', ', vColumns)),
-		' FROM GuestLog g LEFT JOIN QuestionAnswer a ON a.GuestLogSys = g.GuestLogSys',
-		' WHERE g.OrganizationSys = ? AND (? IS NULL OR g.GuestName LIKE CONCAT(''%'', ?, ''%''))',
-		' AND (? IS NULL OR IFNULL(g.SignInTime, NOW()) >= ?) AND (? IS NULL OR IFNULL(g.SignInTime, NOW()) < DATE_ADD(DATE(?), INTERVAL 1 DAY))',
-		' AND (IFNULL(?, 3) = 3 OR (? = 1 AND g.SignOutTime IS NULL) OR (? = 2 AND g.SignOutTime IS NOT NULL))',
-		' AND (? IS NULL OR g.GuestLogSys = ?) AND g.Deleted = IFNULL(?, 0)',
-		' GROUP BY g.GuestLogSys');
-	SET @p1 = OrganizationSys, @p2 = GuestName, @p3 = StartDate, @p4 = EndDate, @p5 = Filter, @p6 = GuestLogSys, @p7 = Deleted;
-	PREPARE ebFlatten FROM @ebFlattenSql;
-	EXECUTE ebFlatten USING @p1, @p2, @p2, @p3, @p3, @p4, @p4, @p5, @p5, @p5, @p6, @p6, @p7;
-	DEALLOCATE PREPARE ebFlatten;
+	-- One row per guest and answered question (GuestLogSys, QuestionText, Answer); the data layer
+	-- turns them into one row per guest and one column per question.
+	SELECT g.GuestLogSys, q.QuestionText, a.Answer
+	FROM GuestLog g
+	JOIN QuestionAnswer a ON a.GuestLogSys = g.GuestLogSys
+	JOIN Question q ON q.QuestionSys = a.QuestionSys AND q.OrganizationSys = g.OrganizationSys AND q.CurrentValue = 1
+	WHERE g.OrganizationSys = OrganizationSys AND (GuestName IS NULL OR g.GuestName LIKE CONCAT('%', GuestName, '%'))
+		AND (StartDate IS NULL OR IFNULL(g.SignInTime, NOW()) >= StartDate)
+		AND (EndDate IS NULL OR IFNULL(g.SignInTime, NOW()) < DATE_ADD(DATE(EndDate), INTERVAL 1 DAY))
+		AND (IFNULL(Filter, 3) = 3 OR (Filter = 1 AND g.SignOutTime IS NULL) OR (Filter = 2 AND g.SignOutTime IS NOT NULL))
+		AND (GuestLogSys IS NULL OR g.GuestLogSys = GuestLogSys) AND g.Deleted = IFNULL(Deleted, 0)
+		AND (QuestionSys IS NULL OR q.QuestionSys = QuestionSys) AND (QuestionProfileSys IS NULL OR q.QuestionProfileSys = QuestionProfileSys)
+	ORDER BY g.GuestLogSys, q.SortOrder, q.QuestionSys;
 END //
 
 DROP PROCEDURE IF EXISTS da_LoadUserIntegrationSyncTypes //

@@ -1,5 +1,5 @@
 -- Stands in for the maker's SQL Server procedures behind its web service (which can't be had):
--- the procedures of login, session, version, security, organisation sign-up and licence,
+-- the procedures of login, session, version, security, organisation sign-up and license,
 -- organisation settings and the board's cached lists (statuses, status types, locations,
 -- groups, users and their current statuses). Parameter names are those of the Item lists the
 -- data layer passes; result columns are those its readers take. Safe to load again.
@@ -19,7 +19,7 @@ BEGIN
 END //
 
 -- The user's row on success; Success = 0 and a Message otherwise. Expired tells that the
--- organisation's expiration date has passed; License is the organisation's encrypted licence.
+-- organisation's expiration date has passed; License is the organisation's encrypted license.
 CREATE OR REPLACE PROCEDURE LoginCheck(
 	IN IPv4Address VARCHAR(500), IN V10_3OrGreater TINYINT, IN AzureAdLogin TINYINT,
 	IN UserName VARCHAR(100), IN Password VARCHAR(200), IN WindowsAuthentication TINYINT,

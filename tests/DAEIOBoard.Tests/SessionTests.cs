@@ -39,8 +39,8 @@ namespace DAEIOBoard.Tests
 
         /// <summary>
         /// The cloud sign-up of GettingStartedForm.bWorkerRegisterDemo_DoWork: the user name is
-        /// checked, the organisation created, and the licence written by the product's code;
-        /// <paramref name="adjust"/> may change the licence before it is encrypted.
+        /// checked, the organisation created, and the license written by the product's code;
+        /// <paramref name="adjust"/> may change the license before it is encrypted.
         /// </summary>
         private string SignUp(Action<EBApplicationSecurity> adjust = null, int maxUsers = 25)
         {
@@ -271,7 +271,7 @@ namespace DAEIOBoard.Tests
         }
 
         [Fact]
-        public void PaidLicence_RefusesAddonsItDoesNotInclude()
+        public void PaidLicense_RefusesAddonsItDoesNotInclude()
         {
             Login(SignUp(security =>
             {

@@ -3,7 +3,7 @@ using System;
 namespace EBLP
 {
     /// <summary>
-    /// The add-ons a licence can include, one bit each; the program's several names for one add-on
+    /// The add-ons a license can include, one bit each; the program's several names for one add-on
     /// share its bit. AllAddOns (Int32.MaxValue) includes every add-on.
     /// </summary>
     [Flags]

@@ -3,7 +3,7 @@ using System;
 namespace EBLP
 {
     /// <summary>
-    /// An organisation's licence: the account, its trial or paid state, its expiry dates and its
+    /// An organisation's license: the account, its trial or paid state, its expiry dates and its
     /// add-ons. Stored encrypted (EBEncryption) with the maker's customer record.
     /// </summary>
     [Serializable]
@@ -46,7 +46,7 @@ namespace EBLP
         }
 
         /// <summary>
-        /// Whether the licence is active and not expired at <paramref name="now"/> (the server's time).
+        /// Whether the license is active and not expired at <paramref name="now"/> (the server's time).
         /// </summary>
         public bool IsValid(DateTime now)
         {
@@ -54,7 +54,7 @@ namespace EBLP
         }
 
         /// <summary>
-        /// Whether the add-on may be used at <paramref name="now"/> (the server's time): the licence
+        /// Whether the add-on may be used at <paramref name="now"/> (the server's time): the license
         /// is valid and includes every bit of the add-on.
         /// </summary>
         public bool IsAddonLicensed(EBApplicationAddons addon, DateTime now)

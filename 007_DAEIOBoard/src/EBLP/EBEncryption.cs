@@ -7,14 +7,14 @@ using System.Xml.Serialization;
 namespace EBLP
 {
     /// <summary>
-    /// Encrypts a licence for storage and decrypts it again: the licence as XML, encrypted with
+    /// Encrypts a license for storage and decrypts it again: the license as XML, encrypted with
     /// AES-256 (CBC, a random IV written before the cipher text) under the product's key, and
-    /// sealed with an HMAC-SHA256 so that an altered licence is refused. The result is Base64 text.
+    /// sealed with an HMAC-SHA256 so that an altered license is refused. The result is Base64 text.
     /// </summary>
     public class EBEncryption
     {
-        private const string Passphrase = "EBLP.EBApplicationSecurity licence key v1";
-        private static readonly byte[] Salt = Encoding.UTF8.GetBytes("EBLP-licence-salt");
+        private const string Passphrase = "EBLP.EBApplicationSecurity license key v1";
+        private static readonly byte[] Salt = Encoding.UTF8.GetBytes("EBLP-license-salt");
 
         private static byte[] cipherKey;
         private static byte[] macKey;
@@ -32,7 +32,7 @@ namespace EBLP
         }
 
         /// <summary>
-        /// The licence as encrypted text.
+        /// The license as encrypted text.
         /// </summary>
         public string Encrypt(EBApplicationSecurity security)
         {
@@ -72,13 +72,13 @@ namespace EBLP
         }
 
         /// <summary>
-        /// The licence the text holds; a CryptographicException when it was not made by Encrypt or
+        /// The license the text holds; a CryptographicException when it was not made by Encrypt or
         /// was altered.
         /// </summary>
         public EBApplicationSecurity Decrypt(string license)
         {
             if (string.IsNullOrEmpty(license))
-                throw new CryptographicException("There is no licence.");
+                throw new CryptographicException("There is no license.");
             EnsureKeys();
 
             byte[] all;
@@ -88,10 +88,10 @@ namespace EBLP
             }
             catch (FormatException ex)
             {
-                throw new CryptographicException("The licence is not valid.", ex);
+                throw new CryptographicException("The license is not valid.", ex);
             }
             if (all.Length < 16 + 16 + 32)
-                throw new CryptographicException("The licence is not valid.");
+                throw new CryptographicException("The license is not valid.");
 
             byte[] body = new byte[all.Length - 32];
             Buffer.BlockCopy(all, 0, body, 0, body.Length);
@@ -102,7 +102,7 @@ namespace EBLP
             for (int i = 0; i < 32; i++)
                 diff |= mac[i] ^ all[body.Length + i];
             if (diff != 0)
-                throw new CryptographicException("The licence is not valid.");
+                throw new CryptographicException("The license is not valid.");
 
             using (Aes aes = Aes.Create())
             {

@@ -386,7 +386,7 @@ namespace CydeDor.UserControls.Administration {
                 }
             }
 
-            // Stored values are loaded only in Normal state. While an add or edit is in progress,
+            // Stored values are loaded only in Normal and ShowValues states. While an add or edit is in progress,
             // the value lists are left as they are.
             if (UCState == CustomColumnsUCState.Normal || UCState == CustomColumnsUCState.ShowValues) {
                 if (bwLoadData.CancellationPending) {
