@@ -241,7 +241,7 @@ END //
 CREATE OR REPLACE PROCEDURE eb_GetContactList(IN OrganizationSys INT, IN Guest TINYINT, IN UserTypeSys INT, IN ContactSys INT)
 BEGIN
 	SELECT c.ContactSys, u.UserSys, u.UserName, c.OrganizationSys, c.OrganizationLocationSys, ol.LocationName,
-		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell,
+		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell, c.HomePhone,
 		EXISTS (SELECT 1 FROM ChatPresence p WHERE p.ContactSys = c.ContactSys) AS ChatOnline,
 		(SELECT CONCAT(i.ImageSys, i.Extension) FROM ContactPicture cp JOIN Image i ON i.ImageSys = cp.ImageSys
 			WHERE cp.ContactSys = c.ContactSys) AS ContactPictureLocation
