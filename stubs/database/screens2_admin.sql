@@ -134,7 +134,8 @@ CREATE PROCEDURE eb_GetOrganizationFilterDetails(IN OrganizationSys INT)
 BEGIN
 	SELECT d.OrganizationFilterDetailSys, d.OrganizationFilterSys, d.FilterDataTypeSys, d.DataSys, IFNULL(d.CustomColumnSys, 0) AS CustomColumnSys
 	FROM OrganizationFilterDetail d JOIN OrganizationFilter f ON f.OrganizationFilterSys = d.OrganizationFilterSys
-	WHERE f.OrganizationSys = OrganizationSys AND f.CurrentValue = 1;
+	WHERE f.OrganizationSys = OrganizationSys AND f.CurrentValue = 1
+	ORDER BY d.DataSys;
 END //
 
 DROP PROCEDURE IF EXISTS eb_GetOrganizationFilterCustomColumns //
@@ -376,10 +377,11 @@ BEGIN
 END //
 
 DROP PROCEDURE IF EXISTS UpdateWorkItemStatusColor //
-CREATE PROCEDURE UpdateWorkItemStatusColor(IN WorkItemStatusTypeSys INT, IN OrganizationSys INT, IN ColorCode CHAR(6))
+CREATE PROCEDURE UpdateWorkItemStatusColor(IN WorkItemStatusTypeSys INT, IN OrganizationSys INT, IN ColorCode VARCHAR(50))
 BEGIN
+	-- ColorCode is the hex code, or the colour's name where ColorTranslator.ToHtml gives one (Mono: "Orange", "LightBlue").
 	INSERT INTO WorkItemStatusColor (WorkItemStatusTypeSys, OrganizationSys, ColorSys)
-	SELECT WorkItemStatusTypeSys, OrganizationSys, sc.ColorSys FROM StatusColor sc WHERE sc.ColorCode = ColorCode LIMIT 1
+	SELECT WorkItemStatusTypeSys, OrganizationSys, sc.ColorSys FROM StatusColor sc WHERE sc.ColorCode = ColorCode OR REPLACE(sc.ColorName, ' ', '') = ColorCode LIMIT 1
 	ON DUPLICATE KEY UPDATE ColorSys = VALUES(ColorSys);
 END //
 

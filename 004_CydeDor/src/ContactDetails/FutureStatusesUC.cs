@@ -348,20 +348,22 @@ namespace CydeDor.ContactDetails
                 if (MessageBox.Show("Are you sure you want to delete this future status?", "Confirm Delete", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     // The calendar appointment is removed before the database row, and only when
-                    // the result set carries an OutlookEntryID column; if the sync interface
-                    // cannot start, the whole delete stops.
+                    // the row carries an Outlook entry; if the sync interface cannot start, the
+                    // whole delete stops.
                     Int32 index = dtFutureStatuses.Columns.IndexOf("OutlookEntryID");
                     if (index >= 0)
                     {
-                        //First start sync interface
-                        if (!EIOBoardData.CheckSyncInterface(true))
-                            return;
-
                         String entryId;
 
                         entryId = Convert.ToString(dtFutureStatuses.Rows[dataGridViewFutureStatuses.SelectedRows[0].Index][index]);
                         if (!String.IsNullOrEmpty(entryId))
+                        {
+                            //First start sync interface
+                            if (!EIOBoardData.CheckSyncInterface(true))
+                                return;
+
                             Sync.SyncController.ISync.SyncAppointment(DateTime.Now, DateTime.Now, null, null, entryId);
+                        }
                     }
 
                     ArrayList<Item> paras = new ArrayList<Item>();

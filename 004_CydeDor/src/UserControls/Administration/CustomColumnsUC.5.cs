@@ -50,10 +50,9 @@ namespace CydeDor.UserControls.Administration {
                             cmbDataType.Focus();
                             return;
                         } else {
-                            // selectedNode.Nodes is read before selectedNode is checked for null.
                             // Adding a column also needs columnCategory, which is dereferenced
                             // below.
-                            if (!ValidateNodeName(true, selectedNode.Nodes, null, typeof(BDCustomColumns), txtName.Text.Trim())) {
+                            if (!ValidateNodeName(true, selectedNode != null ? selectedNode.Nodes : treeListColumns.Nodes, null, typeof(BDCustomColumns), txtName.Text.Trim())) {
                                 return;
                             }
                             // The new item goes after the selected category's position plus every
@@ -134,7 +133,7 @@ namespace CydeDor.UserControls.Administration {
                     break;
                     case CustomColumnsUCState.AddColumnCategory:
                         // Validate data:
-                        if (!ValidateNodeName(true, selectedNode.Nodes, null, typeof(BDColumnCategories), txtName.Text.Trim())) {
+                        if (!ValidateNodeName(true, selectedNode != null ? selectedNode.Nodes : treeListColumns.Nodes, null, typeof(BDColumnCategories), txtName.Text.Trim())) {
                             return;
                         } else {
                             position = selectedNode != null && columnCategory != null ? CountAllNodes(selectedNode.Nodes) + columnCategory.Position : treeListColumns.AllNodesCount;

@@ -616,7 +616,7 @@ namespace CydeDor.UserControls.Administration {
 			}
 
 			public void NodesHandleControls() {
-				if(this.UCState == CustomColumnsUCState.Normal) {
+				if(this.UCState == CustomColumnsUCState.ShowValues) {
 					HideEmptyCategoryNode();
 					SetNodesWithUserInfo();
 					// In read-only display, the home info node is hidden unless the person allows
@@ -662,7 +662,7 @@ namespace CydeDor.UserControls.Administration {
 #pragma warning restore S6966 // Awaitable method should be used
 				}
 
-				// Scrolls the tree to the selection in every state, not just in Normal.
+				// Scrolls the tree to the selection in every state, not just in ShowValues.
 				if (this.SelectedNode != null) {
 					treeListColumns.MakeNodeVisible(this.SelectedNode);
 				}

@@ -34,7 +34,7 @@ namespace CydeDor.Forms.Administration.AdministrationUC
     /// <summary>
     /// To bind the data to grid view
     /// </summary>
-    BindingSource bsDoors = new BindingSource();
+    BindingSource bsDoors = new BindingSource(typeof(BDDoor), null);
     /// <summary>
     /// Loaded statuses
     /// </summary>
@@ -137,6 +137,7 @@ namespace CydeDor.Forms.Administration.AdministrationUC
         }
 
         dgvDoors.ClearSelection();
+        RefreshButtonState();
       }
       catch (Exception ex)
       {
@@ -244,6 +245,7 @@ namespace CydeDor.Forms.Administration.AdministrationUC
               else
                 btnEdit.Enabled = btnDelete.Enabled = false;
               panel1.Enabled = false;
+              btnNew.Enabled = true;
               btnNew.Text = "&New";
               btnEdit.Text = "&Edit";
               btnDelete.Text = "&Delete";

@@ -953,6 +953,8 @@ namespace CydeDor.Forms.Administration.AdministrationUC
 
                         if (organizationSys != EIOBoardData.DABoard.CurrentUser.OrganizationSys)
                             InitiateData();
+                        else
+                            EIOBoardData.DABoard.RefreshCacheAsync();
                         HandleControls();
                     }
                 }
