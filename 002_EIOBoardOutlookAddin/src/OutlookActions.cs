@@ -176,22 +176,28 @@ namespace EIOBoard_Outlook_Addin
                 button.Delete(System.Reflection.Missing.Value);
             statusButtons.Clear();
             ToolStripItemClass status = ToolStripItemClass.GetItem(ToolStripItemType.Status);
-            CommandBarPopup menu = status != null && status.ToolStripButton != null ? status.ToolStripButton.DropDownControl as CommandBarPopup : null;
-            if (menu == null || !EIOBoardData.IsLoggedIn())
+            if (status == null || !EIOBoardData.IsLoggedIn())
                 return;
             List<BDStatus> statuses = DAStatus.FilterList();
             if (statuses == null)
                 return;
-            foreach (BDStatus bdStatus in statuses)
+            // The Status command's menu on the toolbar and on the EIOBoard menu.
+            foreach (IToolStripControl place in new IToolStripControl[] { status.ToolStripButton, status.ToolStripMainMenuItem })
             {
-                CommandBarButton control = (CommandBarButton)menu.Controls.Add(MsoControlType.msoControlButton,
-                    System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, true);
-                RadioBarButton button = new RadioBarButton(control, Color.Empty, false);
-                button.Caption = bdStatus.Status;
-                button.Tag = bdStatus.StatusSys.ToString();
-                button.RColor = bdStatus.ColorCode;
-                button.Click += StatusButton_Click;
-                statusButtons.Add(button);
+                CommandBarPopup menu = place != null ? place.DropDownControl as CommandBarPopup : null;
+                if (menu == null)
+                    continue;
+                foreach (BDStatus bdStatus in statuses)
+                {
+                    CommandBarButton control = (CommandBarButton)menu.Controls.Add(MsoControlType.msoControlButton,
+                        System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, true);
+                    RadioBarButton button = new RadioBarButton(control, Color.Empty, false);
+                    button.Caption = bdStatus.Status;
+                    button.Tag = bdStatus.StatusSys.ToString();
+                    button.RColor = bdStatus.ColorCode;
+                    button.Click += StatusButton_Click;
+                    statusButtons.Add(button);
+                }
             }
             if (EIOBoardData.ManagerThread.StatusInfo.StatusSys.HasValue)
                 ValidateDropDownStatus(EIOBoardData.ManagerThread.StatusInfo.StatusSys.Value);

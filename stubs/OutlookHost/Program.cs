@@ -1,9 +1,12 @@
-// Stands in for Outlook as the host of the two add-ins: it starts them over the in-memory Outlook
-// (stubs/Office) and does, once, what a user does in Outlook: logs the board in, clicks a status
-// button, opens a new appointment so its ribbon loads, picks the ribbon's choices, saves the
-// appointment, changes it, and prints what each job did.
+// Stands in for Outlook as the host of the two add-ins: it creates the in-memory Outlook
+// (stubs/Office), loads both add-ins as Outlook does, and raises what Outlook raises when its user
+// works: the click of the add-in's Sign In button where no automatic log-on was saved, the click of
+// a status button, a new appointment's window (its ribbon loads), the ribbon's clicks, the
+// calendar's ItemAdd and ItemChange; then it unloads both add-ins as Outlook does on exit.
+// The add-ins log in by their own path: the log-on saved with "Log on automatically" (the desktop
+// program's log-in dialog, same user registry), or the dialog their Sign In button opens.
 // Usage (MariaDB of stubs/database/start.sh running, a display, e.g. under xvfb-run):
-//   mono OutlookHost.exe <user name> <password>   (a user of an organisation signed up by the program)
+//   mono OutlookHost.exe
 using System;
 using System.Data;
 using System.Linq;
@@ -22,37 +25,33 @@ namespace OutlookHost
 {
     internal static class Program
     {
-        private static Form ui;
+        /// <summary>Outlook's window thread; a control, not a form, so that the add-in's unload
+        /// (which closes the process's forms) leaves it.</summary>
+        private static Control ui;
 
         [STAThread]
         private static int Main(string[] args)
         {
-            if (args.Length < 2)
-            {
-                Console.WriteLine("Usage: OutlookHost <user name> <password>");
-                return 2;
-            }
             int exitCode = 1;
-            ui = new Form { ShowInTaskbar = false, WindowState = FormWindowState.Minimized };
-            ui.Shown += delegate
+            ApplicationContext outlookRunning = new ApplicationContext();
+            ui = new Control();
+            ui.CreateControl();
+            Thread user = new Thread(() =>
             {
-                Thread user = new Thread(() =>
+                try
                 {
-                    try
-                    {
-                        Run(args[0], args[1]);
-                        exitCode = 0;
-                    }
-                    catch (System.Exception ex)
-                    {
-                        Console.WriteLine("Failed: " + ex);
-                    }
-                    ui.BeginInvoke((MethodInvoker)ui.Close);
-                });
-                user.IsBackground = true;
-                user.Start();
-            };
-            System.Windows.Forms.Application.Run(ui);
+                    Run();
+                    exitCode = 0;
+                }
+                catch (System.Exception ex)
+                {
+                    Console.WriteLine("Failed: " + ex);
+                }
+                ui.BeginInvoke((MethodInvoker)outlookRunning.ExitThread);
+            });
+            user.IsBackground = true;
+            user.Start();
+            System.Windows.Forms.Application.Run(outlookRunning);
             return exitCode;
         }
 
@@ -78,15 +77,8 @@ namespace OutlookHost
             }
         }
 
-        private static void Run(string userName, string password)
+        private static void Run()
         {
-            // The first-run screen (GettingStartedForm) is for a person: marked seen, under the
-            // add-in's registry key, before the add-in starts.
-            string rootKey = new EIOBoard_Outlook_Addin.OutlookActions(null).RootResgitryKey;
-            SettingsManager.Init(rootKey, rootKey);
-            SettingsManager.Settings.FirstRun = false;
-            SettingsManager.SaveUserSettings();
-
             OutlookApplication outlook = new OutlookApplication();
 
             EIOBoard_Outlook_Addin.ThisAddIn core = new EIOBoard_Outlook_Addin.ThisAddIn();
@@ -99,18 +91,23 @@ namespace OutlookHost
             OnUI(() => ext.Load(outlook, Global.EBExtAddinProgId));
             Console.WriteLine("Ext add-in started: reaches the board through the core add-in: {0}", ext.EntryPoint != null);
 
-            OnUI(() =>
+            // The add-in logs in by itself where a log-on was saved; else its user clicks Sign In.
+            try
             {
-                EIOBoardData.DASettings.WebAddress = "localhost";
-                EIOBoardData.LogonCore(userName, password, false, false);
-            });
-            WaitFor("the login", () => EIOBoardData.IsLoggedIn());
+                WaitFor("the automatic log-on", () => EIOBoardData.IsLoggedIn(), 20);
+            }
+            catch (TimeoutException)
+            {
+                Console.WriteLine("No automatic log-on: clicking Sign In; log in in the add-in's dialog");
+                OnUI(() => ((CommandBarButton)ToolStripItemClass.GetItem(ToolStripItemType.SignInOut).ToolStripMainMenuItem.Control).Execute());
+                WaitFor("the login", () => EIOBoardData.IsLoggedIn(), 600);
+            }
             Console.WriteLine("Logged in as {0}", EIOBoardData.DABoard.CurrentUser.UserName);
 
-            // The Status command's menu: a button per status; clicking one sets it.
-            OnUI(() => core.Actions.QuickStatus());
+            // The add-in fills the Status menus with a button per status; a click sets it.
+            WaitFor("the status buttons", () => core.Actions.StatusButtons.Count > 0);
             RadioBarButton statusButton = core.Actions.StatusButtons.First(b => !b.IsChecked);
-            Console.WriteLine("Status buttons: {0}", string.Join(", ", core.Actions.StatusButtons.Select(b => b.Caption)));
+            Console.WriteLine("Status buttons: {0}", string.Join(", ", core.Actions.StatusButtons.Select(b => b.Caption).Distinct()));
             OnUI(() => statusButton.Execute());
             WaitFor("the status", () => statusButton.IsChecked);
             Console.WriteLine("Clicked \"{0}\": the board shows {1}", statusButton.Caption, EIOBoardData.ManagerThread.StatusInfo.Status);

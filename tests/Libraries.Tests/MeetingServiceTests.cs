@@ -3,6 +3,7 @@ using HelperLibrary;
 using MeetingService;
 using Microsoft.Win32;
 using System;
+using System.IO;
 using System.Linq;
 using System.ComponentModel;
 using System.Text.RegularExpressions;
@@ -38,7 +39,7 @@ namespace Libraries.Tests
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(UninstallKey))
             {
                 key.SetValue("DisplayName", "GoToMeeting");
-                key.SetValue("Uninstallstring", @"C:\Programs\MeetingClient\uninstall.exe");
+                key.SetValue("Uninstallstring", Path.GetDirectoryName(typeof(MeetingClient.Program).Assembly.Location) + @"\g2mstart.exe");
             }
         }
 
@@ -144,6 +145,8 @@ namespace Libraries.Tests
         public void StartMeetingFormCreatesTheMeetingThenStartsTheClient()
         {
             InstallClient();
+            string joins = Path.Combine(Path.GetDirectoryName(typeof(MeetingClient.Program).Assembly.Location), "joins.txt");
+            File.Delete(joins);
             string token = Activate();
             DALRETROMeetingResponse started = null;
             using (StartMeetingFormUnderTest form = new StartMeetingFormUnderTest(m => started = m, token))
@@ -155,8 +158,12 @@ namespace Libraries.Tests
                 Assert.NotNull(started);
                 Assert.Equal(started.MeetingID, DALRETROFactory.GetMeetingIDFromJoinURL(started.JoinURL));
                 Assert.Equal(DALRETROMeetingStatusModes.Active, DALRETROFactory.GetCurrentMeeting(token).Status);
-                // The local client is only a registry entry here, so starting it fails.
-                Assert.IsType<System.ComponentModel.Win32Exception>(form.Error);
+                Assert.Null(form.Error);
+                for (int i = 0; i < 100 && !File.Exists(joins); i++)
+                {
+                    System.Threading.Thread.Sleep(100);
+                }
+                Assert.Contains("/MeetingID " + started.MeetingID, File.ReadAllText(joins));
             }
         }
 }
