@@ -866,7 +866,7 @@ namespace CydeDor
             this.groupBoxDALRETRO.Name = "groupBoxDALRETRO";
             this.groupBoxDALRETRO.Text = "Meetings";
             this.chkEnableDALRETRO.Name = "chkEnableDALRETRO";
-            this.chkEnableDALRETRO.CheckedChanged += new EventHandler(this.Control_ValueChanged);
+            this.chkEnableDALRETRO.CheckedChanged += new EventHandler(this.chkEnableDALRETRO_CheckedChanged);
             this.chkEnableDALRETRO.Text = "Enable meetings";
             this.chkEnableDALRETRO.AutoSize = true;
             this.chkEnableDALRETRO.Location = new Point(8, 20);
@@ -1138,6 +1138,15 @@ namespace CydeDor
         }
 
         private void chkEnableChat_CheckedChanged(object sender, EventArgs e)
+        {
+            if (!isSettingFormLoaded)
+                return;
+            HandleControls();
+            Control_ValueChanged(sender, e);
+        }
+
+        /// <summary>Activate follows "Enable meetings".</summary>
+        private void chkEnableDALRETRO_CheckedChanged(object sender, EventArgs e)
         {
             if (!isSettingFormLoaded)
                 return;

@@ -99,7 +99,7 @@ namespace OutlookHost
             catch (TimeoutException)
             {
                 Console.WriteLine("No automatic log-on: clicking Sign In; log in in the add-in's dialog");
-                OnUI(() => ((CommandBarButton)ToolStripItemClass.GetItem(ToolStripItemType.SignInOut).ToolStripMainMenuItem.Control).Execute());
+                OnUI(() => ((CommandBarButton)ToolStripItemClass.GetItem(ToolStripItemType.LogoutWAAD).ToolStripMainMenuItem.Control).Execute());
                 WaitFor("the login", () => EIOBoardData.IsLoggedIn(), 600);
             }
             Console.WriteLine("Logged in as {0}", EIOBoardData.DABoard.CurrentUser.UserName);

@@ -59,7 +59,8 @@ namespace CydeDor
             Description = Field(row, "Description") as string;
             DefaultValue = Field(row, "DefaultValue") as string;
             SetStoredOrganizationValue(Field(row, "SettingValue") as string, Convert.ToBoolean(Field(row, "Locked") ?? false));
-            SetStoredUserValue(Field(row, "UserSettingValue") as string);
+            string userValue = Field(row, "UserSettingValue") as string;
+            SetStoredUserValue(Encrypted ? SettingCipher.Decrypt(userValue) : userValue);
         }
 
         private static object Field(DataRow row, string column)

@@ -98,7 +98,7 @@ namespace CydeDor
             foreach (ISettingItemDB item in items)
             {
                 board.ExecuteDataSet(Global.DBProcUpdateUserSettings, "ContactSys", board.CurrentUser.ContactSys,
-                    "SettingType", (int)item.SettingType, "SettingValue", item.UserSettingValue);
+                    "SettingType", (int)item.SettingType, "SettingValue", item.Encrypted ? SettingCipher.Encrypt(item.UserSettingValue) : item.UserSettingValue);
                 item.UserValueChanged = false;
             }
         }
