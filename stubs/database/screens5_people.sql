@@ -116,7 +116,8 @@ INSERT IGNORE INTO SecurityObject (SecurityObjectSys, ObjectName, Description, S
 	(10000246, 'EditCustomFields', NULL, 1),
 	(10000247, 'IntegrationLogs_View', NULL, 1),
 	(10000248, 'SetupActiveDirectoryAzureAD', NULL, 1),
-	(10000249, 'ManageCancelledWorkItems', NULL, 1);
+	(10000249, 'ManageCancelledWorkItems', NULL, 1),
+	(7000, 'EBViewPartialReports', NULL, 1);
 
 DELIMITER //
 
@@ -364,7 +365,11 @@ BEGIN
 	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName, c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName,
 		ol.LocationName, c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext, c.Cell, c.Pager, c.Fax,
 		c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, c.HomePhone, c.HomeFax, c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible,
-		u.UserName, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS FullName
+		u.UserName, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS FullName,
+		-- The rest of what the user editor (MyInfoForm) shows, so that Edit keeps it; the password
+		-- is not given out: empty, which the editor leaves unchanged.
+		c.MobileCarrierSys, c.UserID, c.UserPIN, c.AIMAccountName, c.MSNAccountName, c.SkypeUserName, c.ShowHomeInfo, c.DOB,
+		c.WorkingTimeStart, c.WorkingTimeEnd, c.TagID, c.IMEI, c.MedicalRecordNumber, c.CurrentValue, '' AS Password
 	FROM Contact c
 		JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
 		LEFT JOIN Users u ON u.ContactSys = c.ContactSys

@@ -304,6 +304,7 @@ BEGIN
 	DECLARE vInStatusSys INT;
 	DECLARE vSalt VARCHAR(64);
 	DECLARE vStandardCategorySys INT;
+	DECLARE vContactCategorySys INT;
 
 	IF IFNULL(TRIM(pName), '') = '' THEN
 		SIGNAL SQLSTATE '45000' SET MESSAGE_TEXT = 'Please enter your company name.';
@@ -356,6 +357,30 @@ BEGIN
 		(pOrganizationSys, 'Comment', vStandardCategorySys, 123, 1, 1, 'Comment', 1000, 6),
 		(pOrganizationSys, 'Updated By', vStandardCategorySys, 123, 1, 1, 'UpdatedBy', 100, 7);
 
+	-- The people's fields that the user editor (MyInfoForm) and the contact details' information panel
+	-- show: the Contact system category and its system columns (MappedColumnName a
+	-- CustomColumnMappedColumn name; 123 text with DataTypeFormat 3 e-mail and 6 password, 90 mobile
+	-- carrier, 137 user type).
+	INSERT INTO ColumnCategory (OrganizationSys, ColumnCategoryName, SystemName, IsSystem, Position)
+	VALUES (pOrganizationSys, 'Contact', 'Contact', 1, 2);
+	SET vContactCategorySys = LAST_INSERT_ID();
+	INSERT INTO CustomColumn (OrganizationSys, ColumnName, ColumnCategorySys, SettingValueTypeSys, DataTypeFormatSys, IsSystem,
+		MappedColumnName, Length, Position)
+	VALUES (pOrganizationSys, 'First Name', vContactCategorySys, 123, NULL, 1, 'FirstName', 100, 1),
+		(pOrganizationSys, 'Last Name', vContactCategorySys, 123, NULL, 1, 'LastName', 100, 2),
+		(pOrganizationSys, 'User Name', vContactCategorySys, 123, NULL, 1, 'UserName', 100, 3),
+		(pOrganizationSys, 'Password', vContactCategorySys, 123, 6, 1, 'Password', 200, 4),
+		(pOrganizationSys, 'Confirm Password', vContactCategorySys, 123, 6, 1, 'ConfirmPassword', 200, 5),
+		(pOrganizationSys, 'E-mail', vContactCategorySys, 123, 3, 1, 'Email', 200, 6),
+		(pOrganizationSys, 'Position', vContactCategorySys, 123, NULL, 1, 'Position', 200, 7),
+		(pOrganizationSys, 'Phone', vContactCategorySys, 123, NULL, 1, 'Phone', 50, 8),
+		(pOrganizationSys, 'Ext', vContactCategorySys, 123, NULL, 1, 'Ext', 20, 9),
+		(pOrganizationSys, 'Cell', vContactCategorySys, 123, NULL, 1, 'Cell', 50, 10),
+		(pOrganizationSys, 'Mobile Carrier', vContactCategorySys, 90, NULL, 1, 'MobileCarrierSys', NULL, 11),
+		(pOrganizationSys, 'Fax', vContactCategorySys, 123, NULL, 1, 'Fax', 50, 12),
+		(pOrganizationSys, 'Home Phone', vContactCategorySys, 123, NULL, 1, 'HomePhone', 50, 13),
+		(pOrganizationSys, 'User Type', vContactCategorySys, 137, NULL, 1, 'UserTypeSys', NULL, 14);
+
 	INSERT INTO Contact (OrganizationSys, OrganizationLocationSys, UserTypeSys, FirstName, LastName, EmailAddress, Phone)
 	VALUES (pOrganizationSys, vLocationSys, 1, pFirstName, pLastName, pEmailAddress, pPhone);
 	SET vContactSys = LAST_INSERT_ID();
@@ -366,18 +391,11 @@ BEGIN
 	VALUES (vContactSys, pOrganizationSys, TRIM(pUserName), vSalt, SHA2(CONCAT(vSalt, pPassword), 256));
 	SET vUserSys = LAST_INSERT_ID();
 
-	-- The administrators' group with the administrative security objects (GlobalLibrary.SecurityObject).
+	-- The administrators' group with every right (GlobalLibrary.SecurityObject, listed in SecurityObject).
 	INSERT INTO SecurityGroup (OrganizationSys, SecurityGroup) VALUES (pOrganizationSys, 'Administrators');
 	SET vSecurityGroupSys = LAST_INSERT_ID();
 	INSERT INTO SecurityGroupObject (SecurityGroupSys, SecurityObjectSys)
-	VALUES (vSecurityGroupSys, 10000000), (vSecurityGroupSys, 10000050), (vSecurityGroupSys, 10000016),
-		(vSecurityGroupSys, 10000017), (vSecurityGroupSys, 10000018), (vSecurityGroupSys, 10000019),
-		(vSecurityGroupSys, 10000020), (vSecurityGroupSys, 10000022), (vSecurityGroupSys, 10000025),
-		(vSecurityGroupSys, 10000026), (vSecurityGroupSys, 10000040), (vSecurityGroupSys, 10000046),
-		(vSecurityGroupSys, 10000209), (vSecurityGroupSys, 10000222), (vSecurityGroupSys, 10000225),
-		(vSecurityGroupSys, 10000228), (vSecurityGroupSys, 10000229), (vSecurityGroupSys, 10000230),
-		(vSecurityGroupSys, 10000232), (vSecurityGroupSys, 10000234), (vSecurityGroupSys, 10000235),
-		(vSecurityGroupSys, 10000246);
+	SELECT vSecurityGroupSys, o.SecurityObjectSys FROM SecurityObject o;
 	INSERT INTO UserSecurityGroup (UserSys, SecurityGroupSys) VALUES (vUserSys, vSecurityGroupSys);
 
 	INSERT INTO CurrentStatus (ContactSys, StatusSys, UpdatedByUserSys) VALUES (vContactSys, vInStatusSys, vUserSys);

@@ -142,7 +142,7 @@ namespace DAEIOBoard.Tests
             Assert.True(board.SessionSys > 0);
             Assert.True(board.AppSec.BDemoTrial);
             Assert.True(board.CheckSecurityObject(SecurityObject.IsAdministrator));
-            Assert.False(board.CheckSecurityObject(SecurityObject.EditOthersInMyGroupOnly));
+            Assert.True(board.CheckSecurityObject(SecurityObject.MultiUserStateChanged));
             Assert.Equal("In", DAStatus.CurrentObject.ItemBySys(board.InStatusSys).Status);
             Assert.Equal(board.InStatusSys, board.StatusSys);
             Assert.Equal(3, DAStatusType.CurrentObject.List.Count);

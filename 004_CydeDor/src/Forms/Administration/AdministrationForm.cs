@@ -11,7 +11,7 @@ namespace CydeDor
 {
     /// <summary>
     /// The administration window: one tab per administration page (IAdministrationTab) for the
-    /// current user's organisation: settings, custom columns, filters, security groups, doors,
+    /// current user's organisation: settings, users, custom columns, filters, security groups, doors,
     /// work item statuses and telephone. A page loads its data when its tab is first shown. The
     /// window does not close, and the tab does not change, while a page holds an unsaved addition
     /// or change, unless the user lets it go.
@@ -24,6 +24,7 @@ namespace CydeDor
         private System.ComponentModel.IContainer components = null;
         private TabControl tcAdmin;
         private TabPage tpSettings;
+        private TabPage tpUsers;
         private TabPage tpCustomColumns;
         private TabPage tpFilters;
         private TabPage tpSecurityGroups;
@@ -31,6 +32,7 @@ namespace CydeDor
         private TabPage tpWorkItemStatuses;
         private TabPage tpTelephone;
         private OrgUserSettingsUC orgUserSettingsUC;
+        private UsersUC usersUC;
         private CustomColumnsUC customColumnsUC;
         private FiltersUC filtersUC;
         private SecurityGroupsUC securityGroupsUC;
@@ -201,6 +203,7 @@ namespace CydeDor
         {
             this.tcAdmin = new System.Windows.Forms.TabControl();
             this.orgUserSettingsUC = new CydeDor.OrgUserSettingsUC();
+            this.usersUC = new CydeDor.Forms.Administration.AdministrationUC.UsersUC();
             this.customColumnsUC = new CydeDor.UserControls.Administration.CustomColumnsUC();
             this.filtersUC = new CydeDor.Forms.Administration.AdministrationUC.FiltersUC();
             this.securityGroupsUC = new CydeDor.Forms.Administration.AdministrationUC.SecurityGroupsUC();
@@ -209,6 +212,7 @@ namespace CydeDor
             this.telephoneUC = new CydeDor.TelephoneUC();
             this.btnClose = new System.Windows.Forms.Button();
             this.tpSettings = NewPage("tpSettings", "Settings", this.orgUserSettingsUC);
+            this.tpUsers = NewPage("tpUsers", "Users", this.usersUC);
             this.tpCustomColumns = NewPage("tpCustomColumns", "Custom Columns", this.customColumnsUC);
             this.tpFilters = NewPage("tpFilters", "Filters", this.filtersUC);
             this.tpSecurityGroups = NewPage("tpSecurityGroups", "Security Groups", this.securityGroupsUC);
@@ -222,6 +226,7 @@ namespace CydeDor
             // 
             this.tcAdmin.Anchor = System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right;
             this.tcAdmin.Controls.Add(this.tpSettings);
+            this.tcAdmin.Controls.Add(this.tpUsers);
             this.tcAdmin.Controls.Add(this.tpCustomColumns);
             this.tcAdmin.Controls.Add(this.tpFilters);
             this.tcAdmin.Controls.Add(this.tpSecurityGroups);

@@ -76,53 +76,62 @@ namespace CydeDor.UserControls.Administration
             if (userInfo == null)
                 return;
             
-            userInfo.AIMAccountName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.AIMAccountName));
-            userInfo.SkypeUserName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.SkypeUsername));
-            userInfo.Cell = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Cell));
+            userInfo.AIMAccountName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.AIMAccountName, userInfo.AIMAccountName));
+            userInfo.SkypeUserName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.SkypeUsername, userInfo.SkypeUserName));
+            userInfo.Cell = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Cell, userInfo.Cell));
             // Confirm Password is not copied back. It exists only for the match check during
             // validation.
-            userInfo.Password = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Password));
-            userInfo.CurrentValue = AdvConvert.ToBoolean(this.GetNodeValue(CustomColumnMappedColumn.CurrentValue));
+            userInfo.Password = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Password, userInfo.Password));
+            userInfo.CurrentValue = AdvConvert.ToBoolean(this.GetNodeValue(CustomColumnMappedColumn.CurrentValue, userInfo.CurrentValue));
             // The "as DateTime?" conversion yields null for an empty node or any non-DateTime
             // value, so these fields are cleared rather than throwing.
-            userInfo.DOB = this.GetNodeValue(CustomColumnMappedColumn.DOB) as DateTime?;
-            userInfo.WorkingTimeStart = this.GetNodeValue(CustomColumnMappedColumn.WorkingTimeStart) as DateTime?;
-            userInfo.WorkingTimeEnd = this.GetNodeValue(CustomColumnMappedColumn.WorkingTimeEnd) as DateTime?;
-            userInfo.EmailAddress = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Email));
-            userInfo.Ext = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Ext));
-            userInfo.Fax = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Fax));
-            userInfo.FirstName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.FirstName));
-            userInfo.HomeAddress = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeAddress));
-            userInfo.HomeCity = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeCity));
-            userInfo.HomeEMail = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeEMail));
-            userInfo.HomeFax = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeFax));
-            userInfo.HomePhone = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomePhone));
-            userInfo.HomeState = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeState));
-            userInfo.HomeZip = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeZip));
-            userInfo.LastName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.LastName));
+            userInfo.DOB = this.GetNodeValue(CustomColumnMappedColumn.DOB, userInfo.DOB) as DateTime?;
+            userInfo.WorkingTimeStart = this.GetNodeValue(CustomColumnMappedColumn.WorkingTimeStart, userInfo.WorkingTimeStart) as DateTime?;
+            userInfo.WorkingTimeEnd = this.GetNodeValue(CustomColumnMappedColumn.WorkingTimeEnd, userInfo.WorkingTimeEnd) as DateTime?;
+            userInfo.EmailAddress = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Email, userInfo.EmailAddress));
+            userInfo.Ext = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Ext, userInfo.Ext));
+            userInfo.Fax = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Fax, userInfo.Fax));
+            userInfo.FirstName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.FirstName, userInfo.FirstName));
+            userInfo.HomeAddress = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeAddress, userInfo.HomeAddress));
+            userInfo.HomeCity = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeCity, userInfo.HomeCity));
+            userInfo.HomeEMail = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeEMail, userInfo.HomeEMail));
+            userInfo.HomeFax = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeFax, userInfo.HomeFax));
+            userInfo.HomePhone = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomePhone, userInfo.HomePhone));
+            userInfo.HomeState = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeState, userInfo.HomeState));
+            userInfo.HomeZip = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.HomeZip, userInfo.HomeZip));
+            userInfo.LastName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.LastName, userInfo.LastName));
             // An empty carrier node becomes 0 instead of going to Convert.ToInt32. UserTypeSys and
             // UserSys below have no such guard and rely on Convert.ToInt32(null) returning 0.
-            userInfo.MobileCarrierSys = Convert.ToInt32(this.GetNodeValue(CustomColumnMappedColumn.MobileCarrierSys) ?? 0);
-            userInfo.UserTypeSys = Convert.ToInt32(this.GetNodeValue(CustomColumnMappedColumn.UserTypeSys));
-            userInfo.TagID = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.TagID));
-            userInfo.MSNAccountName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.MSNAccountName));
-            userInfo.Pager = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Pager));
-            userInfo.Phone = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Phone));
-            userInfo.Position = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Position));
-            userInfo.ShowHomeInfo = AdvConvert.ToBoolean(this.GetNodeValue(CustomColumnMappedColumn.ShowHomeInfo));
-            userInfo.StaticComment = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.StaticComment));
-            userInfo.UserID = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.UserID));
-            userInfo.UserName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.UserName));
-            userInfo.UserPIN = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.UserPIN));
-            userInfo.UserSys = Convert.ToInt32(this.GetNodeValue(CustomColumnMappedColumn.UserSys));
-            userInfo.SignInTime = this.GetNodeValue(CustomColumnMappedColumn.SignInTime) as DateTime?;
-            userInfo.Invisible = AdvConvert.ToBoolean(this.GetNodeValue(CustomColumnMappedColumn.Invisible));
-            userInfo.MedicalRecordNumber = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.MedicalRecordNumber));
-            userInfo.IMEI = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.IMEI));
-            userInfo.GovernmentID = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.GovernmentID));
-            userInfo.WatchlistComment = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.WatchedException));
+            userInfo.MobileCarrierSys = Convert.ToInt32(this.GetNodeValue(CustomColumnMappedColumn.MobileCarrierSys, userInfo.MobileCarrierSys) ?? 0);
+            userInfo.UserTypeSys = Convert.ToInt32(this.GetNodeValue(CustomColumnMappedColumn.UserTypeSys, userInfo.UserTypeSys));
+            userInfo.TagID = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.TagID, userInfo.TagID));
+            userInfo.MSNAccountName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.MSNAccountName, userInfo.MSNAccountName));
+            userInfo.Pager = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Pager, userInfo.Pager));
+            userInfo.Phone = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Phone, userInfo.Phone));
+            userInfo.Position = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.Position, userInfo.Position));
+            userInfo.ShowHomeInfo = AdvConvert.ToBoolean(this.GetNodeValue(CustomColumnMappedColumn.ShowHomeInfo, userInfo.ShowHomeInfo));
+            userInfo.StaticComment = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.StaticComment, userInfo.StaticComment));
+            userInfo.UserID = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.UserID, userInfo.UserID));
+            userInfo.UserName = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.UserName, userInfo.UserName));
+            userInfo.UserPIN = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.UserPIN, userInfo.UserPIN));
+            userInfo.UserSys = Convert.ToInt32(this.GetNodeValue(CustomColumnMappedColumn.UserSys, userInfo.UserSys));
+            userInfo.SignInTime = this.GetNodeValue(CustomColumnMappedColumn.SignInTime, userInfo.SignInTime) as DateTime?;
+            userInfo.Invisible = AdvConvert.ToBoolean(this.GetNodeValue(CustomColumnMappedColumn.Invisible, userInfo.Invisible));
+            userInfo.MedicalRecordNumber = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.MedicalRecordNumber, userInfo.MedicalRecordNumber));
+            userInfo.IMEI = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.IMEI, userInfo.IMEI));
+            userInfo.GovernmentID = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.GovernmentID, userInfo.GovernmentID));
+            userInfo.WatchlistComment = Convert.ToString(this.GetNodeValue(CustomColumnMappedColumn.WatchedException, userInfo.WatchlistComment));
         }
 
+
+        /// <summary>
+        /// The value of the column's node; the value kept when the editor has no such column, so
+        /// that saving leaves what the editor does not show as it was.
+        /// </summary>
+        private object GetNodeValue(CustomColumnMappedColumn mappedColumn, object kept)
+        {
+            return this.FindNode(mappedColumn) == null ? kept : this.GetNodeValue(mappedColumn);
+        }
 
         public void ClearNodeValues()
         {
