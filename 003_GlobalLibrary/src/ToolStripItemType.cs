@@ -91,7 +91,7 @@ namespace GlobalLibrary
         MultipleUser = GroupStatus,
         Board = EIOBoard,
         REFRESH_NOW = EIOBoard,
-        WorkplaceButtonControl = Workplace,
+        WorkplaceButtonControl = Search,
         mFilter = Search,
         SyncInterface = Synchronize,
         Timecard = Timesheets,

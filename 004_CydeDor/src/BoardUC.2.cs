@@ -468,7 +468,7 @@ namespace CydeDor
                                             return false;
                                         }
 
-                                        if (customColumn2.MappedColumn == CustomColumnMappedColumn.FullName)
+                                        if (customColumn2.StandardColumn == StandardColumns.MyColumn)
                                             column.HeaderText = "My";
                                         else
                                             column.HeaderText = customColumn2.ColumnName;

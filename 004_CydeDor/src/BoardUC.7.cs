@@ -586,11 +586,13 @@ namespace CydeDor {
             // We don't need handle the event when we are not logged-in.
             ApplicationSessionStatusEventArgs ee = (ApplicationSessionStatusEventArgs)e;
             // A status value of 0 is treated like logged out. The grid is emptied so no data from
-            // the ended session stays on screen.
+            // the ended session stays on screen, and the next log-in chooses its organization
+            // again.
             if (ee.NewValue == ApplicationSessionStatus.LoggedOut || ee.NewValue == 0 || ee.NewValue == ApplicationSessionStatus.Disconnecting) {
 
                dgvUserStatuses.ClearRows();
                dgvUserStatuses.ClearColumns();
+               lastSelectedOrganizationSys = -1;
             }
          } catch (Exception ex) {
             AdvMessageBoxExt.Show(ex);

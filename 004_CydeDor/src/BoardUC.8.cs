@@ -242,8 +242,8 @@ namespace CydeDor
                     // Delete TabPages that can't be found
                     IEnumerable<string> filteredGroupNames = this.filteredGroups.Cast<CydeDor.BasicData.BDGroup>().Select(x => x.Name);
                     // Tabs are matched to groups by display text, so a renamed group's old tab is
-                    // dropped here. My Friends is always kept.
-                    foreach (TabPage tp in this.tcBoard.TabPages.Cast<TabPage>().Where(x => !filteredGroupNames.Contains(x.Text)).Where(x => x != tabPageMyFriends))
+                    // dropped here. All and My Friends are always kept.
+                    foreach (TabPage tp in this.tcBoard.TabPages.Cast<TabPage>().Where(x => !filteredGroupNames.Contains(x.Text)).Where(x => x != tabPageMyFriends && x != tabPageAll))
                         this.tcBoard.TabPages.Remove(tp);
                 }
                 foreach (CydeDor.BasicData.BDGroup group in groups)

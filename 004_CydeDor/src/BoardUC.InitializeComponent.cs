@@ -682,6 +682,8 @@ namespace CydeDor
             this.SizeChanged += new EventHandler(this.BoardUC_SizeChanged);
             this.LocationChanged += new EventHandler(this.BoardUC_LocationChanged);
             this.VisibleChanged += new EventHandler(this.BoardUC_VisibleChanged);
+            this.PrepareData += new EventAsyncHandler(this.BoardUC_PrepareData);
+            this.LoadData += new EventAsyncHandler(this.BoardUC_LoadData);
             ((System.ComponentModel.ISupportInitialize)(this.dgvUserStatuses)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewCustomers)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridViewGuests)).EndInit();

@@ -488,6 +488,12 @@ namespace CydeDor
             if (!wasVisible && EIOBoardData.ManagerThread != null)
             {
                 EIOBoardData.ManagerThread.AddItemChanged(ThreadManagerItemChanged.BoardPane);
+                // The board loads its lists as it is shown, as the log-in does for a board that
+                // shows then.
+                if (EIOBoardData.IsLoggedIn() && EIOBoardData.BoardUC != null)
+                {
+                    EIOBoardData.BoardUC.Init();
+                }
             }
         }
 

@@ -144,6 +144,8 @@ namespace CydeDor
                     items.Add(new Item("NoteSys", noteSys));
                     items.Add(new Item("ContactSys", EIOBoardData.DABoard.CurrentUser.ContactSys));
                     EIOBoardData.DABoard.SetNoteRead(items);
+                    BDBoard.Reload(EIOBoardData.DABoard.GetContactNotesUnRead());
+                    ToolStripItemClass.RefreshList(false);
                 }
                 catch (Exception exc)
                 {

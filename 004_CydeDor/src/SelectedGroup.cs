@@ -5,7 +5,7 @@ namespace CydeDor
     /// </summary>
     public enum SelectedGroup
     {
-        All = 0,
-        MyFriends = -1
+        All = -1,
+        MyFriends = -2
     }
 }

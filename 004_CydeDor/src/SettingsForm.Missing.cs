@@ -221,6 +221,7 @@ namespace CydeDor
             this.btnRefreshInterval.Text = "Default";
             this.btnRefreshInterval.Location = new Point(259, 20);
             this.btnRefreshInterval.Size = new Size(90, 24);
+            this.btnRefreshInterval.Click += new EventHandler(this.btnRefreshInterval_Click);
             this.groupBox1.Controls.Add(this.btnRefreshInterval);
             this.label9.Name = "label9";
             this.label9.Text = "Filter:";
@@ -381,6 +382,7 @@ namespace CydeDor
             this.btnMiniColumnNumber.Text = "Default";
             this.btnMiniColumnNumber.Location = new Point(246, 20);
             this.btnMiniColumnNumber.Size = new Size(90, 24);
+            this.btnMiniColumnNumber.Click += new EventHandler(this.btnMiniColumnNumber_Click);
             this.groupBox7.Controls.Add(this.btnMiniColumnNumber);
             this.chkAutoSizeMiniViewColumns.Name = "chkAutoSizeMiniViewColumns";
             this.chkAutoSizeMiniViewColumns.CheckedChanged += new EventHandler(this.Control_ValueChanged);
@@ -1253,6 +1255,20 @@ namespace CydeDor
             EIOBoardData.OpenHelp(page);
         }
 
+        /// <summary>
+        /// The Default buttons put the organisation's value of the setting (else the product's
+        /// default) in the box beside them.
+        /// </summary>
+        private void btnRefreshInterval_Click(object sender, EventArgs e)
+        {
+            tbRefreshInterval.Value = Convert.ToDecimal(SettingsManager.GetUserSettingItem(SettingTypes.BoardRefreshInterval).OrganizationUserSettingValueEx);
+        }
+
+        private void btnMiniColumnNumber_Click(object sender, EventArgs e)
+        {
+            tbMiniColumnNumber.Value = Convert.ToDecimal(SettingsManager.GetUserSettingItem(SettingTypes.ReduceColNumInMiniView).OrganizationUserSettingValueEx);
+        }
+
         private void btnOk_Click(object sender, EventArgs e)
         {
             // Nothing to save when nothing changed.
@@ -1403,9 +1419,9 @@ namespace CydeDor
                 EIOBoardData.DASettings.EnableFullScreen = chkEnableFullScreen.Checked;
                 EIOBoardData.DASettings.DoNotRemindMeUntilNextVersion = chkDoNotRemind.Checked;
                 EIOBoardData.DASettings.ShowLargeButtons = chkLargeButtons.Checked;
-                EIOBoardData.DASettings.RefreshInterval = Convert.ToInt32(tbRefreshInterval.Value);
-                EIOBoardData.DASettings.MiniColumnsNumber = Convert.ToInt32(tbMiniColumnNumber.Value);
-                EIOBoardData.DASettings.MiniViewColumnWidth = Convert.ToInt32(tbMiniViewColumnWidth.Value);
+                EIOBoardData.DASettings.RefreshInterval = Convert.ToInt32(tbRefreshInterval.Text);
+                EIOBoardData.DASettings.MiniColumnsNumber = Convert.ToInt32(tbMiniColumnNumber.Text);
+                EIOBoardData.DASettings.MiniViewColumnWidth = Convert.ToInt32(tbMiniViewColumnWidth.Text);
                 EIOBoardData.DASettings.AutoSizeMiniViewColumns = chkAutoSizeMiniViewColumns.Checked;
                 EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheName = chkShowStatusColorAsBackColorForTheName.Checked;
                 EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheStatus = chkShowStatusColorAsBackColorForTheStatus.Checked;

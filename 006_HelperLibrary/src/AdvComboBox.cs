@@ -71,7 +71,8 @@ namespace HelperLibrary
         }
 
         /// <summary>
-        /// Fills the entries from a table: the text from displayColumn, the Tag from valueColumn. When
+        /// Adds the entries of a table after those the box has (its callers clear it first or keep
+        /// their own "<All>" entry): the text from displayColumn, the Tag from valueColumn. When
         /// firstItemName is not null, an entry (firstItemName, firstItemTag) comes first, e.g. a blank
         /// or "All" choice.
         /// </summary>
@@ -80,7 +81,6 @@ namespace HelperLibrary
             BeginUpdate();
             try
             {
-                Items.Clear();
                 if (firstItemName != null)
                 {
                     Items.Add(new Item(firstItemName, firstItemTag));

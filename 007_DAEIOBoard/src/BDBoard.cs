@@ -32,9 +32,9 @@ namespace CydeDor
     }
 
     /// <summary>
-    /// The background loader of the cached lists: while started it reads the current statuses
-    /// every RefreshInterval and every list when asked (DABoard.RefreshCacheAsync), and raises
-    /// DBCacheRefreshed after each pass.
+    /// The background loader of the cached lists: while started it reads the current statuses and
+    /// the unread notes at once and then every RefreshInterval, and every list when asked
+    /// (DABoard.RefreshCacheAsync), and raises DBCacheRefreshed after each pass.
     /// </summary>
     public static class BDBoard
     {
@@ -79,6 +79,7 @@ namespace CydeDor
                 State = ThreadTimerState.Started;
                 thread = new Thread(Run) { IsBackground = true, Name = "BDBoard" };
                 thread.Start();
+                wake.Set();
             }
         }
 
@@ -147,6 +148,7 @@ namespace CydeDor
                         {
                             DACurrentStatus.CurrentObject.Reload(board);
                         }
+                        Reload(board.GetContactNotesUnRead());
                         CacheCounter++;
                         if (!CancelLoad)
                             OnDBCacheRefreshed(full);

@@ -60,6 +60,22 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void BoardLoadsItsGroupTabsAndKeepsItsGridAcrossACacheReload()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                BoardUC board = EIOBoardData.BoardUC;
+                Assert.True(ProgramShell.WaitFor(() => board.DataStatus == AsyncLoadDataStatus.Loaded, 30));
+                Assert.Contains(board.TCBoard.TabPages.Cast<TabPage>(), tab => tab.Text == "Everyone");
+
+                EIOBoardData.DABoard.RefreshCache();
+                Assert.Equal("All", board.TCBoard.TabPages[0].Text);
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null, 10));
+            });
+        }
+
+        [Fact]
         public void StatusSetInStatusFormShowsOnTheBoard()
         {
             ProgramShell.Run(() =>
