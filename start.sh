@@ -1,7 +1,9 @@
 #!/bin/bash
 # Starts the board: MariaDB with stubs/database, the meeting-service and chat-server stand-ins on
-# localhost, then the program under Mono (under Xvfb where there is no display). Builds first if
-# the program is not built. Installs nothing: .ci/run installs what this needs.
+# localhost, the PDF printer (CUPS with cups-pdf, the default printer), then the program under Mono
+# (under Xvfb where there is no display) with a system tray (trayer) on its display and the help and
+# mail stand-ins on its PATH. Builds first if the program is not built. Installs nothing: .ci/run
+# installs what this needs.
 set -euo pipefail
 cd "$(dirname "$0")"
 root="$(pwd)"
@@ -18,9 +20,28 @@ mono stubs/meeting-client/bin/Debug/net48/g2mstart.exe /Register >/dev/null
 if ! listening 8900; then
 	nohup mono stubs/chat-server/bin/Debug/net48/ChatServer.exe 8900 >/tmp/chat-server.log 2>&1 </dev/null &
 fi
+if command -v cupsd >/dev/null && ! lpstat -r >/dev/null 2>&1; then
+	cupsd || true
+	for i in 1 2 3 4 5 6 7 8 9 10; do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
+fi
+if command -v lpadmin >/dev/null && ! lpstat -p PDF >/dev/null 2>&1; then
+	lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF || true
+fi
 if [ -z "${DISPLAY:-}" ]; then
 	Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
 	export DISPLAY=:99
+	sleep 1
 fi
+# A tray for the board's icon and menu, unless the display has one (trayer then says so and is ended).
+tray_log="$(mktemp)"
+trayer --edge bottom --align right --widthtype request --height 24 >"$tray_log" 2>&1 &
+tray=$!
+sleep 1
+if grep -q "already running" "$tray_log"; then
+	kill "$tray"
+	wait "$tray" 2>/dev/null || true
+fi
+export PATH="$root/stubs/help:$root/stubs/mail:$PATH"
+export XDG_DATA_DIRS="$root/stubs/mail/share:${XDG_DATA_DIRS:-/usr/local/share:/usr/share}"
 cd "$root/004_CydeDor/bin/Debug/net48"
 MONO_IOMAP=all exec mono CydeDor.exe

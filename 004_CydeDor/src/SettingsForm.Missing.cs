@@ -442,7 +442,7 @@ namespace CydeDor
             this.labelLargeButtonsTmp.Location = new Point(112, 11);
             this.tpButtons.Controls.Add(this.labelLargeButtonsTmp);
             this.tableLayoutPanelToolBar.Name = "tableLayoutPanelToolBar";
-            this.tableLayoutPanelToolBar.AutoScroll = true;
+            this.tableLayoutPanelToolBar.AutoSize = true;
             this.tableLayoutPanelToolBar.ColumnCount = 2;
             this.tableLayoutPanelToolBar.Location = new Point(8, 34);
             this.tableLayoutPanelToolBar.Size = new Size(454, 200);
@@ -1580,6 +1580,22 @@ namespace CydeDor
                     CheckBox column = control as CheckBox;
                     if (column != null && column.Tag is BDCustomColumns)
                         EIOBoardData.DASettings.SetStandardColumnsVisible((BDCustomColumns)column.Tag, column.Checked);
+                }
+                // The toolbar tab holds a pair of boxes per item: "Show ... button" and "in Toolbar"
+                // (kept as it is while the form holds it disabled and cleared).
+                foreach (Control control in tableLayoutPanelToolBar.Controls)
+                {
+                    CheckBox box = control as CheckBox;
+                    ToolStripItemClass item = box != null ? box.Tag as ToolStripItemClass : null;
+                    if (item == null)
+                        continue;
+                    if (box.Text == "in Toolbar")
+                    {
+                        if (box.Enabled)
+                            item.Visible = box.Checked;
+                    }
+                    else
+                        EIOBoardData.DASettings.SetToolStripItemCompletelyVisible(item.Type, box.Checked);
                 }
 
                 SettingsManager.SaveUserSettings();

@@ -633,6 +633,33 @@ namespace CydeDor
 		}
 		private string GetText()
 		{
+			// These items are named for the commands they run; their type names (or the other
+			// names of their values) don't read as such.
+			switch (type)
+			{
+				case ToolStripItemType.TrayHideHelp:
+					return "Help Topics";
+				case ToolStripItemType.TrayHideMiniCalendarSchedule:
+					return "My Calendar";
+				case ToolStripItemType.TrayHideMiniCalendarAddResource:
+					return "Resource Calendar";
+				case ToolStripItemType.TrayHideMiniCalendarCalendar:
+					return "Calendar Sync";
+				case ToolStripItemType.TrayHideMiniCalendarClients:
+					return "Contact Sync";
+				case ToolStripItemType.TrayHideMiniCalendarMiniView:
+					return "Mini View";
+				case ToolStripItemType.Search:
+					return "Search";
+				case ToolStripItemType.Logout:
+					return "Sign In As";
+				case ToolStripItemType.ReportMenu:
+					return "Reports";
+				case ToolStripItemType.Board:
+					return "Board";
+				case ToolStripItemType.TempDisplayWindow:
+					return "Kiosk";
+			}
 			return GetText(type.ToString());
 		}
 
@@ -651,15 +678,19 @@ namespace CydeDor
 						return "Support/Feedback";
 					case ToolStripItemType.LogoutWAAD:
 						return "Sign In/Out";
+					// These menus are named for the commands they hold; their type names don't
+					// read as such.
 					case ToolStripItemType.HelpMenu:
 					case ToolStripItemType.TrayHideSettings:
+						return "Help";
 					case ToolStripItemType.TrayHide:
+						return "Messaging";
 					case ToolStripItemType.TrayHideMiniCalendar:
+						return "Open";
 					case ToolStripItemType.TrayHideMiniCalendarAdd:
+						return "Calendar";
 					case ToolStripItemType.TrayHideMiniCalendarList:
-						// These type names begin with one extra leading character, which is
-						// stripped before the display text is looked up.
-						return GetText(type.ToString().Substring(1));
+						return "Resources";
 					default:
 						return GetText();
 				}

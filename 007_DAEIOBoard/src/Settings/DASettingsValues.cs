@@ -1360,18 +1360,28 @@ namespace CydeDor
 
         public void SetToolStripItemVisible(ToolStripItemType type, bool visible)
         {
-            MapArrayList<int, bool> map = SettingsManager.GetValue<MapArrayList<int, bool>>(SettingTypes.ToolbarButtonsVisible) ?? new MapArrayList<int, bool>();
-            int index = map.BinarySearch((int)type);
-            if (index >= 0)
-                map[index].Value = visible;
-            else
-                map.BinaryAdd((int)type, visible);
-            SettingsManager.SetValue(SettingTypes.ToolbarButtonsVisible, map);
+            Store(SettingTypes.ToolbarButtonsVisible, type, visible);
         }
 
         public bool? GetToolStripItemCompletelyVisible(ToolStripItemType type)
         {
             return Lookup(SettingTypes.ToolbarButtonsCompletelyVisible, type);
+        }
+
+        public void SetToolStripItemCompletelyVisible(ToolStripItemType type, bool visible)
+        {
+            Store(SettingTypes.ToolbarButtonsCompletelyVisible, type, visible);
+        }
+
+        private static void Store(SettingTypes setting, ToolStripItemType type, bool visible)
+        {
+            MapArrayList<int, bool> map = SettingsManager.GetValue<MapArrayList<int, bool>>(setting) ?? new MapArrayList<int, bool>();
+            int index = map.BinarySearch((int)type);
+            if (index >= 0)
+                map[index].Value = visible;
+            else
+                map.BinaryAdd((int)type, visible);
+            SettingsManager.SetValue(setting, map);
         }
 
         private static bool? Lookup(SettingTypes setting, ToolStripItemType type)

@@ -652,6 +652,8 @@ namespace CydeDor
         /// <summary>Whether the item's button is shown at all; null when the organisation stored nothing.</summary>
         bool? GetToolStripItemCompletelyVisible(ToolStripItemType type);
 
+        void SetToolStripItemCompletelyVisible(ToolStripItemType type, bool visible);
+
         List<int> GetSelectedCalendarResources();
 
         void SetSelectedCalendarResources(List<int> resources);

@@ -14,7 +14,8 @@ namespace CydeDor.Tests
 {
     /// <summary>
     /// The board's and the shell's jobs in the program joined as Program.Main joins it: sign-up,
-    /// login, the board's rows, a status change and the settings across a new login.
+    /// login, the board's rows, a status change, the settings and the toolbar's commands across a new
+    /// login.
     /// </summary>
     public class ShellTests
     {
@@ -115,6 +116,26 @@ namespace CydeDor.Tests
                 ProgramShell.LogIn();
                 Assert.Equal(interval, EIOBoardData.DASettings.RefreshInterval);
                 Assert.Equal(ProgramShell.UserName, EIOBoardData.DASettings.UserName);
+            });
+        }
+
+        [Fact]
+        public void ToolbarCommandTickedInSettingsShowsAfterANewLogin()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                bool shown = !ToolStripItemClass.GetItem(ToolStripItemType.Chat).VisibleInAllPlaces;
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    ((CheckBox)Find(form, "tableLayoutPanelToolBar").Controls.Cast<Control>().First(c => c.Text == "Show Chat button")).Checked = shown;
+                    ((Button)Find(form, "btnOk")).PerformClick();
+                }
+
+                LogOut();
+                ProgramShell.LogIn();
+                Assert.Equal(shown, ToolStripItemClass.GetItem(ToolStripItemType.Chat).VisibleInAllPlaces);
             });
         }
 
