@@ -387,7 +387,12 @@ namespace CydeDor
             }
             string mailto = string.Format("mailto:{0}?subject={1}&body={2}", toAddress,
                 Uri.EscapeDataString(subject ?? string.Empty), Uri.EscapeDataString(body ?? string.Empty));
-            Process.Start(mailto);
+            // Mono does not hand a mailto: link on to the desktop's opener; xdg-open gives it to the
+            // user's mail program there.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + mailto + "\"");
+            else
+                Process.Start(mailto);
         }
 
         /// <summary>
