@@ -10,7 +10,8 @@ root="$(pwd)"
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 
 bash stubs/database/start.sh
-if [ ! -f 004_CydeDor/bin/Debug/net48/CydeDor.exe ] || [ ! -f stubs/meeting-client/bin/Debug/net48/g2mstart.exe ]; then
+if [ ! -f 004_CydeDor/bin/Debug/net48/CydeDor.exe ] || [ ! -f stubs/meeting-client/bin/Debug/net48/g2mstart.exe ] \
+	|| [ ! -f "004_CydeDor/bin/Debug/EIOBoard Kiosk/EIOBoardKioskPC.exe" ]; then
 	dotnet build CydeDor.sln
 fi
 if ! listening 8085; then

@@ -1582,7 +1582,8 @@ namespace CydeDor
                         EIOBoardData.DASettings.SetStandardColumnsVisible((BDCustomColumns)column.Tag, column.Checked);
                 }
                 // The toolbar tab holds a pair of boxes per item: "Show ... button" and "in Toolbar"
-                // (kept as it is while the form holds it disabled and cleared).
+                // (kept as it is while the form holds it disabled and cleared). Only a change becomes
+                // the user's own value, so that what the organisation deploys still reaches the rest.
                 foreach (Control control in tableLayoutPanelToolBar.Controls)
                 {
                     CheckBox box = control as CheckBox;
@@ -1594,7 +1595,7 @@ namespace CydeDor
                         if (box.Enabled)
                             item.Visible = box.Checked;
                     }
-                    else
+                    else if (box.Checked != (EIOBoardData.DASettings.GetToolStripItemCompletelyVisible(item.Type) ?? false))
                         EIOBoardData.DASettings.SetToolStripItemCompletelyVisible(item.Type, box.Checked);
                 }
 
