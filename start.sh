@@ -10,6 +10,8 @@ root="$(pwd)"
 listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 
 bash stubs/database/start.sh
+# the in-memory Outlook (stubs/Office) registered as the installed Outlook the program's sync opens
+bash stubs/Office/register.sh
 if [ ! -f 004_CydeDor/bin/Debug/net48/CydeDor.exe ] || [ ! -f stubs/meeting-client/bin/Debug/net48/g2mstart.exe ] \
 	|| [ ! -f "004_CydeDor/bin/Debug/EIOBoard Kiosk/EIOBoardKioskPC.exe" ]; then
 	dotnet build CydeDor.sln

@@ -34,6 +34,7 @@ namespace CydeDor
         private bool isBoardVisible;
         private bool trayWarningShown;
         private BoardUC boardUC;
+        private Microsoft.Office.Interop.Outlook.Application outlookApplication;
         private readonly List<ToolStripItem> statusItems = new List<ToolStripItem>();
 
         private System.ComponentModel.IContainer components = null;
@@ -149,11 +150,35 @@ namespace CydeDor
         #region IEIOBoardActions: attributes
 
         /// <summary>
-        /// The desktop program runs without Outlook.
+        /// The installed Outlook, opened on first use as registered under Outlook.Application: its
+        /// CLSID's managed class (InprocServer32 Class and Assembly, as regasm writes them), else
+        /// COM activation; null where there is none.
         /// </summary>
         public Microsoft.Office.Interop.Outlook.Application OutlookApplication
         {
-            get { return null; }
+            get
+            {
+                if (outlookApplication == null)
+                {
+                    try
+                    {
+                        using (RegistryKey clsid = Registry.ClassesRoot.OpenSubKey("Outlook.Application\\CLSID"))
+                        using (RegistryKey server = clsid == null ? null : Registry.ClassesRoot.OpenSubKey("CLSID\\" + clsid.GetValue(null) + "\\InprocServer32"))
+                        {
+                            Type type = server != null && server.GetValue("Class") != null
+                                ? Type.GetType(server.GetValue("Class") + ", " + server.GetValue("Assembly"))
+                                : Type.GetTypeFromProgID("Outlook.Application");
+                            if (type != null)
+                                outlookApplication = (Microsoft.Office.Interop.Outlook.Application)Activator.CreateInstance(type);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Trace.WriteLine("[MainForm]: Outlook is not available: " + ex.Message);
+                    }
+                }
+                return outlookApplication;
+            }
         }
 
         public bool IsBoardVisible

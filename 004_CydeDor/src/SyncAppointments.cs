@@ -381,8 +381,9 @@ namespace CydeDor
                     if (e.Error == null && this.SyncEngineMode == SyncEngineMode.Event && RibbonData != null)
                     {
                         RibbonData.IsChanged = false;
-                        // After a successful Event sync, the ribbon is reset to unchanged and
-                        // non-recurring.
+                        RibbonData.IsEventAdd = false;
+                        // After a successful Event sync, the ribbon is reset to unchanged, no
+                        // longer an added event, and non-recurring.
                         RibbonData.RecState = OlRecurrenceState.olApptNotRecurring;
                     }
 

@@ -4,6 +4,8 @@ using System.Collections.Generic;
 using System.Data;
 using System.Reflection;
 using System.Threading;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using GlobalLibrary;
 using HelperLibrary;
 
@@ -15,6 +17,11 @@ namespace CydeDor
     /// </summary>
     public partial class DABoard
     {
+        /// <summary>
+        /// A resource's status history (ResourceSys, FromDate, ToDate).
+        /// </summary>
+        private const string DBGetResourceStatusHistory = "Exec eb_GetResourceStatusHistory ";
+
         #region Status history and future statuses
 
         /// <summary>
@@ -159,6 +166,16 @@ namespace CydeDor
         public DataSet GetResourceTagHistories(IList items)
         {
             return this.Run(Global.DBGetResourceTagHistory, items);
+        }
+
+        /// <summary>
+        /// A resource's status changes between fromDate and toDate (eb_GetResourceStatusHistory),
+        /// oldest first.
+        /// </summary>
+        public List<BDResourceStatusHistory> GetResourceStatusHistory(int resourceSys, DateTime fromDate, DateTime toDate)
+        {
+            return DataAccessBase<BDResourceStatusHistory>.StaticListFromDataSet(this.Run(DBGetResourceStatusHistory,
+                "ResourceSys", resourceSys, "FromDate", fromDate, "ToDate", toDate));
         }
 
         #endregion

@@ -148,7 +148,7 @@ DROP PROCEDURE IF EXISTS eb_GetReportTimeAndAttendance //
 CREATE PROCEDURE eb_GetReportTimeAndAttendance(IN ContactSys INT, IN StartDate DATETIME, IN EndDate DATETIME, IN OrganizationSys INT, IN UserSys INT,
 	IN Guest BOOLEAN)
 BEGIN
-	-- Each entry of the range runs until the next entry in force (or now).
+	-- Each entry of the range runs until the next entry in force (or now); the organisation's people only.
 	SELECT h.StatusHistorySys, h.ContactSys, h.ActionDate AS `TimeStamp`,
 		IFNULL((SELECT MIN(n.ActionDate) FROM StatusHistory n
 			WHERE n.ContactSys = h.ContactSys AND n.CurrentValue = 1 AND (n.ActionDate > h.ActionDate
@@ -160,7 +160,9 @@ BEGIN
 		JOIN Status s ON s.StatusSys = h.StatusSys
 		LEFT JOIN Users u ON u.UserSys = h.UserSys
 		LEFT JOIN Contact c ON c.ContactSys = u.ContactSys
+		JOIN Contact hc ON hc.ContactSys = h.ContactSys
 	WHERE h.ContactSys = ContactSys AND h.ActionDate >= StartDate AND h.ActionDate < EndDate
+		AND (OrganizationSys IS NULL OR hc.OrganizationSys = OrganizationSys)
 	ORDER BY h.ActionDate, h.StatusHistorySys;
 END //
 
@@ -446,7 +448,7 @@ DROP PROCEDURE IF EXISTS eb_GetTimeCardDetails //
 CREATE PROCEDURE eb_GetTimeCardDetails(IN TimeCardSys TEXT, IN UseOldReturn INT, IN ExportAll INT)
 BEGIN
 	SELECT d.TimeCardDetailSys, d.TimeCardSys, t.ContactSys, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS EmployeeName,
-		c.FirstName, c.LastName, CONCAT(IFNULL(c.LastName, ''), ', ', IFNULL(c.FirstName, '')) AS OrderedFirstLastName, t.StartDate, t.EndDate,
+		c.FirstName, c.LastName, t.StartDate, t.EndDate,
 		d.WorkDate, d.PayrollTypeSys, p.PayrollType, IFNULL(tp.PayrollTypeAlias, p.PayrollType) AS PayrollTypeAlias, d.PaidTime,
 		d.TimecardDetailType, d.TimecardDetailValue
 	FROM TimeCardDetail d JOIN TimeCard t ON t.TimeCardSys = d.TimeCardSys JOIN Contact c ON c.ContactSys = t.ContactSys

@@ -60,6 +60,28 @@ BEGIN
 	SELECT f.FutureStatusSys FROM FutureStatus f WHERE f.FutureStatusSys = vSys;
 END //
 
+-- The maker's server's work, done here when the board reads the statuses (eb_GetUserStatuses):
+-- each future status of the organisation that is due becomes its contact's current status, with
+-- its status history row, and is marked Processed; one whose return has already passed is only
+-- marked. Each row is claimed first, so boards reading at once apply it once.
+DROP PROCEDURE IF EXISTS eb_int_ProcessFutureStatuses //
+CREATE PROCEDURE eb_int_ProcessFutureStatuses(IN OrganizationSys INT)
+BEGIN
+	FOR r IN (SELECT f.* FROM FutureStatus f JOIN Contact c ON c.ContactSys = f.ContactSys
+		WHERE c.OrganizationSys = OrganizationSys AND f.Processed = 0 AND f.CurrentValue = 1 AND f.StartDate <= NOW()
+		ORDER BY f.StartDate, f.FutureStatusSys) DO
+		UPDATE FutureStatus f SET f.Processed = 1 WHERE f.FutureStatusSys = r.FutureStatusSys AND f.Processed = 0;
+		IF ROW_COUNT() = 1 AND (r.DateReturning IS NULL OR r.DateReturning > NOW()) THEN
+			INSERT INTO CurrentStatus (ContactSys, StatusSys, Comment, DateReturning, LocationSys, AccountSys, UpdatedByUserSys, DateUpdated)
+			VALUES (r.ContactSys, r.StatusSys, r.Comment, r.DateReturning, r.LocationSys, r.AccountSys, r.UserSys, NOW())
+			ON DUPLICATE KEY UPDATE StatusSys = r.StatusSys, Comment = r.Comment, DateReturning = r.DateReturning, LocationSys = r.LocationSys,
+				AccountSys = r.AccountSys, UpdatedByUserSys = r.UserSys, DateUpdated = NOW(), Idle = 0, Counter = NULL;
+			INSERT INTO StatusHistory (ContactSys, StatusSys, ActionDate, DateReturning, Comment, UserSys, SessionSys, LocationSys, AccountSys)
+			VALUES (r.ContactSys, r.StatusSys, r.StartDate, r.DateReturning, r.Comment, r.UserSys, r.SessionSys, r.LocationSys, r.AccountSys);
+		END IF;
+	END FOR;
+END //
+
 DROP PROCEDURE IF EXISTS eb_GetFutureStatuses //
 CREATE PROCEDURE eb_GetFutureStatuses(IN ContactSys INT, IN StartDate DATETIME, IN EndDate DATETIME, IN OutlookEntryID VARCHAR(400))
 BEGIN
@@ -222,6 +244,27 @@ BEGIN
 		AND (EndDate IS NULL OR IF(e.Recurrence = 1, IFNULL(e.DurationStartDate, e.StartDateTime), e.StartDateTime) < EndDate)
 		AND (StartDate IS NULL OR IF(e.Recurrence = 1, IFNULL(e.DurationEndDate, '9999-12-31'), e.EndDateTime) > StartDate)
 	ORDER BY e.StartDateTime, e.EventSys;
+END //
+
+-- A resource's status history (ResourceStatusHistoryForm), from the events that hold it as the
+-- board's Resources view shows them: "In use" at an event's start (until its end, set by the event
+-- and its organiser), "Available" again at its end; the changes from FromDate to before ToDate,
+-- oldest first. The colours are ARGB values (dark red, dark green).
+DROP PROCEDURE IF EXISTS eb_GetResourceStatusHistory //
+CREATE PROCEDURE eb_GetResourceStatusHistory(IN ResourceSys INT, IN FromDate DATETIME, IN ToDate DATETIME)
+BEGIN
+	WITH held AS (SELECT e.StartDateTime, e.EndDateTime, e.EventName, e.EventDescription,
+			TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS UpdateByUser
+		FROM CalendarEvent e LEFT JOIN Users u ON u.UserSys = e.UserSys LEFT JOIN Contact c ON c.ContactSys = u.ContactSys
+		WHERE e.StartDateTime IS NOT NULL AND EXISTS (SELECT 1 FROM JSON_TABLE(eb_ListToJson(e.ResourceSysString), '$[*]'
+			COLUMNS (Sys INT PATH '$')) jt WHERE jt.Sys = ResourceSys))
+	SELECT h.* FROM (
+		SELECT ResourceSys AS ResourceSys, StartDateTime AS `TimeStamp`, 'In use' AS Availability, -7667712 AS AvailabilityColorCode,
+			EndDateTime AS DateReturning, EventName, UpdateByUser, EventDescription AS Comment FROM held
+		UNION ALL
+		SELECT ResourceSys, EndDateTime, 'Available', -16751616, NULL, EventName, UpdateByUser, NULL FROM held WHERE EndDateTime IS NOT NULL) h
+	WHERE h.`TimeStamp` >= FromDate AND h.`TimeStamp` < ToDate
+	ORDER BY h.`TimeStamp`, h.Availability = 'In use';
 END //
 
 DELIMITER ;

@@ -136,11 +136,12 @@ END //
 
 -- The board: every contact of the organisation with its current status. A filter that is NULL or
 -- not positive selects all; MyFriends = 1 keeps the friends of UserContactSys (the viewer), and
--- blnShowGuests = 0 leaves visitors out.
+-- blnShowGuests = 0 leaves visitors out. The organisation's due future statuses take effect first.
 CREATE OR REPLACE PROCEDURE eb_GetUserStatuses(
 	IN OrganizationSys INT, IN GroupSys INT, IN MyFriends TINYINT, IN StatusSys INT, IN StatusTypeSys INT,
 	IN LocationSys INT, IN UserTypeSys INT, IN ContactSys INT, IN UserContactSys INT, IN blnShowGuests TINYINT)
 BEGIN
+	CALL eb_int_ProcessFutureStatuses(OrganizationSys);
 	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName,
 		c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName, ol.LocationName,
 		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext,
@@ -237,7 +238,8 @@ BEGIN
 	CALL eb_GetUserStatuses(vOrganizationSys, NULL, 0, NULL, NULL, NULL, NULL, IFNULL(vContactSys, -1), NULL, NULL);
 END //
 
--- The organisation's people for pickers; Guest = 0 leaves visitors out.
+-- The organisation's people for pickers; Guest = 0 leaves visitors out. UserTypeSys Admin (5) and
+-- Contact (8) of UserTypes tell who reviews (StatusHistoryReviewForm), not a type of contact.
 CREATE OR REPLACE PROCEDURE eb_GetContactList(IN OrganizationSys INT, IN Guest TINYINT, IN UserTypeSys INT, IN ContactSys INT)
 BEGIN
 	SELECT c.ContactSys, u.UserSys, u.UserName, c.OrganizationSys, c.OrganizationLocationSys, ol.LocationName,
@@ -250,7 +252,7 @@ BEGIN
 	LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
 	WHERE c.CurrentValue = 1 AND c.OrganizationSys = OrganizationSys
 		AND (ContactSys IS NULL OR c.ContactSys = ContactSys)
-		AND (UserTypeSys IS NULL OR UserTypeSys <= 0 OR c.UserTypeSys = UserTypeSys)
+		AND (UserTypeSys IS NULL OR UserTypeSys <= 0 OR UserTypeSys IN (5, 8) OR c.UserTypeSys = UserTypeSys)
 		AND (IFNULL(Guest, 1) = 1 OR c.UserTypeSys <> 2)
 	ORDER BY c.LastName, c.FirstName;
 END //

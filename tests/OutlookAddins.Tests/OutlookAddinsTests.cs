@@ -96,5 +96,30 @@ namespace OutlookAddins.Tests
             Assert.Equal(outStatusSys, Convert.ToInt32(row["StatusSys"]));
             Assert.Equal(item.Start, Convert.ToDateTime(row["StartDate"]));
         }
+
+        [Fact]
+        public void AppointmentAddedWithRibbonChoices_MovedInOutlook_MovesItsOneFutureStatus()
+        {
+            AppointmentItem item = NewAppointment("Moved", 4);
+            Inspector inspector;
+            EBRibbon ribbon = Open(item, out inspector);
+            outlook.OnUI(() =>
+            {
+                Control<RibbonCheckBox>(ribbon, "chkSync").PerformClick();
+                ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olSave);
+            });
+            int contactSys = EIOBoardData.DABoard.CurrentUser.ContactSys;
+            Func<DataRow[]> statuses = () => EIOBoardData.DABoard.GetFutureStatuses(contactSys, null, null, item.EntryID).Tables[0].Select();
+            outlook.WaitFor(() => statuses().Length == 1);
+
+            Open(item, out inspector);
+            outlook.OnUI(() =>
+            {
+                item.Start = item.Start.AddHours(2);
+                item.End = item.Start.AddHours(1);
+                ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olSave);
+            });
+            outlook.WaitFor(() => statuses().Length == 1 && Convert.ToDateTime(statuses()[0]["StartDate"]) == item.Start);
+        }
     }
 }

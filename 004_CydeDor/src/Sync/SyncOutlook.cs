@@ -33,8 +33,9 @@ namespace CydeDor.Sync
         #region Static members
 
         /// <summary>
-        /// Whether Outlook can be used: the host hands an Outlook application, or Outlook is
-        /// registered (HKEY_CLASSES_ROOT\Outlook.Application\CurVer).
+        /// Whether Outlook can be used: Outlook is registered (HKEY_CLASSES_ROOT\Outlook.Application
+        /// \CurVer), or the host hands an Outlook application. The registry is read first, so that
+        /// asking does not open Outlook.
         /// </summary>
         public static bool IsOLInstalled
         {
@@ -42,12 +43,12 @@ namespace CydeDor.Sync
             {
                 try
                 {
-                    if (EIOBoardData.Actions != null && EIOBoardData.Actions.OutlookApplication != null)
-                        return true;
                     using (RegistryKey key = Registry.ClassesRoot.OpenSubKey("Outlook.Application\\CurVer"))
                     {
-                        return key != null && !string.IsNullOrEmpty(Convert.ToString(key.GetValue(null)));
+                        if (key != null && !string.IsNullOrEmpty(Convert.ToString(key.GetValue(null))))
+                            return true;
                     }
+                    return EIOBoardData.Actions != null && EIOBoardData.Actions.OutlookApplication != null;
                 }
                 catch (System.Exception ex)
                 {

@@ -103,6 +103,29 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void FutureStatusThatIsDueShowsOnTheBoard()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                UserInfo me = BoardUser(ProgramShell.UserName);
+                BDStatus status = DAStatus.FilterList().First(s => s.StatusSys != me.StatusSys);
+                EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item>
+                {
+                    new Item("ContactSys", me.ContactSys), new Item("UserSys", EIOBoardData.DABoard.CurrentUser.UserSys),
+                    new Item("StatusSys", status.StatusSys), new Item("StartDate", DateTime.Now.AddSeconds(2)), new Item("Comment", "Due")
+                });
+                Assert.True(ProgramShell.WaitFor(() =>
+                {
+                    EIOBoardData.BoardUC.RefreshGrid(true);
+                    return BoardUser(ProgramShell.UserName)?.StatusSys == status.StatusSys;
+                }));
+                Assert.Equal("Due", BoardUser(ProgramShell.UserName).Comment);
+            });
+        }
+
+        [Fact]
         public void SettingsSavedAreReadBackAfterANewLogin()
         {
             ProgramShell.Run(() =>

@@ -188,6 +188,7 @@ namespace CydeDor.Forms.Calendar_Resources
                 // The flag is cleared at the start of each pass. A request that arrives during the
                 // pass sets it again and causes another pass, unless cancellation is pending.
                 this.reRunBWLoadData = false;
+                e.Result = EIOBoardData.DABoard.GetResourceStatusHistory(this.ResourceSys, this.fromDate, this.toDate);
             }
             while (!bwLoadData.CancellationPending && !bwLoadData.CancellationPending && this.reRunBWLoadData);
 
