@@ -12,7 +12,7 @@ namespace CydeDor
     /// <summary>
     /// The administration window: one tab per administration page (IAdministrationTab) for the
     /// current user's organisation: settings, users, custom columns, filters, security groups, doors,
-    /// work item statuses and telephone. A page loads its data when its tab is first shown. The
+    /// work item statuses, resources, payroll types, export templates and telephone. A page loads its data when its tab is first shown. The
     /// window does not close, and the tab does not change, while a page holds an unsaved addition
     /// or change, unless the user lets it go.
     /// </summary>
@@ -30,6 +30,9 @@ namespace CydeDor
         private TabPage tpSecurityGroups;
         private TabPage tpDoors;
         private TabPage tpWorkItemStatuses;
+        private TabPage tpResources;
+        private TabPage tpPayrollTypes;
+        private TabPage tpExportTemplates;
         private TabPage tpTelephone;
         private OrgUserSettingsUC orgUserSettingsUC;
         private UsersUC usersUC;
@@ -38,6 +41,9 @@ namespace CydeDor
         private SecurityGroupsUC securityGroupsUC;
         private DoorsManagementUC doorsManagementUC;
         private WorkItemStatusManagementUC workItemStatusManagementUC;
+        private ResourcesManagementUC resourcesManagementUC;
+        private PayrollTypesUC payrollTypesUC;
+        private ExportTemplatesUC exportTemplatesUC;
         private TelephoneUC telephoneUC;
         private Button btnClose;
 
@@ -49,14 +55,27 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// Opens on the page for tabType. The pages of payroll types, export templates, resources,
-        /// customers and the marquee are not part of this program, so those open the first page,
-        /// as DefaultTab does.
+        /// Opens on the page for tabType. Customers and the marquee have no page here, so those
+        /// open the first page, as DefaultTab does.
         /// </summary>
         public void ShowTab(AdminTabTypes tabType)
         {
             Trace.WriteLine(string.Format("[Administration]: Opening on {0}", tabType));
-            tcAdmin.SelectedTab = tpSettings;
+            switch (tabType)
+            {
+                case AdminTabTypes.Resources:
+                    tcAdmin.SelectedTab = tpResources;
+                    break;
+                case AdminTabTypes.PayrollTypes:
+                    tcAdmin.SelectedTab = tpPayrollTypes;
+                    break;
+                case AdminTabTypes.ExportTemplates:
+                    tcAdmin.SelectedTab = tpExportTemplates;
+                    break;
+                default:
+                    tcAdmin.SelectedTab = tpSettings;
+                    break;
+            }
         }
 
         private static IAdministrationTab PageTab(TabPage page)
@@ -209,6 +228,9 @@ namespace CydeDor
             this.securityGroupsUC = new CydeDor.Forms.Administration.AdministrationUC.SecurityGroupsUC();
             this.doorsManagementUC = new CydeDor.Forms.Administration.AdministrationUC.DoorsManagementUC();
             this.workItemStatusManagementUC = new CydeDor.Forms.Administration.AdministrationUC.WorkItemStatusManagementUC();
+            this.resourcesManagementUC = new CydeDor.Forms.Administration.AdministrationUC.ResourcesManagementUC();
+            this.payrollTypesUC = new CydeDor.Forms.Administration.AdministrationUC.PayrollTypesUC();
+            this.exportTemplatesUC = new CydeDor.Forms.Administration.AdministrationUC.ExportTemplatesUC();
             this.telephoneUC = new CydeDor.TelephoneUC();
             this.btnClose = new System.Windows.Forms.Button();
             this.tpSettings = NewPage("tpSettings", "Settings", this.orgUserSettingsUC);
@@ -218,6 +240,9 @@ namespace CydeDor
             this.tpSecurityGroups = NewPage("tpSecurityGroups", "Security Groups", this.securityGroupsUC);
             this.tpDoors = NewPage("tpDoors", "Doors", this.doorsManagementUC);
             this.tpWorkItemStatuses = NewPage("tpWorkItemStatuses", "Work Item Statuses", this.workItemStatusManagementUC);
+            this.tpResources = NewPage("tpResources", "Resources", this.resourcesManagementUC);
+            this.tpPayrollTypes = NewPage("tpPayrollTypes", "Payroll Types", this.payrollTypesUC);
+            this.tpExportTemplates = NewPage("tpExportTemplates", "Export Templates", this.exportTemplatesUC);
             this.tpTelephone = NewPage("tpTelephone", "Telephone", this.telephoneUC);
             this.tcAdmin.SuspendLayout();
             this.SuspendLayout();
@@ -232,6 +257,9 @@ namespace CydeDor
             this.tcAdmin.Controls.Add(this.tpSecurityGroups);
             this.tcAdmin.Controls.Add(this.tpDoors);
             this.tcAdmin.Controls.Add(this.tpWorkItemStatuses);
+            this.tcAdmin.Controls.Add(this.tpResources);
+            this.tcAdmin.Controls.Add(this.tpPayrollTypes);
+            this.tcAdmin.Controls.Add(this.tpExportTemplates);
             this.tcAdmin.Controls.Add(this.tpTelephone);
             this.tcAdmin.Location = new System.Drawing.Point(6, 6);
             this.tcAdmin.Name = "tcAdmin";
