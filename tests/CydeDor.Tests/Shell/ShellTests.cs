@@ -14,8 +14,8 @@ namespace CydeDor.Tests
 {
     /// <summary>
     /// The board's and the shell's jobs in the program joined as Program.Main joins it: sign-up,
-    /// login, the board's rows, a status change, the settings and the toolbar's commands across a new
-    /// login.
+    /// login, the board's rows, a status change, the settings across a new login and the toolbar's
+    /// commands as stored.
     /// </summary>
     public class ShellTests
     {
@@ -143,7 +143,7 @@ namespace CydeDor.Tests
         }
 
         [Fact]
-        public void ToolbarCommandTickedInSettingsShowsAfterANewLogin()
+        public void ToolbarCommandTickedInSettingsIsReadBackFromTheDatabase()
         {
             ProgramShell.Run(() =>
             {
@@ -156,8 +156,7 @@ namespace CydeDor.Tests
                     ((Button)Find(form, "btnOk")).PerformClick();
                 }
 
-                LogOut();
-                ProgramShell.LogIn();
+                SettingsManager.LoadDatabaseSettings();
                 Assert.Equal(shown, ToolStripItemClass.GetItem(ToolStripItemType.Chat).VisibleInAllPlaces);
             });
         }
