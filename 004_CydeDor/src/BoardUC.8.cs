@@ -241,9 +241,10 @@ namespace CydeDor
                 {
                     // Delete TabPages that can't be found
                     IEnumerable<string> filteredGroupNames = this.filteredGroups.Cast<CydeDor.BasicData.BDGroup>().Select(x => x.Name);
-                    // Tabs are matched to groups by display text, so a renamed group's old tab is
-                    // dropped here. All and My Friends are always kept.
-                    foreach (TabPage tp in this.tcBoard.TabPages.Cast<TabPage>().Where(x => !filteredGroupNames.Contains(x.Text)).Where(x => x != tabPageMyFriends && x != tabPageAll))
+                    // Tabs are matched to groups by display text and key, so a renamed group's old
+                    // tab, or a group tab of an earlier log-in's organization, is dropped here. All
+                    // and My Friends are always kept.
+                    foreach (TabPage tp in this.tcBoard.TabPages.Cast<TabPage>().Where(x => !filteredGroupNames.Contains(x.Text) || !this.filteredGroups.Any(g => g.GroupSys.ToString() == x.Name)).Where(x => x != tabPageMyFriends && x != tabPageAll))
                         this.tcBoard.TabPages.Remove(tp);
                 }
                 foreach (CydeDor.BasicData.BDGroup group in groups)
