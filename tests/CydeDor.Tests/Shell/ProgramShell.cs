@@ -153,7 +153,8 @@ namespace CydeDor.Tests
 
         /// <summary>
         /// Logs in with the saved credentials unless the program (or its manager thread's
-        /// automatic login) has already.
+        /// automatic login) has already, and opens the board (a log-out hides it), as the
+        /// program's start does.
         /// </summary>
         public static void LogIn()
         {
@@ -168,6 +169,7 @@ namespace CydeDor.Tests
             }
             if (!EIOBoardData.IsLoggedIn())
                 throw new TimeoutException("The administrator was not logged in.");
+            EIOBoardData.OpenMainForm(true);
         }
 
         /// <summary>
