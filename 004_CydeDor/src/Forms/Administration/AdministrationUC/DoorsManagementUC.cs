@@ -256,6 +256,7 @@ namespace CydeDor.Forms.Administration.AdministrationUC
               btnNew.Text = "&Add";
               btnDelete.Text = "    &Cancel";
               btnEdit.Enabled = false;
+              btnDelete.Enabled = true;
 
               txtDoorID.Text = "";
               txtDoorName.Text = "";

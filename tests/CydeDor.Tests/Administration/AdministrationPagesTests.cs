@@ -1,0 +1,110 @@
+using System;
+using System.ComponentModel;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CydeDor.BasicData;
+using CydeDor.Forms.Administration.AdministrationUC;
+using CydeDor.UserControls.Administration;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Nodes;
+using Xunit;
+
+namespace CydeDor.Tests
+{
+    /// <summary>
+    /// Administration pages as the administration window hosts them (a page given the
+    /// organisation), driven through their own buttons and menu handlers.
+    /// </summary>
+    public class AdministrationPagesTests
+    {
+        [Fact]
+        public void CategoryAddedAtTheTopLevelIsStoredAndShownEmpty()
+        {
+            string name = "Top " + DateTime.Now.ToString("HHmmssfff");
+            OnPage<CustomColumnsUC>(page =>
+            {
+                Assert.True(ProgramShell.WaitFor(() => page.IsCustomColumnsLoaded && !page.IsLoadingData, 20));
+                Call(page, "toRootMenuToolStripMenuItem_Click");
+                Field<TextBox>(page, "txtName").Text = name;
+                Call(page, "buttonSave_Click");
+                TreeList tree = Field<TreeList>(page, "treeListColumns");
+                Func<TreeListNode> added = () => tree.Nodes.Cast<TreeListNode>().FirstOrDefault(n => (n.Tag as BDColumnCategories)?.ColumnCategoryName == name);
+                Assert.True(ProgramShell.WaitFor(() => added() != null && !page.IsLoadingData, 20));
+                Assert.True(added().Visible);
+            });
+        }
+
+        [Fact]
+        public void DoorsAddedShowTheirNamesAndTheButtonsReadNewAgain()
+        {
+            string stamp = DateTime.Now.ToString("HHmmssfff");
+            OnPage<DoorsManagementUC>(page =>
+            {
+                BackgroundWorker loader = Field<BackgroundWorker>(page, "bwLoadDoors");
+                DataGridView grid = Field<DataGridView>(page, "dgvDoors");
+                foreach (string name in new[] { "Front " + stamp, "Back " + stamp })
+                {
+                    Assert.True(ProgramShell.WaitFor(() => !loader.IsBusy, 20));
+                    Call(page, "btnNew_Click");
+                    Field<TextBox>(page, "txtDoorName").Text = name;
+                    Field<TextBox>(page, "txtDoorID").Text = name;
+                    Call(page, "btnNew_Click");
+                    Assert.True(ProgramShell.WaitFor(() => !loader.IsBusy && grid.Rows.Cast<DataGridViewRow>().Any(r => name.Equals(r.Cells["colDoorName"].Value)), 20));
+                    Assert.Equal("&New", Field<Button>(page, "btnNew").Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void WorkItemStatusTakesANamedColour()
+        {
+            OnPage<WorkItemStatusManagementUC>(page =>
+            {
+                int organization = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                BackgroundWorker loader = Field<BackgroundWorker>(page, "backgroundWorkerLoadWorkItemColors");
+                DataGridView grid = Field<DataGridView>(page, "dataGridViewStatuses");
+                Assert.True(ProgramShell.WaitFor(() => !loader.IsBusy && grid.Rows.Count > 1, 20));
+                int orange = EIOBoardData.DABoard.GetStatusColors(organization).Tables[0].Rows.Cast<DataRow>()
+                    .Where(r => (string)r["ColorName"] == "Orange").Select(r => Convert.ToInt32(r["ColorSys"])).Single();
+                grid.Rows[1].Selected = true;
+                Call(page, "buttonEdit_Click");
+                page.GetType().GetProperty("SelectedColorSys", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(page, orange);
+                Call(page, "buttonEdit_Click");
+                Assert.True(ProgramShell.WaitFor(() => !loader.IsBusy, 20));
+                Assert.Equal(orange, Convert.ToInt32(EIOBoardData.DABoard.GetWorkItemStatusColors(organization).Tables[0].Rows[1]["ColorSys"]));
+            });
+        }
+
+        /// <summary>
+        /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
+        /// </summary>
+        private static void OnPage<T>(Action<T> test) where T : Control, IAdministrationTab, new()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (Form host = new Form())
+                {
+                    T page = new T();
+                    page.Dock = DockStyle.Fill;
+                    host.Controls.Add(page);
+                    host.Show();
+                    page.OrganizationSys = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                    test(page);
+                }
+            });
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+        }
+
+        private static void Call(object owner, string handler)
+        {
+            owner.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, new object[] { null, EventArgs.Empty });
+        }
+    }
+}
