@@ -35,16 +35,17 @@ namespace DAEIOBoard.Screens.Tests
         {
             DABoard board = fixture.Board;
             int org = fixture.OrganizationSys;
-            int status = Convert.ToInt32(FilterData()[2].Tables[0].Rows[0]["StatusSys"]);
+            int[] statuses = FilterData()[2].Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["StatusSys"])).OrderBy(x => x).Take(2).ToArray();
             int filter = Convert.ToInt32(board.InsertUpdateOrganizationFilters(null, "Front desk", org, "Desk statuses", true, false, true, true, true, true, true, true, true)
                 .Tables[0].Rows[0]["OrganizationFilterSys"]);
-            board.InsertOrganizationFilterDetails(org, filter, new List<BDOrganizationFilterDetail> { new BDOrganizationFilterDetail(0, filter, (int)FilterDataTypes.Statuses, status, 0) });
+            // Ticked later, the smaller key is stored after the larger; FiltersUC finds ticks by BinarySearch.
+            board.InsertOrganizationFilterDetails(org, filter, statuses.OrderByDescending(x => x).Select(status => new BDOrganizationFilterDetail(0, filter, (int)FilterDataTypes.Statuses, status, 0)).ToList());
 
             DataSet[] data = FilterData();
             BDOrganizationFilter saved = DataAccessBase<BDOrganizationFilter>.StaticListFromDataSet(data[4]).Single(x => x.OrganizationFilterSys == filter);
             Assert.False(saved.AllStatuses);
             Assert.True(saved.AllLocations);
-            Assert.Equal(new[] { status }, DAOrganizationFilterDetail.FilterDataSys(filter, FilterDataTypes.Statuses, null,
+            Assert.Equal(statuses, DAOrganizationFilterDetail.FilterDataSys(filter, FilterDataTypes.Statuses, null,
                 DataAccessBase<BDOrganizationFilterDetail>.StaticListFromDataSet(data[5])));
 
             board.DeleteOrganizationFilters(org, filter, false);
