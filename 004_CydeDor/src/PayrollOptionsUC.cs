@@ -304,7 +304,7 @@ namespace CydeDor
                     EIOBoardData.adminForm.Close();
                 }
                 //Open templates tab
-                EIOBoardData.OpenAdministrationForm(AdminTabTypes.ExportTemplates);
+                EIOBoardData.OpenAdministrationForm(AdminTabTypes.ExportTemplates, true);
                 // Reloads templates so ones added or edited in the administration form appear in
                 // the combo box.
                 this.RefreshDataWithoutClear();
@@ -321,7 +321,7 @@ namespace CydeDor
             {
                 this.isChanged = true;
                 //Open Payroll types tab
-                EIOBoardData.OpenAdministrationForm(AdminTabTypes.PayrollTypes);
+                EIOBoardData.OpenAdministrationForm(AdminTabTypes.PayrollTypes, true);
                 this.RefreshDataWithoutClear();
             }
             catch (Exception ex)

@@ -455,7 +455,7 @@ namespace CydeDor
             {
                 // The administration form may change the resource list. Checkboxes are reloaded
                 // from the current selection before refreshing, so the selection survives.
-                EIOBoardData.OpenAdministrationForm(AdminTabTypes.Resources);
+                EIOBoardData.OpenAdministrationForm(AdminTabTypes.Resources, true);
 
                 if (ScheduleMode != ScheduleMode.Resource)
                     return;

@@ -88,9 +88,9 @@ namespace CydeDor.Forms.Administration.AdministrationUC
             // 
             // rbComma
             // 
-            this.rbComma.AutoSize = true;
             this.rbComma.Location = new System.Drawing.Point(216, 52);
             this.rbComma.Name = "rbComma";
+            this.rbComma.Size = new System.Drawing.Size(80, 20);
             this.rbComma.TabIndex = 5;
             this.rbComma.Text = "Comma";
             this.rbComma.UseVisualStyleBackColor = true;
@@ -98,9 +98,9 @@ namespace CydeDor.Forms.Administration.AdministrationUC
             // 
             // rbTab
             // 
-            this.rbTab.AutoSize = true;
-            this.rbTab.Location = new System.Drawing.Point(296, 52);
+            this.rbTab.Location = new System.Drawing.Point(300, 52);
             this.rbTab.Name = "rbTab";
+            this.rbTab.Size = new System.Drawing.Size(60, 20);
             this.rbTab.TabIndex = 6;
             this.rbTab.Text = "Tab";
             this.rbTab.UseVisualStyleBackColor = true;
@@ -108,9 +108,9 @@ namespace CydeDor.Forms.Administration.AdministrationUC
             // 
             // chkVertical
             // 
-            this.chkVertical.AutoSize = true;
-            this.chkVertical.Location = new System.Drawing.Point(366, 52);
+            this.chkVertical.Location = new System.Drawing.Point(364, 52);
             this.chkVertical.Name = "chkVertical";
+            this.chkVertical.Size = new System.Drawing.Size(80, 20);
             this.chkVertical.TabIndex = 7;
             this.chkVertical.Text = "Vertical";
             this.chkVertical.UseVisualStyleBackColor = true;
@@ -118,9 +118,9 @@ namespace CydeDor.Forms.Administration.AdministrationUC
             // 
             // chkQuickBooks
             // 
-            this.chkQuickBooks.AutoSize = true;
-            this.chkQuickBooks.Location = new System.Drawing.Point(446, 52);
+            this.chkQuickBooks.Location = new System.Drawing.Point(448, 52);
             this.chkQuickBooks.Name = "chkQuickBooks";
+            this.chkQuickBooks.Size = new System.Drawing.Size(100, 20);
             this.chkQuickBooks.TabIndex = 8;
             this.chkQuickBooks.Text = "QuickBooks";
             this.chkQuickBooks.UseVisualStyleBackColor = true;
