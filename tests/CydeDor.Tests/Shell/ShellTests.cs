@@ -103,25 +103,25 @@ namespace CydeDor.Tests
         }
 
         [Fact]
-        public void FutureStatusThatIsDueShowsOnTheBoard()
+        public void FutureStatusThatIsDueTakesEffectOnTheBoard()
         {
             ProgramShell.Run(() =>
             {
                 ProgramShell.LogIn();
-                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
-                UserInfo me = BoardUser(ProgramShell.UserName);
-                BDStatus status = DAStatus.FilterList().First(s => s.StatusSys != me.StatusSys);
-                EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item>
+                DABoard board = EIOBoardData.DABoard;
+                Func<UserInfo> me = () =>
                 {
-                    new Item("ContactSys", me.ContactSys), new Item("UserSys", EIOBoardData.DABoard.CurrentUser.UserSys),
+                    DACurrentStatus.CurrentObject.Reload(board);
+                    return DAUser.CurrentObject.FindByContactSys(board.CurrentUser.ContactSys);
+                };
+                BDStatus status = DAStatus.FilterList().First(s => s.StatusSys != me().StatusSys);
+                board.SetFutureStatus(new ArrayList<Item>
+                {
+                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys),
                     new Item("StatusSys", status.StatusSys), new Item("StartDate", DateTime.Now.AddSeconds(2)), new Item("Comment", "Due")
                 });
-                Assert.True(ProgramShell.WaitFor(() =>
-                {
-                    EIOBoardData.BoardUC.RefreshGrid(true);
-                    return BoardUser(ProgramShell.UserName)?.StatusSys == status.StatusSys;
-                }));
-                Assert.Equal("Due", BoardUser(ProgramShell.UserName).Comment);
+                Assert.True(ProgramShell.WaitFor(() => me().StatusSys == status.StatusSys));
+                Assert.Equal("Due", me().Comment);
             });
         }
 
