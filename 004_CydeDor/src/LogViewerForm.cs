@@ -437,6 +437,8 @@ namespace CydeDor
                 return;
             }
             findPosition = index + find.Length;
+            // Selected here: Mono's Find does not select what it found.
+            tbLog.Select(index, find.Length);
             tbLog.ScrollToCaret();
             tbLog.Focus();
         }

@@ -971,6 +971,7 @@ namespace CydeDor
             this.tabControl1.SelectedIndex = 0;
             this.tabControl1.Size = new Size(508, 590);
             this.tabControl1.TabIndex = 0;
+            this.tabControl1.SelectedIndexChanged += new EventHandler(this.tabControl1_SelectedIndexChanged);
             this.btnHelp.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             this.btnHelp.Location = new Point(8, 599);
             this.btnHelp.Name = "btnHelp";

@@ -48,11 +48,11 @@ namespace CydeDor
         public string NextCommentForTAPI { get; set; }
         public DateTime? NextDateReturningForTAPI { get; set; }
 
-        /// <summary>Whether telephony settings are taken from the server.</summary>
-        public bool UpdateTAPIFromServer
-        {
-            get { return DACompanySettings.Settings.EnableTAPIFromServer; }
-        }
+        /// <summary>
+        /// Whether the server itself sets the user's status on call events, so that the board
+        /// leaves the server's call events alone; no server of this copy does.
+        /// </summary>
+        public bool UpdateTAPIFromServer { get; private set; }
 
         /// <summary>Whether the user may change status now: logged in, with a session.</summary>
         public bool IsChangingStatusAllowed

@@ -3,6 +3,8 @@ namespace GlobalTAPICommon.Enums
     /// <summary>
     /// State of a call on a line. The local line reports Idle, Offering, Accepted, Dialing,
     /// Ringback, Connected, Hold and Disconnected; the others are states a TAPI server may send.
+    /// Hold is OnHold under the name the dialer's hold button compares (the dialer's labels read
+    /// the name OnHold).
     /// </summary>
     public enum CallState
     {
@@ -23,9 +25,9 @@ namespace GlobalTAPICommon.Enums
         OnHoldPendingTransfer,
         Disconnected,
         Unknown,
-        Hold,
         SpecialInformation,
-        EarlyMedia
+        EarlyMedia,
+        Hold = OnHold
     }
 
     /// <summary>

@@ -161,6 +161,10 @@ namespace CydeDor.Forms.Call.CallUC
                             // The panel hides after a transfer request. Non-numeric text instead
                             // moves focus to the tree.
                             Visible = false;
+                            // Handled, so that the Return is not passed on to the dialer shown
+                            // now, whose Return would drop the call (Mono passes an unhandled
+                            // key of a combo box on).
+                            e.Handled = true;
                         }
                         else
                             tvContacts.Focus();
