@@ -1099,6 +1099,8 @@ namespace CydeDor
             if (!isSettingFormLoaded)
                 return;
             btnApply.Enabled = true;
+            // The controls that depend on the one changed follow it (a ticked box enables its list).
+            HandleControls();
             // A change of the connection makes the program log on again after saving.
             if (sender == tbWebAddress || sender == tbUserName || sender == tbPassword || sender == chkWindowsAuthentication || sender == chkAzureAdAuthentication)
                 NeedRestart = true;
