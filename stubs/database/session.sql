@@ -137,6 +137,7 @@ END //
 -- The board: every contact of the organisation with its current status. A filter that is NULL or
 -- not positive selects all; MyFriends = 1 keeps the friends of UserContactSys (the viewer), and
 -- blnShowGuests = 0 leaves visitors out. The organisation's due future statuses take effect first.
+-- The telephone numbers come as '' when not set (the row menu trims them).
 CREATE OR REPLACE PROCEDURE eb_GetUserStatuses(
 	IN OrganizationSys INT, IN GroupSys INT, IN MyFriends TINYINT, IN StatusSys INT, IN StatusTypeSys INT,
 	IN LocationSys INT, IN UserTypeSys INT, IN ContactSys INT, IN UserContactSys INT, IN blnShowGuests TINYINT)
@@ -144,8 +145,9 @@ BEGIN
 	CALL eb_int_ProcessFutureStatuses(OrganizationSys);
 	SELECT c.ContactSys, u.UserSys, c.OrganizationSys, o.Name AS OrganizationName,
 		c.OrganizationLocationSys, ol.LocationName AS OrganizationLocationName, ol.LocationName,
-		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress, c.Phone, c.Ext,
-		c.Cell, c.Pager, c.Fax, c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, c.HomePhone, c.HomeFax,
+		c.UserTypeSys, c.FirstName, c.LastName, c.MiddleName, c.Position, c.EmailAddress,
+		IFNULL(c.Phone, '') AS Phone, IFNULL(c.Ext, '') AS Ext, IFNULL(c.Cell, '') AS Cell, IFNULL(c.Pager, '') AS Pager,
+		c.Fax, c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, IFNULL(c.HomePhone, '') AS HomePhone, c.HomeFax,
 		c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible, u.UserName, c.UserID, c.UserPIN,
 		c.MobileCarrierSys, c.AIMAccountName, c.MSNAccountName, c.SkypeUserName, c.ShowHomeInfo, c.DOB,
 		c.WorkingTimeStart, c.WorkingTimeEnd, c.TagID, c.IMEI, c.MedicalRecordNumber,
