@@ -59,7 +59,7 @@ namespace CydeDor.Tests.Telephony
             line.Tapi.UnholdCall(Provider, "2102", "5550102");
             ringing.HangUpFarEnd();
 
-            Assert.Equal("Offering Connected Hold Connected Disconnected Idle", line.StateNames);
+            Assert.Equal("Offering Connected OnHold Connected Disconnected Idle", line.StateNames);
             Assert.False(line.Address.Last().IsActive);
         }
 
