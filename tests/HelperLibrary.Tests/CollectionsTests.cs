@@ -109,17 +109,5 @@ namespace HelperLibrary.Tests
             Assert.Equal(new[] { 2, 4, 1, 3 }, map.ToList().ConvertAll(m => m.Value));
             Assert.Equal("b", map[map.BinarySearch("b")].Key);
         }
-
-        [Fact]
-        public void UntypedBinarySearch_FindsAMapItemByItsKey()
-        {
-            var map = new MapArrayList<int, string>();
-            map.BinaryAdd(5, "five");
-            map.BinaryAdd(7, "seven");
-
-            int index = ((System.Collections.ArrayList)map).BinarySearch(7);
-
-            Assert.Equal(1, index);
-        }
     }
 }

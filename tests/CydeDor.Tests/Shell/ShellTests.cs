@@ -30,6 +30,7 @@ namespace CydeDor.Tests
                 Assert.True(EIOBoardData.DABoard.AppSec.BDemoTrial);
                 Assert.Equal(DateTime.Now.AddDays(30).Date, EIOBoardData.DABoard.AppSec.DTExpirationDate);
                 Assert.True(EIOBoardData.DABoard.CheckSecurityObject(SecurityObject.Ap_Administration));
+                Assert.True(EIOBoardData.DABoard.CheckSecurityObject(SecurityObject.MultiUserStateChanged));
             });
         }
 

@@ -13,7 +13,6 @@ namespace CydeDor.Tests.Telephony
     /// A call on the stand-in line, its events handed to ChatClass's call handlers as
     /// EIOBoardData.StartTAPIObj wires them, and the call history that ChatClass records.
     /// </summary>
-    [Collection(TelephoneLine.Name)]
     public class CallHistoryTests
     {
         [Fact]
