@@ -1,5 +1,4 @@
 using System;
-using System.Data;
 using System.Threading;
 using System.Windows.Forms;
 using CydeDor;
@@ -12,14 +11,13 @@ namespace OutlookAddins.Tests
 {
     /// <summary>
     /// Outlook (in memory) with both add-ins started on a thread of its own that pumps messages,
-    /// as Outlook's does; an organisation signed up through the product's own sign-up (as
-    /// GettingStartedForm does, on the MariaDB of stubs/database/start.sh) and its administrator
-    /// logged in through the board's login.
+    /// as Outlook's does; a new organisation from the wizard's own trial sign-up in the add-in's
+    /// board (as ProgramShell signs up, on the MariaDB of stubs/database/start.sh) and its
+    /// administrator logged in with the saved credentials.
     /// </summary>
     public sealed class OutlookFixture : IDisposable
     {
-        private const string Password = "Pa55word!";
-        private readonly Form ui;
+        private readonly Control ui;
 
         public OutlookApplication Outlook { get; private set; }
         public EIOBoard_Outlook_Addin.ThisAddIn Core { get; private set; }
@@ -29,18 +27,20 @@ namespace OutlookAddins.Tests
         {
             using (ManualResetEvent ready = new ManualResetEvent(false))
             {
-                Form form = null;
+                // A window that is no form: the board's log-out closes the open forms.
+                Control window = null;
                 Thread thread = new Thread(() =>
                 {
-                    form = new Form { ShowInTaskbar = false, Opacity = 0 };
-                    form.Load += delegate { ready.Set(); };
-                    Application.Run(form);
+                    window = new Control();
+                    window.CreateControl();
+                    ready.Set();
+                    Application.Run();
                 });
                 thread.SetApartmentState(ApartmentState.STA);
                 thread.IsBackground = true;
                 thread.Start();
                 ready.WaitOne();
-                ui = form;
+                ui = window;
             }
 
             // The first-run screen (GettingStartedForm, shown by StartRunning) waits for a person:
@@ -59,9 +59,7 @@ namespace OutlookAddins.Tests
                 Ext = new EIOBoard_Outlook_Addin_Ext.ThisAddIn();
                 Ext.Load(Outlook, Global.EBExtAddinProgId);
             });
-            string userName = SignUp();
-            OnUI(() => EIOBoardData.LogonCore(userName, Password, false, false));
-            WaitFor(() => EIOBoardData.IsLoggedIn());
+            OnUI(CydeDor.Tests.ProgramShell.SignUp);
         }
 
         public void Dispose()
@@ -71,11 +69,7 @@ namespace OutlookAddins.Tests
                 Ext.Unload();
                 Core.Unload();
             });
-            // Unloading the board may already have ended Outlook's message loop.
-            if (ui.IsHandleCreated)
-            {
-                ui.BeginInvoke((MethodInvoker)ui.Close);
-            }
+            ui.BeginInvoke((MethodInvoker)Application.ExitThread);
         }
 
         /// <summary>Runs on Outlook's thread.</summary>
@@ -98,35 +92,6 @@ namespace OutlookAddins.Tests
                 Assert.True(DateTime.Now < until, "Timed out.");
                 Thread.Sleep(200);
             }
-        }
-
-        /// <summary>The cloud sign-up of GettingStartedForm: a new organisation with its trial.</summary>
-        private static string SignUp()
-        {
-            DABoard board = EIOBoardData.DABoard;
-            string stamp = DateTime.Now.ToString("yyyyMMddHHmmssfff");
-            string userName = "outlook" + stamp;
-            DateTime expiration = DateTime.Now.AddDays(30).Date;
-            ArrayList<Item> signUp = new ArrayList<Item>
-            {
-                new Item("strCompanyName", "Outlook " + stamp), new Item("strCompanyDescription", null), new Item("intMaxUsers", 25),
-                new Item("strExpirationDate", expiration), new Item("strFirstName", "Olive"), new Item("strLastName", "Outlook"),
-                new Item("strEmailAddress", "olive@example.invalid"), new Item("strUserName", userName), new Item("strPassword", Password),
-                new Item("Intranet", false), new Item("DontAddToSytariaCustomers", false), new Item("CreateLocal", false), new Item("Demo", true),
-                new Item("AddDefaultNoteOptions", true), new Item("PersonIPWhoRequestedTrial", DABoard.GetMachineIPs())
-            };
-            DataSet created = board.AdminInsertOrganization(signUp);
-
-            EBLP.EBApplicationSecurity security = new EBLP.EBApplicationSecurity();
-            security.AccountActive = true;
-            security.BDemoTrial = true;
-            security.DTExpirationDate = expiration;
-            security.MaxOrgs = "<MAX_ORGS_VALUE>";
-            security.IMaxUsers = 25;
-            security.OrganizationName = "Outlook " + stamp;
-            security.OrganizationSys = created.Tables[0].Rows[0]["OrganizationSys"].ToString().Trim();
-            board.UpdateLicenseInformation(Convert.ToInt32(created.Tables[0].Rows[0]["SytariaCustomerSys"]), new EBLP.EBEncryption().Encrypt(security));
-            return userName;
         }
     }
 }

@@ -122,9 +122,10 @@ namespace CydeDor.Tests
 
         /// <summary>
         /// A new organisation's cloud trial, through the wizard's own registration (the trial
-        /// path of the first page, the registration fields, RegisterDemoAsync and its worker).
+        /// path of the first page, the registration fields, RegisterDemoAsync and its worker), on
+        /// the thread of the window that hosts the board (the program's, or Outlook's for the add-ins).
         /// </summary>
-        private static void SignUp()
+        public static void SignUp()
         {
             string stamp = DateTime.Now.ToString("yyyyMMddHHmmssfff");
             UserName = "shell" + stamp;
