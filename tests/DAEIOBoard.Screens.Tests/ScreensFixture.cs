@@ -1,5 +1,6 @@
 using System;
 using CydeDor;
+using CydeDor.Tests;
 using GlobalLibrary;
 using HelperLibrary;
 using Xunit;
@@ -21,9 +22,9 @@ namespace DAEIOBoard.Screens.Tests
 
         public ScreensFixture()
         {
-            CydeDor.Tests.ProgramShell.Run(CydeDor.Tests.ProgramShell.LogIn);
+            ProgramShell.Run(ProgramShell.LogIn);
             Board = EIOBoardData.DABoard;
-            OrganizationName = CydeDor.Tests.ProgramShell.Company;
+            OrganizationName = ProgramShell.Company;
             OrganizationSys = Board.CurrentUser.OrganizationSys;
             ContactSys = Board.CurrentUser.ContactSys;
             UserSys = Board.CurrentUser.UserSys;

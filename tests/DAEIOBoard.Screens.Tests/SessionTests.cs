@@ -5,22 +5,31 @@ using CydeDor;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using CydeDor.Items;
+using CydeDor.Tests;
 using GlobalLibrary;
 using HelperLibrary;
 using Xunit;
 
-namespace CydeDor.Tests
+namespace DAEIOBoard.Screens.Tests
 {
     /// <summary>
-    /// The data layer's session jobs on the program's own board (ProgramShell): the background
-    /// refresh, and a user the administrator adds logging in.
+    /// The data layer's session jobs on the program's own board: the background refresh, and a
+    /// user the administrator adds logging in.
     /// </summary>
+    [Collection(ScreensCollection.Name)]
     public class SessionTests
     {
+        private readonly ScreensFixture fixture;
+
+        public SessionTests(ScreensFixture fixture)
+        {
+            this.fixture = fixture;
+        }
+
         [Fact]
         public void StatusChangedElsewhereIsReadByTheBackgroundRefresh()
         {
-            DABoard board = SignedInBoard.Board;
+            DABoard board = fixture.Board;
             // Stored without reloading the lists, as another session's change is.
             ArrayList<Item> a = new ArrayList<Item>();
             a.Add(new Item("ContactSys", board.CurrentUser.ContactSys));
@@ -60,7 +69,7 @@ namespace CydeDor.Tests
         [Fact]
         public void UserTheAdministratorAddsLogsIn()
         {
-            DABoard board = SignedInBoard.Board;
+            DABoard board = fixture.Board;
             string userName = "added" + Guid.NewGuid().ToString("N").Substring(0, 8);
             ArrayList<Item> items = new ArrayList<Item>();
             items.Add(new Item("ContactSys", null));
