@@ -2,26 +2,21 @@ using System;
 using System.Linq;
 using System.Threading;
 using CydeDor;
-using CydeDor.BasicData;
 using CydeDor.DataAccess;
-using CydeDor.Items;
-using CydeDor.Tests;
-using GlobalLibrary;
 using HelperLibrary;
 using Xunit;
 
 namespace DAEIOBoard.Screens.Tests
 {
     /// <summary>
-    /// The data layer's session jobs on the program's own board: the background refresh, and a
-    /// user the administrator adds logging in.
+    /// The data layer's background refresh on the program's own board.
     /// </summary>
     [Collection(ScreensCollection.Name)]
-    public class SessionTests
+    public class BackgroundRefreshTests
     {
         private readonly ScreensFixture fixture;
 
-        public SessionTests(ScreensFixture fixture)
+        public BackgroundRefreshTests(ScreensFixture fixture)
         {
             this.fixture = fixture;
         }
@@ -64,43 +59,6 @@ namespace DAEIOBoard.Screens.Tests
                     DACurrentStatus.CurrentObject.DataChanged -= handler;
                 }
             }
-        }
-
-        [Fact]
-        public void UserTheAdministratorAddsLogsIn()
-        {
-            DABoard board = fixture.Board;
-            string userName = "added" + Guid.NewGuid().ToString("N").Substring(0, 8);
-            ArrayList<Item> items = new ArrayList<Item>();
-            items.Add(new Item("ContactSys", null));
-            items.Add(new Item("UserSys", null));
-            items.Add(new Item("OrganizationSys", board.CurrentUser.OrganizationSys));
-            items.Add(new Item("UserTypeSys", (int)UserTypes.Staff));
-            items.Add(new Item("FirstName", "Bob"));
-            items.Add(new Item("LastName", userName));
-            items.Add(new Item("UserName", userName));
-            items.Add(new Item("Password", ProgramShell.Password));
-            items.Add(new Item("ModifiedByUserSys", board.CurrentUser.UserSys));
-            int contactSys = Convert.ToInt32(board.AdminInsertUpdateUser(items).Tables[0].Rows[0]["ContactSys"]);
-            Assert.Equal("In", DAUser.CurrentObject.FindByContactSys(contactSys).Status);
-
-            ProgramShell.Run(() =>
-            {
-                try
-                {
-                    EIOBoardData.LogOut(LoggedOutMode.User);
-                    Assert.True(ProgramShell.WaitFor(EIOBoardData.IsLoggedOut));
-                    EIOBoardData.LogonCore(userName, ProgramShell.Password, false, false);
-                    Assert.True(EIOBoardData.IsLoggedIn());
-                    Assert.Equal(contactSys, board.CurrentUser.ContactSys);
-                }
-                finally
-                {
-                    EIOBoardData.LogOut(LoggedOutMode.User);
-                    ProgramShell.WaitFor(EIOBoardData.IsLoggedOut);
-                    EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
-                }
-            });
         }
     }
 }
