@@ -633,10 +633,48 @@ namespace CydeDor
 		}
 		private string GetText()
 		{
-			// These items are named for the commands they run; their type names (or the other
-			// names of their values) don't read as such.
+			// These items are named for the commands they run; their type names don't read as such,
+			// and which of a value's several names ToString gives is not fixed.
 			switch (type)
 			{
+				case ToolStripItemType.Patient:
+					return "Add Patient";
+				case ToolStripItemType.Status:
+					return "Status";
+				case ToolStripItemType.MultipleUser:
+					return "Group Status";
+				case ToolStripItemType.Workplace:
+					return "Workplace";
+				case ToolStripItemType.SyncInterface:
+					return "Synchronize";
+				case ToolStripItemType.Timecard:
+					return "Timesheets";
+				case ToolStripItemType.Administration:
+					return "Administration";
+				case ToolStripItemType.AddResource:
+					return "Add Resource";
+				case ToolStripItemType.Pager:
+					return "Pager";
+				case ToolStripItemType.Mobile:
+					return "Mobile";
+				case ToolStripItemType.PhoneRing:
+					return "Telephone";
+				case ToolStripItemType.SupportMenu:
+					return "Support/Feedback";
+				case ToolStripItemType.Launch:
+					return "Browser Interface";
+				case ToolStripItemType.TAPILogView:
+					return "Telephone Logs";
+				case ToolStripItemType.TrayHideMiniCalendarStandardView:
+					return "Standard View";
+				case ToolStripItemType.TrayHideMiniCalendarCustomerView:
+					return "Customers View";
+				case ToolStripItemType.TrayHideMiniCalendarResourceView:
+					return "Resources View";
+				case ToolStripItemType.TrayHideMiniCalendarGuestView:
+					return "Guests View";
+				case ToolStripItemType.TrayHideMiniCalendarWorkListView:
+					return "Work List View";
 				case ToolStripItemType.TrayHideHelp:
 					return "Help Topics";
 				case ToolStripItemType.TrayHideMiniCalendarSchedule:

@@ -34,11 +34,12 @@ namespace CydeDor.Forms.AddPatient
             this.btnNext = new Button { Name = "btnNext", Text = "&NEXT >", Size = new Size(80, 28), Location = new Point(769, 482), FlatStyle = FlatStyle.Flat, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             this.btnBack.Click += (s, e) => this.btnBack_Click(s, e);
             this.btnNext.Click += (s, e) => this.btnNext_Click(s, e);
+            // Sized before the controls are added, so that the anchored buttons keep their place.
+            this.Size = new Size(860, 520);
             this.Controls.Add(this.lblHelpTitle);
             this.Controls.Add(this.tbHelpMessage);
             this.Controls.Add(this.btnBack);
             this.Controls.Add(this.btnNext);
-            this.Size = new Size(860, 520);
         }
 
         /// <summary>The wizard showing the page.</summary>
