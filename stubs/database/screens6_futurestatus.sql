@@ -248,8 +248,8 @@ END //
 
 -- A resource's status history (ResourceStatusHistoryForm), from the events that hold it as the
 -- board's Resources view shows them: "In use" at an event's start (until its end, set by the event
--- and its organiser), "Available" again at its end; the changes from FromDate to before ToDate,
--- oldest first. The colours are ARGB values (dark red, dark green).
+-- and its organiser), "Available" again at its end; the changes made so far from FromDate to before
+-- ToDate, oldest first. The colours are ARGB values (dark red, dark green).
 DROP PROCEDURE IF EXISTS eb_GetResourceStatusHistory //
 CREATE PROCEDURE eb_GetResourceStatusHistory(IN ResourceSys INT, IN FromDate DATETIME, IN ToDate DATETIME)
 BEGIN
@@ -263,7 +263,7 @@ BEGIN
 			EndDateTime AS DateReturning, EventName, UpdateByUser, EventDescription AS Comment FROM held
 		UNION ALL
 		SELECT ResourceSys, EndDateTime, 'Available', -16751616, NULL, EventName, UpdateByUser, NULL FROM held WHERE EndDateTime IS NOT NULL) h
-	WHERE h.`TimeStamp` >= FromDate AND h.`TimeStamp` < ToDate
+	WHERE h.`TimeStamp` >= FromDate AND h.`TimeStamp` < ToDate AND h.`TimeStamp` <= NOW()
 	ORDER BY h.`TimeStamp`, h.Availability = 'In use';
 END //
 
