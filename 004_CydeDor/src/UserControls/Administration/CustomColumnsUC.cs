@@ -616,8 +616,12 @@ namespace CydeDor.UserControls.Administration {
 			}
 
 			public void NodesHandleControls() {
-				if(this.UCState == CustomColumnsUCState.ShowValues) {
+				// Empty categories are hidden in the value views only: the designer shows a new, empty
+				// category, so that columns can be added to it.
+				if (this.UCState == CustomColumnsUCState.ShowValues) {
 					HideEmptyCategoryNode();
+				}
+				if(this.UCState == CustomColumnsUCState.Normal) {
 					SetNodesWithUserInfo();
 					// In read-only display, the home info node is hidden unless the person allows
 					// it or is the current user.
@@ -662,7 +666,7 @@ namespace CydeDor.UserControls.Administration {
 #pragma warning restore S6966 // Awaitable method should be used
 				}
 
-				// Scrolls the tree to the selection in every state, not just in ShowValues.
+				// Scrolls the tree to the selection in every state, not just in Normal.
 				if (this.SelectedNode != null) {
 					treeListColumns.MakeNodeVisible(this.SelectedNode);
 				}
