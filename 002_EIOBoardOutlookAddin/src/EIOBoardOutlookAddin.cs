@@ -225,6 +225,10 @@ namespace EIOBoard_Outlook_Addin
             {
                 SyncAppointments sync = new SyncAppointments(mode, item.Start.Date, item.End.Date.AddDays(1).AddSeconds(-1), item.EntryID);
                 sync.RibbonData = data;
+                // A single appointment is handed in (a series' occurrences are read from Outlook), so
+                // that its stored future status is found on any day it was moved from.
+                if (item.RecurrenceState == OlRecurrenceState.olApptNotRecurring)
+                    sync.AppointmentList.Add(item.EntryID, new MapAppointmentItem(item));
                 sync.RunWorkerAsync(SyncEngineWorkerMode.LoadAndSync);
             }
             catch (Exception ex)

@@ -115,7 +115,7 @@ namespace OutlookAddins.Tests
             Open(item, out inspector);
             outlook.OnUI(() =>
             {
-                item.Start = item.Start.AddHours(2);
+                item.Start = item.Start.AddDays(1).AddHours(2);
                 item.End = item.Start.AddHours(1);
                 ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olSave);
             });
