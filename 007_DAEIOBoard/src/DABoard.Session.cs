@@ -222,7 +222,7 @@ namespace CydeDor
                     message = string.Format("The license does not belong to the organization '{0}'. Please enter your license key.", user.OrgName);
                 else if (Convert.ToBoolean(row["Expired"]) || !security.IsValid(now))
                     message = string.Format("The {0} of the organization '{1}' expired on {2:d}. Please enter a new license key.",
-                        security.BDemoTrial ? "trial" : "license", user.OrgName, security.DTExpirationDate);
+                        security.BDemoTrial ? "trial" : "license", user.OrgName, Convert.ToBoolean(row["Expired"]) ? Convert.ToDateTime(row["ExpirationDate"]) : security.DTExpirationDate);
             }
 
             if (message != null)

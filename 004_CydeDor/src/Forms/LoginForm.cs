@@ -78,6 +78,22 @@ namespace CydeDor.Forms
 
         protected override void Dispose(bool disposing)
         {
+            // Once logged in, EIOBoardData disposes this window before the logon's completion
+            // reaches lgnUC_RunWorkerCompleted: the choices of a logon of its own are kept here,
+            // and a dialog gets its result first, so that it ends and enables again the windows it
+            // disabled (Mono does not when a dialog is only disposed).
+            if (disposing && !IsDisposed && EIOBoardData.IsLoggedIn())
+            {
+                if (lgnUC.IsBusy)
+                {
+                    lgnUC.IsBusy = false;
+                    lgnUC.SaveSettings();
+                }
+                if (Modal)
+                {
+                    DialogResult = DialogResult.OK;
+                }
+            }
             if (disposing && components != null)
             {
                 components.Dispose();
