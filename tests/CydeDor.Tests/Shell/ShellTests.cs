@@ -1,21 +1,25 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CydeDor;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using CydeDor.Forms;
+using CydeDor.Forms.Login;
 using GlobalLibrary;
 using HelperLibrary;
+using MySqlConnector;
 using Xunit;
 
 namespace CydeDor.Tests
 {
     /// <summary>
     /// The board's and the shell's jobs in the program joined as Program.Main joins it: sign-up,
-    /// login, the board's rows, a status change, the settings across a new login and the toolbar's
-    /// commands as stored.
+    /// login, the board's rows, a status change, the settings across a new login, the toolbar's
+    /// commands as stored, the login dialog and an ended trial.
     /// </summary>
     public class ShellTests
     {
@@ -160,6 +164,76 @@ namespace CydeDor.Tests
                 SettingsManager.LoadDatabaseSettings();
                 Assert.Equal(shown, ToolStripItemClass.GetItem(ToolStripItemType.Chat).VisibleInAllPlaces);
             });
+        }
+
+        [Fact]
+        public void LoginDialogKeepsItsChoicesAndGivesTheBoardBack()
+        {
+            ProgramShell.Run(() =>
+            {
+                LogOut();
+                EIOBoardData.DASettings.AutoLogin = false;
+                BackgroundWorker worker = null;
+                Timer logOn = new Timer { Interval = 500 };
+                logOn.Tick += (sender, e) =>
+                {
+                    logOn.Stop();
+                    LoginUC login = (LoginUC)Find(EIOBoardData.LoginForm, "lgnUC");
+                    worker = (BackgroundWorker)typeof(LoginUC).GetField("bwLogin", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(login);
+                    login.Password = ProgramShell.Password;
+                    login.AutoLogin = true;
+                    ((Button)Find(EIOBoardData.LoginForm, "btnLogOn")).PerformClick();
+                };
+                logOn.Start();
+                EIOBoardData.OpenLoginForm(true);
+                // The dialog's logon may still hold the logon lock: it is let end before the next test.
+                Assert.True(ProgramShell.WaitFor(() => !worker.IsBusy));
+
+                Assert.True(EIOBoardData.IsLoggedIn());
+                Assert.True(EIOBoardData.DASettings.AutoLogin);
+                Assert.True(ProgramShell.MainForm.Enabled);
+            });
+        }
+
+        [Fact]
+        public void EndedTrialIsRefusedWithTheOrganisationsExpiryDate()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int organizationSys = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                DateTime ended = DateTime.Today.AddDays(-3);
+                LogOut();
+                SetExpirationDate(organizationSys, ended);
+                try
+                {
+                    EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
+                    Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<OrgLicenseForm>().Any(), 20));
+                    OrgLicenseForm form = Application.OpenForms.OfType<OrgLicenseForm>().First();
+                    form.Close();
+                    Assert.Contains(string.Format("expired on {0:d}", ended), form.Message);
+                    Assert.False(EIOBoardData.IsLoggedIn());
+                }
+                finally
+                {
+                    SetExpirationDate(organizationSys, DateTime.Now.AddDays(30));
+                }
+            });
+        }
+
+        /// <summary>
+        /// Ends or renews the organisation's trial on the server (the date its sign-up set).
+        /// </summary>
+        private static void SetExpirationDate(int organizationSys, DateTime date)
+        {
+            using (MySqlConnection connection = new MySqlConnection(EIOBoardData.DABoard.ConnectionString))
+            using (MySqlCommand command = new MySqlCommand("UPDATE Organization SET ExpirationDate = @date WHERE OrganizationSys = @organizationSys", connection))
+            {
+                command.Parameters.AddWithValue("@date", date);
+                command.Parameters.AddWithValue("@organizationSys", organizationSys);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
         }
 
         private static void LogOut()
