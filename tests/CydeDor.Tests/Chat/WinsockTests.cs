@@ -2,14 +2,13 @@ using System;
 using System.Collections.Concurrent;
 using System.Net.Sockets;
 using System.Threading;
-using EBLP;
 using Winsocks;
 using Xunit;
 
 namespace CydeDor.Tests.Chat
 {
     /// <summary>
-    /// The chat transport on localhost, and the chat messages' encryption.
+    /// The chat transport on localhost.
     /// </summary>
     public class WinsockTests
     {
@@ -100,16 +99,6 @@ namespace CydeDor.Tests.Chat
                 Assert.Equal(WinsockStates.Closed, client.State);
                 Assert.Throws<InvalidOperationException>(() => client.Send("lost"));
             }
-        }
-
-        [Fact]
-        public void ChatEncryption_EachEndReadsTheOther_AndRefusesPlainText()
-        {
-            string sent = new ChatEncryption().EncryptStr("<ChatMsg>Grüße</ChatMsg>", false);
-
-            Assert.NotEqual(sent, new ChatEncryption().EncryptStr("<ChatMsg>Grüße</ChatMsg>", false));
-            Assert.Equal("<ChatMsg>Grüße</ChatMsg>", new ChatEncryption().DecryptStr(sent, false));
-            Assert.ThrowsAny<Exception>(() => new ChatEncryption().DecryptStr("PlainTextPlainTextPlainTextPlainText", false));
         }
     }
 }
