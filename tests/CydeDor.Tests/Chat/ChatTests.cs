@@ -29,7 +29,7 @@ namespace CydeDor.Tests.Chat
             using (ChatServer.Server server = new ChatServer.Server())
             {
                 server.Start(0);
-                using (MySqlConnection connection = new MySqlConnection(ChatServer.Server.ConnectionString))
+                using (MySqlConnection connection = new MySqlConnection(EIOBoardData.DABoard.ConnectionString))
                 using (MySqlCommand command = new MySqlCommand("UPDATE OrganizationSettings SET ChatServer = 'localhost', ChatServerPort = @port, EncryptChat = 1 WHERE OrganizationSys = @org", connection))
                 {
                     command.Parameters.AddWithValue("@port", server.Port);
