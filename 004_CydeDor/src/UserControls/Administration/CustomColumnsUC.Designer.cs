@@ -444,8 +444,9 @@ namespace CydeDor.UserControls.Administration
             //
             // treeListColumns
             //
-            this.treeListColumns.Columns.AddRange(new TreeListColumn[] { this.treeListColumnName, this.treeListColumnValue, this.treeListColumnVisible, this.treeListColumnRequired,
-                this.treeListColumnSystem, this.treeListColumnDataType, this.treeListColumnDataFormat, this.treeListColumnDescription, this.treeListColumnPosition });
+            // In the order of the values each node is appended with (CustomColumnsUC.3.cs).
+            this.treeListColumns.Columns.AddRange(new TreeListColumn[] { this.treeListColumnName, this.treeListColumnDescription, this.treeListColumnSystem,
+                this.treeListColumnVisible, this.treeListColumnRequired, this.treeListColumnDataType, this.treeListColumnDataFormat, this.treeListColumnValue, this.treeListColumnPosition });
             this.treeListColumns.Dock = DockStyle.Fill;
             this.treeListColumns.Name = "treeListColumns";
             this.treeListColumns.AllowDrop = true;
