@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -18,8 +19,8 @@ namespace CydeDor.Tests
 {
     /// <summary>
     /// The board's and the shell's jobs in the program joined as Program.Main joins it: sign-up,
-    /// login, the board's rows, a status change, the settings across a new login, the toolbar's
-    /// commands as stored, the login dialog and an ended trial.
+    /// login, the board's rows, a status change (also from a right click's row menu), the settings
+    /// across a new login, the toolbar's commands as stored, the login dialog and an ended trial.
     /// </summary>
     public class ShellTests
     {
@@ -104,6 +105,37 @@ namespace CydeDor.Tests
                     return BoardUser(ProgramShell.UserName)?.StatusSys == status.StatusSys;
                 }));
                 Assert.Equal("Shell test", BoardUser(ProgramShell.UserName).Comment);
+            });
+        }
+
+        [Fact]
+        public void RightClickOnABoardRowOpensTheRowMenuWhoseInOrOutSetsTheRow()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
+                DataGridViewCell cell = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>())
+                    .First(c => c.Visible && (c.Tag as UserInfo)?.UserName == ProgramShell.UserName);
+                Rectangle bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+                Cursor.Position = grid.PointToScreen(new Point(bounds.X + 5, bounds.Y + 5));
+                // The right button pressed and let go over the cell, as the window system hands them to the grid.
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                IntPtr point = (IntPtr)((bounds.Y + 5) << 16 | (bounds.X + 5));
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0204, (IntPtr)2, point) });
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0205, IntPtr.Zero, point) });
+
+                ContextMenuStrip menu = cell.OwningRow.ContextMenuStrip;
+                Assert.True(ProgramShell.WaitFor(() => menu.Visible, 10));
+                bool isOut = BoardUser(ProgramShell.UserName).StatusSys == EIOBoardData.DABoard.OutStatusSys;
+                menu.Items[isOut ? "InStatusToolStripMenuItem1" : "OutStatusToolStripMenuItem1"].PerformClick();
+                int expected = isOut ? EIOBoardData.DABoard.InStatusSys : EIOBoardData.DABoard.OutStatusSys;
+                Assert.True(ProgramShell.WaitFor(() =>
+                {
+                    EIOBoardData.BoardUC.RefreshGrid(true);
+                    return BoardUser(ProgramShell.UserName)?.StatusSys == expected;
+                }));
             });
         }
 
