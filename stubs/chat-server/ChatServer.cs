@@ -172,6 +172,8 @@ namespace ChatServer
                 peer.Accepted = true;
             }
             Describe(peer, request);
+            // The line is open before the user hears of the accept, so that a call asked for at once finds it.
+            OpenLine(peer);
             answer.ToUserName.Clear();
             answer.ToUserName.Add(peer.UserName);
             answer.ChatMessageAction = ChatMessageAction.Accepted;
@@ -182,7 +184,6 @@ namespace ChatServer
             Console.WriteLine("{0:T} {1} ({2}) connected, organisation {3}", DateTime.Now, peer.UserName, peer.FullName, peer.OrganizationSys);
             SetPresence(peer, true);
             AnnounceOnline(peer.OrganizationSys, null);
-            OpenLine(peer);
         }
 
         /// <summary>

@@ -1,0 +1,61 @@
+using System;
+using CydeDor.BasicData;
+using CydeDor.DataAccess;
+using Telephony;
+using Xunit;
+
+namespace CydeDor.Tests.Telephony
+{
+    /// <summary>
+    /// TAPI server mode: TAPIController sends the call through ChatClass to the chat server (the
+    /// stand-in, over its exchange), and ChatClass takes the server's call events into the call
+    /// history.
+    /// </summary>
+    public class ServerModeTests
+    {
+        [Fact]
+        public void CallDialledThroughTheChatServer_IsRecordedAndDropped()
+        {
+            DABoard board = SignedInBoard.Board;
+            Exchange.AnswerDelay = TimeSpan.Zero;
+            BDCompanySettings settings = DACompanySettings.Settings;
+            using (ChatServer.Server server = new ChatServer.Server())
+            {
+                server.Start(0);
+                ProgramShell.Run(() =>
+                {
+                    try
+                    {
+                        settings.ChatServer = "localhost";
+                        settings.ChatServerPort = server.Port;
+                        settings.EnableTAPI = settings.IsTAPIServerMode = settings.EnableTAPIFromServer = settings.KeepCallHistory = true;
+                        EIOBoardData.DASettings.IsDefOnCallStatus = false;
+                        board.CurrentUser.Ext = "2301";
+                        DateTime from = DateTime.Now.AddMinutes(-1);
+                        EIOBoardData.ChatClass.Stop();
+                        EIOBoardData.ChatClass.Start();
+                        // Accepted, with no reconnect pending (a retry armed before would replace the connection).
+                        Assert.True(ProgramShell.WaitFor(() => EIOBoardData.ChatClass.IsConnectionAcceptReceived && EIOBoardData.ChatClass.ReconnectCounter == null, 20));
+                        ProgramShell.WaitFor(() => false, 2);
+
+                        TAPIController.Dial("5550301");
+                        Line line = Exchange.OpenLine(Exchange.ProviderName, "2301");
+                        Assert.True(ProgramShell.WaitFor(() => line.Calls.Length == 1, 20));
+                        int callId = line.Calls[0].Id;
+                        Assert.True(ProgramShell.WaitFor(() => EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId), 20));
+                        Assert.Contains(CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1))),
+                            call => call.CalledNumber == "5550301");
+                        TAPIController.Action("5550301", TAPIActions.TAPIDrop);
+                        Assert.True(ProgramShell.WaitFor(() => !EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId), 20));
+                        Assert.Empty(line.Calls);
+                    }
+                    finally
+                    {
+                        EIOBoardData.ChatClass.Stop();
+                        settings.IsTAPIServerMode = settings.EnableTAPIFromServer = false;
+                    }
+                });
+            }
+        }
+    }
+}
