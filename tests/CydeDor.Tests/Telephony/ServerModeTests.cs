@@ -1,15 +1,15 @@
 using System;
-using CydeDor.BasicData;
 using CydeDor.DataAccess;
+using MySqlConnector;
 using Telephony;
 using Xunit;
 
 namespace CydeDor.Tests.Telephony
 {
     /// <summary>
-    /// TAPI server mode: TAPIController sends the call through ChatClass to the chat server (the
-    /// stand-in, over its exchange), and ChatClass takes the server's call events into the call
-    /// history.
+    /// TAPI server mode: the organisation's settings set as the README sets them, TAPIController
+    /// sends the call through ChatClass to the chat server (the stand-in, over its exchange), and
+    /// ChatClass takes the server's call events into the call history.
     /// </summary>
     public class ServerModeTests
     {
@@ -18,19 +18,25 @@ namespace CydeDor.Tests.Telephony
         {
             DABoard board = SignedInBoard.Board;
             Exchange.AnswerDelay = TimeSpan.Zero;
-            BDCompanySettings settings = DACompanySettings.Settings;
             using (ChatServer.Server server = new ChatServer.Server())
             {
                 server.Start(0);
+                using (MySqlConnection connection = new MySqlConnection(board.ConnectionString))
+                using (MySqlCommand command = new MySqlCommand("UPDATE OrganizationSettings SET ChatServer = 'localhost', ChatServerPort = @port, " +
+                    "EnableTAPIFromServer = 1, EnableTAPI = 1, IsTAPIServerMode = 1, KeepCallHistory = 1 WHERE OrganizationSys = @org", connection))
+                {
+                    command.Parameters.AddWithValue("@port", server.Port);
+                    command.Parameters.AddWithValue("@org", board.CurrentUser.OrganizationSys);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
                 ProgramShell.Run(() =>
                 {
                     try
                     {
-                        settings.ChatServer = "localhost";
-                        settings.ChatServerPort = server.Port;
-                        settings.EnableTAPI = settings.IsTAPIServerMode = settings.EnableTAPIFromServer = settings.KeepCallHistory = true;
                         EIOBoardData.DASettings.IsDefOnCallStatus = false;
                         board.CurrentUser.Ext = "2301";
+                        board.RefreshCache();
                         DateTime from = DateTime.Now.AddMinutes(-1);
                         EIOBoardData.ChatClass.Stop();
                         EIOBoardData.ChatClass.Start();
@@ -52,7 +58,6 @@ namespace CydeDor.Tests.Telephony
                     finally
                     {
                         EIOBoardData.ChatClass.Stop();
-                        settings.IsTAPIServerMode = settings.EnableTAPIFromServer = false;
                     }
                 });
             }
