@@ -98,10 +98,19 @@ namespace CydeDor.Tests
                     form.InitBoard();
                     NotifyIconForm.ShowForm();
                     EIOBoardData.DASettings.FirstRun = false;
+                    // The sign-up starts as a first run does: an earlier run's saved log-in (the
+                    // registry under HOME) is not logged in automatically meanwhile.
+                    EIOBoardData.DASettings.AutoLogin = false;
                     EIOBoardData.StartRunning();
                     IntPtr handle = form.Handle;
                     SignUp();
-                    EIOBoardData.OpenMainForm(true);
+                    // As Program.Main: the board opens behind the session changes queued at the start
+                    // (the wizard logs off and on again), so that their handlers (which hide the
+                    // board and close open forms) have run before the tests begin.
+                    bool opened = false;
+                    EIOBoardData.ManagerThread.EnqueueEventUsingTimer((EventHandler)delegate { EIOBoardData.OpenMainForm(true); opened = true; }, EventArgs.Empty);
+                    if (!WaitFor(() => opened))
+                        throw new TimeoutException("The board did not open.");
                     mainForm = form;
                 }
                 catch (Exception ex)
