@@ -406,7 +406,11 @@ namespace HelperLibrary
         private void PrintDocument_PrintPage(object sender, PrintPageEventArgs e)
         {
             Graphics g = e.Graphics;
-            Rectangle bounds = e.MarginBounds;
+            // The page is drawn in points (a hundredth of an inch is 0.72 points): Mono's printer
+            // Graphics places text in points whatever the page unit (lines in the page unit), so in
+            // hundredths of an inch the cells' text fell outside their rectangles and was cut away.
+            g.PageUnit = GraphicsUnit.Point;
+            RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             float y = bounds.Top;
             Font font = DefaultCellStyle.Font ?? Font;
             using (Font titleFont = new Font(font.FontFamily, font.Size * 1.4f, FontStyle.Bold))
@@ -420,7 +424,7 @@ namespace HelperLibrary
                 List<DataGridViewColumn> columns = GetPrintedColumns();
                 float total = 0;
                 columns.ForEach(c => total += c.Width);
-                float scale = FitToPageWidth && total > 0 ? bounds.Width / total : 1f;
+                float scale = FitToPageWidth && total > 0 ? bounds.Width / total : 0.72f;
                 float lineHeight = font.GetHeight(g) + 4;
 
                 float x = bounds.Left;
@@ -442,7 +446,7 @@ namespace HelperLibrary
                         printRowIndex++;
                         continue;
                     }
-                    float height = PrintWithDisplayedRowHeight ? Math.Max(lineHeight, row.Height) : lineHeight;
+                    float height = PrintWithDisplayedRowHeight ? Math.Max(lineHeight, row.Height * 0.72f) : lineHeight;
                     if (y + height > bounds.Bottom - footer)
                     {
                         break;
