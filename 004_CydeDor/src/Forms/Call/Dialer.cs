@@ -373,33 +373,35 @@ public class Dialer : Form
 		{
 			new Item("OrganizationSys", EIOBoardData.DABoard.CurrentUser.OrganizationSys)
 		};
-		dsContactList = EIOBoardData.DABoard.GetContactList(arguments);
-		if (dsContactList != null)
+		DataSet contactList = EIOBoardData.DABoard.GetContactList(arguments);
+		if (contactList != null)
 		{
 			if (DACompanySettings.Settings.SortOrder == 0)
 			{
 				// These are expression columns, so the name recomputes from FirstName and
 				// LastName. SortOrder 0 gives "Last, First". Any other value gives "First Last".
-				dsContactList.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "TRIM(LastName+', '+FirstName)"));
+				contactList.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "TRIM(LastName+', '+FirstName)"));
 			}
 			else
 			{
-				dsContactList.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "TRIM(FirstName+' '+LastName)"));
+				contactList.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "TRIM(FirstName+' '+LastName)"));
 			}
 			// These plain columns hold each number with its formatting removed. The caller-ID
 			// lookups in AddCall compare against these, not the displayed values.
-			dsContactList.Tables[0].Columns.Add("UnformattedHomePhone");
-			dsContactList.Tables[0].Columns.Add("UnformattedExt");
-			dsContactList.Tables[0].Columns.Add("UnformattedCell");
-			dsContactList.Tables[0].Columns.Add("UnformattedPhone");
-			for (int i = 0; i < dsContactList.Tables[0].Rows.Count; i++)
+			contactList.Tables[0].Columns.Add("UnformattedHomePhone");
+			contactList.Tables[0].Columns.Add("UnformattedExt");
+			contactList.Tables[0].Columns.Add("UnformattedCell");
+			contactList.Tables[0].Columns.Add("UnformattedPhone");
+			for (int i = 0; i < contactList.Tables[0].Rows.Count; i++)
 			{
-				dsContactList.Tables[0].Rows[i]["UnformattedHomePhone"] = DACustomColumns.UnformatPhoneNumber(dsContactList.Tables[0].Rows[i]["HomePhone"].ToString());
-				dsContactList.Tables[0].Rows[i]["UnformattedCell"] = DACustomColumns.UnformatPhoneNumber(dsContactList.Tables[0].Rows[i]["Cell"].ToString());
-				dsContactList.Tables[0].Rows[i]["UnformattedExt"] = DACustomColumns.UnformatPhoneNumber(dsContactList.Tables[0].Rows[i]["Ext"].ToString());
-				dsContactList.Tables[0].Rows[i]["UnformattedPhone"] = DACustomColumns.UnformatPhoneNumber(dsContactList.Tables[0].Rows[i]["Phone"].ToString());
+				contactList.Tables[0].Rows[i]["UnformattedHomePhone"] = DACustomColumns.UnformatPhoneNumber(contactList.Tables[0].Rows[i]["HomePhone"].ToString());
+				contactList.Tables[0].Rows[i]["UnformattedCell"] = DACustomColumns.UnformatPhoneNumber(contactList.Tables[0].Rows[i]["Cell"].ToString());
+				contactList.Tables[0].Rows[i]["UnformattedExt"] = DACustomColumns.UnformatPhoneNumber(contactList.Tables[0].Rows[i]["Ext"].ToString());
+				contactList.Tables[0].Rows[i]["UnformattedPhone"] = DACustomColumns.UnformatPhoneNumber(contactList.Tables[0].Rows[i]["Phone"].ToString());
 			}
 		}
+		// Published only with its lookup columns, which a call arriving meanwhile reads (AddCall).
+		dsContactList = contactList;
 	}
 
 	private void btnDialer_Click(object sender, EventArgs e)
