@@ -44,8 +44,8 @@ namespace CydeDor.Tests.Telephony
 
                 Assert.Equal(new[] { "Dialing", "Ringback", "Connected", "Idle" }, states);
                 Assert.False(chat.CallHistoryDictionary.ContainsKey(callId));
-                CallHistory call = CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1))).Single();
-                Assert.Equal("5550201", call.CalledNumber);
+                // The user's other calls of the minute (the server mode's test) are not this one.
+                Assert.Single(CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1))), c => c.CalledNumber == "5550201");
                 Assert.Contains(EIOBoardData.DASQLite.GetLogLines(20).Rows.Cast<System.Data.DataRow>(),
                     row => (string)row["Type"] == "CallStateChanged" && ((string)row["Message"]).StartsWith("Call State Changed to Connected"));
             }
