@@ -44,14 +44,24 @@ namespace CydeDor.Tests
         {
             ProgramShell.Run(() =>
             {
-                LogOut();
-                // The login thread gives the refusal as a message; LogonCore returns.
-                EIOBoardData.LogonCore(ProgramShell.UserName, "wrong", false, false);
-                Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Invalid User Name or Password."), 20));
-                Assert.False(EIOBoardData.IsLoggedIn());
+                // The manager thread's automatic log-in (every second while logged out) is kept
+                // from logging the saved user in amid these log-ins (it cleared the refusal's message).
+                EIOBoardData.DASettings.AutoLogin = false;
+                try
+                {
+                    LogOut();
+                    // The login thread gives the refusal as a message; LogonCore returns.
+                    EIOBoardData.LogonCore(ProgramShell.UserName, "wrong", false, false);
+                    Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Invalid User Name or Password."), 20));
+                    Assert.False(EIOBoardData.IsLoggedIn());
 
-                EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
-                Assert.True(EIOBoardData.IsLoggedIn());
+                    EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
+                    Assert.True(EIOBoardData.IsLoggedIn());
+                }
+                finally
+                {
+                    EIOBoardData.DASettings.AutoLogin = true;
+                }
             });
         }
 
