@@ -245,10 +245,12 @@ namespace CydeDor.Tests
                 ProgramShell.LogIn();
                 int organizationSys = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
                 DateTime ended = DateTime.Today.AddDays(-3);
-                LogOut();
-                SetExpirationDate(organizationSys, ended);
+                // As for the wrong password: no automatic log-in of the saved user amid these log-ins.
+                EIOBoardData.DASettings.AutoLogin = false;
                 try
                 {
+                    LogOut();
+                    SetExpirationDate(organizationSys, ended);
                     EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
                     Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<OrgLicenseForm>().Any(), 20));
                     OrgLicenseForm form = Application.OpenForms.OfType<OrgLicenseForm>().First();
@@ -259,6 +261,7 @@ namespace CydeDor.Tests
                 finally
                 {
                     SetExpirationDate(organizationSys, DateTime.Now.AddDays(30));
+                    EIOBoardData.DASettings.AutoLogin = true;
                 }
             });
         }
