@@ -39,6 +39,7 @@ namespace HelperLibrary
         private PrintDocument printDocument;
         private int printRowIndex;
         private int printPage;
+        private bool rightClick;
 
         /// <summary>Raised when the grid meets an error it cannot show itself (e.g. a bad cell value).</summary>
         public event EventHandler<EventArgs<Exception>> Error;
@@ -266,6 +267,43 @@ namespace HelperLibrary
                 return;
             }
             base.OnDataError(displayErrorDialogIfNoHandler, e);
+        }
+
+        /// <summary>
+        /// A right press leaves the current cell and its editing alone, as a WinForms grid does; the
+        /// Mono grid began editing the cell (a My check box's edit then failed as the board's row
+        /// menu opened, and its error closed the menu).
+        /// </summary>
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right)
+            {
+                base.OnMouseDown(e);
+            }
+        }
+
+        /// <summary>
+        /// A right click clicks no cell content (a check box stays as it is), as in a WinForms grid.
+        /// </summary>
+        protected override void OnMouseClick(MouseEventArgs e)
+        {
+            rightClick = e.Button == MouseButtons.Right;
+            try
+            {
+                base.OnMouseClick(e);
+            }
+            finally
+            {
+                rightClick = false;
+            }
+        }
+
+        protected override void OnCellContentClick(DataGridViewCellEventArgs e)
+        {
+            if (!rightClick)
+            {
+                base.OnCellContentClick(e);
+            }
         }
 
         /// <summary>
