@@ -604,6 +604,33 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>
         /// One choice of a list editor.
         /// </summary>
+        /// <summary>
+        /// Runs an action on a mouse button pressed outside a window.
+        /// </summary>
+        private sealed class OutsideClickFilter : IMessageFilter
+        {
+            private readonly Form window;
+            private readonly Action outside;
+
+            public OutsideClickFilter(Form window, Action outside)
+            {
+                this.window = window;
+                this.outside = outside;
+            }
+
+            public bool PreFilterMessage(ref Message m)
+            {
+                // WM_LBUTTONDOWN, WM_RBUTTONDOWN, WM_MBUTTONDOWN, WM_NCLBUTTONDOWN
+                if (m.Msg == 0x201 || m.Msg == 0x204 || m.Msg == 0x207 || m.Msg == 0xA1)
+                {
+                    Control target = Control.FromChildHandle(m.HWnd);
+                    if (target == null || (target != window && !window.Contains(target)))
+                        outside();
+                }
+                return false;
+            }
+        }
+
         private sealed class ListChoice
         {
             public ListChoice(object value, string text)
@@ -659,7 +686,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             content.Dock = DockStyle.Fill;
             popup.Controls.Add(content);
             bool closing = false;
-            popup.Deactivate += (s, e) =>
+            Action close = () =>
             {
                 if (!closing)
                 {
@@ -667,7 +694,12 @@ namespace DevExpress.XtraGrid.Views.Grid
                     popup.Close();
                 }
             };
-            popup.KeyDown += (s, e) =>
+            // Without a window manager (Xvfb) no Deactivate comes: a click elsewhere closes it too.
+            OutsideClickFilter filter = new OutsideClickFilter(popup, close);
+            Application.AddMessageFilter(filter);
+            popup.Deactivate += (s, e) => close();
+            // On the key's release, so that the Escape does not reach the grid's own key handlers.
+            popup.KeyUp += (s, e) =>
             {
                 if (e.KeyCode == Keys.Escape)
                     popup.Close();
@@ -675,6 +707,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             popup.FormClosed += (s, e) =>
             {
                 closing = true;
+                Application.RemoveMessageFilter(filter);
                 openPopup = null;
                 closed();
                 popup.Controls.Remove(content);
