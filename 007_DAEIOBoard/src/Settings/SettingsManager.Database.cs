@@ -23,17 +23,25 @@ namespace CydeDor
             DACompanyUserSettings.CurrentObject.DataChanged -= DACompanyUserSettings_DataChanged;
         }
 
-        /// <summary>The organisation's settings changed on the server: read the values and locks again.</summary>
+        /// <summary>
+        /// The organisation's settings changed on the server: read the values and locks again; the
+        /// user's values not yet stored stay.
+        /// </summary>
         private static void DACompanyUserSettings_DataChanged(Type type)
         {
-            DABoard_AfterLogin(null, EventArgs.Empty);
+            ReadDatabaseSettings(true);
         }
 
         private static void DABoard_AfterLogin(object sender, EventArgs e)
         {
+            ReadDatabaseSettings(false);
+        }
+
+        private static void ReadDatabaseSettings(bool keepUnsavedUserValues)
+        {
             try
             {
-                LoadDatabaseSettings();
+                LoadDatabaseSettings(keepUnsavedUserValues);
             }
             catch (Exception ex)
             {
@@ -50,9 +58,10 @@ namespace CydeDor
         /// <summary>
         /// Reads the logged-in user's settings with the organisation's values and locks
         /// (eb_GetAllUserSettings). The stored values replace whatever was set before the login
-        /// (the screens set their defaults while starting). Raises DACompanyUserSettingsChanged.
+        /// (the screens set their defaults while starting), unless <paramref name="keepUnsavedUserValues"/>
+        /// keeps the user's values not yet stored. Raises DACompanyUserSettingsChanged.
         /// </summary>
-        public static void LoadDatabaseSettings()
+        public static void LoadDatabaseSettings(bool keepUnsavedUserValues = false)
         {
             DABoard board = daBoard;
             if (board == null || board.CurrentUser == null)
@@ -77,7 +86,11 @@ namespace CydeDor
                             userSettings.BinaryAdd(type, item);
                         }
                         string codeDefault = item.DefaultValue;
+                        bool keep = keepUnsavedUserValues && item.UserValueChanged;
+                        string unsaved = item.UserSettingValue;
                         item.Fill(row);
+                        if (keep)
+                            item.UserSettingValue = unsaved;
                         if (item.DefaultValue == null)
                             item.DefaultValue = codeDefault;
                     }

@@ -190,6 +190,21 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SettingNotYetStoredStaysWhenTheOrganisationsSettingsAreReadAgain()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int interval = EIOBoardData.DASettings.RefreshInterval == 45 ? 50 : 45;
+                SettingsManager.SetUserSettingValueEx(SettingTypes.BoardRefreshInterval, interval);
+
+                // As the background loader's full pass does.
+                DACompanyUserSettings.CurrentObject.Reload(EIOBoardData.DABoard);
+                Assert.Equal(interval, EIOBoardData.DASettings.RefreshInterval);
+            });
+        }
+
+        [Fact]
         public void ToolbarCommandTickedInSettingsIsReadBackFromTheDatabase()
         {
             ProgramShell.Run(() =>
