@@ -541,7 +541,7 @@ namespace DevExpress.XtraTreeList
                     ForeColor = selected ? SystemColors.HighlightText : ForeColor,
                     Font = Font
                 };
-                string text = node.GetDisplayText(cell.Key);
+                string text = CellDisplayText(node, cell.Key);
                 CustomDrawNodeCellEventArgs args = new CustomDrawNodeCellEventArgs(cache, cell.Value, appearance, node, cell.Key, text);
                 CustomDrawNodeCell?.Invoke(this, args);
                 if (args.Handled)
@@ -555,6 +555,30 @@ namespace DevExpress.XtraTreeList
                 }
                 TextRenderer.DrawText(e.Graphics, args.CellText, appearance.Font ?? Font, cell.Value, appearance.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.EndEllipsis | TextFormatFlags.NoPrefix);
             }
+        }
+
+        /// <summary>
+        /// The editor of a cell: the one CustomNodeCellEdit chooses, else the column's.
+        /// </summary>
+        private RepositoryItem CellEditor(TreeListNode node, TreeListColumn column)
+        {
+            GetCustomNodeCellEditEventArgs args = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
+            CustomNodeCellEdit?.Invoke(this, args);
+            return args.RepositoryItem;
+        }
+
+        /// <summary>
+        /// A cell's value as its editor shows it (a list's description, a password's mask), or as
+        /// the column's format shows it where the editor has no format of its own.
+        /// </summary>
+        private string CellDisplayText(TreeListNode node, TreeListColumn column)
+        {
+            RepositoryItem item = CellEditor(node, column);
+            object value = node.GetValue(column);
+            if (item == null || value == null || value is DBNull
+                || (string.IsNullOrEmpty(item.DisplayFormat.FormatString) && !string.IsNullOrEmpty(column.Format.FormatString)))
+                return node.GetDisplayText(column);
+            return item.GetDisplayText(value);
         }
 
         protected override void OnAfterExpand(TreeViewEventArgs e)
@@ -639,9 +663,7 @@ namespace DevExpress.XtraTreeList
             {
                 return;
             }
-            GetCustomNodeCellEditEventArgs args = new GetCustomNodeCellEditEventArgs(node, column, column.ColumnEdit);
-            CustomNodeCellEdit?.Invoke(this, args);
-            RepositoryItem item = args.RepositoryItem;
+            RepositoryItem item = CellEditor(node, column);
             if (item != null && item.ReadOnly)
             {
                 return;
@@ -679,7 +701,7 @@ namespace DevExpress.XtraTreeList
             }
             else
             {
-                editor = new TextBox { Text = node.GetDisplayText(column) };
+                editor = new TextBox { Text = node.GetDisplayText(column), PasswordChar = (item as RepositoryItemTextEdit)?.PasswordChar ?? '\0' };
             }
             editor.Bounds = bounds;
             editor.Tag = new KeyValuePair<TreeListNode, TreeListColumn>(node, column);
