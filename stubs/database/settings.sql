@@ -412,7 +412,7 @@ INSERT INTO SettingType (SettingType, SettingName, SettingValueTypeSys, SettingG
 	(62, 'USE_PHYSICAL_PHONE_BOOK', 13, 2, 1190, 1, 0, 'Use physical phone book', 'False'),
 	(161, 'USE_SOUND_CARD', 123, 2, 1200, 1, 0, 'Use sound card', NULL),
 	(318, 'UpgradeCheckIntervalMinutes', 74, 2, 1210, 1, 0, 'Upgrade check interval minutes', '0'),
-	(322, 'VIEW_GRID_ENABLE_GROUPING', 35, 2, 1220, 1, 0, 'View grid enable grouping', NULL),
+	(322, 'VIEW_GRID_ENABLE_GROUPING', 35, 2, 1220, 0, 0, 'View grid enable grouping', NULL),
 	(323, 'VisibleFieldsToBeDisplayedOnStandardViewBoard', 74, 3, 700, 1, 0, 'Visible fields to be displayed on standard view board', '0')
 ON DUPLICATE KEY UPDATE SettingName = VALUES(SettingName), SettingValueTypeSys = VALUES(SettingValueTypeSys),
 	SettingGroupSys = VALUES(SettingGroupSys), Position = VALUES(Position), Visible = VALUES(Visible), Encrypted = VALUES(Encrypted),
