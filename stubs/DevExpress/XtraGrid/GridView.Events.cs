@@ -602,9 +602,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// One choice of a list editor.
-        /// </summary>
-        /// <summary>
         /// Runs an action on a mouse button pressed outside a window.
         /// </summary>
         private sealed class OutsideClickFilter : IMessageFilter
@@ -631,6 +628,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
         }
 
+        /// <summary>
+        /// One choice of a list editor.
+        /// </summary>
         private sealed class ListChoice
         {
             public ListChoice(object value, string text)
