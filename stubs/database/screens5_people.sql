@@ -8,6 +8,7 @@
 ALTER TABLE Status ADD COLUMN IF NOT EXISTS Paid TINYINT(1) NULL;
 ALTER TABLE StatusHistory ADD COLUMN IF NOT EXISTS Modified TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE StatusHistory ADD COLUMN IF NOT EXISTS CurrentValue TINYINT(1) NOT NULL DEFAULT 1;
+ALTER TABLE StatusHistory ADD COLUMN IF NOT EXISTS PhoneStatus TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE Organization ADD COLUMN IF NOT EXISTS CurrentValue TINYINT(1) NOT NULL DEFAULT 1;
 ALTER TABLE SecurityGroup ADD COLUMN IF NOT EXISTS IsSystem TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE SecurityGroup ADD COLUMN IF NOT EXISTS IsHidden TINYINT(1) NOT NULL DEFAULT 0;
@@ -511,9 +512,9 @@ END //
 DROP PROCEDURE IF EXISTS eb_GetTopStatus //
 CREATE PROCEDURE eb_GetTopStatus(IN ContactSys INT)
 BEGIN
-	-- The newest status change, with whether the phone set it (the current status's PhoneStatus).
-	SELECT h.StatusHistorySys, h.ContactSys, h.StatusSys, h.ActionDate, h.Comment, IFNULL(cs.PhoneStatus, 0) AS PhoneStatus
-	FROM StatusHistory h LEFT JOIN CurrentStatus cs ON cs.ContactSys = h.ContactSys
+	-- The newest status change, with whether the phone set it.
+	SELECT h.StatusHistorySys, h.ContactSys, h.StatusSys, h.ActionDate, h.Comment, h.PhoneStatus
+	FROM StatusHistory h
 	WHERE h.ContactSys = ContactSys AND h.CurrentValue = 1
 	ORDER BY h.ActionDate DESC, h.StatusHistorySys DESC
 	LIMIT 1;

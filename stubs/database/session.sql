@@ -217,9 +217,9 @@ BEGIN
 	END IF;
 
 	INSERT INTO StatusHistory (ContactSys, StatusSys, DateReturning, Comment, UserSys, SessionSys,
-		LocationSys, AccountSys, Idle)
+		LocationSys, AccountSys, Idle, PhoneStatus)
 	VALUES (ContactSys, StatusSys, vReturning, Comment, UserSys, SessionSys, LocationSys, AccountSys,
-		IFNULL(Idle, 0));
+		IFNULL(Idle, 0), IFNULL(PhoneStatus, 0));
 
 	SELECT cs.ContactSys, cs.StatusSys, s.Status, s.StatusTypeSys, cs.Comment, cs.DateReturning,
 		cs.DateUpdated, s.Counter AS UseCounter

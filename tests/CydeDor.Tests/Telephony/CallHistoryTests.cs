@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using GlobalTAPI;
 using GlobalTAPICommon;
@@ -52,6 +53,39 @@ namespace CydeDor.Tests.Telephony
             finally
             {
                 tapi.Shutdown();
+            }
+        }
+
+        [Fact]
+        public void CallEnd_SetsTheStatusSetForTheEndOfACall()
+        {
+            DABoard board = SignedInBoard.Board;
+            EIOBoardData.DASettings.IsDefOnCallStatus = EIOBoardData.DASettings.IsDefFinishCallStatus = true;
+            EIOBoardData.DASettings.ShowUpdateStatusOnCall = EIOBoardData.DASettings.ShowUpdateStatusOnFinishCall = false;
+            Func<int?> status = () =>
+            {
+                DACurrentStatus.CurrentObject.Reload(board);
+                return DAUser.CurrentObject.FindByContactSys(board.CurrentUser.ContactSys).StatusSys;
+            };
+            // The status on the call differs from the one before, so that the test sees it set.
+            BDStatus[] statuses = DAStatus.FilterList().Where(s => s.StatusSys != status() && !s.RequireComment && !s.RequireReturnTime).Take(2).ToArray();
+            EIOBoardData.DASettings.DefOnCallStatus = statuses[0].StatusSys;
+            EIOBoardData.DASettings.DefFinishCallStatus = statuses[1].StatusSys;
+            Exchange.AnswerDelay = TimeSpan.Zero;
+            TAPI tapi = new TAPI(600);
+            tapi.AddressStatusChanged += (s, e) => EIOBoardData.ChatClass.NewTAPIMessagedReceived(s, e);
+            Assert.Equal(1, tapi.RegisterTAPI(Exchange.ProviderName, "2202"));
+            try
+            {
+                tapi.Dial(Exchange.ProviderName, "2202", "5550202");
+                Assert.True(ProgramShell.WaitFor(() => status() == statuses[0].StatusSys, 20));
+                tapi.DropCall(Exchange.ProviderName, "2202", "5550202");
+                Assert.True(ProgramShell.WaitFor(() => status() == statuses[1].StatusSys, 20));
+            }
+            finally
+            {
+                tapi.Shutdown();
+                EIOBoardData.DASettings.IsDefFinishCallStatus = false;
             }
         }
     }
