@@ -6,9 +6,9 @@ namespace CydeDor
 {
     /// <summary>
     /// A shared calendar (a row of eb_GetCalendarHeaders) with the people on it, as the calendar
-    /// screens edit it.
+    /// screens edit it. Calendars sort by their key (CalendarHeaderSys).
     /// </summary>
-    public class CalendarHeaderItem
+    public class CalendarHeaderItem : IComparable<CalendarHeaderItem>, IComparable
     {
         public int CalendarHeaderSys { get; set; }
         public string CalendarName { get; set; }
@@ -48,6 +48,16 @@ namespace CydeDor
                     row["IsGlobalCalendar"] != DBNull.Value && Convert.ToBoolean(row["IsGlobalCalendar"])));
             }
             return list;
+        }
+
+        public int CompareTo(CalendarHeaderItem other)
+        {
+            return other == null ? 1 : this.CalendarHeaderSys.CompareTo(other.CalendarHeaderSys);
+        }
+
+        int IComparable.CompareTo(object obj)
+        {
+            return this.CompareTo(obj as CalendarHeaderItem);
         }
 
         public override string ToString()
