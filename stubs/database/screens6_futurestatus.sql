@@ -227,15 +227,20 @@ DROP PROCEDURE IF EXISTS eb_GetEvents //
 CREATE PROCEDURE eb_GetEvents(IN OrganizationSys INT, IN StartDate DATETIME, IN EndDate DATETIME)
 BEGIN
 	-- The organisation's events that overlap the range (recurring ones over their whole span),
-	-- with the names of their people.
+	-- with their resources and people: the keys (ResourceNameString, ContactNameString, which the
+	-- schedule reads the keys from) and the names (…Ex, the list view's columns).
 	SELECT e.EventSys, e.EventName, e.EventDescription, e.UserSys, e.ContactSys, e.StartDateTime, e.EndDateTime,
 		e.StartDateTime AS StartDate, e.EndDateTime AS DateReturning, IFNULL(e.FutureStatusMessage, e.EventName) AS Comment,
 		CAST(e.AllDay AS SIGNED) AS AllDay, CAST(e.MeOnly AS SIGNED) AS MeOnly, CAST(e.ExcludeMe AS SIGNED) AS ExcludeMe,
 		IFNULL(e.AddFutureStatus, 0) AS AddFutureStatus, IFNULL(e.AddFutureStatus, 0) AS StatusSys, s.Status, CAST(e.AutoAccept AS SIGNED) AS AutoAccept,
 		e.FutureStatus, e.AutoReturnStatus, e.FutureStatusMessage, e.PrivateNote, e.EmailNote, e.ResourceSysString, e.ContactSysString,
+		e.ResourceSysString AS ResourceNameString, e.ContactSysString AS ContactNameString,
+		(SELECT GROUP_CONCAT(r.ResourceName ORDER BY r.ResourceName SEPARATOR ';')
+			FROM JSON_TABLE(eb_ListToJson(e.ResourceSysString), '$[*]' COLUMNS (Sys INT PATH '$')) jt JOIN Resource r ON r.ResourceSys = jt.Sys)
+			AS ResourceNameStringEx,
 		(SELECT GROUP_CONCAT(TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) ORDER BY c.LastName, c.FirstName SEPARATOR ';')
 			FROM JSON_TABLE(eb_ListToJson(e.ContactSysString), '$[*]' COLUMNS (Sys INT PATH '$')) jt JOIN Contact c ON c.ContactSys = jt.Sys)
-			AS ContactNameString,
+			AS ContactNameStringEx,
 		e.Recurrence, e.ScheduleDescription, e.RecurringTypeSys, e.RunOnceLaunchDateTime, e.DailyFrequencyTypeSys, e.DurationStartDate,
 		e.DurationEndDate, e.DailyStartTime, e.DailyEndTime, e.DailyOccursOnceTime, e.DailyOccursEvery, e.RecursEveryPeriod, e.SelectedDayCode,
 		e.MonthlyDay, e.MonthlyFrequencyTypeSys, e.MonthlyWeekOrderSys, IFNULL(e.OccurrenceDurationInSeconds, 0) AS OccurrenceDurationInSeconds
