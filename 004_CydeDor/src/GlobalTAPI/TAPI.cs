@@ -187,9 +187,10 @@ namespace GlobalTAPI
             args.OldState = ToCallState(oldState);
             args.CallState = ToCallState(state);
             args.CallerId = call.CallerId;
-            args.CallerName = call.CallerName;
+            // A name the exchange does not give is empty, never null (the call's log formats them).
+            args.CallerName = call.CallerName ?? string.Empty;
             args.CalledId = call.CalledId;
-            args.CalledName = call.CalledName;
+            args.CalledName = call.CalledName ?? string.Empty;
             args.CallOrigin = Origin(call);
             args.CallReason = Reason(call);
             args.Address = line.Extension;
