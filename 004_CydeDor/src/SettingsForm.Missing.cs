@@ -169,7 +169,8 @@ namespace CydeDor
             this.btnCheckForUpdate.Name = "btnCheckForUpdate";
             this.btnCheckForUpdate.Text = "Check for update";
             this.btnCheckForUpdate.Location = new Point(8, 20);
-            this.btnCheckForUpdate.Size = new Size(90, 24);
+            this.btnCheckForUpdate.Size = new Size(120, 24);
+            this.btnCheckForUpdate.Click += new EventHandler(this.btnCheckForUpdate_Click);
             this.gpUpdate.Controls.Add(this.btnCheckForUpdate);
             this.chkDoNotPromptForUpgrade.Name = "chkDoNotPromptForUpgrade";
             this.chkDoNotPromptForUpgrade.CheckedChanged += new EventHandler(this.Control_ValueChanged);
@@ -1270,6 +1271,15 @@ namespace CydeDor
         private void btnMiniColumnNumber_Click(object sender, EventArgs e)
         {
             tbMiniColumnNumber.Value = Convert.ToDecimal(SettingsManager.GetUserSettingItem(SettingTypes.ReduceColNumInMiniView).OrganizationUserSettingValueEx);
+        }
+
+        /// <summary>
+        /// Compares this build's version with the server's (logging on first if needed): offers the
+        /// update, or says the version is the latest.
+        /// </summary>
+        private void btnCheckForUpdate_Click(object sender, EventArgs e)
+        {
+            EIOBoardData.CheckForUpdate();
         }
 
         private void btnOk_Click(object sender, EventArgs e)

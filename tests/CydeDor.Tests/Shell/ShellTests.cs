@@ -224,6 +224,21 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void CheckForUpdateInSettingsSaysTheVersionIsTheLatest()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    ((Button)Find(form, "btnCheckForUpdate")).PerformClick();
+                }
+                Assert.True(ProgramShell.IsMessageShown("You are currently running the latest version"));
+            });
+        }
+
+        [Fact]
         public void LoginDialogKeepsItsChoicesAndGivesTheBoardBack()
         {
             ProgramShell.Run(() =>
