@@ -88,8 +88,10 @@ BEGIN
 	SELECT f.FutureStatusSys, f.ContactSys, f.StatusSys, s.Status, f.StartDate, f.DateReturning, f.Comment, f.LocationSys, f.AccountSys,
 		CAST(f.CompanyCalendar AS SIGNED) AS CompanyCalendar, CAST(f.AutoReturnStatus AS SIGNED) AS AutoReturnStatus,
 		IFNULL(f.ReturnStatusSys, 0) AS ReturnStatusSys, rs.Status AS AutoReturnStatus1, f.OutlookEntryID,
-		CAST(f.HasHigherPrecedence AS SIGNED) AS HasHigherPrecedence, CAST(f.Processed AS SIGNED) AS Processed, f.UserSys, f.DateAdded, f.DateUpdated
+		CAST(f.HasHigherPrecedence AS SIGNED) AS HasHigherPrecedence, CAST(f.Processed AS SIGNED) AS Processed, f.UserSys, f.DateAdded, f.DateUpdated,
+		TRIM(CONCAT(IFNULL(cc.FirstName, ''), ' ', IFNULL(cc.LastName, ''))) AS CreatorName
 	FROM FutureStatus f JOIN Status s ON s.StatusSys = f.StatusSys LEFT JOIN Status rs ON rs.StatusSys = f.ReturnStatusSys
+		LEFT JOIN Users cu ON cu.UserSys = f.UserSys LEFT JOIN Contact cc ON cc.ContactSys = cu.ContactSys
 	WHERE f.ContactSys = ContactSys AND f.CurrentValue = 1
 		AND (StartDate IS NULL OR IFNULL(f.DateReturning, f.StartDate) >= StartDate) AND (EndDate IS NULL OR f.StartDate <= EndDate)
 		AND (OutlookEntryID IS NULL OR f.OutlookEntryID LIKE OutlookEntryID)
@@ -243,8 +245,10 @@ BEGIN
 			AS ContactNameStringEx,
 		e.Recurrence, e.ScheduleDescription, e.RecurringTypeSys, e.RunOnceLaunchDateTime, e.DailyFrequencyTypeSys, e.DurationStartDate,
 		e.DurationEndDate, e.DailyStartTime, e.DailyEndTime, e.DailyOccursOnceTime, e.DailyOccursEvery, e.RecursEveryPeriod, e.SelectedDayCode,
-		e.MonthlyDay, e.MonthlyFrequencyTypeSys, e.MonthlyWeekOrderSys, IFNULL(e.OccurrenceDurationInSeconds, 0) AS OccurrenceDurationInSeconds
+		e.MonthlyDay, e.MonthlyFrequencyTypeSys, e.MonthlyWeekOrderSys, IFNULL(e.OccurrenceDurationInSeconds, 0) AS OccurrenceDurationInSeconds,
+		TRIM(CONCAT(IFNULL(cc.FirstName, ''), ' ', IFNULL(cc.LastName, ''))) AS CreatorName
 	FROM CalendarEvent e LEFT JOIN Status s ON s.StatusSys = e.AddFutureStatus
+		LEFT JOIN Users cu ON cu.UserSys = e.UserSys LEFT JOIN Contact cc ON cc.ContactSys = cu.ContactSys
 	WHERE e.OrganizationSys = OrganizationSys
 		AND (EndDate IS NULL OR IF(e.Recurrence = 1, IFNULL(e.DurationStartDate, e.StartDateTime), e.StartDateTime) < EndDate)
 		AND (StartDate IS NULL OR IF(e.Recurrence = 1, IFNULL(e.DurationEndDate, '9999-12-31'), e.EndDateTime) > StartDate)

@@ -274,6 +274,9 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn column = ColumnAt(e.ColumnIndex);
             if (entry != null && !entry.IsGroup && column != null)
                 e.Value = GetItemValue(entry.Item, column);
+            // A flag stored as a number (0 or 1) shows in its check box unticked or ticked.
+            if (Grid.Columns[e.ColumnIndex] is DataGridViewCheckBoxColumn && (e.Value is long || e.Value is int))
+                e.Value = Convert.ToInt64(e.Value) != 0;
         }
 
         internal void OnGridCellValuePushed(DataGridViewCellValueEventArgs e)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CydeDor;
 using HelperLibrary;
@@ -8,7 +9,7 @@ using Xunit;
 namespace CydeDor.Tests
 {
     /// <summary>
-    /// The Schedule (ScheduleForm): the Resources Calendar's events.
+    /// The Schedule (ScheduleForm): the Resources Calendar's events, the List view of statuses.
     /// </summary>
     public class ScheduleTests
     {
@@ -34,6 +35,40 @@ namespace CydeDor.Tests
                     DataGridView list = form.Controls.Find("schedulerControl", true).Single().Controls.OfType<DataGridView>().Single();
                     Assert.True(ProgramShell.WaitFor(() => list.Rows.Cast<DataGridViewRow>().Any(r => Equals(r.Cells["Subject"].Value, "Booked " + stamp)
                         && Equals(r.Cells["Resource"].Value, "Projector " + stamp)), 30));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void ListViewShowsAProcessedStatusWithItsName()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Dentist " + DateTime.Now.ToString("HHmmssfff");
+                int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
+                board.SetFutureStatus(new ArrayList<Item>
+                {
+                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
+                    new Item("StartDate", DateTime.Now.AddMinutes(-10)), new Item("ReturningDate", DateTime.Now.AddHours(1)), new Item("Comment", comment)
+                });
+                // Due statuses are processed when the board reads the statuses.
+                board.GetUserStatuses(new ArrayList<Item>());
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+                    DataGridView list = (DataGridView)form.Controls.Find("gridListView", true).Single();
+                    Func<DataGridViewRow> row = () => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Equals(r.Cells["gridColumnCalComment"].Value, comment));
+                    Assert.True(ProgramShell.WaitFor(() => row() != null, 30));
+                    Assert.Equal(true, row().Cells["gridColumnCalProcessed"].FormattedValue);
+                    Assert.Equal("Sam Shell", row().Cells["gridColumnCalName"].FormattedValue);
                 }
                 finally
                 {
