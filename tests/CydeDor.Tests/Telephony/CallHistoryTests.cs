@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
+using CydeDor.Forms.Call;
 using GlobalTAPI;
 using GlobalTAPICommon;
 using Telephony;
@@ -87,6 +90,31 @@ namespace CydeDor.Tests.Telephony
                 tapi.Shutdown();
                 EIOBoardData.DASettings.IsDefFinishCallStatus = false;
             }
+        }
+
+        [Fact]
+        public void CallHistoryViewer_ShowsTheCallsNumbersAndNames()
+        {
+            DABoard board = SignedInBoard.Board;
+            string number = "555" + DateTime.Now.ToString("HHmmss");
+            board.InsertCallHistory(null, board.CurrentUser.ContactSys, false, "2203", "Sam Shell", false, false, "Far End", number, 1, 1, 1, 1, true, true, 2, null);
+            ProgramShell.Run(() =>
+            {
+                EIOBoardData.OpenCallHistoryViewer(null, board.CurrentUser.ContactSys);
+                CallHistoryForm form = Application.OpenForms.OfType<CallHistoryForm>().Single();
+                BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                object viewer = typeof(CallHistoryForm).GetField("callHistoryViewerUC", own).GetValue(form);
+                DataGridView grid = (DataGridView)viewer.GetType().GetField("dgvHistory", own).GetValue(viewer);
+                try
+                {
+                    Assert.True(ProgramShell.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r =>
+                        number.Equals(r.Cells["ColumnCalledNumber"].Value) && "Far End".Equals(r.Cells["ColumnCalledName"].Value)), 20));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
         }
     }
 }

@@ -389,6 +389,10 @@ namespace CydeDor.Forms.Call.CallUC
             this.bwSearch.DoWork += new System.ComponentModel.DoWorkEventHandler(this.bwSearch_DoWork);
             this.bwSearch.RunWorkerCompleted += new System.ComponentModel.RunWorkerCompletedEventHandler(this.bwSearch_RunWorkerCompleted);
             // 
+            // bsFilteredData
+            // 
+            this.bsFilteredData.DataSource = typeof(CydeDor.CallHistory);
+            // 
             // btnHelp
             // 
             this.btnHelp.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left)));
