@@ -1,9 +1,9 @@
 #!/bin/bash
 # Starts the board: MariaDB with stubs/database, the meeting-service and chat-server stand-ins on
 # localhost, the PDF printer (CUPS with cups-pdf, the default printer), then the program under Mono
-# (under Xvfb where there is no display) with a system tray (trayer) on its display and the help and
-# mail stand-ins on its PATH. Builds first if the program is not built. Installs nothing: .ci/run
-# installs what this needs.
+# (under Xvfb with a window manager, openbox, where there is no display) with a system tray (trayer)
+# on its display and the help and mail stand-ins on its PATH. Builds first if the program is not
+# built. Installs nothing: .ci/run installs what this needs.
 set -euo pipefail
 cd "$(dirname "$0")"
 root="$(pwd)"
@@ -23,9 +23,11 @@ mono stubs/meeting-client/bin/Debug/net48/g2mstart.exe /Register >/dev/null
 if ! listening 8900; then
 	nohup mono stubs/chat-server/bin/Debug/net48/ChatServer.exe 8900 >/tmp/chat-server.log 2>&1 </dev/null &
 fi
-if command -v cupsd >/dev/null && ! lpstat -r >/dev/null 2>&1; then
+# lpstat -r exits 0 also when it says "scheduler is not running": its words tell.
+cups_running() { [ "$(LC_ALL=C lpstat -r 2>/dev/null)" = "scheduler is running" ]; }
+if command -v cupsd >/dev/null && ! cups_running; then
 	cupsd || true
-	for i in 1 2 3 4 5 6 7 8 9 10; do lpstat -r >/dev/null 2>&1 && break; sleep 1; done
+	for i in 1 2 3 4 5 6 7 8 9 10; do cups_running && break; sleep 1; done
 fi
 if command -v lpadmin >/dev/null && ! lpstat -p PDF >/dev/null 2>&1; then
 	lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF || true
@@ -33,6 +35,10 @@ fi
 if [ -z "${DISPLAY:-}" ]; then
 	Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
 	export DISPLAY=:99
+	sleep 1
+	# A window manager, as a desktop has, so that a clicked form becomes the active one (openbox
+	# refuses to start where the display has one).
+	openbox >/dev/null 2>&1 &
 	sleep 1
 fi
 # A tray for the board's icon and menu, unless the display has one (trayer then says so and is ended).
