@@ -78,12 +78,14 @@ namespace CydeDor
             this.btnTestConnection.Name = "btnTestConnection";
             this.btnTestConnection.Text = "Test connection";
             this.btnTestConnection.Location = new Point(156, 124);
-            this.btnTestConnection.Size = new Size(90, 24);
+            this.btnTestConnection.Size = new Size(110, 24);
+            this.btnTestConnection.Click += new EventHandler(this.btnTestConnection_Click);
             this.groupBox6.Controls.Add(this.btnTestConnection);
             this.btnTestAuthentication.Name = "btnTestAuthentication";
             this.btnTestAuthentication.Text = "Test authentication";
-            this.btnTestAuthentication.Location = new Point(252, 124);
-            this.btnTestAuthentication.Size = new Size(90, 24);
+            this.btnTestAuthentication.Location = new Point(272, 124);
+            this.btnTestAuthentication.Size = new Size(130, 24);
+            this.btnTestAuthentication.Click += new EventHandler(this.btnTestConnection_Click);
             this.groupBox6.Controls.Add(this.btnTestAuthentication);
             this.groupBox6.Location = new Point(8, 8);
             this.groupBox6.Size = new Size(454, 158);
@@ -1271,6 +1273,70 @@ namespace CydeDor
         private void btnMiniColumnNumber_Click(object sender, EventArgs e)
         {
             tbMiniColumnNumber.Value = Convert.ToDecimal(SettingsManager.GetUserSettingItem(SettingTypes.ReduceColNumInMiniView).OrganizationUserSettingValueEx);
+        }
+
+        /// <summary>
+        /// Test connection: the server at the typed web address answers. Test authentication: it
+        /// also accepts the typed user name and password (or the Windows account, or the Azure AD
+        /// sign-in, as ticked). Both run on a thread of their own and leave the session as it is.
+        /// </summary>
+        private void btnTestConnection_Click(object sender, EventArgs e)
+        {
+            bool authentication = sender == btnTestAuthentication;
+            string webAddress = tbWebAddress.Text, userName = tbUserName.Text, password = tbPassword.Text;
+            bool windows = chkWindowsAuthentication.Checked, azureAd = chkAzureAdAuthentication.Checked;
+            Exception failure = null;
+            System.Threading.Thread thread = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    DABoard.ThreadWebAddress = webAddress;
+                    ArrayList<Item> credentials = null;
+                    if (authentication)
+                    {
+                        // As the login sends them.
+                        if (windows)
+                        {
+                            userName = SystemInformation.UserName;
+                            password = "";
+                        }
+                        else if (azureAd)
+                        {
+                            var result = EIOBoardData.LoginWithAAD().Result;
+                            password = result.UniqueId;
+                            string azureAdUserName = EIOBoardData.DABoard.GetAzureAdUsername(password);
+                            userName = string.IsNullOrWhiteSpace(azureAdUserName) ? result.Account.Username : azureAdUserName;
+                        }
+                        credentials = new ArrayList<Item>();
+                        credentials.Add(new Item("IPv4Address", DABoard.GetMachineIPs()));
+                        credentials.Add(new Item("V10_3OrGreater", true));
+                        if (azureAd)
+                            credentials.Add(new Item("AzureAdLogin", true));
+                        credentials.Add(new Item("UserName", userName));
+                        credentials.Add(new Item("Password", password));
+                        credentials.Add(new Item("WindowsAuthentication", windows));
+                        credentials.Add(new Item("InterfaceSys", EIOBoardData.Actions.InterfaceSys));
+                    }
+                    EIOBoardData.DABoard.TestLoginCheck(credentials);
+                }
+                catch (Exception ex)
+                {
+                    failure = ex;
+                }
+            }) { Name = Global.ThreadTestConnection };
+            thread.Start();
+            UseWaitCursor = true;
+            while (thread.IsAlive)
+            {
+                System.Threading.Thread.Sleep(20);
+                Application.DoEvents();
+            }
+            UseWaitCursor = false;
+            if (failure == null)
+                AdvMessageBoxExt.Show(authentication ? Global.MsgAuthenticationSucceeded : Global.MsgConnectionSucceeded, true);
+            else
+                AdvMessageBoxExt.Show((authentication ? Global.ErrAuthenticationFailed : Global.ErrConnectionFailed) + Environment.NewLine + failure.Message,
+                    "Workplace Error", AdvMessageBoxIcon.Error, true);
         }
 
         /// <summary>

@@ -181,6 +181,21 @@ namespace CydeDor
         }
 
         /// <summary>
+        /// Checks the server without logging in (the settings' Test connection and Test
+        /// authentication): its version check and, with credentials (LoginCheck's items), its
+        /// credentials check, whose refusal is thrown as a PException. The session stays as it is.
+        /// </summary>
+        public void TestLoginCheck(ArrayList<Item> credentials)
+        {
+            this.ExecuteDataSet(Global.DBVersionCheck);
+            if (credentials == null)
+                return;
+            DataRow row = this.ExecuteDataSet(Global.DBLogOnCheck, credentials).Tables[0].Rows[0];
+            if (!Convert.ToBoolean(row["Success"]))
+                throw new PException(Convert.ToString(row["Message"]));
+        }
+
+        /// <summary>
         /// Logs in with a user name and password (the board's own credentials check).
         /// </summary>
         public DataSet LoginCheck(string userName, string password)

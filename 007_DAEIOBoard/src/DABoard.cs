@@ -46,6 +46,19 @@ namespace CydeDor
         /// </summary>
         public event EventHandler<EventArgs<Exception>> ConnectionLost;
 
+        [ThreadStatic]
+        private static string threadWebAddress;
+
+        /// <summary>
+        /// The web address that this thread's calls reach instead of the WebAddress setting (the
+        /// settings' Test connection, on a thread of its own); their failures raise no ConnectionLost.
+        /// </summary>
+        public static string ThreadWebAddress
+        {
+            get { return threadWebAddress; }
+            set { threadWebAddress = value; }
+        }
+
         /// <summary>
         /// The connection string built from the WebAddress setting (the server's host) and the
         /// database name, user and password of the program's configuration file (each "cydedor"
@@ -56,7 +69,7 @@ namespace CydeDor
             get
             {
                 MySqlConnectionStringBuilder builder = new MySqlConnectionStringBuilder();
-                builder.Server = MapHost(HostFromWebAddress(this.DASettings != null ? this.DASettings.WebAddress : null),
+                builder.Server = MapHost(HostFromWebAddress(threadWebAddress ?? (this.DASettings != null ? this.DASettings.WebAddress : null)),
                     ConfigurationManager.AppSettings[DatabaseHostMapKey]);
                 string port = ConfigurationManager.AppSettings[DatabasePortKey];
                 builder.Port = string.IsNullOrEmpty(port) ? 3306u : Convert.ToUInt32(port);
@@ -192,7 +205,7 @@ namespace CydeDor
             }
             catch (Exception ex)
             {
-                if (this.IsConnectionLostException(ex))
+                if (threadWebAddress == null && this.IsConnectionLostException(ex))
                 {
                     EventHandler<EventArgs<Exception>> handler = this.ConnectionLost;
                     if (handler != null)

@@ -239,6 +239,48 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void TestConnectionInSettingsReachesTheTypedAddress()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Find(form, "tbWebAddress").Text = "localhost";
+                    ((Button)Find(form, "btnTestConnection")).PerformClick();
+                    Assert.True(ProgramShell.IsMessageShown(Global.MsgConnectionSucceeded));
+                    Find(form, "tbWebAddress").Text = "nohost.invalid";
+                    ((Button)Find(form, "btnTestConnection")).PerformClick();
+                    Assert.True(ProgramShell.IsMessageShown(Global.ErrConnectionFailed));
+                }
+                Assert.True(EIOBoardData.IsLoggedIn());
+            });
+        }
+
+        [Fact]
+        public void TestAuthenticationInSettingsChecksTheTypedPasswordAndKeepsTheSession()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int? session = EIOBoardData.DABoard.SessionSys;
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Find(form, "tbPassword").Text = ProgramShell.Password;
+                    ((Button)Find(form, "btnTestAuthentication")).PerformClick();
+                    Assert.True(ProgramShell.IsMessageShown(Global.MsgAuthenticationSucceeded));
+                    Find(form, "tbPassword").Text = "wrong";
+                    ((Button)Find(form, "btnTestAuthentication")).PerformClick();
+                    Assert.True(ProgramShell.IsMessageShown(Global.ErrAuthenticationFailed));
+                }
+                Assert.True(EIOBoardData.IsLoggedIn());
+                Assert.Equal(session, EIOBoardData.DABoard.SessionSys);
+            });
+        }
+
+        [Fact]
         public void LoginDialogKeepsItsChoicesAndGivesTheBoardBack()
         {
             ProgramShell.Run(() =>
