@@ -489,6 +489,8 @@ namespace CydeDor
             int dictKey = -1;
             int rowIndex = 0;
 
+            // The work date leads each row; the template's columns follow, at their Order from 1.
+            dataTable.Columns.Add("Date");
             if (template != null)
             {
                 #region create payroll type header columns
@@ -564,8 +566,6 @@ namespace CydeDor
                         DataRow row = dataTable.NewRow();
                         RowDictionary.Add(rowKey, rowIndex);
 
-                        // The template must define a column named "Date", otherwise this
-                        // assignment throws and the export fails.
                         row["Date"] = table.Rows[i]["WorkDate"];
                         if (tempPayrollType.ContainsKey(key))
                         {

@@ -11,11 +11,11 @@ using HelperLibrary;
 namespace CydeDor
 {
     /// <summary>
-    /// The "Preview Created Time Card" page of the timecard wizard: for each selected contact the
-    /// paid time of each day of the pay period, taken from the status history (paid statuses),
-    /// clipped to the working times when they are enforced and rounded as the payroll options
-    /// say. SaveTimeCards creates the timecards (one per contact, a detail per day under the
-    /// template's first payroll type) and returns their keys.
+    /// The "Preview Created Time Card" page of the timecard wizard: for each selected contact and
+    /// each payroll type of the template the time of each day of the pay period, taken from the
+    /// status history (the statuses the payroll type counts), clipped to the working times when
+    /// they are enforced and rounded as the payroll options say. SaveTimeCards creates the
+    /// timecards (one per contact, a detail per day and payroll type) and returns their keys.
     /// </summary>
     public class ReviewTimeCardDetailUC : UserControl
     {
@@ -40,7 +40,8 @@ namespace CydeDor
             };
             this.dgvPreview.Columns.Add("Employee", "Employee");
             this.dgvPreview.Columns.Add("WorkDate", "Work Date");
-            this.dgvPreview.Columns.Add("Hours", "Paid Hours");
+            this.dgvPreview.Columns.Add("PayrollType", "Payroll Type");
+            this.dgvPreview.Columns.Add("Hours", "Hours");
             this.dgvPreview.Columns["Hours"].DefaultCellStyle.Alignment = DataGridViewContentAlignment.MiddleRight;
             this.Controls.Add(this.dgvPreview);
             this.Controls.Add(this.lblSummary);
@@ -129,7 +130,6 @@ namespace CydeDor
         {
             try
             {
-                int payrollTypeSys = this.RegularPayrollTypeSys();
                 List<string> created = new List<string>();
                 foreach (IGrouping<int, PreviewDay> card in this.preview.GroupBy(d => d.ContactSys))
                 {
@@ -146,7 +146,7 @@ namespace CydeDor
                         ArrayList<Item> detail = new ArrayList<Item>();
                         detail.Add(new Item("TimeCardSys", timeCardSys));
                         detail.Add(new Item("WorkDate", day.WorkDate));
-                        detail.Add(new Item("PayrollTypeSys", payrollTypeSys));
+                        detail.Add(new Item("PayrollTypeSys", day.PayrollTypeSys));
                         detail.Add(new Item("PaidTime", day.Hours));
                         detail.Add(new Item("UserSys", EIOBoardData.DABoard.CurrentUser.UserSys));
                         // Type 1: hours paid (0 would be the base pay rate).
@@ -181,8 +181,8 @@ namespace CydeDor
                 this.RoundDown, this.EnforceTimes, this.StartWorkingTime.TimeOfDay, this.EndWorkingTime.TimeOfDay);
         }
 
-        /// <summary>The template's first payroll type (the regular hours).</summary>
-        private int RegularPayrollTypeSys()
+        /// <summary>The template's payroll types (PayrollTypeSys, PayrollTypeAlias), in their order.</summary>
+        private List<DataRow> PayrollTypes()
         {
             ArrayList<Item> parameters = new ArrayList<Item>();
             parameters.Add(new Item("TimeCardTamplateSys", this.TemplateRow["TimeCardTemplateSys"]));
@@ -190,7 +190,7 @@ namespace CydeDor
             DataSet ds = EIOBoardData.DABoard.GetTemplatePayrollTypes(parameters);
             if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
                 throw new InvalidOperationException("The export template has no payroll type.");
-            return Convert.ToInt32(ds.Tables[0].Rows[0]["PayrollTypeSys"]);
+            return ds.Tables[0].Rows.Cast<DataRow>().ToList();
         }
 
         private void ComputePreview()
@@ -198,6 +198,7 @@ namespace CydeDor
             this.preview.Clear();
             DateTime periodStart = this.TimecardStartDate.Date;
             DateTime periodEnd = this.TimecardEndDate.Date.AddDays(1);
+            List<DataRow> payrollTypes = this.PayrollTypes();
             foreach (string part in (this.SelectedContacts ?? string.Empty).Split(new[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
             {
                 int contactSys;
@@ -207,27 +208,33 @@ namespace CydeDor
                 string name = user != null ? user.GetFullName() : contactSys.ToString();
                 DataSet[] ds = EIOBoardData.DABoard.GetAllAtOncePreviousStatus_ReportTimeAndAttendance(contactSys, periodStart, periodEnd,
                     EIOBoardData.DABoard.CurrentUser.OrganizationSys, null, null);
-                List<Tuple<DateTime, DateTime>> paid = PaidIntervals(ds, periodStart, periodEnd);
-                for (DateTime day = periodStart; day < periodEnd; day = day.AddDays(1))
+                foreach (DataRow payrollType in payrollTypes)
                 {
-                    double minutes = this.DayMinutes(paid, day);
-                    this.preview.Add(new PreviewDay { ContactSys = contactSys, Employee = name, WorkDate = day, Hours = Math.Round((decimal)(this.Round(minutes) / 60.0), 2) });
+                    int payrollTypeSys = Convert.ToInt32(payrollType["PayrollTypeSys"]);
+                    HashSet<int> statuses = new HashSet<int>(EIOBoardData.DABoard.GetPayrollTypeStatuses(payrollTypeSys).Tables[0].Rows.Cast<DataRow>().Select(r => Convert.ToInt32(r["StatusSys"])));
+                    List<Tuple<DateTime, DateTime>> paid = PaidIntervals(ds, periodStart, periodEnd, statuses);
+                    for (DateTime day = periodStart; day < periodEnd; day = day.AddDays(1))
+                    {
+                        double minutes = this.DayMinutes(paid, day);
+                        this.preview.Add(new PreviewDay { ContactSys = contactSys, Employee = name, WorkDate = day, PayrollTypeSys = payrollTypeSys,
+                            PayrollType = Convert.ToString(payrollType["PayrollTypeAlias"]), Hours = Math.Round((decimal)(this.Round(minutes) / 60.0), 2) });
+                    }
                 }
             }
 
             this.dgvPreview.Rows.Clear();
             foreach (PreviewDay day in this.preview.Where(d => d.Hours > 0))
-                this.dgvPreview.Rows.Add(day.Employee, day.WorkDate.ToShortDateString(), day.Hours.ToString("0.00"));
+                this.dgvPreview.Rows.Add(day.Employee, day.WorkDate.ToShortDateString(), day.PayrollType, day.Hours.ToString("0.00"));
             this.TimecardCount = this.preview.Where(d => d.Hours > 0).Select(d => d.ContactSys).Distinct().Count();
-            this.lblSummary.Text = string.Format("{0} timecard(s), {1:0.00} paid hours, {2:d} - {3:d}", this.TimecardCount,
+            this.lblSummary.Text = string.Format("{0} timecard(s), {1:0.00} hours, {2:d} - {3:d}", this.TimecardCount,
                 this.preview.Sum(d => d.Hours), periodStart, periodEnd.AddDays(-1));
         }
 
         /// <summary>
-        /// The periods of paid statuses within start..end: the status in force at start (when
-        /// paid) until the first entry, and each current paid entry until the next.
+        /// The periods of the statuses given within start..end: the status in force at start (when
+        /// given) until the first entry, and each current entry of them until the next.
         /// </summary>
-        private static List<Tuple<DateTime, DateTime>> PaidIntervals(DataSet[] ds, DateTime start, DateTime end)
+        private static List<Tuple<DateTime, DateTime>> PaidIntervals(DataSet[] ds, DateTime start, DateTime end, HashSet<int> statuses)
         {
             List<Tuple<DateTime, DateTime>> result = new List<Tuple<DateTime, DateTime>>();
             DataTable previous = ds != null && ds.Length > 0 && ds[0] != null && ds[0].Tables.Count > 0 ? ds[0].Tables[0] : null;
@@ -237,11 +244,11 @@ namespace CydeDor
                 : new List<DataRow>();
 
             DateTime firstEntry = rows.Count > 0 ? Convert.ToDateTime(rows[0]["TimeStamp"]) : end;
-            if (previous != null && previous.Rows.Count > 0 && Convert.ToInt32(previous.Rows[0]["Paid"]) == 1)
+            if (previous != null && previous.Rows.Count > 0 && statuses.Contains(Convert.ToInt32(previous.Rows[0]["StatusSys"])))
                 result.Add(Tuple.Create(start, Min(firstEntry, end, DateTime.Now)));
             foreach (DataRow row in rows)
             {
-                if (Convert.ToInt32(row["Paid"]) != 1)
+                if (!statuses.Contains(Convert.ToInt32(row["StatusSys"])))
                     continue;
                 DateTime from = Max(Convert.ToDateTime(row["TimeStamp"]), start);
                 DateTime to = Min(Convert.ToDateTime(row["EndDate"]), end, DateTime.Now);
@@ -289,6 +296,8 @@ namespace CydeDor
             public int ContactSys;
             public string Employee;
             public DateTime WorkDate;
+            public int PayrollTypeSys;
+            public string PayrollType;
             public decimal Hours;
         }
     }

@@ -1,8 +1,12 @@
 using System;
 using System.Data;
+using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CydeDor;
+using CydeDor.BasicData;
+using HelperLibrary;
 using Xunit;
 
 namespace CydeDor.Tests
@@ -49,6 +53,89 @@ namespace CydeDor.Tests
                         .Any(t => Convert.ToString(t["TimeCardTemplateName"]) == "Payroll " + stamp), 20));
                 }
             });
+        }
+
+        [Fact]
+        public void TimecardFilesEachStatusUnderThePayrollTypeThatCountsIt()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                Func<string, int> status = name => Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows
+                    .Cast<DataRow>().Single(r => Convert.ToString(r["Status"]) == name)["StatusSys"]);
+                int worked = PayrollType(board, "Worked " + stamp, status("In"));
+                int lunch = PayrollType(board, "Lunch " + stamp, status("Lunch"));
+                DataRow template = Template(board, "Hours " + stamp, false, worked, lunch);
+                DateTime day = DateTime.Today.AddDays(-3);
+                foreach (Tuple<int, string> entry in new[] { Tuple.Create(9, "In"), Tuple.Create(12, "Lunch"), Tuple.Create(13, "In"), Tuple.Create(17, "Out") })
+                {
+                    board.UpdateStatusHistory(new ArrayList<Item> { new Item("StatusHistorySys", -1), new Item("ContactSys", board.CurrentUser.ContactSys),
+                        new Item("StatusSys", status(entry.Item2)), new Item("ActionDate", day.AddHours(entry.Item1)), new Item("UserSys", board.CurrentUser.UserSys) });
+                }
+
+                ReviewTimeCardDetailUC preview = new ReviewTimeCardDetailUC
+                {
+                    TimecardStartDate = day, TimecardEndDate = day, SelectedContacts = board.CurrentUser.ContactSys.ToString(), TemplateRow = template, IsChanged = true
+                };
+                preview.RefreshDataIfNeeded();
+                string timeCards = preview.SaveTimeCards();
+                DataTable details = board.GetTimeCardDetails(new ArrayList<Item> { new Item("TimeCardSys", timeCards), new Item("UseOldReturn", 0), new Item("ExportAll", 0) }).Tables[0];
+                Assert.Equal(new[] { Tuple.Create(worked, 7m), Tuple.Create(lunch, 1m) }.OrderBy(t => t.Item1),
+                    details.Rows.Cast<DataRow>().Select(r => Tuple.Create(Convert.ToInt32(r["PayrollTypeSys"]), Convert.ToDecimal(r["PaidTime"]))).OrderBy(t => t.Item1));
+            });
+        }
+
+        [Fact]
+        public void HorizontalTemplatesExportFileIsWritten()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                int regular = PayrollType(board, "Regular " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0]["StatusSys"]));
+                DataRow template = Template(board, "Across " + stamp, false, regular);
+                int templateSys = Convert.ToInt32(template["TimeCardTemplateSys"]);
+                board.InsertUpdateExportColumn(null, templateSys, "Regular " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, regular, 1);
+                board.InsertUpdateExportColumn(null, templateSys, "Total", (int)BDExportColumn.BDExportColumnType.Total, -1, 2);
+                int timeCard = Convert.ToInt32(board.CreateTimeCard(new ArrayList<Item> { new Item("OrganizationSys", board.CurrentUser.OrganizationSys),
+                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("StartDate", DateTime.Today), new Item("EndDate", DateTime.Today),
+                    new Item("UserSys", board.CurrentUser.UserSys) }).Tables[0].Rows[0]["TimeCardSys"]);
+                board.CreateTimeCardDetail(new ArrayList<Item> { new Item("TimeCardSys", timeCard), new Item("WorkDate", DateTime.Today),
+                    new Item("PayrollTypeSys", regular), new Item("PaidTime", 7.5m), new Item("UserSys", board.CurrentUser.UserSys),
+                    new Item("TimecardDetailType", 1), new Item("TimecardDetailValue", null) });
+
+                string folder = Path.Combine(Path.GetTempPath(), "export" + stamp);
+                Directory.CreateDirectory(folder);
+                using (CreateReviewTimeCardForm wizard = new CreateReviewTimeCardForm())
+                {
+                    // As the wizard holds them when its export page is reached.
+                    foreach (Tuple<string, object> field in new[] { Tuple.Create("templateRow", (object)template), Tuple.Create("timeCardList", (object)timeCard.ToString()),
+                        Tuple.Create("folderPath", (object)folder) })
+                        typeof(CreateReviewTimeCardForm).GetField(field.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, field.Item2);
+                    Assert.True((bool)typeof(CreateReviewTimeCardForm).GetMethod("ExportTimeCards", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null));
+                }
+                string[] lines = File.ReadAllLines(Directory.GetFiles(folder).Single());
+                Assert.Equal("\"Date\",\"Regular " + stamp + "\",\"Total\"", lines[0]);
+                Assert.EndsWith("\"7.50\",\"7.5\"", lines[1]);
+            });
+        }
+
+        private static int PayrollType(DABoard board, string name, int statusSys)
+        {
+            int payrollType = board.InsertUpdatePayrollType(null, board.CurrentUser.OrganizationSys, name, name, Enumerable.Repeat(true, 7).ToArray(), true);
+            board.SetPayrollTypeStatuses(payrollType, new[] { statusSys });
+            return payrollType;
+        }
+
+        private static DataRow Template(DABoard board, string name, bool vertical, params int[] payrollTypes)
+        {
+            int template = board.InsertUpdateTimecardTemplate(null, board.CurrentUser.OrganizationSys, name, "csv", ",", false, true, false, vertical, true);
+            board.SetTemplatePayrollTypes(template, payrollTypes);
+            return board.GetTimeCardTemplate(new ArrayList<Item> { new Item("OrganizationSys", board.CurrentUser.OrganizationSys) }).Tables[0].Rows
+                .Cast<DataRow>().Single(r => Convert.ToInt32(r["TimeCardTemplateSys"]) == template);
         }
 
         private static Control Page(AdministrationForm admin, string name)
