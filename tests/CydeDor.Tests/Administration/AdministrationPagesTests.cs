@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CydeDor.BasicData;
+using CydeDor.DataAccess;
 using CydeDor.Forms.Administration.AdministrationUC;
 using CydeDor.UserControls.Administration;
 using DevExpress.XtraTreeList;
@@ -54,6 +55,20 @@ namespace CydeDor.Tests
                     Assert.True(ProgramShell.WaitFor(() => !loader.IsBusy && grid.Rows.Cast<DataGridViewRow>().Any(r => name.Equals(r.Cells["colDoorName"].Value)), 20));
                     Assert.Equal("&New", Field<Button>(page, "btnNew").Text);
                 }
+            });
+        }
+
+        [Fact]
+        public void ResourceSavedIsListedAndReadByTheOtherScreens()
+        {
+            string name = "Projector " + DateTime.Now.ToString("HHmmssfff");
+            OnPage<ResourcesManagementUC>(page =>
+            {
+                Call(page, "btnNew_Click");
+                Field<TextBox>(page, "txtName").Text = name;
+                Call(page, "btnSave_Click");
+                Assert.Equal(name, ((BDResource)Field<ListBox>(page, "lbResources").SelectedItem).ResourceName);
+                Assert.Contains(DAResource.CurrentObject.List, r => r.ResourceName == name);
             });
         }
 

@@ -22,8 +22,8 @@ namespace CydeDor.Tests
             {
                 ProgramShell.LogIn();
                 DABoard board = EIOBoardData.DABoard;
-                // No screen of this copy adds resources: the event names a resource key of the test's own.
-                int resourceSys = 900000 + board.CurrentUser.ContactSys;
+                // A resource as Administration ▸ Resources saves it.
+                int resourceSys = board.InsertUpdateResource(null, board.CurrentUser.OrganizationSys, "Projector", true);
                 board.InsertUpdateEvents(new ArrayList<Item>
                 {
                     new Item("Action", 2), new Item("OrganizationSys", board.CurrentUser.OrganizationSys), new Item("EventName", "Projector booked"),
