@@ -137,7 +137,8 @@ END //
 -- The board: every contact of the organisation with its current status. A filter that is NULL or
 -- not positive selects all; MyFriends = 1 keeps the friends of UserContactSys (the viewer), and
 -- blnShowGuests = 0 leaves visitors out. The organisation's due future statuses take effect first.
--- The telephone numbers come as '' when not set (the row menu trims them).
+-- The telephone numbers come as '' when not set (the row menu trims them); the password is not
+-- given out: empty, which the user editor (MyInfoForm) leaves unchanged.
 CREATE OR REPLACE PROCEDURE eb_GetUserStatuses(
 	IN OrganizationSys INT, IN GroupSys INT, IN MyFriends TINYINT, IN StatusSys INT, IN StatusTypeSys INT,
 	IN LocationSys INT, IN UserTypeSys INT, IN ContactSys INT, IN UserContactSys INT, IN blnShowGuests TINYINT)
@@ -150,7 +151,7 @@ BEGIN
 		c.Fax, c.HomeAddress, c.HomeCity, c.HomeState, c.HomeZip, IFNULL(c.HomePhone, '') AS HomePhone, c.HomeFax,
 		c.HomeEMail, c.StaticComment, c.SignatureSys, c.Invisible, u.UserName, c.UserID, c.UserPIN,
 		c.MobileCarrierSys, c.AIMAccountName, c.MSNAccountName, c.SkypeUserName, c.ShowHomeInfo, c.DOB,
-		c.WorkingTimeStart, c.WorkingTimeEnd, c.TagID, c.IMEI, c.MedicalRecordNumber,
+		c.WorkingTimeStart, c.WorkingTimeEnd, c.TagID, c.IMEI, c.MedicalRecordNumber, '' AS Password,
 		cs.StatusSys, s.Status, s.StatusTypeSys, s.ColorCode, cs.Comment, cs.DateReturning, cs.DateUpdated,
 		TRIM(CONCAT(IFNULL(uc.FirstName, ''), ' ', IFNULL(uc.LastName, ''))) AS UpdatedByName,
 		cs.PhoneStatus, cs.Idle, cs.Counter,
@@ -381,9 +382,10 @@ BEGIN
 		(pOrganizationSys, 'Ext', vContactCategorySys, 123, NULL, 1, 'Ext', 20, 9),
 		(pOrganizationSys, 'Cell', vContactCategorySys, 123, NULL, 1, 'Cell', 50, 10),
 		(pOrganizationSys, 'Mobile Carrier', vContactCategorySys, 90, NULL, 1, 'MobileCarrierSys', NULL, 11),
-		(pOrganizationSys, 'Fax', vContactCategorySys, 123, NULL, 1, 'Fax', 50, 12),
-		(pOrganizationSys, 'Home Phone', vContactCategorySys, 123, NULL, 1, 'HomePhone', 50, 13),
-		(pOrganizationSys, 'User Type', vContactCategorySys, 137, NULL, 1, 'UserTypeSys', NULL, 14);
+		(pOrganizationSys, 'Pager', vContactCategorySys, 123, NULL, 1, 'Pager', 50, 12),
+		(pOrganizationSys, 'Fax', vContactCategorySys, 123, NULL, 1, 'Fax', 50, 13),
+		(pOrganizationSys, 'Home Phone', vContactCategorySys, 123, NULL, 1, 'HomePhone', 50, 14),
+		(pOrganizationSys, 'User Type', vContactCategorySys, 137, NULL, 1, 'UserTypeSys', NULL, 15);
 
 	INSERT INTO Contact (OrganizationSys, OrganizationLocationSys, UserTypeSys, FirstName, LastName, EmailAddress, Phone)
 	VALUES (pOrganizationSys, vLocationSys, 1, pFirstName, pLastName, pEmailAddress, pPhone);

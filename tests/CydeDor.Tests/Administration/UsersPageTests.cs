@@ -1,10 +1,13 @@
 using System;
 using System.Data;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using CydeDor;
 using CydeDor.ContactDetails;
 using CydeDor.UserControls.Administration;
+using DevExpress.XtraEditors.Repository;
+using HelperLibrary;
 using GlobalLibrary;
 using Xunit;
 
@@ -50,6 +53,62 @@ namespace CydeDor.Tests
                     Assert.Equal((int)UserTypes.User, Convert.ToInt32(Field(users, userName, "UserTypeSys")));
                 }
             });
+        }
+
+        /// <summary>
+        /// The board's record of the administrator (as the row menu's Administer user loads it)
+        /// opens in the editor with the carriers listed and a Pager row; a changed phone, carrier
+        /// and pager are saved without a new password.
+        /// </summary>
+        [Fact]
+        public void BoardUserEditedWithoutANewPasswordKeepsCarrierAndPager()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                EIOBoardData.OpenAdministerUser(BoardUser());
+                Save(fields =>
+                {
+                    RepositoryItemImageComboBox carriers = (RepositoryItemImageComboBox)typeof(CustomColumnsUC).GetField("repositoryItemImageComboBoxMobileCarriers",
+                        BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fields);
+                    Assert.Contains(carriers.Items, item => Equals(item.Value, 2));
+                    fields.SetNodeValue(CustomColumnMappedColumn.Phone, "5550000");
+                    fields.SetNodeValue(CustomColumnMappedColumn.MobileCarrierSys, 2);
+                    fields.SetNodeValue(CustomColumnMappedColumn.Pager, "5554321");
+                });
+                UserInfo saved = BoardUser();
+                Assert.Equal("5550000", saved.Phone);
+                Assert.Equal(2, saved.MobileCarrierSys);
+                Assert.Equal("5554321", saved.Pager);
+            });
+        }
+
+        /// <summary>
+        /// Contact details (the row menu's) show the person's values in their fields.
+        /// </summary>
+        [Fact]
+        public void ContactDetailsShowThePersonsValues()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                ContactDetailsForm.ShowForm(EIOBoardData.DABoard.CurrentUser.UserSys);
+                Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<ContactDetailsForm>().Any(), 20));
+                using (ContactDetailsForm details = Application.OpenForms.OfType<ContactDetailsForm>().First())
+                {
+                    CustomColumnsUC fields = (CustomColumnsUC)Find(details, "customColumnsUC");
+                    Assert.True(ProgramShell.WaitFor(() => Equals(fields.GetNodeValue(CustomColumnMappedColumn.FirstName), "Sam"), 20));
+                    Assert.Equal("sam@example.com", fields.GetNodeValue(CustomColumnMappedColumn.Email));
+                }
+            });
+        }
+
+        private static UserInfo BoardUser()
+        {
+            ArrayList<Item> items = new ArrayList<Item>();
+            items.Add(new Item("ContactSys", EIOBoardData.DABoard.CurrentUser.ContactSys));
+            items.Add(new Item("UserSys", EIOBoardData.DABoard.CurrentUser.UserSys));
+            return UserInfo.UserInfoFactory(EIOBoardData.DABoard.GetContactInformation(items))[0];
         }
 
         /// <summary>

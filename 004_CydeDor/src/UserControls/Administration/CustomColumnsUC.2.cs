@@ -183,12 +183,15 @@ namespace CydeDor.UserControls.Administration
         }
 
         /// <summary>
-        /// DeskStaff and Technician are always offered. System is added only when the current
-        /// user's Healthcare flag has a value and is true; null counts as false.
+        /// User (a staff user, the type of the organisation's users), DeskStaff and Technician are
+        /// always offered. System is added only when the current user's Healthcare flag has a value
+        /// and is true; null counts as false.
         /// </summary>
         private void FillUserTypes()
         {
             repositoryItemImageComboBoxUserTypes.Items.Clear();
+            repositoryItemImageComboBoxUserTypes.Items.Add(
+                new DevExpress.XtraEditors.Controls.ImageComboBoxItem("User", (int)UserTypes.User));
             repositoryItemImageComboBoxUserTypes.Items.Add(
                 new DevExpress.XtraEditors.Controls.ImageComboBoxItem(UserTypes.DeskStaff.ToString(), (int)UserTypes.DeskStaff));
             repositoryItemImageComboBoxUserTypes.Items.Add(

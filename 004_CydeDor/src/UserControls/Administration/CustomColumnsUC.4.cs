@@ -432,13 +432,14 @@ namespace CydeDor.UserControls.Administration
         }
 
         /// <summary>
-        /// Double-click starts editing only while the control is already in an add or edit state.
+        /// Double-click starts editing only while the control is already in an add or edit state;
+        /// in the value views it edits the value (the tree's own editor), not the column.
         /// </summary>
         private void treeListCustomColumns_MouseDoubleClick(object sender, MouseEventArgs e)
         {
             try
             {
-                if (UCState == CustomColumnsUCState.Normal)
+                if (UCState == CustomColumnsUCState.Normal || UCState == CustomColumnsUCState.ShowValues)
                 {
                     return;
                 }
@@ -520,10 +521,11 @@ namespace CydeDor.UserControls.Administration
                     }
 
                 }
-                else
+                else if (UCState != CustomColumnsUCState.ShowValues)
                 {
                     // In the other states F2 edits and Delete deletes the selected node through
-                    // the same menu handlers, so their checks and confirmation prompts apply.
+                    // the same menu handlers, so their checks and confirmation prompts apply. In
+                    // the value views F2 edits the value (the tree's own editor).
                     if (e.Handled == false && e.KeyCode == Keys.F2 && this.SelectedNode != null)
                     {
                         this.editToolStripMenuItem.PerformClick();

@@ -445,12 +445,12 @@ namespace CydeDor.UserControls.Administration {
 
 					FillComboDataTypes(true);
 					FillPhoneNumberFormats();
-					// The lookup lists for mobile carriers, user types, statuses, users,
-					// repositories and tags are only needed by the admin forms, so ShowValues mode
-					// skips them.
+					// The mobile carriers and user types are the user editor's lists (ShowValues);
+					// the lookup lists for statuses, users, repositories and tags are only needed by
+					// the admin forms, so ShowValues mode skips them.
+					FillMobileCarriers();
+					FillUserTypes();
 					if (this.UCState == CustomColumnsUCState.Normal) {
-						FillMobileCarriers();
-						FillUserTypes();
 						FillWorkItemStatusTypes();
 
 						FillUsers();
@@ -620,8 +620,6 @@ namespace CydeDor.UserControls.Administration {
 				// category, so that columns can be added to it.
 				if (this.UCState == CustomColumnsUCState.ShowValues) {
 					HideEmptyCategoryNode();
-				}
-				if(this.UCState == CustomColumnsUCState.Normal) {
 					SetNodesWithUserInfo();
 					// In read-only display, the home info node is hidden unless the person allows
 					// it or is the current user.
@@ -666,7 +664,7 @@ namespace CydeDor.UserControls.Administration {
 #pragma warning restore S6966 // Awaitable method should be used
 				}
 
-				// Scrolls the tree to the selection in every state, not just in Normal.
+				// Scrolls the tree to the selection in every state, not just in ShowValues.
 				if (this.SelectedNode != null) {
 					treeListColumns.MakeNodeVisible(this.SelectedNode);
 				}
