@@ -1,9 +1,9 @@
 #!/bin/bash
-# Starts the board: MariaDB with stubs/database, the meeting-service and chat-server stand-ins on
-# localhost, the PDF printer (CUPS with cups-pdf, the default printer), then the program under Mono
-# (under Xvfb with a window manager, openbox, where there is no display) with a system tray (trayer)
-# on its display and the help and mail stand-ins on its PATH. Builds first if the program is not
-# built. Installs nothing: .ci/run installs what this needs.
+# Starts the board: MariaDB with stubs/database, the meeting-service, chat-server and Azure AD sign-in
+# stand-ins on localhost, the PDF printer (CUPS with cups-pdf, the default printer), then the program
+# under Mono (under Xvfb with a window manager, openbox, where there is no display) with a system tray
+# (trayer) on its display and the help, mail and browser stand-ins on its PATH. Builds first if the
+# program is not built. Installs nothing: .ci/run installs what this needs.
 set -euo pipefail
 cd "$(dirname "$0")"
 root="$(pwd)"
@@ -13,13 +13,16 @@ bash stubs/database/start.sh
 # the in-memory Outlook (stubs/Office) registered as the installed Outlook the program's sync opens
 bash stubs/Office/register.sh
 if [ ! -f 004_CydeDor/bin/Debug/net48/CydeDor.exe ] || [ ! -f stubs/meeting-client/bin/Debug/net48/g2mstart.exe ] \
-	|| [ ! -f "004_CydeDor/bin/Debug/EIOBoard Kiosk/EIOBoardKioskPC.exe" ]; then
+	|| [ ! -f "004_CydeDor/bin/Debug/EIOBoard Kiosk/EIOBoardKioskPC.exe" ] || [ ! -f stubs/azure-ad/bin/Debug/net48/AzureAdService.exe ]; then
 	dotnet build CydeDor.sln
 fi
 if ! listening 8085; then
 	nohup mono stubs/meeting-service/bin/Debug/net48/MeetingService.exe http://localhost:8085 cydedor-board >/tmp/meeting-service.log 2>&1 </dev/null &
 fi
 mono stubs/meeting-client/bin/Debug/net48/g2mstart.exe /Register >/dev/null
+if ! listening 8087; then
+	nohup mono stubs/azure-ad/bin/Debug/net48/AzureAdService.exe http://localhost:8087 cydedor-board sam@contoso.example 11111111-2222-3333-4444-555555555555 >/tmp/azure-ad.log 2>&1 </dev/null &
+fi
 if ! listening 8900; then
 	nohup mono stubs/chat-server/bin/Debug/net48/ChatServer.exe 8900 >/tmp/chat-server.log 2>&1 </dev/null &
 fi
@@ -50,7 +53,7 @@ if grep -q "already running" "$tray_log"; then
 	kill "$tray"
 	wait "$tray" 2>/dev/null || true
 fi
-export PATH="$root/stubs/help:$root/stubs/mail:$PATH"
-export XDG_DATA_DIRS="$root/stubs/mail/share:${XDG_DATA_DIRS:-/usr/local/share:/usr/share}"
+export PATH="$root/stubs/help:$root/stubs/mail:$root/stubs/azure-ad:$PATH"
+export XDG_DATA_DIRS="$root/stubs/mail/share:$root/stubs/azure-ad/share:${XDG_DATA_DIRS:-/usr/local/share:/usr/share}"
 cd "$root/004_CydeDor/bin/Debug/net48"
 MONO_IOMAP=all exec mono CydeDor.exe

@@ -331,7 +331,8 @@ namespace CydeDor
         }
         else
         {
-          authResult = await AzureAdPublicClientApp.AcquireTokenInteractive(scopes).ExecuteAsync();
+          authResult = await AzureAdPublicClientApp.AcquireTokenInteractive(scopes)
+              .WithUseEmbeddedWebView(false).WithSystemWebViewOptions(AzureAdHttpClientFactory.Browser).ExecuteAsync();
         }
       }
       catch (MsalUiRequiredException)
@@ -341,6 +342,7 @@ namespace CydeDor
           authResult = await AzureAdPublicClientApp.AcquireTokenInteractive(scopes)
               .WithAccount(accounts.FirstOrDefault())
               .WithPrompt(Prompt.SelectAccount)
+              .WithUseEmbeddedWebView(false).WithSystemWebViewOptions(AzureAdHttpClientFactory.Browser)
               .ExecuteAsync();
         }
         catch (MsalException)

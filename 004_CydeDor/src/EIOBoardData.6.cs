@@ -904,7 +904,8 @@ namespace CydeDor
 
         #endregion
 
-        public static string AzureAdClientId = "<azure-ad-client-id>";
+        // The board's client id at the Azure AD sign-in service: the setting AzureAdClientId (the program's .config).
+        public static string AzureAdClientId = System.Configuration.ConfigurationManager.AppSettings["AzureAdClientId"] ?? "<azure-ad-client-id>";
         public static string AzureAdTenent = "<azure-ad-tenant>";
 
     }
@@ -964,6 +965,44 @@ namespace CydeDor
         {
             tokenCache.SetBeforeAccess(BeforeAccessNotification);
             tokenCache.SetAfterAccess(AfterAccessNotification);
+        }
+    }
+
+    /// <summary>
+    /// MSAL's HTTP client and browser: the setting AzureAdServiceAddress (the program's .config)
+    /// replaces the host of the sign-in service's addresses, as DALRETROServiceAddress does for the
+    /// meeting service. The sign-in page opens in the system browser (Mono does not hand a link on
+    /// to the desktop's opener: xdg-open does).
+    /// </summary>
+    internal class AzureAdHttpClientFactory : System.Net.Http.HttpClientHandler, IMsalHttpClientFactory
+    {
+        public static readonly SystemWebViewOptions Browser = new SystemWebViewOptions
+        {
+            OpenBrowserAsync = uri => System.Threading.Tasks.Task.Run(() => Environment.OSVersion.Platform == PlatformID.Unix
+                ? Process.Start("xdg-open", "\"" + ServiceAddress(uri).AbsoluteUri + "\"") : Process.Start(ServiceAddress(uri).AbsoluteUri))
+        };
+        private readonly System.Net.Http.HttpClient client;
+
+        public AzureAdHttpClientFactory()
+        {
+            client = new System.Net.Http.HttpClient(this);
+        }
+
+        public System.Net.Http.HttpClient GetHttpClient()
+        {
+            return client;
+        }
+
+        protected override System.Threading.Tasks.Task<System.Net.Http.HttpResponseMessage> SendAsync(System.Net.Http.HttpRequestMessage request, System.Threading.CancellationToken cancellationToken)
+        {
+            request.RequestUri = ServiceAddress(request.RequestUri);
+            return base.SendAsync(request, cancellationToken);
+        }
+
+        private static Uri ServiceAddress(Uri uri)
+        {
+            string address = System.Configuration.ConfigurationManager.AppSettings["AzureAdServiceAddress"];
+            return string.IsNullOrEmpty(address) ? uri : new Uri(address.TrimEnd('/') + uri.PathAndQuery);
         }
     }
 

@@ -67,8 +67,9 @@ namespace CydeDor
                 if (EvtaRioData.azureAdClientApp == null)
                 {
                     EvtaRioData.azureAdClientApp = PublicClientApplicationBuilder.Create(EvtaRioData.AzureAdClientId)
-                        .WithRedirectUri("https://login.microsoftonline.com/common/oauth2/nativeclient")
+                        .WithRedirectUri("http://localhost")
                         .WithAuthority("https://login.microsoftonline.com/organizations/", true)
+                        .WithHttpClientFactory(new AzureAdHttpClientFactory())
                         .Build();
                     // Token cache serialization is attached once, right after the client is built,
                     // so every later token call uses the same cache.
