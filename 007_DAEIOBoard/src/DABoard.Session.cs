@@ -357,12 +357,13 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// The user name the organisation keeps for an Azure AD account id; null when there is none
-        /// (Azure AD sign-in is not set up on this server).
+        /// The user name of the user an Azure AD account id is tied to (da_GetAzureADUser); null when
+        /// it is tied to nobody.
         /// </summary>
         public string GetAzureAdUsername(string azureAdUniqueId)
         {
-            return null;
+            DataSet ds = this.ExecuteDataSet(Global.DBda_GetAzureADUser, "AzureAdUniqueId", azureAdUniqueId);
+            return ds.Tables[0].Rows.Count > 0 ? Convert.ToString(ds.Tables[0].Rows[0]["UserName"]) : null;
         }
 
         #endregion

@@ -7,6 +7,8 @@
 -- The sign-in policy that the person editor (CustomColumnsUC) reads with the organisation's settings.
 ALTER TABLE OrganizationSettings ADD COLUMN IF NOT EXISTS OnlyAllowAzureADLogin TINYINT(1) NOT NULL DEFAULT 0;
 ALTER TABLE OrganizationSettings ADD COLUMN IF NOT EXISTS DisablePasswordChanges TINYINT(1) NOT NULL DEFAULT 0;
+-- The Azure AD account (its object id, MSAL's UniqueId) a user logs in with; no screen sets it (README).
+ALTER TABLE Users ADD COLUMN IF NOT EXISTS AzureAdUniqueId VARCHAR(100) NULL;
 
 DELIMITER //
 
@@ -20,6 +22,7 @@ END //
 
 -- The user's row on success; Success = 0 and a Message otherwise. Expired tells that the
 -- organisation's expiration date has passed; License is the organisation's encrypted license.
+-- With AzureAdLogin, Password is the Azure AD account's id, tied to the user (Users.AzureAdUniqueId).
 CREATE OR REPLACE PROCEDURE LoginCheck(
 	IN IPv4Address VARCHAR(500), IN V10_3OrGreater TINYINT, IN AzureAdLogin TINYINT,
 	IN UserName VARCHAR(100), IN Password VARCHAR(200), IN WindowsAuthentication TINYINT,
@@ -29,12 +32,11 @@ BEGIN
 
 	IF IFNULL(WindowsAuthentication, 0) = 1 THEN
 		SELECT 0 AS Success, 'Windows Authentication is not available for Cloud Customers.' AS Message;
-	ELSEIF IFNULL(AzureAdLogin, 0) = 1 THEN
-		SELECT 0 AS Success, 'Azure AD authentication is not set up for this organization.' AS Message;
 	ELSE
 		SELECT u.UserSys INTO vUserSys FROM Users u
 		WHERE u.UserName = UserName AND u.CurrentValue = 1
-			AND u.PasswordHash = SHA2(CONCAT(u.PasswordSalt, IFNULL(Password, '')), 256)
+			AND IF(IFNULL(AzureAdLogin, 0) = 1, u.AzureAdUniqueId = Password,
+				u.PasswordHash = SHA2(CONCAT(u.PasswordSalt, IFNULL(Password, '')), 256))
 		LIMIT 1;
 
 		IF vUserSys IS NULL THEN
@@ -55,6 +57,12 @@ BEGIN
 			WHERE u.UserSys = vUserSys;
 		END IF;
 	END IF;
+END //
+
+-- The user name of the user an Azure AD account id is tied to (none when it is tied to nobody).
+CREATE OR REPLACE PROCEDURE da_GetAzureADUser(IN AzureAdUniqueId VARCHAR(100))
+BEGIN
+	SELECT u.UserName FROM Users u WHERE u.AzureAdUniqueId = AzureAdUniqueId AND u.CurrentValue = 1 LIMIT 1;
 END //
 
 -- Opens a session (SessionSys NULL) or ends one (EndSession = 1); returns the session row.

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -63,6 +64,49 @@ namespace CydeDor.Tests
                     EIOBoardData.DASettings.AutoLogin = true;
                 }
             });
+        }
+
+        [Fact]
+        public void AzureAdLogOnSignsInTheTiedUserSignOutForgetsTheAccountAndAnUntiedOneIsRefused()
+        {
+            // The sign-in service stand-in at the address App.config gives (AzureAdServiceAddress), and
+            // the browser stand-in as xdg-open's http handler, as ./start.sh sets them.
+            string stand_in = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/azure-ad"));
+            Environment.SetEnvironmentVariable("PATH", stand_in + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("XDG_DATA_DIRS", stand_in + "/share:/usr/share");
+            string accountId = Guid.NewGuid().ToString();
+            using (AzureAdService.SignInServer service = new AzureAdService.SignInServer("http://localhost:18087", "cydedor-board", "sam@contoso.example", accountId))
+            {
+                service.Start();
+                ProgramShell.Run(() =>
+                {
+                    EIOBoardData.DASettings.AutoLogin = false;
+                    try
+                    {
+                        LogOut();
+                        // An account an earlier run left in MSAL's cache (HOME) would be signed in silently.
+                        System.Threading.Tasks.Task.Run(EIOBoardData.LogoutWithAAD).Wait();
+                        TieAzureAdAccount(accountId);
+                        EIOBoardData.LogonCore(null, null, false, true);
+                        Assert.True(EIOBoardData.IsLoggedIn());
+                        Assert.Equal(ProgramShell.UserName, EIOBoardData.DASettings.UserName);
+
+                        ToolStripItemClass.GetItem(ToolStripItemType.LogoutWAAD).PerformClick();
+                        Assert.True(ProgramShell.WaitFor(() => EIOBoardData.IsLoggedOut() && System.Threading.Tasks.Task.Run(EIOBoardData.GetCurrentAccountAAD).Result == null, 20));
+
+                        TieAzureAdAccount(null);
+                        EIOBoardData.LogonCore(null, null, false, true);
+                        Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Invalid User Name or Password."), 20));
+                        Assert.False(EIOBoardData.IsLoggedIn());
+                    }
+                    finally
+                    {
+                        EIOBoardData.DASettings.AzureADAuthentication = false;
+                        EIOBoardData.DASettings.UserName = ProgramShell.UserName;
+                        EIOBoardData.DASettings.AutoLogin = true;
+                    }
+                });
+            }
         }
 
         [Fact]
@@ -336,6 +380,21 @@ namespace CydeDor.Tests
                     EIOBoardData.DASettings.AutoLogin = true;
                 }
             });
+        }
+
+        /// <summary>
+        /// Ties the administrator to an Azure AD account id, or (null) to none, as the README's SQL does.
+        /// </summary>
+        private static void TieAzureAdAccount(string accountId)
+        {
+            using (MySqlConnection connection = new MySqlConnection(EIOBoardData.DABoard.ConnectionString))
+            using (MySqlCommand command = new MySqlCommand("UPDATE Users SET AzureAdUniqueId = @accountId WHERE UserName = @userName", connection))
+            {
+                command.Parameters.AddWithValue("@accountId", accountId);
+                command.Parameters.AddWithValue("@userName", ProgramShell.UserName);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
         }
 
         /// <summary>
