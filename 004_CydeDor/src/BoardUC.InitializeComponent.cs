@@ -640,9 +640,9 @@ namespace CydeDor
             this.changeGuestStatusToolStripMenuItem.Click += new EventHandler(this.changeGuestStatusToolStripMenuItem_Click);
             this.printToolStripMenuItem1.Click += new EventHandler(this.printToolStripMenuItem_Click);
             this.printToolStripMenuItem2.Click += new EventHandler(this.printToolStripMenuItem_Click);
-            // The group menus list the groups when they open; an empty entry keeps the arrow.
-            this.moveToGroupToolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem());
-            this.setGroupstoolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem());
+            // The group menus list the groups when they open; an entry, reused for the first group, keeps the arrow.
+            this.moveToGroupToolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem(null, null, this.tsMoveToGroupItem_Click));
+            this.setGroupstoolStripMenuItem.DropDownItems.Add(new ToolStripMenuItem(null, null, this.tsSetGroupsItem_Click));
             //
             // background workers and the drawing timer
             //

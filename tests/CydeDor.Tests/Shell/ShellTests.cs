@@ -169,19 +169,7 @@ namespace CydeDor.Tests
             {
                 ProgramShell.LogIn();
                 Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
-                DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
-                DataGridViewCell cell = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>())
-                    .First(c => c.Visible && (c.Tag as UserInfo)?.UserName == ProgramShell.UserName);
-                Rectangle bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
-                Cursor.Position = grid.PointToScreen(new Point(bounds.X + 5, bounds.Y + 5));
-                // The right button pressed and let go over the cell, as the window system hands them to the grid.
-                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-                IntPtr point = (IntPtr)((bounds.Y + 5) << 16 | (bounds.X + 5));
-                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0204, (IntPtr)2, point) });
-                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0205, IntPtr.Zero, point) });
-
-                ContextMenuStrip menu = cell.OwningRow.ContextMenuStrip;
-                Assert.True(ProgramShell.WaitFor(() => menu.Visible, 10));
+                ContextMenuStrip menu = RightClickRow(ProgramShell.UserName);
                 bool isOut = BoardUser(ProgramShell.UserName).StatusSys == EIOBoardData.DABoard.OutStatusSys;
                 menu.Items[isOut ? "InStatusToolStripMenuItem1" : "OutStatusToolStripMenuItem1"].PerformClick();
                 int expected = isOut ? EIOBoardData.DABoard.InStatusSys : EIOBoardData.DABoard.OutStatusSys;
@@ -190,6 +178,30 @@ namespace CydeDor.Tests
                     EIOBoardData.BoardUC.RefreshGrid(true);
                     return BoardUser(ProgramShell.UserName)?.StatusSys == expected;
                 }));
+            });
+        }
+
+        [Fact]
+        public void SetGroupsInTheRowMenuTakesThePersonOutOfTheFirstGroupAndBackIn()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                foreach (bool member in new[] { false, true })
+                {
+                    ToolStripMenuItem setGroups = (ToolStripMenuItem)((ToolStripMenuItem)RightClickRow(ProgramShell.UserName)
+                        .Items["groupMembershipToolStripMenuItem"]).DropDownItems["setGroupstoolStripMenuItem"];
+                    setGroups.ShowDropDown();
+                    ToolStripItem first = setGroups.DropDownItems[0];
+                    int group = ((BDGroup)first.Tag).GroupSys;
+                    first.PerformClick();
+                    Assert.True(ProgramShell.WaitFor(() =>
+                    {
+                        EIOBoardData.BoardUC.RefreshGrid(true);
+                        return BoardUser(ProgramShell.UserName)?.GroupSysList.Contains(group) == member;
+                    }));
+                }
             });
         }
 
@@ -417,6 +429,27 @@ namespace CydeDor.Tests
             if (!EIOBoardData.IsLoggedOut())
                 EIOBoardData.LogOut(LoggedOutMode.User);
             Assert.True(ProgramShell.WaitFor(EIOBoardData.IsLoggedOut));
+        }
+
+        /// <summary>
+        /// Right-clicks the person's row on the board and gives the row menu that opens.
+        /// </summary>
+        private static ContextMenuStrip RightClickRow(string userName)
+        {
+            DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
+            DataGridViewCell cell = grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>())
+                .First(c => c.Visible && (c.Tag as UserInfo)?.UserName == userName);
+            Rectangle bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+            Cursor.Position = grid.PointToScreen(new Point(bounds.X + 5, bounds.Y + 5));
+            // The right button pressed and let go over the cell, as the window system hands them to the grid.
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            IntPtr point = (IntPtr)((bounds.Y + 5) << 16 | (bounds.X + 5));
+            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0204, (IntPtr)2, point) });
+            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0205, IntPtr.Zero, point) });
+
+            ContextMenuStrip menu = cell.OwningRow.ContextMenuStrip;
+            Assert.True(ProgramShell.WaitFor(() => menu.Visible, 10));
+            return menu;
         }
 
         private static IEnumerable<UserInfo> BoardUsers()
