@@ -30,7 +30,11 @@ CREATE OR REPLACE PROCEDURE LoginCheck(
 BEGIN
 	DECLARE vUserSys INT DEFAULT NULL;
 
-	IF IFNULL(WindowsAuthentication, 0) = 1 THEN
+	-- Windows Authentication (UserName: the Windows account's name) is for customer-hosted (intranet)
+	-- organisations, whose server logs in the user of that name; the cloud refuses it.
+	IF IFNULL(WindowsAuthentication, 0) = 1 AND NOT EXISTS (SELECT 1 FROM Users u
+			JOIN Contact c ON c.ContactSys = u.ContactSys JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
+			WHERE u.UserName = UserName AND u.CurrentValue = 1 AND o.Intranet = 1) THEN
 		SELECT 0 AS Success, 'Windows Authentication is not available for Cloud Customers.' AS Message;
 	ELSE
 		SELECT u.UserSys INTO vUserSys FROM Users u
@@ -38,6 +42,9 @@ BEGIN
 			AND IF(IFNULL(AzureAdLogin, 0) = 1, u.AzureAdUniqueId = Password,
 				u.PasswordHash = SHA2(CONCAT(u.PasswordSalt, IFNULL(Password, '')), 256))
 		LIMIT 1;
+		IF IFNULL(WindowsAuthentication, 0) = 1 THEN
+			SELECT u.UserSys INTO vUserSys FROM Users u WHERE u.UserName = UserName AND u.CurrentValue = 1;
+		END IF;
 
 		IF vUserSys IS NULL THEN
 			SELECT 0 AS Success, 'Invalid Username or Password' AS Message;

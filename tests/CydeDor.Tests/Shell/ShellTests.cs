@@ -394,6 +394,55 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void WindowsAuthenticationLogsInTheWindowsAccountsUserOfACustomerHostedOrganisationOnly()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int organizationSys = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                // As for the wrong password: no automatic log-in of the saved user amid these log-ins.
+                EIOBoardData.DASettings.AutoLogin = false;
+                try
+                {
+                    LogOut();
+                    EIOBoardData.LogonCore(null, null, true, false);
+                    Assert.True(ProgramShell.WaitFor(() => ProgramShell.IsMessageShown("Windows Authentication is not available for Cloud Customers."), 20));
+                    Assert.False(EIOBoardData.IsLoggedIn());
+
+                    // The organisation customer-hosted, its administrator named as the Windows account.
+                    Execute("UPDATE Organization SET Intranet = 1 WHERE OrganizationSys = @p0; UPDATE Users SET UserName = @p1 WHERE UserName = @p2",
+                        organizationSys, SystemInformation.UserName, ProgramShell.UserName);
+                    EIOBoardData.LogonCore(null, null, true, false);
+                    Assert.True(EIOBoardData.IsLoggedIn());
+                    Assert.Equal(ProgramShell.Company, EIOBoardData.DABoard.CurrentUser.OrgName);
+                }
+                finally
+                {
+                    LogOut();
+                    Execute("UPDATE Organization SET Intranet = 0 WHERE OrganizationSys = @p0; UPDATE Users SET UserName = @p2 WHERE UserName = @p1",
+                        organizationSys, SystemInformation.UserName, ProgramShell.UserName);
+                    EIOBoardData.DASettings.AutoLogin = true;
+                    ProgramShell.LogIn();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Runs SQL on the server with the values given as @p0, @p1…
+        /// </summary>
+        private static void Execute(string sql, params object[] values)
+        {
+            using (MySqlConnection connection = new MySqlConnection(EIOBoardData.DABoard.ConnectionString))
+            using (MySqlCommand command = new MySqlCommand(sql, connection))
+            {
+                for (int i = 0; i < values.Length; i++)
+                    command.Parameters.AddWithValue("@p" + i, values[i]);
+                connection.Open();
+                command.ExecuteNonQuery();
+            }
+        }
+
         /// <summary>
         /// Ties the administrator to an Azure AD account id, or (null) to none, as the README's SQL does.
         /// </summary>
