@@ -403,8 +403,9 @@ namespace CydeDor.ContactDetails
                         EIOBoardData.statusForm.SyncEntryID = Convert.ToString(row["OutlookEntryID"]);
                     if (row.Table.Columns.Contains("CompanyCalendar"))
                         EIOBoardData.statusForm.CompanyCalendar = Convert.ToInt32(row["CompanyCalendar"]) != 0;
-                    // BinarySearch assumes futureStatusItems is sorted by FutureStatusSys; a
-                    // negative result would make the index lookups below throw.
+                    // BinarySearch needs futureStatusItems sorted by FutureStatusSys (the list
+                    // comes by start date); a negative result would make the index lookups below throw.
+                    futureStatusItems.Sort();
                     index = futureStatusItems.BinarySearch(new FutureStatusItem(EIOBoardData.statusForm.FutureStatusSys));
                     EIOBoardData.statusForm.Users.Add(selectedUser);
                     statusForm = EIOBoardData.statusForm;

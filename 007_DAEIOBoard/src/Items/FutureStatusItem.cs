@@ -44,9 +44,10 @@ namespace CydeDor
 
     /// <summary>
     /// A future status (a planned status with its start and return) or a calendar event with its
-    /// recurrence: one row of eb_GetFutureStatuses or eb_GetEvents.
+    /// recurrence: one row of eb_GetFutureStatuses or eb_GetEvents. Ordered by FutureStatusSys (the
+    /// contact details' Future Statuses ▸ Edit finds an item so).
     /// </summary>
-    public class FutureStatusItem : IDisposable
+    public class FutureStatusItem : IDisposable, IComparable
     {
         public FutureStatusItem() { }
 
@@ -218,6 +219,11 @@ namespace CydeDor
         {
             ResourceNameString = default(NameListString);
             ContactNameString = null;
+        }
+
+        public int CompareTo(object obj)
+        {
+            return FutureStatusSys.CompareTo(((FutureStatusItem)obj).FutureStatusSys);
         }
 
         public override string ToString()

@@ -103,6 +103,58 @@ namespace CydeDor.Tests
             });
         }
 
+        /// <summary>
+        /// Contact details ▸ Future Statuses ▸ Edit opens the status form on the chosen future status
+        /// (the list comes by start date: here the one entered first starts later).
+        /// </summary>
+        [Fact]
+        public void FutureStatusIsEditedFromContactDetails()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                UserInfo me = BoardUser();
+                int status = Convert.ToInt32(EIOBoardData.DABoard.AdminGetAvailableStatuses(me.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
+                int first = 0;
+                foreach (int days in new[] { 3, 2 })
+                {
+                    DateTime start = DateTime.Today.AddDays(days).AddHours(12);
+                    int sys = Convert.ToInt32(EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item> {
+                        new Item("ContactSys", me.ContactSys), new Item("UserSys", me.UserSys), new Item("StatusSys", status),
+                        new Item("StartDate", start), new Item("ReturningDate", start.Date), new Item("ReturningTime", new EBTime(start.AddHours(1))),
+                        new Item("Comment", "Dentist"), new Item("CompanyCalendar", false), new Item("HasHigherPrecedence", false) }).Tables[0].Rows[0]["FutureStatusSys"]);
+                    first = first == 0 ? sys : first;
+                }
+                ContactDetailsForm.ShowForm(me.UserSys);
+                Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<ContactDetailsForm>().Any(), 20));
+                using (ContactDetailsForm details = Application.OpenForms.OfType<ContactDetailsForm>().First())
+                {
+                    Control futures = Find(details, "futureStatusesUC");
+                    ((TabControl)futures.Parent.Parent).SelectedTab = (TabPage)futures.Parent;
+                    DataGridView grid = (DataGridView)Find(futures, "dataGridViewFutureStatuses");
+                    Assert.True(ProgramShell.WaitFor(() => grid.Rows.Count == 2, 20));
+                    grid.ClearSelection();
+                    grid.Rows[1].Selected = true;
+                    StatusForm shown = null;
+                    using (Timer timer = new Timer { Interval = 100 })
+                    {
+                        timer.Tick += (sender, e) =>
+                        {
+                            if (EIOBoardData.statusForm != null && EIOBoardData.statusForm.Visible)
+                            {
+                                timer.Stop();
+                                shown = EIOBoardData.statusForm;
+                                shown.Close();
+                            }
+                        };
+                        timer.Start();
+                        ((Button)Find(futures, "buttonEdit")).PerformClick();
+                    }
+                    Assert.Equal(first, shown?.FutureStatusSys);
+                }
+            });
+        }
+
         private static UserInfo BoardUser()
         {
             ArrayList<Item> items = new ArrayList<Item>();
