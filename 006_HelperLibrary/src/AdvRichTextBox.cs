@@ -78,7 +78,11 @@ namespace HelperLibrary
 
         private void Document_PrintPage(object sender, PrintPageEventArgs e)
         {
-            Rectangle bounds = e.MarginBounds;
+            // The page is drawn in points (a hundredth of an inch is 0.72 points), as the grid's print:
+            // Mono's printer Graphics places text in points whatever the page unit, so in hundredths
+            // of an inch the text began at 100 points for 1 inch and ran off the page's right edge.
+            e.Graphics.PageUnit = GraphicsUnit.Point;
+            RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             float top = bounds.Top;
             using (Font titleFont = new Font(Font.FontFamily, Font.Size * 1.4f, FontStyle.Bold))
             {
