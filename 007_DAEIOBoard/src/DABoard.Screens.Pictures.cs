@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.IO;
+using System.Linq;
 using GlobalLibrary;
 using HelperLibrary;
 
@@ -169,11 +170,14 @@ namespace CydeDor
 
         /// <summary>
         /// The notes of an organisation entered between StartDateTime and EndDateTime, with the
-        /// name and picture of whoever entered them.
+        /// name and picture of whoever entered them; the server is told who reads (ContactSys), so
+        /// that a private note reaches its author and recipient only.
         /// </summary>
         public DataSet GetContactNotes(IList items)
         {
-            return this.Run(Global.DBGetContactNotes, items);
+            ArrayList<Item> list = new ArrayList<Item>(items.Cast<Item>());
+            list.Add(new Item("ContactSys", this.CurrentUser.ContactSys));
+            return this.Run(Global.DBGetContactNotes, list);
         }
 
         /// <summary>

@@ -282,25 +282,32 @@ BEGIN
 	ORDER BY o.Name;
 END //
 
+-- ContactSys is who reads: a private note (its UserSys the recipient) and its replies are given to
+-- its author and recipient only.
 DROP PROCEDURE IF EXISTS eb_GetContactNotes //
-CREATE PROCEDURE eb_GetContactNotes(IN OrganizationSys INT, IN StartDateTime DATETIME, IN EndDateTime DATETIME)
+CREATE PROCEDURE eb_GetContactNotes(IN OrganizationSys INT, IN StartDateTime DATETIME, IN EndDateTime DATETIME, IN ContactSys INT)
 BEGIN
 	SELECT n.NoteSys, n.ParentNoteSys, n.NoteText, n.DateEntered, n.EnteredByContactSys,
 		TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS EnteredByName,
 		(SELECT CONCAT(i.ImageSys, i.Extension) FROM ContactPicture cp JOIN Image i ON i.ImageSys = cp.ImageSys
 			WHERE cp.ContactSys = n.EnteredByContactSys) AS EnteredByContactPicture
 	FROM ContactNote n LEFT JOIN Contact c ON c.ContactSys = n.EnteredByContactSys
+		LEFT JOIN ContactNote p ON p.NoteSys = n.ParentNoteSys
+		LEFT JOIN Users ru ON ru.UserSys = IFNULL(p.UserSys, n.UserSys)
 	WHERE n.OrganizationSys = OrganizationSys AND n.CurrentValue = 1
 		AND (StartDateTime IS NULL OR n.DateEntered >= StartDateTime) AND (EndDateTime IS NULL OR n.DateEntered <= EndDateTime)
+		AND (IFNULL(p.PrivateNote, n.PrivateNote) = 0 OR ContactSys IN (IFNULL(p.EnteredByContactSys, n.EnteredByContactSys), ru.ContactSys))
 	ORDER BY n.DateEntered DESC, n.NoteSys DESC;
 END //
 
+-- The notes Read Notes lists as unread: others' notes (not replies) the contact may read.
 DROP PROCEDURE IF EXISTS eb_GetContactNotesUnread //
 CREATE PROCEDURE eb_GetContactNotesUnread(IN OrganizationSys INT, IN ContactSys INT)
 BEGIN
 	SELECT n.NoteSys, n.ParentNoteSys, n.NoteText, n.DateEntered, n.EnteredByContactSys
-	FROM ContactNote n
+	FROM ContactNote n LEFT JOIN Users ru ON ru.UserSys = n.UserSys
 	WHERE n.OrganizationSys = OrganizationSys AND n.CurrentValue = 1 AND n.EnteredByContactSys <> ContactSys
+		AND n.ParentNoteSys IS NULL AND (n.PrivateNote = 0 OR ru.ContactSys = ContactSys)
 		AND NOT EXISTS (SELECT 1 FROM ContactNoteRead r WHERE r.NoteSys = n.NoteSys AND r.ContactSys = ContactSys)
 	ORDER BY n.DateEntered DESC;
 END //

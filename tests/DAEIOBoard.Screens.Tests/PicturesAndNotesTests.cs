@@ -81,5 +81,33 @@ namespace DAEIOBoard.Screens.Tests
             board.DeleteNode(noteSys, fixture.UserSys);
             Assert.Empty(board.GetContactNotes(range).Tables[0].Select("NoteSys = " + noteSys + " OR ParentNoteSys = " + noteSys));
         }
+
+        /// <summary>
+        /// A private note is given to its recipient (and author) only; the unread notes are the
+        /// others' notes Read Notes lists, not the replies to one's own.
+        /// </summary>
+        [Fact]
+        public void PrivateNotesReachTheirRecipientAndUnreadNotesAreTheListedOnes()
+        {
+            DABoard board = fixture.Board;
+            DataRow other = board.AdminInsertUpdateUser(new ArrayList<Item> {
+                new Item("OrganizationSys", fixture.OrganizationSys), new Item("UserTypeSys", 1), new Item("FirstName", "Nora"),
+                new Item("UserName", "nora" + DateTime.Now.ToString("HHmmssfff")), new Item("Password", "Nora1234") }).Tables[0].Rows[0];
+            int otherContact = Convert.ToInt32(other["ContactSys"]);
+            int otherUser = Convert.ToInt32(other["UserSys"]);
+            Func<string, int, int, int, int?, int> post = (text, from, to, isPrivate, parent) => Convert.ToInt32(board.AddContactNote(new ArrayList<Item> {
+                new Item("NoteText", text), new Item("OrganizationSys", fixture.OrganizationSys), new Item("UserSys", to),
+                new Item("EnteredByContactSys", from), new Item("PrivateNote", isPrivate), new Item("ParentNoteSys", parent) }).Tables[0].Rows[0]["NoteSys"]);
+            int reply = post("Noted", otherContact, otherUser, 0, post("Mine", fixture.ContactSys, fixture.UserSys, 0, null));
+            int toMe = post("For you", otherContact, fixture.UserSys, 1, null);
+            int toOther = post("Not for you", otherContact, otherUser, 1, null);
+
+            DataTable notes = board.GetContactNotes(new ArrayList<Item> { new Item("OrganizationSys", fixture.OrganizationSys) }).Tables[0];
+            Assert.Single(notes.Select("NoteSys = " + toMe));
+            Assert.Empty(notes.Select("NoteSys = " + toOther));
+            DataTable unread = board.GetContactNotesUnRead().Tables[0];
+            Assert.Single(unread.Select("NoteSys = " + toMe));
+            Assert.Empty(unread.Select("NoteSys IN (" + reply + ", " + toOther + ")"));
+        }
     }
 }
