@@ -1263,7 +1263,7 @@ namespace CydeDor
                                     eventArgs.CalledName, eventArgs.CalledId, eventArgs.CallId,
                                     (int)eventArgs.CallState,
                                     (int)eventArgs.CallOrigin, (int)eventArgs.CallReason,
-                                    false, true,
+                                    EIOBoardData.IsTAPIInServerMode, true,
                                     logStatusType, comment);
                                 // Only calls with a stored history row get a dictionary entry. The
                                 // end event uses that entry to update the same row.
@@ -1445,7 +1445,7 @@ namespace CydeDor
                                         eventArgs.CalledName, eventArgs.CalledId, eventArgs.CallId,
                                         (int)eventArgs.CallState,
                                         (int)eventArgs.CallOrigin, (int)eventArgs.CallReason,
-                                        false, true, logStatusType, comment);
+                                        EIOBoardData.IsTAPIInServerMode, true, logStatusType, comment);
                                     CallHistoryDictionary.Remove(eventArgs.CallId);
                                 }
                             }

@@ -30,7 +30,7 @@ namespace CydeDor.Tests.Telephony
                 int callId = line.Calls[0].Id;
                 Assert.True(ProgramShell.WaitFor(() => EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId), 20));
                 Assert.Contains(CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1))),
-                    call => call.CalledNumber == "5550301");
+                    call => call.CalledNumber == "5550301" && call.IsServerMode);
                 TAPIController.Action("5550301", TAPIActions.TAPIDrop);
                 Assert.True(ProgramShell.WaitFor(() => !EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId), 20));
                 Assert.Empty(line.Calls);
