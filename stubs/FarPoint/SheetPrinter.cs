@@ -49,7 +49,11 @@ namespace FarPoint.Win.Spread
         {
             PrintInfo info = sheet.PrintInfo;
             Graphics g = e.Graphics;
-            Rectangle area = e.MarginBounds;
+            // The page is drawn in points (a hundredth of an inch or a pixel of the sheet is 0.72
+            // points), as the grid's print is: Mono's printer Graphics places text in points
+            // whatever the page unit, so in hundredths of an inch the text fell outside its cells.
+            g.PageUnit = GraphicsUnit.Point;
+            RectangleF area = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             float y = area.Top;
             y += DrawBand(g, info.Header, spread.Font, area, y, 0);
 
@@ -66,14 +70,14 @@ namespace FarPoint.Win.Spread
                         {
                             continue;
                         }
-                        RectangleF cellBounds = new RectangleF(x, y, column.Width, height);
+                        RectangleF cellBounds = new RectangleF(x, y, column.Width * 0.72f, height);
                         if (info.ShowColor)
                         {
                             g.FillRectangle(SystemBrushes.Control, cellBounds);
                         }
                         g.DrawString(column.Label ?? string.Empty, spread.Font, Brushes.Black, cellBounds, Centered);
-                        g.DrawRectangle(gridPen, x, y, column.Width, height);
-                        x += column.Width;
+                        g.DrawRectangle(gridPen, x, y, cellBounds.Width, height);
+                        x += cellBounds.Width;
                     }
                     y += height;
                 }
@@ -84,7 +88,7 @@ namespace FarPoint.Win.Spread
                 {
                     Row sheetRow = sheet.Rows[row];
                     Font font = sheetRow.Font ?? spread.Font;
-                    float height = Math.Max(sheetRow.Height > 0 ? sheetRow.Height : 0, font.GetHeight(g) + 6);
+                    float height = Math.Max(sheetRow.Height > 0 ? sheetRow.Height * 0.72f : 0, font.GetHeight(g) + 6);
                     if ((row > firstRow && sheet.pageBreaks.Contains(row)) || (row > firstRow && y + height > area.Bottom - footerSpace))
                     {
                         break;
@@ -98,10 +102,10 @@ namespace FarPoint.Win.Spread
                             continue;
                         }
                         Cell cell = sheetRow.FindCell(c);
-                        float width = column.Width;
+                        float width = column.Width * 0.72f;
                         for (int s = 1; cell != null && s < cell.ColumnSpan && c + s < sheet.ColumnCount; s++)
                         {
-                            width += sheet.Columns[c + s].Width;
+                            width += sheet.Columns[c + s].Width * 0.72f;
                         }
                         RectangleF cellBounds = new RectangleF(x, y, width, height);
                         Color back = cell != null && !cell.BackColor.IsEmpty ? cell.BackColor : sheetRow.BackColor;
@@ -135,7 +139,7 @@ namespace FarPoint.Win.Spread
         /// Draws a header or footer text (its /fz"n" code sets the font size), with the page number when
         /// page is above zero, and gives its height.
         /// </summary>
-        private static float DrawBand(Graphics g, string text, Font baseFont, Rectangle area, float y, int page)
+        private static float DrawBand(Graphics g, string text, Font baseFont, RectangleF area, float y, int page)
         {
             if (string.IsNullOrEmpty(text))
             {
