@@ -160,5 +160,29 @@ namespace Settings.Tests
             using (RegistryKey key = Registry.CurrentUser.OpenSubKey(TestKey))
                 Assert.NotEqual("s3cret", key.GetValue(SettingTypes.LastPassword.ToString()));
         }
+
+        /// <summary>
+        /// The saved log-on that another program of the user (an Outlook add-in's log-in dialog)
+        /// changed is read, and the same log-on saved again here is written again.
+        /// </summary>
+        [Fact]
+        public void LoginSettingsChangedByAnotherProgramAreReadAndWrittenAgain()
+        {
+            SettingsManager.Settings.Password = "s3cret";
+            SettingsManager.Settings.AutoLogin = true;
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(TestKey))
+            {
+                key.DeleteValue(SettingTypes.LastPassword.ToString());
+                key.SetValue(SettingTypes.AutoLogin.ToString(), "False");
+            }
+
+            Assert.False(SettingsManager.Settings.AutoLogin);
+            SettingsManager.Settings.Password = "s3cret";
+            SettingsManager.Settings.AutoLogin = true;
+
+            SettingsManager.Init(TestKey, TestKey);
+            Assert.Equal("s3cret", SettingsManager.Settings.Password);
+            Assert.True(SettingsManager.Settings.AutoLogin);
+        }
     }
 }

@@ -233,7 +233,12 @@ namespace CydeDor
             switch (store)
             {
                 case SettingStore.Registry:
-                    item = new SettingItemRegistry(type, valueType, description, RootRegistryKey, type.ToString());
+                    item = new SettingItemRegistry(type, valueType, description, RootRegistryKey, type.ToString())
+                    {
+                        // The saved log-on is shared with the Outlook add-ins of the same user, which
+                        // change it while this program runs.
+                        ReadEachTime = type == SettingTypes.LastUserName || type == SettingTypes.LastPassword || type == SettingTypes.AutoLogin
+                    };
                     break;
                 case SettingStore.OutlookAddin:
                     item = new SettingItemRegistry(type, valueType, description,
