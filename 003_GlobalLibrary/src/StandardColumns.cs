@@ -52,8 +52,6 @@ namespace GlobalLibrary
         MiddleName,
         Home,
         Additional,
-        Position,
-        OrderBy,
         ReturningDate,
         ReturningTime,
         ReturningTime2,
@@ -67,7 +65,7 @@ namespace GlobalLibrary
         FlexResponse,
         ManageCompany,
         /// <summary>
-        /// COUNT equals the number of columns before it, 59 here, so it sizes per-column arrays and
+        /// COUNT equals the number of columns before it, 57 here, so it sizes per-column arrays and
         /// loops.
         /// </summary>
         COUNT, // DO NOT REMOVE THIS LINE! This always has to be the last in the list
@@ -94,6 +92,8 @@ namespace GlobalLibrary
         Photo = Picture,
         PIC = Picture,
         MyColumn = MyFriend,
+        Position = MyFriend,
+        OrderBy = Title,
         Count = Counter
     }
 }

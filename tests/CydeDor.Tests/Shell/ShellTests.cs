@@ -206,6 +206,23 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void FriendsMyBoxIsTickedFromTheLoadedBoard()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                EIOBoardData.DABoard.MyFriendsAddAsync(EIOBoardData.DABoard.CurrentUser.ContactSys);
+                DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
+                Assert.True(ProgramShell.WaitFor(() =>
+                {
+                    EIOBoardData.BoardUC.RefreshGrid(true);
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => (r.Cells[0].Tag as UserInfo)?.UserName == ProgramShell.UserName);
+                    return row != null && true.Equals(row.Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.HeaderText == "My").Value);
+                }));
+            });
+        }
+
+        [Fact]
         public void FutureStatusThatIsDueTakesEffectOnTheBoard()
         {
             ProgramShell.Run(() =>
