@@ -2,7 +2,8 @@
 // event arguments and menus it raises, with DevExpress.XtraScheduler.Drawing's image and view
 // infos: a UserControl listing the appointments of its storage that fall in the visible
 // interval of the active view, raising the scheduler's events when the user opens, edits,
-// deletes or right-clicks appointments.
+// moves (a new start or end typed in place, as a drag or resize), deletes or right-clicks
+// appointments.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -148,8 +149,9 @@ namespace DevExpress.XtraScheduler
     /// <summary>
     /// The scheduler: a list of the storage's appointments in the days the active view shows,
     /// in start order (by resource first when grouped by resource). A double-click or Enter opens
-    /// an appointment, F2 edits its subject in place, Delete removes it, and a right-click shows
-    /// the scheduler menu.
+    /// an appointment, F2 edits its subject, start or end in place (a new start moves it as a
+    /// drag does, a new end resizes it), Delete removes it, and a right-click shows the scheduler
+    /// menu.
     /// </summary>
     public class SchedulerControl : UserControl, ISupportInitialize
     {
@@ -188,8 +190,8 @@ namespace DevExpress.XtraScheduler
             grid.AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill;
             grid.BackgroundColor = SystemColors.Window;
             grid.Columns.Add(new DataGridViewImageColumn { Name = "Image", HeaderText = string.Empty, FillWeight = 8, ReadOnly = true, DefaultCellStyle = { NullValue = null } });
-            grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Start", HeaderText = "Start", FillWeight = 22, ReadOnly = true });
-            grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "End", HeaderText = "End", FillWeight = 22, ReadOnly = true });
+            grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Start", HeaderText = "Start", FillWeight = 22 });
+            grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "End", HeaderText = "End", FillWeight = 22 });
             grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Subject", HeaderText = "Subject", FillWeight = 48 });
             grid.Columns.Add(new DataGridViewTextBoxColumn { Name = "Resource", HeaderText = "Resource", FillWeight = 25, ReadOnly = true });
             foreach (DataGridViewColumn column in grid.Columns)
@@ -622,7 +624,7 @@ namespace DevExpress.XtraScheduler
                 DeleteSelected();
                 e.Handled = true;
             }
-            else if (e.KeyCode == Keys.F2 && grid.CurrentRow != null)
+            else if (e.KeyCode == Keys.F2 && grid.CurrentRow != null && grid.CurrentCell.ReadOnly)
             {
                 grid.CurrentCell = grid.CurrentRow.Cells["Subject"];
             }
@@ -631,13 +633,16 @@ namespace DevExpress.XtraScheduler
         private void Grid_CellBeginEdit(object sender, DataGridViewCellCancelEventArgs e)
         {
             Appointment appointment = AppointmentAt(e.RowIndex);
-            if (appointment == null || grid.Columns[e.ColumnIndex].Name != "Subject")
+            if (appointment == null || grid.Columns[e.ColumnIndex].ReadOnly)
             {
                 e.Cancel = true;
                 return;
             }
-            InplaceEditorShowing?.Invoke(this, new InplaceEditorEventArgs(appointment));
-            grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = appointment.Subject;
+            if (grid.Columns[e.ColumnIndex].Name == "Subject")
+            {
+                InplaceEditorShowing?.Invoke(this, new InplaceEditorEventArgs(appointment));
+                grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value = appointment.Subject;
+            }
         }
 
         private void Grid_CellEndEdit(object sender, DataGridViewCellEventArgs e)
@@ -647,12 +652,22 @@ namespace DevExpress.XtraScheduler
             {
                 return;
             }
-            string subject = Convert.ToString(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
+            string column = grid.Columns[e.ColumnIndex].Name;
+            string text = Convert.ToString(grid.Rows[e.RowIndex].Cells[e.ColumnIndex].Value);
             BeginInvoke(new Action(() =>
             {
-                if (subject != appointment.Subject)
+                DateTime time;
+                if (column == "Subject" && text != appointment.Subject)
                 {
-                    appointment.Subject = subject;
+                    appointment.Subject = text;
+                }
+                else if (column == "Start" && DateTime.TryParse(text, out time) && time != appointment.Start)
+                {
+                    appointment.SetTimes(time, time + (appointment.End - appointment.Start));
+                }
+                else if (column == "End" && DateTime.TryParse(text, out time) && time != appointment.End && time > appointment.Start)
+                {
+                    appointment.SetTimes(appointment.Start, time);
                 }
                 RefreshList();
             }));

@@ -137,6 +137,14 @@ namespace DevExpress.XtraScheduler
         }
 
         /// <summary>
+        /// Gives the appointment a new start and end in one change, as a drag or resize does.
+        /// </summary>
+        internal void SetTimes(DateTime newStart, DateTime newEnd)
+        {
+            Change(() => { start = newStart; end = newEnd; });
+        }
+
+        /// <summary>
         /// Applies a change. An appointment in a storage asks the storage first (its
         /// AppointmentChanging handlers may refuse) and tells it afterwards; changes made by those
         /// handlers themselves are applied without asking again.

@@ -1,4 +1,5 @@
 using System;
+using System.Data;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,7 +10,8 @@ using Xunit;
 namespace CydeDor.Tests
 {
     /// <summary>
-    /// The Schedule (ScheduleForm): the Resources Calendar's events, the List view of statuses.
+    /// The Schedule (ScheduleForm): the Resources Calendar's events, a status moved in place, the
+    /// List view of statuses.
     /// </summary>
     public class ScheduleTests
     {
@@ -35,6 +37,44 @@ namespace CydeDor.Tests
                     DataGridView list = form.Controls.Find("schedulerControl", true).Single().Controls.OfType<DataGridView>().Single();
                     Assert.True(ProgramShell.WaitFor(() => list.Rows.Cast<DataGridViewRow>().Any(r => Equals(r.Cells["Subject"].Value, "Booked " + stamp)
                         && Equals(r.Cells["Resource"].Value, "Projector " + stamp)), 30));
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void StatusMovedInPlaceIsStored()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Moved " + DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddHours(23);
+                int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
+                int futureStatus = Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
+                {
+                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
+                    new Item("StartDate", start), new Item("ReturningDate", start.AddMinutes(30)), new Item("Comment", comment)
+                }).Tables[0].Rows[0]["FutureStatusSys"]);
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    DataGridView list = form.Controls.Find("schedulerControl", true).Single().Controls.OfType<DataGridView>().Single();
+                    Func<DataGridViewRow> row = () => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells["Subject"].Value).Contains(comment));
+                    Assert.True(ProgramShell.WaitFor(() => row() != null, 30));
+                    list.CurrentCell = row().Cells["Start"];
+                    list.BeginEdit(true);
+                    list.EditingControl.Text = start.AddHours(-1).ToString("g");
+                    list.EndEdit();
+                    Func<DataRow> stored = () => board.GetFutureStatuses(board.CurrentUser.ContactSys, DateTime.Today, DateTime.Today.AddDays(1), null).Tables[0].Rows
+                        .Cast<DataRow>().Single(r => Convert.ToInt32(r["FutureStatusSys"]) == futureStatus);
+                    Assert.True(ProgramShell.WaitFor(() => Convert.ToDateTime(stored()["StartDate"]) == start.AddHours(-1), 20));
+                    Assert.Equal(start.AddMinutes(-30), Convert.ToDateTime(stored()["DateReturning"]));
                 }
                 finally
                 {
