@@ -44,6 +44,25 @@ namespace CydeDor
             }
         }
 
+        /// <summary>
+        /// A status, status type or location chosen in the search panel filters the grid at once.
+        /// The location is kept as the selected location, which each refresh puts back.
+        /// </summary>
+        private void cbSearch_SelectionChangeCommitted(object sender, EventArgs e)
+        {
+            try
+            {
+                if (sender == cbLocation && cbLocation.SelectedItemTag != null)
+                    EIOBoardData.DASettings.SelectedLocation = Convert.ToInt32(cbLocation.SelectedItemTag);
+
+                RefreshGrid(false);
+            }
+            catch (Exception ex)
+            {
+                AdvMessageBoxExt.Show(ex, "Workplace Error");
+            }
+        }
+
         public void RefreshSearchPanelBackColor()
         {
             try

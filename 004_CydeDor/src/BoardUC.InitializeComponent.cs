@@ -426,14 +426,17 @@ namespace CydeDor
             this.label4.Text = "Location:";
             this.cbLocation.Name = "cbLocation";
             this.cbLocation.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbLocation.SelectionChangeCommitted += new EventHandler(this.cbSearch_SelectionChangeCommitted);
             this.label5.Name = "label5";
             this.label5.Text = "Status type:";
             this.cbStatusType.Name = "cbStatusType";
             this.cbStatusType.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbStatusType.SelectionChangeCommitted += new EventHandler(this.cbSearch_SelectionChangeCommitted);
             this.label3.Name = "label3";
             this.label3.Text = "Status:";
             this.cbStatus.Name = "cbStatus";
             this.cbStatus.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbStatus.SelectionChangeCommitted += new EventHandler(this.cbSearch_SelectionChangeCommitted);
             this.lblUserType.Name = "lblUserType";
             this.lblUserType.Text = "User type:";
             this.cbUserType.Name = "cbUserType";

@@ -223,6 +223,39 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SearchPaneChoiceFiltersAtOnceAndTheLocationStaysChosenAcrossARefresh()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                BoardUC board = EIOBoardData.BoardUC;
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                int status = BoardUser(ProgramShell.UserName).StatusSys;
+                // A choice in the list, as the list reports a choice the user made.
+                MethodInfo committed = typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic);
+                Action<ComboBox, int> choose = (list, index) =>
+                {
+                    list.SelectedIndex = index;
+                    committed.Invoke(list, new object[] { EventArgs.Empty });
+                };
+                try
+                {
+                    choose(board.cbLocation, 1);
+                    choose(board.cbStatus, board.cbStatus.Items.Cast<Item>().ToList().FindIndex(i => Convert.ToInt32(i.Tag) > 0 && Convert.ToInt32(i.Tag) != status));
+                    Assert.Null(BoardUser(ProgramShell.UserName));
+
+                    board.RefreshGrid(true);
+                    Assert.Equal(1, board.cbLocation.SelectedIndex);
+                }
+                finally
+                {
+                    choose(board.cbStatus, 0);
+                    choose(board.cbLocation, 0);
+                }
+            });
+        }
+
+        [Fact]
         public void FutureStatusThatIsDueTakesEffectOnTheBoard()
         {
             ProgramShell.Run(() =>
