@@ -79,6 +79,8 @@ namespace CydeDor.Tests
                 finally
                 {
                     form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
                 }
             });
         }
@@ -92,11 +94,11 @@ namespace CydeDor.Tests
                 DABoard board = EIOBoardData.DABoard;
                 string comment = "Dentist " + DateTime.Now.ToString("HHmmssfff");
                 int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
-                board.SetFutureStatus(new ArrayList<Item>
+                int futureStatus = Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
                 {
                     new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
                     new Item("StartDate", DateTime.Now.AddMinutes(-10)), new Item("ReturningDate", DateTime.Now.AddHours(1)), new Item("Comment", comment)
-                });
+                }).Tables[0].Rows[0]["FutureStatusSys"]);
                 // Due statuses are processed when the board reads the statuses.
                 board.GetUserStatuses(new ArrayList<Item>());
                 EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
@@ -113,6 +115,8 @@ namespace CydeDor.Tests
                 finally
                 {
                     form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
                 }
             });
         }
