@@ -518,7 +518,7 @@ namespace CydeDor
                             // false is returned.
                             foreach (DataGridViewRow row2 in dgvUserStatuses.Rows)
                             {
-                                if (row2.Cells[0].Tag is UserInfo && (row2.Cells[0].Tag as UserInfo).UserSys == user.UserSys)
+                                if (row2.Cells[0].Tag is UserInfo && (row2.Cells[0].Tag as UserInfo).ContactSys == user.ContactSys)
                                 {
                                     row = row2;
                                     break;
@@ -626,7 +626,7 @@ namespace CydeDor
                             {
                                 for (int j = 0; cell == null && j < dgvUserStatuses.Columns.Count; j++)
                                 {
-                                    if (dgvUserStatuses.Rows[i].Cells[j].Tag is UserInfo && (dgvUserStatuses.Rows[i].Cells[j].Tag as UserInfo).UserSys == user.UserSys)
+                                    if (dgvUserStatuses.Rows[i].Cells[j].Tag is UserInfo && (dgvUserStatuses.Rows[i].Cells[j].Tag as UserInfo).ContactSys == user.ContactSys)
                                     {
                                         cell = dgvUserStatuses.Rows[i].Cells[j];
                                         break;

@@ -256,6 +256,37 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void TwoPatientsShowAsTwoRowsWithTheirOwnNames()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                string[] names = { "Quentin Patient", "Paula Patient" };
+                foreach (string name in names)
+                {
+                    // As Add Patient stores a new patient: a contact without a login.
+                    EIOBoardData.DABoard.InsertUpdateUser(new ArrayList<Item>
+                    {
+                        new Item("OrganizationSys", EIOBoardData.DABoard.CurrentUser.OrganizationSys), new Item("FirstName", name.Split(' ')[0]),
+                        new Item("LastName", "Patient"), new Item("UserTypeSys", (int)UserTypes.Patient), new Item("IsContact", true)
+                    });
+                }
+                DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
+                Func<string[]> shown = () => grid.Rows.Cast<DataGridViewRow>().SelectMany(r => r.Cells.Cast<DataGridViewCell>())
+                    .Where(c => c.OwningColumn.HeaderText == "Name").Select(c => Convert.ToString(c.Value)).Where(names.Contains).OrderBy(n => n).ToArray();
+                Assert.True(ProgramShell.WaitFor(() =>
+                {
+                    EIOBoardData.BoardUC.RefreshGrid(true);
+                    return shown().Length == 2;
+                }));
+
+                // The board's rows as a refresh merges the loaded people into them.
+                EIOBoardData.BoardUC.RefreshGrid(false);
+                Assert.Equal(names.OrderBy(n => n), shown());
+            });
+        }
+
+        [Fact]
         public void FutureStatusThatIsDueTakesEffectOnTheBoard()
         {
             ProgramShell.Run(() =>
