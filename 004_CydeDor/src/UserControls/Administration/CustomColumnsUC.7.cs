@@ -49,7 +49,8 @@ namespace CydeDor.UserControls.Administration
             this.SetNodeValueUserInfo(CustomColumnMappedColumn.HomeState, userInfo.HomeState);
             this.SetNodeValueUserInfo(CustomColumnMappedColumn.HomeZip, userInfo.HomeZip);
             this.SetNodeValueUserInfo(CustomColumnMappedColumn.LastName, userInfo.LastName);
-            this.SetNodeValueUserInfo(CustomColumnMappedColumn.MobileCarrierSys, userInfo.MobileCarrierSys);
+            // No carrier (0) is the carriers list's empty item, not a number.
+            this.SetNodeValueUserInfo(CustomColumnMappedColumn.MobileCarrierSys, userInfo.MobileCarrierSys > 0 ? (object)userInfo.MobileCarrierSys : null);
             this.SetNodeValueUserInfo(CustomColumnMappedColumn.UserTypeSys, userInfo.UserTypeSys);
             this.SetNodeValueUserInfo(CustomColumnMappedColumn.TagID, userInfo.TagID);
             this.SetNodeValueUserInfo(CustomColumnMappedColumn.MSNAccountName, userInfo.MSNAccountName);
