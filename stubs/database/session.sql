@@ -177,10 +177,15 @@ BEGIN
 		EXISTS (SELECT 1 FROM MyFriends mf WHERE mf.ContactSys = UserContactSys AND mf.FriendContactSys = c.ContactSys) AS MyFriend,
 		EXISTS (SELECT 1 FROM ChatPresence p WHERE p.ContactSys = c.ContactSys) AS ChatOnline,
 		(SELECT CONCAT(i.ImageSys, i.Extension) FROM ContactPicture cp JOIN Image i ON i.ImageSys = cp.ImageSys
-			WHERE cp.ContactSys = c.ContactSys) AS ContactPictureLocation
+			WHERE cp.ContactSys = c.ContactSys) AS ContactPictureLocation,
+		-- The roll call is taken of everyone where the organisation's board has the roll-call column.
+		rc.PresentStatusType, rc.RollCallTimestamp,
+		IF(EXISTS (SELECT 1 FROM CustomColumn cc WHERE cc.OrganizationSys = c.OrganizationSys AND cc.MappedColumnName = 'RollCallDetailText'),
+			CAST(c.ContactSys AS CHAR), NULL) AS RollCallDetailSys
 	FROM Contact c
 	JOIN Organization o ON o.OrganizationSys = c.OrganizationSys
 	LEFT JOIN Users u ON u.ContactSys = c.ContactSys
+	LEFT JOIN ContactRollCall rc ON rc.ContactSys = c.ContactSys
 	LEFT JOIN OrganizationLocation ol ON ol.OrganizationLocationSys = c.OrganizationLocationSys
 	LEFT JOIN CurrentStatus cs ON cs.ContactSys = c.ContactSys
 	LEFT JOIN Status s ON s.StatusSys = cs.StatusSys

@@ -201,5 +201,21 @@ namespace DAEIOBoard.Screens.Tests
             board.AdminMoveContactToGroup(me, group);
             Assert.Equal(group.ToString(), groups());
         }
+
+        [Fact]
+        public void RollCall_IsTakenWhereTheBoardHasTheRollCallColumnAndShowsThePresentStatus()
+        {
+            DABoard board = fixture.Board;
+            Func<UserInfo> me = () => UserInfo.UserInfoFactory(board.GetContactInformation(new ArrayList<Item> { new Item("ContactSys", fixture.ContactSys), new Item("UserSys", fixture.UserSys) }))[0];
+            // The roll-call column as the README adds it: a virtual system column mapped to RollCallDetailText.
+            int category = Convert.ToInt32(board.InsertUpdateColumnCategories(null, "Roll call category", null, null, true, fixture.OrganizationSys, false, true, null, null)
+                .Tables[0].Rows[0]["ColumnCategorySys"]);
+            board.InsertUpdateCustomColumns(null, "Roll Call", null, true, (int)SettingValueTypes.String, category, null, false, fixture.OrganizationSys, true,
+                "RollCallDetailText", null, true, 50, null, null, false, false, false, true, false, false, null, null);
+            Assert.False(string.IsNullOrEmpty(me().RollCallDetailSys));
+
+            board.AdminSetRollCallStatus(fixture.ContactSys, (int)RollCallStatusTypes.Present, null);
+            Assert.Equal(RollCallStatusTypes.Present, me().PresentStatusType);
+        }
     }
 }
