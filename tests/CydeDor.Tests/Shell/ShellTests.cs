@@ -71,9 +71,9 @@ namespace CydeDor.Tests
         {
             // The sign-in service stand-in at the address App.config gives (AzureAdServiceAddress), and
             // the browser stand-in as xdg-open's http handler, as ./start.sh sets them.
-            string stand_in = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/azure-ad"));
-            Environment.SetEnvironmentVariable("PATH", stand_in + ":" + Environment.GetEnvironmentVariable("PATH"));
-            Environment.SetEnvironmentVariable("XDG_DATA_DIRS", stand_in + "/share:/usr/share");
+            string standIn = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/azure-ad"));
+            Environment.SetEnvironmentVariable("PATH", standIn + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("XDG_DATA_DIRS", standIn + "/share:/usr/share");
             string accountId = Guid.NewGuid().ToString();
             using (AzureAdService.SignInServer service = new AzureAdService.SignInServer("http://localhost:18087", "cydedor-board", "sam@contoso.example", accountId))
             {
