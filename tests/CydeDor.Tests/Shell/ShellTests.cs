@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -283,6 +284,34 @@ namespace CydeDor.Tests
                 // The board's rows as a refresh merges the loaded people into them.
                 EIOBoardData.BoardUC.RefreshGrid(false);
                 Assert.Equal(names.OrderBy(n => n), shown());
+            });
+        }
+
+        [Fact]
+        public void CtrlPOnTheBoardPrintsTheStandardView()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                AdvDataGridView grid = (AdvDataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
+                PrintController controller = grid.PrintDocument.PrintController;
+                int pages = 0;
+                PrintPageEventHandler counted = (sender, e) => pages++;
+                // The pages are counted, not sent to the printer.
+                grid.PrintDocument.PrintController = new PreviewPrintController();
+                grid.PrintDocument.PrintPage += counted;
+                try
+                {
+                    // The keys let go on the grid, as the board acts on Ctrl+P's release.
+                    typeof(Control).GetMethod("OnKeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(grid, new object[] { new KeyEventArgs(Keys.Control | Keys.P) });
+                    Assert.Equal(1, pages);
+                }
+                finally
+                {
+                    grid.PrintDocument.PrintPage -= counted;
+                    grid.PrintDocument.PrintController = controller;
+                }
             });
         }
 
