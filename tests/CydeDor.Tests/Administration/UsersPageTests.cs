@@ -115,16 +115,15 @@ namespace CydeDor.Tests
                 ProgramShell.LogIn();
                 UserInfo me = BoardUser();
                 int status = Convert.ToInt32(EIOBoardData.DABoard.AdminGetAvailableStatuses(me.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
-                int first = 0;
-                foreach (int days in new[] { 3, 2 })
+                int[] added = new[] { 3, 2 }.Select(days =>
                 {
                     DateTime start = DateTime.Today.AddDays(days).AddHours(12);
-                    int sys = Convert.ToInt32(EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item> {
+                    return Convert.ToInt32(EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item> {
                         new Item("ContactSys", me.ContactSys), new Item("UserSys", me.UserSys), new Item("StatusSys", status),
                         new Item("StartDate", start), new Item("ReturningDate", start.Date), new Item("ReturningTime", new EBTime(start.AddHours(1))),
                         new Item("Comment", "Dentist"), new Item("CompanyCalendar", false), new Item("HasHigherPrecedence", false) }).Tables[0].Rows[0]["FutureStatusSys"]);
-                    first = first == 0 ? sys : first;
-                }
+                }).ToArray();
+                int first = added[0];
                 ContactDetailsForm.ShowForm(me.UserSys);
                 Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<ContactDetailsForm>().Any(), 20));
                 using (ContactDetailsForm details = Application.OpenForms.OfType<ContactDetailsForm>().First())
@@ -132,9 +131,13 @@ namespace CydeDor.Tests
                     Control futures = Find(details, "futureStatusesUC");
                     ((TabControl)futures.Parent.Parent).SelectedTab = (TabPage)futures.Parent;
                     DataGridView grid = (DataGridView)Find(futures, "dataGridViewFutureStatuses");
-                    Assert.True(ProgramShell.WaitFor(() => grid.Rows.Count == 2, 20));
+                    // The grid lists the statuses in the order of the loaded table, which may also hold
+                    // other tests' statuses of the same user: the row of the later one added is chosen.
+                    FieldInfo loaded = typeof(FutureStatusesUC).GetField("dtFutureStatuses", BindingFlags.NonPublic | BindingFlags.Instance);
+                    Func<int> rowOfFirst = () => ((DataTable)loaded.GetValue(futures))?.Rows.Cast<DataRow>().ToList().FindIndex(r => Convert.ToString(r["FutureStatusSys"]) == first.ToString()) ?? -1;
+                    Assert.True(ProgramShell.WaitFor(() => rowOfFirst() >= 0 && grid.Rows.Count > rowOfFirst(), 20));
                     grid.ClearSelection();
-                    grid.Rows[1].Selected = true;
+                    grid.Rows[rowOfFirst()].Selected = true;
                     StatusForm shown = null;
                     using (Timer timer = new Timer { Interval = 100 })
                     {
@@ -152,6 +155,8 @@ namespace CydeDor.Tests
                     }
                     Assert.Equal(first, shown?.FutureStatusSys);
                 }
+                foreach (int sys in added)
+                    EIOBoardData.DABoard.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", me.UserSys), new Item("FutureStatusSys", sys) });
             });
         }
 
