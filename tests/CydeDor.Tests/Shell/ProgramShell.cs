@@ -44,7 +44,8 @@ namespace CydeDor.Tests
         }
 
         /// <summary>
-        /// Runs the action on the program's window thread and passes on what it throws.
+        /// Runs the action on the program's window thread and passes on what it throws. The messages
+        /// read are those shown from then on (an earlier test's refusal is not taken for this one's).
         /// </summary>
         public static void Run(Action action)
         {
@@ -53,6 +54,7 @@ namespace CydeDor.Tests
             {
                 try
                 {
+                    while (messages.TryDequeue(out string _)) { }
                     action();
                 }
                 catch (Exception ex)
