@@ -3,6 +3,9 @@ using System.IO;
 using HelperLibrary;
 using Xunit;
 
+// The test classes run one after another: run in parallel, Mono's test host crashed now and then.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace HelperLibrary.Tests
 {
     public class TextLogWriterTraceListenerTests : IDisposable
