@@ -26,15 +26,7 @@ fi
 if ! listening 8900; then
 	nohup mono stubs/chat-server/bin/Debug/net48/ChatServer.exe 8900 >/tmp/chat-server.log 2>&1 </dev/null &
 fi
-# lpstat -r exits 0 also when it says "scheduler is not running": its words tell.
-cups_running() { [ "$(LC_ALL=C lpstat -r 2>/dev/null)" = "scheduler is running" ]; }
-if command -v cupsd >/dev/null && ! cups_running; then
-	cupsd || true
-	for i in 1 2 3 4 5 6 7 8 9 10; do cups_running && break; sleep 1; done
-fi
-if command -v lpadmin >/dev/null && ! lpstat -p PDF >/dev/null 2>&1; then
-	lpadmin -p PDF -v cups-pdf:/ -E -P /usr/share/ppd/cups-pdf/CUPS-PDF_opt.ppd 2>/dev/null && lpadmin -d PDF || true
-fi
+bash stubs/printer/start.sh
 if [ -z "${DISPLAY:-}" ]; then
 	Xvfb :99 -screen 0 1280x1024x24 >/dev/null 2>&1 &
 	export DISPLAY=:99
