@@ -214,6 +214,8 @@ namespace DevExpress.XtraTreeList
             DrawMode = TreeViewDrawMode.OwnerDrawText;
             HideSelection = false;
             FullRowSelect = true;
+            // The last column follows the tree list's width (see CellBounds).
+            ResizeRedraw = true;
         }
 
         public TreeListColumnCollection Columns { get; }
@@ -495,15 +497,21 @@ namespace DevExpress.XtraTreeList
 
         /// <summary>
         /// The cells of a shown node: the first visible column from the node's text position to
-        /// its width, the others side by side after it.
+        /// its width, the others side by side after it; the last one fills the rest of the tree list's
+        /// width, as DevExpress's AutoWidth (on by default) makes the columns fill it.
         /// </summary>
         private IEnumerable<KeyValuePair<TreeListColumn, Rectangle>> CellBounds(TreeNode view, Rectangle textBounds)
         {
             int x = textBounds.X;
             bool first = true;
+            TreeListColumn last = VisibleColumns.LastOrDefault();
             foreach (TreeListColumn column in VisibleColumns)
             {
                 int width = first ? Math.Max(column.Width - textBounds.X, 40) : column.Width;
+                if (column == last)
+                {
+                    width = Math.Max(width, ClientSize.Width - x);
+                }
                 yield return new KeyValuePair<TreeListColumn, Rectangle>(column, new Rectangle(x, textBounds.Y, width, textBounds.Height));
                 x += width;
                 first = false;

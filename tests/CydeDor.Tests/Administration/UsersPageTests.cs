@@ -7,6 +7,7 @@ using CydeDor;
 using CydeDor.ContactDetails;
 using CydeDor.UserControls.Administration;
 using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraTreeList;
 using HelperLibrary;
 using GlobalLibrary;
 using Xunit;
@@ -84,7 +85,7 @@ namespace CydeDor.Tests
         }
 
         /// <summary>
-        /// Contact details (the row menu's) show the person's values in their fields.
+        /// Contact details (the row menu's) show the person's values in their fields, each whole.
         /// </summary>
         [Fact]
         public void ContactDetailsShowThePersonsValues()
@@ -99,6 +100,11 @@ namespace CydeDor.Tests
                     CustomColumnsUC fields = (CustomColumnsUC)Find(details, "customColumnsUC");
                     Assert.True(ProgramShell.WaitFor(() => Equals(fields.GetNodeValue(CustomColumnMappedColumn.FirstName), "Sam"), 20));
                     Assert.Equal("sam@example.com", fields.GetNodeValue(CustomColumnMappedColumn.Email));
+                    TreeList tree = (TreeList)Find(fields, "treeListColumns");
+                    int drawn = 0;
+                    tree.CustomDrawNodeCell += (sender, e) => { if (e.CellText == "sam@example.com") drawn = e.Bounds.Width; };
+                    tree.Refresh();
+                    Assert.True(drawn >= TextRenderer.MeasureText("sam@example.com", tree.Font).Width, "the e-mail's cell is " + drawn + " px wide");
                 }
             });
         }
