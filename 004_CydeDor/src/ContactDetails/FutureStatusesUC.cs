@@ -415,6 +415,7 @@ namespace CydeDor.ContactDetails
 
                     if (DialogResult.OK == statusForm.ShowDialog())
                         LoadFutureStatuses(selectedUser, isEditingStatus);
+                    statusForm.Dispose();
                 }
                 else
                 {

@@ -135,7 +135,8 @@ namespace CydeDor
             this.newStatusSys = statusSys;
             this.newComment = comment;
             this.newStartDate = startDate;
-            this.newReturnDate = returnDate;
+            // A future status without a return comes as DateTime.MinValue (FutureStatusItem.DateReturning is a DateTime).
+            this.newReturnDate = returnDate == DateTime.MinValue ? null : returnDate;
             this.newReturnStatusSys = returnStatusSys;
             this.locationSys = locationSys;
             this.accountSys = accountSys;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -111,7 +112,8 @@ namespace CydeDor.Tests
 
         /// <summary>
         /// Contact details ▸ Future Statuses ▸ Edit opens the status form on the chosen future status
-        /// (the list comes by start date: here the one entered first starts later).
+        /// (the list comes by start date: here the one entered first starts later), twice in a row;
+        /// that one, without a return, is saved so each time.
         /// </summary>
         [Fact]
         public void FutureStatusIsEditedFromContactDetails()
@@ -126,7 +128,7 @@ namespace CydeDor.Tests
                     DateTime start = DateTime.Today.AddDays(days).AddHours(12);
                     return Convert.ToInt32(EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item> {
                         new Item("ContactSys", me.ContactSys), new Item("UserSys", me.UserSys), new Item("StatusSys", status),
-                        new Item("StartDate", start), new Item("ReturningDate", start.Date), new Item("ReturningTime", new EBTime(start.AddHours(1))),
+                        new Item("StartDate", start), new Item("ReturningDate", days == 3 ? null : (DateTime?)start.Date), new Item("ReturningTime", days == 3 ? null : new EBTime(start.AddHours(1))),
                         new Item("Comment", "Dentist"), new Item("CompanyCalendar", false), new Item("HasHigherPrecedence", false) }).Tables[0].Rows[0]["FutureStatusSys"]);
                 }).ToArray();
                 int first = added[0];
@@ -141,25 +143,35 @@ namespace CydeDor.Tests
                     // other tests' statuses of the same user: the row of the later one added is chosen.
                     FieldInfo loaded = typeof(FutureStatusesUC).GetField("dtFutureStatuses", BindingFlags.NonPublic | BindingFlags.Instance);
                     Func<int> rowOfFirst = () => ((DataTable)loaded.GetValue(futures))?.Rows.Cast<DataRow>().ToList().FindIndex(r => Convert.ToString(r["FutureStatusSys"]) == first.ToString()) ?? -1;
-                    Assert.True(ProgramShell.WaitFor(() => rowOfFirst() >= 0 && grid.Rows.Count > rowOfFirst(), 20));
-                    grid.ClearSelection();
-                    grid.Rows[rowOfFirst()].Selected = true;
-                    StatusForm shown = null;
+                    Func<bool> listed = () => rowOfFirst() >= 0 && grid.Rows.Count > rowOfFirst();
+                    List<StatusForm> shown = new List<StatusForm>();
                     using (Timer timer = new Timer { Interval = 100 })
                     {
                         timer.Tick += (sender, e) =>
                         {
-                            if (EIOBoardData.statusForm != null && EIOBoardData.statusForm.Visible)
+                            StatusForm form = EIOBoardData.statusForm;
+                            if (form != null && form.Visible && !shown.Contains(form))
                             {
-                                timer.Stop();
-                                shown = EIOBoardData.statusForm;
-                                shown.Close();
+                                shown.Add(form);
+                                ((Button)Find(form, "btnOK")).PerformClick();
+                                if (form.DialogResult != DialogResult.OK)
+                                    form.Close();
                             }
                         };
                         timer.Start();
-                        ((Button)Find(futures, "buttonEdit")).PerformClick();
+                        for (int edit = 0; edit < 2; edit++)
+                        {
+                            Assert.True(ProgramShell.WaitFor(listed, 20));
+                            grid.ClearSelection();
+                            grid.Rows[rowOfFirst()].Selected = true;
+                            ((Button)Find(futures, "buttonEdit")).PerformClick();
+                        }
                     }
-                    Assert.Equal(first, shown?.FutureStatusSys);
+                    Assert.Equal(2, shown.Count);
+                    Assert.All(shown, form => Assert.Equal(first, form.FutureStatusSys));
+                    Assert.All(shown, form => Assert.Equal(DialogResult.OK, form.DialogResult));
+                    Assert.True(ProgramShell.WaitFor(listed, 20));
+                    Assert.Equal(DBNull.Value, ((DataTable)loaded.GetValue(futures)).Rows[rowOfFirst()]["DateReturning"]);
                 }
                 foreach (int sys in added)
                     EIOBoardData.DABoard.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", me.UserSys), new Item("FutureStatusSys", sys) });
