@@ -465,14 +465,17 @@ namespace HelperLibrary
                 float scale = FitToPageWidth && total > 0 ? bounds.Width / total : 0.72f;
                 float lineHeight = font.GetHeight(g) + 4;
 
+                // A text wider than its scaled column wraps in it, and its row grows to the text's height.
+                float headerHeight = lineHeight;
+                columns.ForEach(c => headerHeight = Math.Max(headerHeight, g.MeasureString(c.HeaderText, headerFont, new SizeF(c.Width * scale, 0)).Height + 4));
                 float x = bounds.Left;
                 foreach (DataGridViewColumn column in columns)
                 {
-                    RectangleF cell = new RectangleF(x, y, column.Width * scale, lineHeight);
+                    RectangleF cell = new RectangleF(x, y, column.Width * scale, headerHeight);
                     g.DrawString(column.HeaderText, headerFont, Brushes.Black, cell);
                     x += cell.Width;
                 }
-                y += lineHeight;
+                y += headerHeight;
                 g.DrawLine(Pens.Black, bounds.Left, y, bounds.Left + Math.Min(bounds.Width, total * scale), y);
 
                 float footer = IsPrintFooter ? lineHeight * 1.5f : 0;
@@ -485,6 +488,7 @@ namespace HelperLibrary
                         continue;
                     }
                     float height = PrintWithDisplayedRowHeight ? Math.Max(lineHeight, row.Height * 0.72f) : lineHeight;
+                    columns.ForEach(c => height = Math.Max(height, g.MeasureString(Convert.ToString(row.Cells[c.Index].FormattedValue), font, new SizeF(c.Width * scale, 0)).Height + 4));
                     if (y + height > bounds.Bottom - footer)
                     {
                         break;

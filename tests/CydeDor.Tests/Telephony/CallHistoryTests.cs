@@ -1,13 +1,17 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using CydeDor.Forms.Call;
+using CydeDor.Forms.Call.CallUC;
 using GlobalTAPI;
 using GlobalTAPICommon;
+using HelperLibrary;
 using Telephony;
 using Xunit;
 
@@ -115,6 +119,61 @@ namespace CydeDor.Tests.Telephony
                     form.Close();
                 }
             });
+        }
+
+        [Fact]
+        public void CallHistoryPrint_CarriesEachCellsWholeText()
+        {
+            DABoard board = SignedInBoard.Board;
+            string number = "555" + DateTime.Now.ToString("HHmmss");
+            board.InsertCallHistory(null, board.CurrentUser.ContactSys, false, "2204", "Sam Shell", false, true, "Far End", number, 1, 1, 1, 1, true, true, 2, null);
+            ProgramShell.Run(() =>
+            {
+                EIOBoardData.OpenCallHistoryViewer(null, board.CurrentUser.ContactSys);
+                CallHistoryForm form = Application.OpenForms.OfType<CallHistoryForm>().Single();
+                BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                CallHistoryViewerUC viewer = (CallHistoryViewerUC)typeof(CallHistoryForm).GetField("callHistoryViewerUC", own).GetValue(form);
+                AdvDataGridView grid = (AdvDataGridView)typeof(CallHistoryViewerUC).GetField("dgvHistory", own).GetValue(viewer);
+                PageOnBitmap printed = new PageOnBitmap();
+                grid.PrintDocument.PrintController = printed;
+                try
+                {
+                    Assert.True(ProgramShell.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => number.Equals(r.Cells["ColumnCalledNumber"].Value)), 20));
+                    // Only this call is printed.
+                    grid.CurrentCell = null;
+                    grid.Rows.Cast<DataGridViewRow>().ToList().ForEach(r => r.Visible = number.Equals(r.Cells["ColumnCalledNumber"].Value));
+                    viewer.btnPrint_Click(null, EventArgs.Empty);
+
+                    // Under the rule below the headers, the first column (Call Start Date) holds two
+                    // lines of text: the call's date and its time.
+                    Func<int, int, bool> ink = (x, y) => printed.Page.GetPixel(x, y).GetBrightness() < 0.6f;
+                    int rule = Enumerable.Range(0, printed.Page.Height).First(y => Enumerable.Range(72, 300).All(x => ink(x, y)));
+                    bool[] inked = Enumerable.Range(rule + 2, 60).Select(y => Enumerable.Range(72, 20).Any(x => ink(x, y))).ToArray();
+                    Assert.Equal(2, inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count());
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        /// <summary>
+        /// Prints a page onto a bitmap of 72 dots an inch (a dot a point, the unit the grid prints in).
+        /// </summary>
+        private class PageOnBitmap : PrintController
+        {
+            public Bitmap Page;
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                int side = Math.Max(e.PageBounds.Width, e.PageBounds.Height) * 72 / 100;
+                Page = new Bitmap(side, side);
+                Page.SetResolution(72, 72);
+                Graphics g = Graphics.FromImage(Page);
+                g.Clear(Color.White);
+                return g;
+            }
         }
     }
 }
