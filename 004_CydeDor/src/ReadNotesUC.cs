@@ -10,8 +10,9 @@ namespace CydeDor
 {
     /// <summary>
     /// The notes of the organisation for one person: for the logged-in user the notes others
-    /// posted (unread ones in bold, marked read when opened), for anyone else the notes that
-    /// person wrote. A note's replies show under it and a reply can be posted.
+    /// posted and their replies to the user's notes (unread ones in bold, marked read when opened),
+    /// for anyone else the notes that person wrote. A note's replies show under it and a reply can
+    /// be posted.
     /// </summary>
     public class ReadNotesUC : UserControl
     {
@@ -84,7 +85,8 @@ namespace CydeDor
                 int myContactSys = EIOBoardData.DABoard.CurrentUser.ContactSys;
                 foreach (DataRow row in this.notes.Rows)
                 {
-                    if (row["ParentNoteSys"] != DBNull.Value)
+                    // A reply is listed only to the author of its note, as a note of the replier's.
+                    if (row["ParentNoteSys"] != DBNull.Value && !(this.IsMe && this.notes.Select("NoteSys = " + row["ParentNoteSys"] + " AND EnteredByContactSys = " + myContactSys).Length > 0))
                         continue;
                     int from = Convert.ToInt32(row["EnteredByContactSys"]);
                     if (this.IsMe ? from == myContactSys : from != this.user.ContactSys)

@@ -300,14 +300,15 @@ BEGIN
 	ORDER BY n.DateEntered DESC, n.NoteSys DESC;
 END //
 
--- The notes Read Notes lists as unread: others' notes (not replies) the contact may read.
+-- The notes Read Notes lists as unread: others' notes the contact may read, and others' replies to
+-- the contact's own notes.
 DROP PROCEDURE IF EXISTS eb_GetContactNotesUnread //
 CREATE PROCEDURE eb_GetContactNotesUnread(IN OrganizationSys INT, IN ContactSys INT)
 BEGIN
 	SELECT n.NoteSys, n.ParentNoteSys, n.NoteText, n.DateEntered, n.EnteredByContactSys
-	FROM ContactNote n LEFT JOIN Users ru ON ru.UserSys = n.UserSys
+	FROM ContactNote n LEFT JOIN Users ru ON ru.UserSys = n.UserSys LEFT JOIN ContactNote p ON p.NoteSys = n.ParentNoteSys
 	WHERE n.OrganizationSys = OrganizationSys AND n.CurrentValue = 1 AND n.EnteredByContactSys <> ContactSys
-		AND n.ParentNoteSys IS NULL AND (n.PrivateNote = 0 OR ru.ContactSys = ContactSys)
+		AND ((n.ParentNoteSys IS NULL AND (n.PrivateNote = 0 OR ru.ContactSys = ContactSys)) OR p.EnteredByContactSys = ContactSys)
 		AND NOT EXISTS (SELECT 1 FROM ContactNoteRead r WHERE r.NoteSys = n.NoteSys AND r.ContactSys = ContactSys)
 	ORDER BY n.DateEntered DESC;
 END //

@@ -84,7 +84,7 @@ namespace DAEIOBoard.Screens.Tests
 
         /// <summary>
         /// A private note is given to its recipient (and author) only; the unread notes are the
-        /// others' notes Read Notes lists, not the replies to one's own.
+        /// others' notes Read Notes lists, and their replies to one's own.
         /// </summary>
         [Fact]
         public void PrivateNotesReachTheirRecipientAndUnreadNotesAreTheListedOnes()
@@ -106,8 +106,8 @@ namespace DAEIOBoard.Screens.Tests
             Assert.Single(notes.Select("NoteSys = " + toMe));
             Assert.Empty(notes.Select("NoteSys = " + toOther));
             DataTable unread = board.GetContactNotesUnRead().Tables[0];
-            Assert.Single(unread.Select("NoteSys = " + toMe));
-            Assert.Empty(unread.Select("NoteSys IN (" + reply + ", " + toOther + ")"));
+            Assert.Equal(2, unread.Select("NoteSys IN (" + toMe + ", " + reply + ")").Length);
+            Assert.Empty(unread.Select("NoteSys = " + toOther));
         }
     }
 }

@@ -178,6 +178,37 @@ namespace CydeDor.Tests
             });
         }
 
+        /// <summary>
+        /// Another's reply to one's note is listed, unread, in one's Read Notes, where opening it shows
+        /// the reply.
+        /// </summary>
+        [Fact]
+        public void ReplyToMyNoteIsListedInMyReadNotes()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                UserInfo me = BoardUser();
+                int other = Convert.ToInt32(EIOBoardData.DABoard.AdminInsertUpdateUser(new ArrayList<Item> {
+                    new Item("OrganizationSys", me.OrganizationSys), new Item("UserTypeSys", 1), new Item("FirstName", "Rhea"),
+                    new Item("UserName", "rhea" + DateTime.Now.ToString("HHmmssfff")), new Item("Password", "Rhea1234") }).Tables[0].Rows[0]["ContactSys"]);
+                Func<string, int, int?, int> post = (text, from, parent) => Convert.ToInt32(EIOBoardData.DABoard.AddContactNote(new ArrayList<Item> {
+                    new Item("NoteText", text), new Item("OrganizationSys", me.OrganizationSys), new Item("UserSys", me.UserSys),
+                    new Item("EnteredByContactSys", from), new Item("PrivateNote", 0), new Item("ParentNoteSys", parent) }).Tables[0].Rows[0]["NoteSys"]);
+                post("Count me in", other, post("Lunch at noon?", me.ContactSys, null));
+                Notes.ReadNotesForm.ShowForm();
+                using (Form form = Application.OpenForms.OfType<Notes.ReadNotesForm>().Single())
+                {
+                    ReadNotesUC notes = form.Controls.OfType<ReadNotesUC>().Single();
+                    ListView list = (ListView)typeof(ReadNotesUC).GetField("lvNotes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(notes);
+                    ListViewItem reply = list.Items.Cast<ListViewItem>().Single(item => item.SubItems[2].Text == "Count me in");
+                    Assert.True(reply.Font.Bold);
+                    reply.Selected = true;
+                    Assert.Contains("Count me in", ((TextBox)typeof(ReadNotesUC).GetField("txtNote", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(notes)).Text);
+                }
+            });
+        }
+
         private static UserInfo BoardUser()
         {
             ArrayList<Item> items = new ArrayList<Item>();
