@@ -101,7 +101,7 @@ namespace CydeDor
             this.chkSuppressMessages.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.chkSuppressMessages.Text = "Suppress messages";
             this.chkSuppressMessages.AutoSize = true;
-            this.chkSuppressMessages.Location = new Point(211, 172);
+            this.chkSuppressMessages.Location = new Point(290, 172);
             this.tpGeneral.Controls.Add(this.chkSuppressMessages);
             this.chkSuppressConnectionErrors.Name = "chkSuppressConnectionErrors";
             this.chkSuppressConnectionErrors.CheckedChanged += new EventHandler(this.Control_ValueChanged);

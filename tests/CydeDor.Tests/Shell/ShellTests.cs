@@ -447,6 +447,20 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SuppressMessagesInSettingsIsNotCoveredByTheBoxBesideIt()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Assert.False(Find(form, "chkAutoOpenStatusPane").Bounds.IntersectsWith(Find(form, "chkSuppressMessages").Bounds));
+                }
+            });
+        }
+
+        [Fact]
         public void LoginDialogKeepsItsChoicesAndGivesTheBoardBack()
         {
             ProgramShell.Run(() =>
