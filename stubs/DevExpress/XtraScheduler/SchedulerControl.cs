@@ -203,6 +203,7 @@ namespace DevExpress.XtraScheduler
             grid.CellBeginEdit += Grid_CellBeginEdit;
             grid.CellEndEdit += Grid_CellEndEdit;
             grid.CellMouseMove += Grid_CellMouseMove;
+            grid.CellMouseLeave += (s, e) => toolTipController?.ShowHint(null, grid, Point.Empty);
             grid.KeyDown += Grid_KeyDown;
             grid.MouseUp += Grid_MouseUp;
             grid.EditMode = DataGridViewEditMode.EditOnF2;
@@ -314,7 +315,7 @@ namespace DevExpress.XtraScheduler
         public object MenuManager { get; set; }
 
         /// <summary>
-        /// Shows an appointment's subject and description as a tip when the mouse rests on it.
+        /// Shows an appointment's subject and description as a tip while the mouse is on it.
         /// </summary>
         public ToolTipController ToolTipController
         {

@@ -10,8 +10,8 @@ using Xunit;
 namespace CydeDor.Tests
 {
     /// <summary>
-    /// The Schedule (ScheduleForm): the Resources Calendar's events, a status moved in place, the
-    /// List view of statuses.
+    /// The Schedule (ScheduleForm): the Resources Calendar's events, a status moved in place, an
+    /// entry's tip, the List view of statuses.
     /// </summary>
     public class ScheduleTests
     {
@@ -75,6 +75,46 @@ namespace CydeDor.Tests
                         .Cast<DataRow>().Single(r => Convert.ToInt32(r["FutureStatusSys"]) == futureStatus);
                     Assert.True(ProgramShell.WaitFor(() => Convert.ToDateTime(stored()["StartDate"]) == start.AddHours(-1), 20));
                     Assert.Equal(start.AddMinutes(-30), Convert.ToDateTime(stored()["DateReturning"]));
+                }
+                finally
+                {
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
+
+        [Fact]
+        public void EntrysTipGoesWhenThePointerLeavesTheEntry()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Tip " + DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddHours(23);
+                int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
+                int futureStatus = Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
+                {
+                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
+                    new Item("StartDate", start), new Item("ReturningDate", start.AddMinutes(30)), new Item("Comment", comment)
+                }).Tables[0].Rows[0]["FutureStatusSys"]);
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    DevExpress.XtraScheduler.SchedulerControl scheduler = (DevExpress.XtraScheduler.SchedulerControl)form.Controls.Find("schedulerControl", true).Single();
+                    DataGridView list = scheduler.Controls.OfType<DataGridView>().Single();
+                    Func<DataGridViewRow> row = () => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells["Subject"].Value).Contains(comment));
+                    Assert.True(ProgramShell.WaitFor(() => row() != null, 30));
+                    int column = list.Columns["Subject"].Index;
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    // The pointer rests on the entry: its tip shows; it moves off the entry: the tip goes.
+                    typeof(DataGridView).GetMethod("OnCellMouseMove", own).Invoke(list, new object[] { new DataGridViewCellMouseEventArgs(column, row().Index, 5, 5, new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0)) });
+                    Assert.NotNull(scheduler.ToolTipController.ActiveObject);
+                    typeof(DataGridView).GetMethod("OnCellMouseLeave", own).Invoke(list, new object[] { new DataGridViewCellEventArgs(column, row().Index) });
+                    Assert.Null(scheduler.ToolTipController.ActiveObject);
                 }
                 finally
                 {
