@@ -11,7 +11,8 @@ namespace FarPoint.Win.Spread
 {
     /// <summary>
     /// Prints one sheet as PrintInfo asks: header text, column headers, cells with grid lines and
-    /// colours, page breaks, and footer text with the page number.
+    /// colours, page breaks, and footer text with the page number; the columns that do not fit the
+    /// page's width print on further pages.
     /// </summary>
     internal static class SheetPrinter
     {
@@ -34,18 +35,26 @@ namespace FarPoint.Win.Spread
                     }
                 }
                 int nextRow = 0;
+                int firstColumn = 0;
                 int page = 0;
                 document.PrintPage += (sender, e) =>
                 {
                     page++;
-                    nextRow = PrintPage(e, spread, sheet, nextRow, page);
+                    int endColumn;
+                    nextRow = PrintPage(e, spread, sheet, nextRow, firstColumn, page, out endColumn);
+                    if (nextRow >= sheet.RowCount && endColumn < sheet.ColumnCount)
+                    {
+                        // The columns that did not fit the page's width print on further pages.
+                        nextRow = 0;
+                        firstColumn = endColumn;
+                    }
                     e.HasMorePages = nextRow < sheet.RowCount;
                 };
                 document.Print();
             }
         }
 
-        private static int PrintPage(PrintPageEventArgs e, FpSpread spread, SheetView sheet, int firstRow, int page)
+        private static int PrintPage(PrintPageEventArgs e, FpSpread spread, SheetView sheet, int firstRow, int firstColumn, int page, out int endColumn)
         {
             PrintInfo info = sheet.PrintInfo;
             Graphics g = e.Graphics;
@@ -56,6 +65,12 @@ namespace FarPoint.Win.Spread
             RectangleF area = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             float y = area.Top;
             y += DrawBand(g, info.Header, spread.Font, area, y, 0);
+            // The visible columns from firstColumn that fit the page's width, at least one.
+            endColumn = firstColumn;
+            for (float right = area.Left; endColumn < sheet.ColumnCount && (right == area.Left || !sheet.Columns[endColumn].Visible || right + sheet.Columns[endColumn].Width * 0.72f <= area.Right); endColumn++)
+            {
+                right += sheet.Columns[endColumn].Visible ? sheet.Columns[endColumn].Width * 0.72f : 0;
+            }
 
             using (Pen gridPen = new Pen(Color.Gray))
             {
@@ -63,7 +78,7 @@ namespace FarPoint.Win.Spread
                 {
                     float x = area.Left;
                     float height = spread.Font.GetHeight(g) + 6;
-                    for (int c = 0; c < sheet.ColumnCount; c++)
+                    for (int c = firstColumn; c < endColumn; c++)
                     {
                         Column column = sheet.Columns[c];
                         if (!column.Visible)
@@ -94,7 +109,7 @@ namespace FarPoint.Win.Spread
                         break;
                     }
                     float x = area.Left;
-                    for (int c = 0; c < sheet.ColumnCount; c++)
+                    for (int c = firstColumn; c < endColumn; c++)
                     {
                         Column column = sheet.Columns[c];
                         if (!column.Visible)
@@ -103,7 +118,7 @@ namespace FarPoint.Win.Spread
                         }
                         Cell cell = sheetRow.FindCell(c);
                         float width = column.Width * 0.72f;
-                        for (int s = 1; cell != null && s < cell.ColumnSpan && c + s < sheet.ColumnCount; s++)
+                        for (int s = 1; cell != null && s < cell.ColumnSpan && c + s < endColumn; s++)
                         {
                             width += sheet.Columns[c + s].Width * 0.72f;
                         }
