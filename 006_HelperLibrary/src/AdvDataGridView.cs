@@ -479,6 +479,7 @@ namespace HelperLibrary
                 g.DrawLine(Pens.Black, bounds.Left, y, bounds.Left + Math.Min(bounds.Width, total * scale), y);
 
                 float footer = IsPrintFooter ? lineHeight * 1.5f : 0;
+                float top = y;
                 while (printRowIndex < Rows.Count)
                 {
                     DataGridViewRow row = Rows[printRowIndex];
@@ -489,7 +490,8 @@ namespace HelperLibrary
                     }
                     float height = PrintWithDisplayedRowHeight ? Math.Max(lineHeight, row.Height * 0.72f) : lineHeight;
                     columns.ForEach(c => height = Math.Max(height, g.MeasureString(Convert.ToString(row.Cells[c.Index].FormattedValue), font, new SizeF(c.Width * scale, 0)).Height + 4));
-                    if (y + height > bounds.Bottom - footer)
+                    // A row higher than the page is printed alone on its page, cut at the page's foot.
+                    if (y + height > bounds.Bottom - footer && y > top)
                     {
                         break;
                     }

@@ -1,0 +1,51 @@
+using System;
+using System.Drawing;
+using System.Drawing.Printing;
+using System.Threading.Tasks;
+using System.Windows.Forms;
+using HelperLibrary;
+using Xunit;
+
+namespace HelperLibrary.Tests
+{
+    public class GridPrintTests
+    {
+        [Fact]
+        public void Print_ARowHigherThanThePageIsPrintedAloneAndThePrintEnds()
+        {
+            int pages = 0;
+            Task print = Task.Run(() =>
+            {
+                using (var grid = new AdvDataGridView())
+                {
+                    grid.Columns.Add("Details", "Details");
+                    grid.Rows.Add(string.Join(" ", new string[4000]).Replace(" ", "word "));
+                    grid.Rows.Add("short");
+                    grid.PrintDocument.PrintController = new PageCounter(() => pages++);
+                    grid.Print(false, PrintPageOrientation.Default, "Grid", false, true, true, false);
+                }
+            });
+
+            Assert.True(print.Wait(TimeSpan.FromSeconds(30)), "the print did not end");
+            Assert.Equal(2, pages);
+        }
+
+        /// <summary>Counts the pages printed, drawn on a bitmap.</summary>
+        private class PageCounter : PrintController
+        {
+            private readonly Action counted;
+
+            public PageCounter(Action counted)
+            {
+                this.counted = counted;
+            }
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                counted();
+                Bitmap page = new Bitmap(850, 1100);
+                return Graphics.FromImage(page);
+            }
+        }
+    }
+}
