@@ -46,7 +46,8 @@ namespace CydeDor
 
         /// <summary>
         /// A status, status type or location chosen in the search panel filters the grid at once.
-        /// The location is kept as the selected location, which each refresh puts back.
+        /// The location is kept as the selected location, which each refresh puts back; the server
+        /// gives the rows of the selected location, so a location loads the rows again.
         /// </summary>
         private void cbSearch_SelectionChangeCommitted(object sender, EventArgs e)
         {
@@ -55,7 +56,7 @@ namespace CydeDor
                 if (sender == cbLocation && cbLocation.SelectedItemTag != null)
                     EIOBoardData.DASettings.SelectedLocation = Convert.ToInt32(cbLocation.SelectedItemTag);
 
-                RefreshGrid(false);
+                RefreshGrid(sender == cbLocation);
             }
             catch (Exception ex)
             {

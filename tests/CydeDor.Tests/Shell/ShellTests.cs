@@ -232,17 +232,10 @@ namespace CydeDor.Tests
                 BoardUC board = EIOBoardData.BoardUC;
                 Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
                 int status = BoardUser(ProgramShell.UserName).StatusSys;
-                // A choice in the list, as the list reports a choice the user made.
-                MethodInfo committed = typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic);
-                Action<ComboBox, int> choose = (list, index) =>
-                {
-                    list.SelectedIndex = index;
-                    committed.Invoke(list, new object[] { EventArgs.Empty });
-                };
                 try
                 {
-                    choose(board.cbLocation, 1);
-                    choose(board.cbStatus, board.cbStatus.Items.Cast<Item>().ToList().FindIndex(i => Convert.ToInt32(i.Tag) > 0 && Convert.ToInt32(i.Tag) != status));
+                    Choose(board.cbLocation, 1);
+                    Choose(board.cbStatus, board.cbStatus.Items.Cast<Item>().ToList().FindIndex(i => Convert.ToInt32(i.Tag) > 0 && Convert.ToInt32(i.Tag) != status));
                     Assert.Null(BoardUser(ProgramShell.UserName));
 
                     board.RefreshGrid(true);
@@ -250,8 +243,37 @@ namespace CydeDor.Tests
                 }
                 finally
                 {
-                    choose(board.cbStatus, 0);
-                    choose(board.cbLocation, 0);
+                    Choose(board.cbStatus, 0);
+                    Choose(board.cbLocation, 0);
+                }
+            });
+        }
+
+        [Fact]
+        public void LocationChoiceAfterARefreshOfAnotherLocationLoadsItsPeople()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                BoardUC board = EIOBoardData.BoardUC;
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                // A second location with nobody at it, as the README's SQL adds one.
+                Execute("INSERT INTO OrganizationLocation (OrganizationSys, LocationName) VALUES (@p0, 'Second office')", EIOBoardData.DABoard.CurrentUser.OrganizationSys);
+                EIOBoardData.DABoard.RefreshCache();
+                Assert.True(ProgramShell.WaitFor(() => board.DataStatus == AsyncLoadDataStatus.Loaded, 30));
+                try
+                {
+                    Choose(board.cbLocation, board.cbLocation.Items.Count - 1);
+                    // The timed refresh loads the rows of the location chosen.
+                    board.RefreshGrid(true);
+                    Assert.True(RowsLoaded(board));
+                    Choose(board.cbLocation, 0);
+                    Assert.True(RowsLoaded(board));
+                    Assert.NotNull(BoardUser(ProgramShell.UserName));
+                }
+                finally
+                {
+                    Choose(board.cbLocation, 0);
                 }
             });
         }
@@ -623,6 +645,24 @@ namespace CydeDor.Tests
             ContextMenuStrip menu = cell.OwningRow.ContextMenuStrip;
             Assert.True(ProgramShell.WaitFor(() => menu.Visible, 10));
             return menu;
+        }
+
+        /// <summary>
+        /// Waits until the board's rows being loaded from the server (if any) are loaded and shown.
+        /// </summary>
+        private static bool RowsLoaded(BoardUC board)
+        {
+            BackgroundWorker refresh = (BackgroundWorker)typeof(BoardUC).GetField("bwRefreshGrid", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(board);
+            return ProgramShell.WaitFor(() => !refresh.IsBusy);
+        }
+
+        /// <summary>
+        /// A choice in the list, as the list reports a choice the user made.
+        /// </summary>
+        private static void Choose(ComboBox list, int index)
+        {
+            list.SelectedIndex = index;
+            typeof(ComboBox).GetMethod("OnSelectionChangeCommitted", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { EventArgs.Empty });
         }
 
         private static IEnumerable<UserInfo> BoardUsers()
