@@ -45,9 +45,11 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// A status, status type or location chosen in the search panel filters the grid at once.
-        /// The location is kept as the selected location, which each refresh puts back; the server
-        /// gives the rows of the selected location, so a location loads the rows again.
+        /// A status, status type, location, user type or filter chosen in the search panel filters
+        /// the grid at once. The location, user type and filter are kept as the selected ones, which
+        /// each refresh puts back; the server gives the rows of the selected location and user type,
+        /// so these load the rows again. A filter also narrows the locations, statuses, groups and
+        /// columns shown.
         /// </summary>
         private void cbSearch_SelectionChangeCommitted(object sender, EventArgs e)
         {
@@ -55,8 +57,18 @@ namespace CydeDor
             {
                 if (sender == cbLocation && cbLocation.SelectedItemTag != null)
                     EIOBoardData.DASettings.SelectedLocation = Convert.ToInt32(cbLocation.SelectedItemTag);
+                else if (sender == cbUserType && cbUserType.SelectedItemTag != null)
+                    EIOBoardData.DASettings.SelectedUserType = Convert.ToInt32(cbUserType.SelectedItemTag);
+                else if (sender == cbFilter && cbFilter.SelectedItemTag != null)
+                {
+                    EIOBoardData.DASettings.SelectedFilter = Convert.ToInt32(cbFilter.SelectedItemTag);
+                    LoadLocations();
+                    LoadStatuses();
+                    LoadGroups();
+                    DACustomColumns_DataChanged(typeof(DAOrganizationFilter));
+                }
 
-                RefreshGrid(sender == cbLocation);
+                RefreshGrid(sender == cbLocation || sender == cbUserType || sender == cbFilter);
             }
             catch (Exception ex)
             {

@@ -441,10 +441,12 @@ namespace CydeDor
             this.lblUserType.Text = "User type:";
             this.cbUserType.Name = "cbUserType";
             this.cbUserType.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbUserType.SelectionChangeCommitted += new EventHandler(this.cbSearch_SelectionChangeCommitted);
             this.lblFilter.Name = "lblFilter";
             this.lblFilter.Text = "Filter:";
             this.cbFilter.Name = "cbFilter";
             this.cbFilter.DropDownStyle = ComboBoxStyle.DropDownList;
+            this.cbFilter.SelectionChangeCommitted += new EventHandler(this.cbSearch_SelectionChangeCommitted);
             this.checkBoxWithinSelectedGroup.AutoSize = true;
             this.checkBoxWithinSelectedGroup.Location = new Point(6, y);
             this.checkBoxWithinSelectedGroup.Name = "checkBoxWithinSelectedGroup";

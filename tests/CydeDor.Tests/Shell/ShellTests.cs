@@ -279,6 +279,39 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void UserTypeAndFilterChoicesFilterAtOnceAndTheFilterStaysAcrossAReload()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                BoardUC board = EIOBoardData.BoardUC;
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                // A filter of no group, as Administration ▸ Filters saves one with no group ticked.
+                Execute("INSERT INTO OrganizationFilter (OrganizationSys, OrganizationFilterName, AllGroups) VALUES (@p0, 'No groups', 0)", EIOBoardData.DABoard.CurrentUser.OrganizationSys);
+                EIOBoardData.DABoard.RefreshCache();
+                Assert.True(ProgramShell.WaitFor(() => board.DataStatus == AsyncLoadDataStatus.Loaded, 30));
+                try
+                {
+                    Choose(board.cbUserType, board.cbUserType.Items.Cast<Item>().ToList().FindIndex(i => Convert.ToInt32(i.Tag) == (int)UserTypes.Professional));
+                    Assert.True(RowsLoaded(board));
+                    Assert.Null(BoardUser(ProgramShell.UserName));
+                    Choose(board.cbFilter, board.cbFilter.Items.Cast<Item>().ToList().FindIndex(i => i.ToString() == "No groups"));
+                    Assert.DoesNotContain(board.TCBoard.TabPages.Cast<TabPage>(), tab => tab.Text == "Everyone");
+
+                    // The board's lists loaded again, as a change of the settings does.
+                    board.Init();
+                    Assert.True(ProgramShell.WaitFor(() => board.DataStatus == AsyncLoadDataStatus.Loaded, 30));
+                    Assert.Equal("No groups", board.cbFilter.Text);
+                }
+                finally
+                {
+                    Choose(board.cbFilter, 0);
+                    Choose(board.cbUserType, 0);
+                }
+            });
+        }
+
+        [Fact]
         public void TwoPatientsShowAsTwoRowsWithTheirOwnNames()
         {
             ProgramShell.Run(() =>
