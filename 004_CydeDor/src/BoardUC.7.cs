@@ -434,8 +434,13 @@ namespace CydeDor {
          }
 
          ToolStripItemClass.RefreshList(false);
-         // Makes the search pane match the Filter menu item's checked state. The pane is toggled
-         // only when the two disagree.
+         // Makes the search pane match the Filter menu item's checked state in the Standard and
+         // Mini views, where the tick follows the pane. The pane is toggled only when the two
+         // disagree. The other views show or hide the pane themselves (ShowSearchPane), keeping
+         // the user's choice for when Standard or Mini is shown again.
+         if (tcView.SelectedTab != tabPageStandard && tcView.SelectedTab != tabPageMini) {
+            return;
+         }
          if (ToolStripItemClass.GetItem(ToolStripItemType.mFilter).Checked && !EIOBoardData.DASettings.ShowPane) {
             this.ShowSearchPane(true);
          } else if (!ToolStripItemClass.GetItem(ToolStripItemType.mFilter).Checked && EIOBoardData.DASettings.ShowPane) {

@@ -312,6 +312,26 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SearchPaneIsShownAgainAfterTheResourcesView()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                BoardUC board = EIOBoardData.BoardUC;
+                // The Resources view, as the README's SQL turns it on.
+                Execute("UPDATE OrganizationSettings SET ShowResourcesTab = 1 WHERE OrganizationSys = @p0", EIOBoardData.DABoard.CurrentUser.OrganizationSys);
+                EIOBoardData.DABoard.RefreshCache();
+                if (board.splitContainer.Panel1Collapsed)
+                    board.ShowSearchPane(true);
+
+                board.TCView.SelectedTab = board.TCView.TabPages.Cast<TabPage>().First(tab => tab.Text == "Resources");
+                Assert.True(board.splitContainer.Panel1Collapsed);
+                board.TCView.SelectedIndex = 0;
+                Assert.False(board.splitContainer.Panel1Collapsed);
+            });
+        }
+
+        [Fact]
         public void TwoPatientsShowAsTwoRowsWithTheirOwnNames()
         {
             ProgramShell.Run(() =>
