@@ -1,7 +1,7 @@
 using System;
 using System.Drawing;
 using System.Drawing.Printing;
-using System.Threading.Tasks;
+using System.Threading;
 using System.Windows.Forms;
 using HelperLibrary;
 using Xunit;
@@ -14,7 +14,7 @@ namespace HelperLibrary.Tests
         public void Print_ARowHigherThanThePageIsPrintedAloneAndThePrintEnds()
         {
             int pages = 0;
-            Task print = Task.Run(() =>
+            Thread print = new Thread(() =>
             {
                 using (var grid = new AdvDataGridView())
                 {
@@ -25,8 +25,11 @@ namespace HelperLibrary.Tests
                     grid.Print(false, PrintPageOrientation.Default, "Grid", false, true, true, false);
                 }
             });
+            print.SetApartmentState(ApartmentState.STA);
+            print.IsBackground = true;
+            print.Start();
 
-            Assert.True(print.Wait(TimeSpan.FromSeconds(30)), "the print did not end");
+            Assert.True(print.Join(TimeSpan.FromSeconds(30)), "the print did not end");
             Assert.Equal(2, pages);
         }
 
@@ -40,11 +43,20 @@ namespace HelperLibrary.Tests
                 this.counted = counted;
             }
 
+            private Bitmap page;
+            private Graphics graphics;
+
             public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
             {
                 counted();
-                Bitmap page = new Bitmap(850, 1100);
-                return Graphics.FromImage(page);
+                page = new Bitmap(850, 1100);
+                return graphics = Graphics.FromImage(page);
+            }
+
+            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                graphics.Dispose();
+                page.Dispose();
             }
         }
     }

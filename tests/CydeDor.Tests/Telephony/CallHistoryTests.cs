@@ -174,6 +174,11 @@ namespace CydeDor.Tests.Telephony
                 g.Clear(Color.White);
                 return g;
             }
+
+            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                e.Graphics.Dispose();
+            }
         }
     }
 }
