@@ -349,7 +349,11 @@ namespace DevExpress.XtraTreeList
                 int width = TextRenderer.MeasureText(column.Caption ?? string.Empty, Font).Width + 8;
                 foreach (TreeListNode node in AllNodes(Nodes))
                 {
-                    width = Math.Max(width, TextRenderer.MeasureText(node.GetDisplayText(column), Font).Width + 8);
+                    // The first column's cells begin after the node's indent (see CellBounds).
+                    int indent = 0;
+                    for (TreeListNode level = node; column == VisibleColumns.First() && level != null; level = level.ParentNode)
+                        indent += Indent;
+                    width = Math.Max(width, TextRenderer.MeasureText(node.GetDisplayText(column), Font).Width + 8 + indent);
                 }
                 column.Width = Math.Min(width, 400);
             }

@@ -102,10 +102,11 @@ namespace CydeDor.Tests
                     Assert.True(ProgramShell.WaitFor(() => Equals(fields.GetNodeValue(CustomColumnMappedColumn.FirstName), "Sam"), 20));
                     Assert.Equal("sam@example.com", fields.GetNodeValue(CustomColumnMappedColumn.Email));
                     TreeList tree = (TreeList)Find(fields, "treeListColumns");
-                    int drawn = 0;
-                    tree.CustomDrawNodeCell += (sender, e) => { if (e.CellText == "sam@example.com") drawn = e.Bounds.Width; };
+                    int drawn = 0, named = 0;
+                    tree.CustomDrawNodeCell += (sender, e) => { if (e.CellText == "sam@example.com") drawn = e.Bounds.Width; if (e.CellText == "Mobile Carrier") named = e.Bounds.Width; };
                     tree.Refresh();
                     Assert.True(drawn >= TextRenderer.MeasureText("sam@example.com", tree.Font).Width, "the e-mail's cell is " + drawn + " px wide");
+                    Assert.True(named >= TextRenderer.MeasureText("Mobile Carrier", tree.Font).Width, "the field name's cell is " + named + " px wide");
                 }
             });
         }
