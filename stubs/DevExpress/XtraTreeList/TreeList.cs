@@ -347,11 +347,12 @@ namespace DevExpress.XtraTreeList
             foreach (TreeListColumn column in VisibleColumns)
             {
                 int width = TextRenderer.MeasureText(column.Caption ?? string.Empty, Font).Width + 8;
+                bool first = column == VisibleColumns.First();
                 foreach (TreeListNode node in AllNodes(Nodes))
                 {
                     // The first column's cells begin after the node's indent (see CellBounds).
                     int indent = 0;
-                    for (TreeListNode level = node; column == VisibleColumns.First() && level != null; level = level.ParentNode)
+                    for (TreeListNode level = node; first && level != null; level = level.ParentNode)
                         indent += Indent;
                     width = Math.Max(width, TextRenderer.MeasureText(node.GetDisplayText(column), Font).Width + 8 + indent);
                 }

@@ -54,12 +54,7 @@ namespace CydeDor.Tests
                 DABoard board = EIOBoardData.DABoard;
                 string comment = "Moved " + DateTime.Now.ToString("HHmmssfff");
                 DateTime start = DateTime.Today.AddHours(23);
-                int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
-                int futureStatus = Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
-                {
-                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
-                    new Item("StartDate", start), new Item("ReturningDate", start.AddMinutes(30)), new Item("Comment", comment)
-                }).Tables[0].Rows[0]["FutureStatusSys"]);
+                int futureStatus = AddFutureStatus(board, start, start.AddMinutes(30), comment);
                 EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
                 ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
                 try
@@ -94,12 +89,7 @@ namespace CydeDor.Tests
                 DABoard board = EIOBoardData.DABoard;
                 string comment = "Tip " + DateTime.Now.ToString("HHmmssfff");
                 DateTime start = DateTime.Today.AddHours(23);
-                int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
-                int futureStatus = Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
-                {
-                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
-                    new Item("StartDate", start), new Item("ReturningDate", start.AddMinutes(30)), new Item("Comment", comment)
-                }).Tables[0].Rows[0]["FutureStatusSys"]);
+                int futureStatus = AddFutureStatus(board, start, start.AddMinutes(30), comment);
                 EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
                 ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
                 try
@@ -133,12 +123,7 @@ namespace CydeDor.Tests
                 ProgramShell.LogIn();
                 DABoard board = EIOBoardData.DABoard;
                 string comment = "Dentist " + DateTime.Now.ToString("HHmmssfff");
-                int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
-                int futureStatus = Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
-                {
-                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
-                    new Item("StartDate", DateTime.Now.AddMinutes(-10)), new Item("ReturningDate", DateTime.Now.AddHours(1)), new Item("Comment", comment)
-                }).Tables[0].Rows[0]["FutureStatusSys"]);
+                int futureStatus = AddFutureStatus(board, DateTime.Now.AddMinutes(-10), DateTime.Now.AddHours(1), comment);
                 // Due statuses are processed when the board reads the statuses.
                 board.GetUserStatuses(new ArrayList<Item>());
                 EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
@@ -159,6 +144,20 @@ namespace CydeDor.Tests
                     board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
                 }
             });
+        }
+
+        /// <summary>
+        /// Sets the user's future status (the organisation's second status) from start to returning,
+        /// with the comment; gives its key.
+        /// </summary>
+        private static int AddFutureStatus(DABoard board, DateTime start, DateTime returning, string comment)
+        {
+            int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
+            return Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
+            {
+                new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
+                new Item("StartDate", start), new Item("ReturningDate", returning), new Item("Comment", comment)
+            }).Tables[0].Rows[0]["FutureStatusSys"]);
         }
     }
 }
