@@ -544,6 +544,12 @@ namespace CydeDor
             }
         }
 
+        // A dialog button's DialogResult closes a modal form only; the board shows this one modeless.
+        private void btnCancel_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
         /// <summary>
         /// Sets the status now, the way EIOBoardData.SetStatusOrShowForm does for a direct change.
         /// </summary>
@@ -802,6 +808,7 @@ namespace CydeDor
             this.btnCancel.Size = new System.Drawing.Size(75, 23);
             this.btnCancel.TabIndex = 12;
             this.btnCancel.Text = "Cancel";
+            this.btnCancel.Click += new System.EventHandler(this.btnCancel_Click);
             // 
             // StatusForm
             // 

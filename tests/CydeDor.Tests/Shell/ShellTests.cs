@@ -183,6 +183,34 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void CancelOrEscapeClosesTheRowMenusUpdateStatusWithNoChange()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                int status = BoardUser(ProgramShell.UserName).StatusSys;
+                foreach (bool escape in new[] { false, true })
+                {
+                    RightClickRow(ProgramShell.UserName).Items["OtherStatusToolStripMenuItem1"].PerformClick();
+                    StatusForm form = Application.OpenForms.OfType<StatusForm>().Single();
+                    ((ListBox)Find(form, "lbStatuses")).SelectedIndex = 1;
+                    if (escape)
+                    {
+                        // Escape pressed in the status list, as the window system hands the key to it.
+                        Message key = Message.Create(Find(form, "lbStatuses").Handle, 0x0100, (IntPtr)Keys.Escape, IntPtr.Zero);
+                        Find(form, "lbStatuses").PreProcessMessage(ref key);
+                    }
+                    else
+                        ((Button)Find(form, "btnCancel")).PerformClick();
+                    Assert.True(ProgramShell.WaitFor(() => form.IsDisposed, 10));
+                }
+                EIOBoardData.BoardUC.RefreshGrid(true);
+                Assert.Equal(status, BoardUser(ProgramShell.UserName).StatusSys);
+            });
+        }
+
+        [Fact]
         public void SetGroupsInTheRowMenuTakesThePersonOutOfTheFirstGroupAndBackIn()
         {
             ProgramShell.Run(() =>
