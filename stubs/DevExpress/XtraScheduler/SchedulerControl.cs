@@ -545,6 +545,8 @@ namespace DevExpress.XtraScheduler
             {
                 return;
             }
+            // The entry's tip goes before its dialog opens, as the pointer's leaving is not seen meanwhile.
+            toolTipController?.ShowHint(null, grid, Point.Empty);
             AppointmentFormEventArgs e = new AppointmentFormEventArgs(appointment);
             EditAppointmentFormShowing?.Invoke(this, e);
             RefreshList();

@@ -116,6 +116,50 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void EntrysTipIsGoneAfterItsDialogCloses()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Tip dialog " + DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddHours(23);
+                int futureStatus = AddFutureStatus(board, start, start.AddMinutes(30), comment);
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                Timer cancel = new Timer { Interval = 500 };
+                try
+                {
+                    DevExpress.XtraScheduler.SchedulerControl scheduler = (DevExpress.XtraScheduler.SchedulerControl)form.Controls.Find("schedulerControl", true).Single();
+                    DataGridView list = scheduler.Controls.OfType<DataGridView>().Single();
+                    Func<DataGridViewRow> row = () => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells["Subject"].Value).Contains(comment));
+                    Assert.True(ProgramShell.WaitFor(() => row() != null, 30));
+                    int column = list.Columns["Subject"].Index;
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    // The pointer rests on the entry, whose tip shows; a double-click opens its Future Status dialog, which is cancelled.
+                    typeof(DataGridView).GetMethod("OnCellMouseMove", own).Invoke(list, new object[] { new DataGridViewCellMouseEventArgs(column, row().Index, 5, 5, new MouseEventArgs(MouseButtons.None, 0, 5, 5, 0)) });
+                    Assert.NotNull(scheduler.ToolTipController.ActiveObject);
+                    cancel.Tick += (sender, e) =>
+                    {
+                        cancel.Stop();
+                        ((Button)Application.OpenForms.OfType<StatusForm>().Single().Controls.Find("btnCancel", true).Single()).PerformClick();
+                    };
+                    cancel.Start();
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", own).Invoke(list, new object[] { new DataGridViewCellEventArgs(column, row().Index) });
+                    Assert.Empty(Application.OpenForms.OfType<StatusForm>());
+                    Assert.Null(scheduler.ToolTipController.ActiveObject);
+                }
+                finally
+                {
+                    cancel.Dispose();
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
+
+        [Fact]
         public void ListViewShowsAProcessedStatusWithItsName()
         {
             ProgramShell.Run(() =>
