@@ -73,7 +73,8 @@ namespace CydeDor.BasicData
         /// <summary>
         /// Splits a comment made by GetFormatedComment: returns the comment, gives the location in
         /// <paramref name="locationAbbr"/>, the whole text in <paramref name="rest"/> when there
-        /// is no location, and the status named before a " - " in <paramref name="status"/>.
+        /// is no location; GetFormatedComment writes no status, so <paramref name="status"/> is empty
+        /// (a " - " is the comment's own).
         /// </summary>
         public static string ParseFormatedComment(string formatted, out string status, out string rest, out string locationAbbr)
         {
@@ -93,12 +94,6 @@ namespace CydeDor.BasicData
             else
             {
                 rest = text;
-            }
-            int dash = text.IndexOf(" - ", StringComparison.Ordinal);
-            if (dash > 0)
-            {
-                status = text.Substring(0, dash);
-                text = text.Substring(dash + 3);
             }
             return text;
         }

@@ -160,6 +160,32 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void EntrysSubjectIsItsWholeCommentWithADash()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Press check with Henderson Co. - bring colour proofs " + DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddHours(23);
+                int futureStatus = AddFutureStatus(board, start, start.AddMinutes(30), comment);
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    DataGridView list = form.Controls.Find("schedulerControl", true).Single().Controls.OfType<DataGridView>().Single();
+                    Assert.True(ProgramShell.WaitFor(() => list.Rows.Cast<DataGridViewRow>().Any(r => Equals(r.Cells["Subject"].Value, comment)), 30));
+                }
+                finally
+                {
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
+
+        [Fact]
         public void ListViewShowsAProcessedStatusWithItsName()
         {
             ProgramShell.Run(() =>
