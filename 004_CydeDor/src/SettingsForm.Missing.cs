@@ -13,10 +13,11 @@ using CydeDor.DataAccess;
 namespace CydeDor
 {
     /// <summary>
-    /// The parts of the settings form that its other parts call and no part declared: the last two
-    /// pieces of InitializeComponent (the tab pages of the general, views and toolbar settings, then
-    /// calendar sync, alerts, notes, telephone and integration, the tab control and the form itself),
-    /// the handlers the designer wires, and saving the settings back (OK and Apply).
+    /// The parts of the settings form that its other parts call and no part declared: the end of the
+    /// second piece of InitializeComponent and the last two pieces (the tab pages of the general,
+    /// views and toolbar settings, then calendar sync, alerts, notes, telephone and integration, the
+    /// tab control and the form itself), the handlers the designer wires, and saving the settings
+    /// back (OK and Apply).
     /// </summary>
     public partial class SettingsForm : Form
     {
@@ -25,6 +26,39 @@ namespace CydeDor
         /// </summary>
         private void InitializeComponentPart3()
         {
+            // The end of InitializeComponentPart2, which stops inside cbOnCallUpdateStatus.
+            this.cbOnCallUpdateStatus.Text = "Prompt when I start a call";
+            this.cbOnCallUpdateStatus.UseVisualStyleBackColor = true;
+            this.cbOnCallUpdateStatus.CheckedChanged += new System.EventHandler(this.Control_ValueChanged);
+            // 
+            // label23
+            // 
+            this.label23.AutoSize = true;
+            this.label23.Location = new System.Drawing.Point(250, 28);
+            this.label23.Name = "label23";
+            this.label23.Size = new System.Drawing.Size(95, 13);
+            this.label23.TabIndex = 2;
+            this.label23.Text = "when I start a call";
+            // 
+            // label17
+            // 
+            this.label17.AutoSize = true;
+            this.label17.Location = new System.Drawing.Point(250, 107);
+            this.label17.Name = "label17";
+            this.label17.Size = new System.Drawing.Size(111, 13);
+            this.label17.TabIndex = 7;
+            this.label17.Text = "when I finish the call";
+            // 
+            // chkTimeoutToAcceptNewStatusChange
+            // 
+            this.chkTimeoutToAcceptNewStatusChange.AutoSize = true;
+            this.chkTimeoutToAcceptNewStatusChange.Location = new System.Drawing.Point(7, 11);
+            this.chkTimeoutToAcceptNewStatusChange.Name = "chkTimeoutToAcceptNewStatusChange";
+            this.chkTimeoutToAcceptNewStatusChange.Size = new System.Drawing.Size(273, 17);
+            this.chkTimeoutToAcceptNewStatusChange.TabIndex = 0;
+            this.chkTimeoutToAcceptNewStatusChange.Text = "Time out the update status screen after (seconds)";
+            this.chkTimeoutToAcceptNewStatusChange.UseVisualStyleBackColor = true;
+            this.chkTimeoutToAcceptNewStatusChange.CheckedChanged += new System.EventHandler(this.Control_ValueChanged);
             this.groupBox6.Name = "groupBox6";
             this.groupBox6.Text = "Login";
             this.label1.Name = "label1";

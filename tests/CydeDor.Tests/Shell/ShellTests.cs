@@ -564,6 +564,46 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void DefaultStatusesPromptAndTimeoutBoxesEnableTheirDependantsAndAreReadBack()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                try
+                {
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        ((TabControl)Find(form, "tabControl1")).SelectedTab = (TabPage)Find(form, "tpDefaultStatuses");
+                        Control telephone = Find(form, "gbTelephoneIntegration");
+                        // Nothing in the group covers its title.
+                        Assert.All(telephone.Controls.Cast<Control>(), c => Assert.True(c.Top >= telephone.Font.Height, c.Name));
+                        ((CheckBox)Find(form, "cbDefOnCall")).Checked = true;
+                        ((CheckBox)Find(form, "cbOnCallUpdateStatus")).Checked = true;
+                        ((CheckBox)Find(form, "chkTimeoutToAcceptNewStatusChange")).Checked = true;
+                        Assert.True(Find(form, "tbTimeoutToAcceptNewStatusChange").Enabled);
+                        Assert.True(Find(form, "chkAcceptNewStatusChange").Enabled);
+                        ((Button)Find(form, "btnOk")).PerformClick();
+                    }
+
+                    SettingsManager.LoadDatabaseSettings();
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        ((TabControl)Find(form, "tabControl1")).SelectedTab = (TabPage)Find(form, "tpDefaultStatuses");
+                        Assert.True(((CheckBox)Find(form, "cbOnCallUpdateStatus")).Checked);
+                        Assert.True(((CheckBox)Find(form, "chkTimeoutToAcceptNewStatusChange")).Checked);
+                        Assert.True(Find(form, "tbTimeoutToAcceptNewStatusChange").Enabled);
+                    }
+                }
+                finally
+                {
+                    EIOBoardData.DASettings.IsDefOnCallStatus = EIOBoardData.DASettings.ShowUpdateStatusOnCall = EIOBoardData.DASettings.EnableTimeoutToAcceptNewStatusChange = false;
+                }
+            });
+        }
+
+        [Fact]
         public void LoginDialogKeepsItsChoicesAndGivesTheBoardBack()
         {
             ProgramShell.Run(() =>
