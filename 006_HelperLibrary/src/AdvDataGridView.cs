@@ -450,19 +450,25 @@ namespace HelperLibrary
             g.PageUnit = GraphicsUnit.Point;
             RectangleF bounds = new RectangleF(e.MarginBounds.X * 0.72f, e.MarginBounds.Y * 0.72f, e.MarginBounds.Width * 0.72f, e.MarginBounds.Height * 0.72f);
             float y = bounds.Top;
-            Font font = DefaultCellStyle.Font ?? Font;
-            using (Font titleFont = new Font(font.FontFamily, font.Size * 1.4f, FontStyle.Bold))
-            using (Font headerFont = new Font(font, FontStyle.Bold))
+            Font gridFont = DefaultCellStyle.Font ?? Font;
+            List<DataGridViewColumn> columns = GetPrintedColumns();
+            float total = 0;
+            columns.ForEach(c => total += c.Width);
+            float scale = FitToPageWidth && total > 0 ? bounds.Width / total : 0.72f;
+            // The cells' and headers' text, in the fonts shown, is scaled as the columns are (never above its
+            // size), so that a text that fits its column on screen fits it on paper: Mono's printer Graphics
+            // prints a font as many points wide as the screen shows it pixels wide.
+            float textScale = Math.Min(1, scale);
+            Font shownHeaderFont = ColumnHeadersDefaultCellStyle.Font ?? gridFont;
+            using (Font font = new Font(gridFont.FontFamily, gridFont.Size * textScale, gridFont.Style))
+            using (Font titleFont = new Font(gridFont.FontFamily, gridFont.Size * 1.4f, FontStyle.Bold))
+            using (Font headerFont = new Font(shownHeaderFont.FontFamily, shownHeaderFont.Size * textScale, shownHeaderFont.Style))
             {
                 if (printPage == 0 && !string.IsNullOrEmpty(PrintTitle))
                 {
                     g.DrawString(PrintTitle, titleFont, Brushes.Black, bounds.Left, y);
                     y += titleFont.GetHeight(g) * 1.5f;
                 }
-                List<DataGridViewColumn> columns = GetPrintedColumns();
-                float total = 0;
-                columns.ForEach(c => total += c.Width);
-                float scale = FitToPageWidth && total > 0 ? bounds.Width / total : 0.72f;
                 float lineHeight = font.GetHeight(g) + 4;
 
                 // A text wider than its scaled column wraps in it, and its row grows to the text's height.

@@ -144,12 +144,12 @@ namespace CydeDor.Tests.Telephony
                     grid.Rows.Cast<DataGridViewRow>().ToList().ForEach(r => r.Visible = number.Equals(r.Cells["ColumnCalledNumber"].Value));
                     viewer.btnPrint_Click(null, EventArgs.Empty);
 
-                    // Under the rule below the headers, the first column (Call Start Date) holds two
-                    // lines of text: the call's date and its time.
+                    // Under the rule below the headers, the call's row is one line of text: each value
+                    // (the call's date and time, the number, the TAPI mode) fits its column as on screen.
                     Func<int, int, bool> ink = (x, y) => printed.Page.GetPixel(x, y).GetBrightness() < 0.6f;
                     int rule = Enumerable.Range(0, printed.Page.Height).First(y => Enumerable.Range(72, 300).All(x => ink(x, y)));
-                    bool[] inked = Enumerable.Range(rule + 2, 60).Select(y => Enumerable.Range(72, 20).Any(x => ink(x, y))).ToArray();
-                    Assert.Equal(2, inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count());
+                    bool[] inked = Enumerable.Range(rule + 2, 60).Select(y => Enumerable.Range(72, 648).Any(x => ink(x, y))).ToArray();
+                    Assert.Equal(1, inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count());
                 }
                 finally
                 {
