@@ -104,6 +104,16 @@ namespace FarPoint.Win.Spread
                     Row sheetRow = sheet.Rows[row];
                     Font font = sheetRow.Font ?? spread.Font;
                     float height = Math.Max(sheetRow.Height > 0 ? sheetRow.Height * 0.72f : 0, font.GetHeight(g) + 6);
+                    // The row grows to its cells' text, wrapped within the cells' widths.
+                    for (int c = firstColumn; c < endColumn; c++)
+                    {
+                        Cell cell = sheetRow.FindCell(c);
+                        if (sheet.Columns[c].Visible && cell != null)
+                        {
+                            height = Math.Max(height, g.MeasureString(cell.Text, font, new SizeF(CellWidth(sheet, cell, c, endColumn), 0), LeftAligned).Height + 6);
+                            c += cell.ColumnSpan - 1;
+                        }
+                    }
                     if ((row > firstRow && sheet.pageBreaks.Contains(row)) || (row > firstRow && y + height > area.Bottom - footerSpace))
                     {
                         break;
@@ -117,11 +127,7 @@ namespace FarPoint.Win.Spread
                             continue;
                         }
                         Cell cell = sheetRow.FindCell(c);
-                        float width = column.Width * 0.72f;
-                        for (int s = 1; cell != null && s < cell.ColumnSpan && c + s < endColumn; s++)
-                        {
-                            width += sheet.Columns[c + s].Width * 0.72f;
-                        }
+                        float width = CellWidth(sheet, cell, c, endColumn);
                         RectangleF cellBounds = new RectangleF(x, y, width, height);
                         Color back = cell != null && !cell.BackColor.IsEmpty ? cell.BackColor : sheetRow.BackColor;
                         if (info.ShowColor && !back.IsEmpty)
@@ -148,6 +154,19 @@ namespace FarPoint.Win.Spread
                 DrawBand(g, info.Footer, spread.Font, area, area.Bottom - footerSpace, page);
                 return row;
             }
+        }
+
+        /// <summary>
+        /// The width of a cell of column c, with the columns its span covers before endColumn.
+        /// </summary>
+        private static float CellWidth(SheetView sheet, Cell cell, int c, int endColumn)
+        {
+            float width = sheet.Columns[c].Width * 0.72f;
+            for (int s = 1; cell != null && s < cell.ColumnSpan && c + s < endColumn; s++)
+            {
+                width += sheet.Columns[c + s].Width * 0.72f;
+            }
+            return width;
         }
 
         /// <summary>
