@@ -701,7 +701,7 @@ namespace CydeDor
                     }
                     else
                     {
-                        frmDateSelect.SetPreferedDate(this.dateNavigator.SelectionStart, this.dateNavigator.SelectionEnd);
+                        frmDateSelect.SetPreferedDate(this.dateNavigator.SelectionStart, this.dateNavigator.SelectionEnd.AddDays(1));
                     }
 
                     frmDateSelect.FillReportSourceData(appts, resources, false, this.schedulerControl.GroupType);

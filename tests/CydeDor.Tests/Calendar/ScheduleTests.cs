@@ -229,5 +229,31 @@ namespace CydeDor.Tests
                 new Item("StartDate", start), new Item("ReturningDate", returning), new Item("Comment", comment)
             }).Tables[0].Rows[0]["FutureStatusSys"]);
         }
+
+        [Fact]
+        public void PrintFromTheWeekViewProposesTheWeeksSevenDays()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemWeek", own).GetValue(form)).PerformClick();
+                    DateTime weekStart = ((DevExpress.XtraScheduler.DateNavigator)typeof(ScheduleForm).GetField("dateNavigator", own).GetValue(form)).SelectionStart.Date;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick();
+                    using (ScheduleReportForm print = Application.OpenForms.OfType<ScheduleReportForm>().Single())
+                    {
+                        Assert.Equal(new[] { weekStart, weekStart.AddDays(6) }, new[] { "dtpFrom", "dtpTo" }.Select(name => ((DateTimePicker)print.Controls.Find(name, true).Single()).Value.Date));
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
     }
 }
