@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -252,6 +253,61 @@ namespace CydeDor.Tests
                 finally
                 {
                     form.Close();
+                }
+            });
+        }
+
+        [Fact]
+        public void WeeksPrintCarriesAnEntrysWholeText()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                // A text of several lines in its day's cell, without letters that reach below the line.
+                string comment = "Proof check for the Henderson brochure at the deli on Main Street with Marta " + DateTime.Now.ToString("HHmmssfff");
+                int futureStatus = AddFutureStatus(board, DateTime.Today.AddHours(23), DateTime.Today.AddHours(23.5), comment);
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    DataGridView list = form.Controls.Find("schedulerControl", true).Single().Controls.OfType<DataGridView>().Single();
+                    Assert.True(ProgramShell.WaitFor(() => list.Rows.Cast<DataGridViewRow>().Any(r => Convert.ToString(r.Cells["Subject"].Value).Contains(comment)), 30));
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemWeek", own).GetValue(form)).PerformClick();
+                    int day = (DateTime.Today - ((DevExpress.XtraScheduler.DateNavigator)typeof(ScheduleForm).GetField("dateNavigator", own).GetValue(form)).SelectionStart.Date).Days;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick();
+                    using (ScheduleReportForm print = Application.OpenForms.OfType<ScheduleReportForm>().Single())
+                    {
+                        // The preview's first page is read, then closed: the report's week rows begin at
+                        // (53, 216) of a page of 100 dots an inch, 645 wide, 329 high, seven days across.
+                        int lines = 0;
+                        using (Timer read = new Timer { Interval = 200 })
+                        {
+                            read.Tick += (s, e) =>
+                            {
+                                Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Report");
+                                if (preview == null)
+                                    return;
+                                read.Stop();
+                                Bitmap page = (Bitmap)preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().First().Image;
+                                int left = 53 + day * 645 / 7;
+                                bool[] inked = Enumerable.Range(219, 323).Select(y => Enumerable.Range(left + 4, 84).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+                                lines = inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count();
+                                preview.Close();
+                            };
+                            read.Start();
+                            ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick();
+                        }
+                        // The day's date, then the entry's time and comment on more than two lines.
+                        Assert.True(lines > 3, lines + " lines");
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
                 }
             });
         }

@@ -236,14 +236,13 @@ namespace DevExpress.XtraScheduler.Reporting
                         foreach (Appointment appointment in data.Appointments.Where(a => a.Start < day.AddDays(1) && (a.End > day || a.Start >= day)))
                         {
                             string text = appointment.Start.ToString("t", CultureInfo.CurrentCulture) + " " + appointment.Subject;
-                            RectangleF line = new RectangleF(cell.X + 2, y, cell.Width - 4, small.GetHeight(graphics) * 2);
-                            SizeF size = graphics.MeasureString(text, small, (int)line.Width);
-                            if (y + Math.Min(size.Height, line.Height) > cell.Bottom)
+                            SizeF size = graphics.MeasureString(text, small, (int)(cell.Width - 4));
+                            if (y + size.Height > cell.Bottom)
                             {
                                 break;
                             }
-                            graphics.DrawString(text, small, Brushes.Black, line);
-                            y += Math.Min(size.Height, line.Height) + 1;
+                            graphics.DrawString(text, small, Brushes.Black, new RectangleF(cell.X + 2, y, cell.Width - 4, size.Height));
+                            y += size.Height + 1;
                         }
                     }
                 }
