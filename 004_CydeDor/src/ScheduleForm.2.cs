@@ -456,10 +456,11 @@ namespace CydeDor
                     if (DialogResult.OK == EIOBoardData.statusForm.ShowDialog())
                     {
                         this.RefreshCalendar();
-                        if (! EIOBoardData.statusForm.IsDisposed)
-                        {
-                            EIOBoardData.statusForm.Dispose();
-                        }
+                    }
+                    // A cancelled dialog is only hidden; left so, the editors that check only IsDisposed would open nothing.
+                    if (! EIOBoardData.statusForm.IsDisposed)
+                    {
+                        EIOBoardData.statusForm.Dispose();
                     }
                 }
                 else

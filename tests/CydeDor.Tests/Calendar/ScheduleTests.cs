@@ -148,6 +148,8 @@ namespace CydeDor.Tests
                     cancel.Start();
                     typeof(DataGridView).GetMethod("OnCellDoubleClick", own).Invoke(list, new object[] { new DataGridViewCellEventArgs(column, row().Index) });
                     Assert.Empty(Application.OpenForms.OfType<StatusForm>());
+                    // The cancelled dialog is not left hidden for the other status editors to find.
+                    Assert.True(EIOBoardData.statusForm.IsDisposed);
                     Assert.Null(scheduler.ToolTipController.ActiveObject);
                 }
                 finally
