@@ -304,12 +304,11 @@ namespace CydeDor {
                 txtbutton2num.Text = Convert.ToString(EIOBoardData.DASettings.Button2Amount);
                 txtbutton3num.Text = Convert.ToString(EIOBoardData.DASettings.Button3Amount);
                 txtbutton4num.Text = Convert.ToString(EIOBoardData.DASettings.Button4Amount);
-                // Assigning the saved type selects it only if it matches an item in the list;
-                // otherwise the default chosen above stays.
-                cmbButton1Type.SelectedItem = Convert.ToInt32(EIOBoardData.DASettings.Button1Type);
-                cmbButton2Type.SelectedItem = Convert.ToInt32(EIOBoardData.DASettings.Button2Type);
-                cmbButton3Type.SelectedItem = Convert.ToInt32(EIOBoardData.DASettings.Button3Type);
-                cmbButton4Type.SelectedItem = Convert.ToInt32(EIOBoardData.DASettings.Button4Type);
+                // The saved type, a number, selects the entry whose Tag it is.
+                cmbButton1Type.SelectedValue = Convert.ToInt32(EIOBoardData.DASettings.Button1Type);
+                cmbButton2Type.SelectedValue = Convert.ToInt32(EIOBoardData.DASettings.Button2Type);
+                cmbButton3Type.SelectedValue = Convert.ToInt32(EIOBoardData.DASettings.Button3Type);
+                cmbButton4Type.SelectedValue = Convert.ToInt32(EIOBoardData.DASettings.Button4Type);
                 // The date pickers are set after the type combo boxes are filled, so their
                 // visibility can follow the selected type.
                 dtpbutton4.Value = EIOBoardData.DASettings.Button4Time;

@@ -1467,7 +1467,8 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// Fills every status list with the organisation's statuses and selects the saved one.
+        /// Fills every status list with the organisation's statuses (and "[Previous Status]" where
+        /// the setting takes it) and selects the saved one.
         /// </summary>
         private void FillStatusLists(object sender, EventArgs e)
         {
@@ -1484,6 +1485,9 @@ namespace CydeDor
                     try
                     {
                         list.Items.Clear();
+                        // The settings of value type StatusWithPrev take -1, the status before.
+                        if (list == combLogin || list == combRetFromIdle || list == combResumeStatus || list == combUnlockStatus || list == combFinishCall)
+                            list.Items.Add(new Item(Global.PreviousStatusStr, -1));
                         if (statuses != null)
                             foreach (BDStatus status in statuses)
                                 list.Items.Add(new Item(status.Status, status.StatusSys));

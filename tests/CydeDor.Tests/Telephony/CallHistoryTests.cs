@@ -88,6 +88,13 @@ namespace CydeDor.Tests.Telephony
                 Assert.True(ProgramShell.WaitFor(() => status() == statuses[0].StatusSys, 20));
                 tapi.DropCall(Exchange.ProviderName, "2202", "5550202");
                 Assert.True(ProgramShell.WaitFor(() => status() == statuses[1].StatusSys, 20));
+
+                // "[Previous Status]" (-1) restores the status before the call.
+                EIOBoardData.DASettings.DefFinishCallStatus = -1;
+                tapi.Dial(Exchange.ProviderName, "2202", "5550202");
+                Assert.True(ProgramShell.WaitFor(() => status() == statuses[0].StatusSys, 20));
+                tapi.DropCall(Exchange.ProviderName, "2202", "5550202");
+                Assert.True(ProgramShell.WaitFor(() => status() == statuses[1].StatusSys, 20));
             }
             finally
             {
