@@ -277,6 +277,30 @@ namespace CydeDor
                     ShowDefaultValues();
                 }
                 HandleControls();
+
+                // A prompt for an automatic change (an event's status type, or a call's phone
+                // state) closes by itself after the time-out: as OK when the new status is to be
+                // accepted, else as Cancel.
+                IDASettings settings = EIOBoardData.DASettings;
+                if ((StatusType != SelectedStatusType.None || phoneStatus.HasValue) && settings.EnableTimeoutToAcceptNewStatusChange && settings.TimeoutToAcceptNewStatusChange > 0)
+                {
+                    Timer timer = new Timer(components = components ?? new System.ComponentModel.Container());
+                    timer.Interval = settings.TimeoutToAcceptNewStatusChange * 1000;
+                    timer.Tick += delegate
+                    {
+                        timer.Stop();
+                        if (settings.AcceptNewStatusChange)
+                        {
+                            btnOK_Click(this, EventArgs.Empty);
+                        }
+                        else
+                        {
+                            Close();
+                        }
+                    };
+                    FormClosed += delegate { timer.Stop(); };
+                    timer.Start();
+                }
             }
             catch (Exception ex)
             {
@@ -299,7 +323,7 @@ namespace CydeDor
                 DateTime? returning = GetShiftedDate(from, amount, type, time, skipWeekends);
                 if (returning.HasValue)
                 {
-                    SetReturnDate(returning);
+                    SetReturnDate(RoundReturnTime(returning));
                 }
             };
             flpQuickReturn.Controls.Add(button);
@@ -398,6 +422,20 @@ namespace CydeDor
             }
         }
 
+        /// <summary>
+        /// A return time the form sets, rounded up to the next half hour when the settings ask
+        /// for it (10:07 gives 10:30; 10:30 stays).
+        /// </summary>
+        private static DateTime? RoundReturnTime(DateTime? date)
+        {
+            if (!date.HasValue || !EIOBoardData.DASettings.RoundReturnTimeToNextHalfHour)
+            {
+                return date;
+            }
+            long halfHour = TimeSpan.FromMinutes(30).Ticks;
+            return new DateTime((date.Value.Ticks + halfHour - 1) / halfHour * halfHour, date.Value.Kind);
+        }
+
         private DateTime? ReturnDate
         {
             get { return chkReturning.Checked ? dtpReturnDate.Value.Date.Add(dtpReturnTime.Value.TimeOfDay) : (DateTime?)null; }
@@ -457,7 +495,7 @@ namespace CydeDor
             BDStatus status = SelectedStatus;
             if (status != null && status.DefaultReturnTime && !chkReturning.Checked)
             {
-                SetReturnDate(status.GetDefaultReturnTime(IsFuture ? StartDate : DateTime.Now));
+                SetReturnDate(RoundReturnTime(status.GetDefaultReturnTime(IsFuture ? StartDate : DateTime.Now)));
             }
             HandleControls();
         }

@@ -604,6 +604,110 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SettingsShowsTheSavedButtonTypesAndPreviousStatusAndOkKeepsThem()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                IDASettings settings = EIOBoardData.DASettings;
+                Func<int[]> types = () => new[] { settings.Button1Type, settings.Button2Type, settings.Button3Type, settings.Button4Type };
+                int[] saved = types();
+                settings.DefFinishCallStatus = -1;
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Assert.Equal(saved, Enumerable.Range(1, 4).Select(n => Convert.ToInt32(((AdvComboBox)Find(form, "cmbButton" + n + "Type")).SelectedItemTag)));
+                    Assert.Equal(Global.PreviousStatusStr, ((AdvComboBox)Find(form, "combFinishCall")).SelectedItemName);
+                    // A change and its undoing, so that OK saves the form.
+                    NumericUpDown amount = (NumericUpDown)Find(form, "txtbutton4num");
+                    amount.Value++;
+                    amount.Value--;
+                    ((Button)Find(form, "btnOk")).PerformClick();
+                }
+
+                SettingsManager.LoadDatabaseSettings();
+                Assert.Equal(saved, types());
+                Assert.Equal(-1, settings.DefFinishCallStatus);
+            });
+        }
+
+        [Fact]
+        public void RowMenusUpdateStatusHasTheSeededQuickButtonsWhoseReturnIsRoundedToTheHalfHourWhenAsked()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                EIOBoardData.DASettings.RoundReturnTimeToNextHalfHour = true;
+                RightClickRow(ProgramShell.UserName).Items["OtherStatusToolStripMenuItem1"].PerformClick();
+                using (StatusForm form = Application.OpenForms.OfType<StatusForm>().Single())
+                {
+                    try
+                    {
+                        ListBox list = (ListBox)Find(form, "lbStatuses");
+                        list.SelectedItem = list.Items.Cast<BDStatus>().First(s => s.StatusSys != EIOBoardData.DABoard.InStatusSys);
+                        ((CheckBox)Find(form, "chkReturning")).Checked = true;
+                        Button[] buttons = Find(form, "flpQuickReturn").Controls.OfType<Button>().ToArray();
+                        Assert.Equal(new[] { "+15 minutes", "+30 minutes", "+1 hour", "+1 day" }, buttons.Select(b => b.Text));
+                        DateTime from = DateTime.Now;
+                        buttons[0].PerformClick();
+                        DateTime returning = ((DateTimePicker)Find(form, "dtpReturnDate")).Value.Date.Add(((DateTimePicker)Find(form, "dtpReturnTime")).Value.TimeOfDay);
+                        Assert.Equal(0, returning.Ticks % TimeSpan.FromMinutes(30).Ticks);
+                        Assert.InRange(returning, from.AddMinutes(15), from.AddMinutes(45));
+                    }
+                    finally
+                    {
+                        EIOBoardData.DASettings.RoundReturnTimeToNextHalfHour = false;
+                    }
+                }
+            });
+        }
+
+        [Fact]
+        public void LogOnPromptTimesOutAsOkWhenTheNewStatusIsAcceptedElseAsCancelAndAFormOpenedByHandDoesNot()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                IDASettings settings = EIOBoardData.DASettings;
+                Func<int> status = () =>
+                {
+                    DACurrentStatus.CurrentObject.Reload(EIOBoardData.DABoard);
+                    return DAUser.CurrentObject.FindByContactSys(EIOBoardData.DABoard.CurrentUser.ContactSys).StatusSys;
+                };
+                try
+                {
+                    foreach (bool accept in new[] { true, false })
+                    {
+                        int before = status();
+                        // Neither the status before nor the one a log-off may set.
+                        BDStatus logOn = DAStatus.FilterList().First(s => s.StatusSys != before && s.StatusSys != EIOBoardData.DABoard.OutStatusSys && s.StatusSys != EIOBoardData.DABoard.InStatusSys && !s.RequireComment && !s.RequireReturnTime);
+                        settings.IsDefLoginStatus = settings.ShowUpdateStatusInLogin = settings.EnableTimeoutToAcceptNewStatusChange = true;
+                        settings.DefLoginStatus = logOn.StatusSys;
+                        settings.TimeoutToAcceptNewStatusChange = 5;
+                        settings.AcceptNewStatusChange = accept;
+                        SettingsManager.SaveUserSettings();
+                        LogOut();
+                        ProgramShell.LogIn();
+                        Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<StatusForm>().Any(f => f.Text == "Update Status - Log on"), 20));
+                        Assert.True(ProgramShell.WaitFor(() => !Application.OpenForms.OfType<StatusForm>().Any(), 20));
+                        Assert.True(ProgramShell.WaitFor(() => (status() == logOn.StatusSys) == accept, 20));
+                    }
+
+                    Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                    RightClickRow(ProgramShell.UserName).Items["OtherStatusToolStripMenuItem1"].PerformClick();
+                    using (StatusForm form = Application.OpenForms.OfType<StatusForm>().Single())
+                        Assert.False(ProgramShell.WaitFor(() => form.IsDisposed, 7));
+                }
+                finally
+                {
+                    settings.IsDefLoginStatus = settings.ShowUpdateStatusInLogin = settings.EnableTimeoutToAcceptNewStatusChange = false;
+                    SettingsManager.SaveUserSettings();
+                }
+            });
+        }
+
+        [Fact]
         public void LoginDialogKeepsItsChoicesAndGivesTheBoardBack()
         {
             ProgramShell.Run(() =>
