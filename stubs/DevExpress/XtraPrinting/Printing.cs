@@ -251,7 +251,7 @@ namespace DevExpress.XtraPrinting
                 }
                 pages.Add(image);
             }
-            using (Form form = new Form { Text = title, Width = 960, Height = 760, StartPosition = FormStartPosition.CenterParent })
+            using (Form form = new Form { Text = title, Width = 960, Height = 760, StartPosition = FormStartPosition.CenterScreen })
             {
                 FlowLayoutPanel list = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, BackColor = SystemColors.AppWorkspace };
                 foreach (Bitmap image in pages)
