@@ -1572,6 +1572,7 @@ namespace CydeDor
                 EIOBoardData.DASettings.EnableTimeoutToAcceptNewStatusChange = chkTimeoutToAcceptNewStatusChange.Checked;
                 EIOBoardData.DASettings.TimeoutToAcceptNewStatusChange = Convert.ToInt32(tbTimeoutToAcceptNewStatusChange.Value);
                 EIOBoardData.DASettings.AcceptNewStatusChange = chkAcceptNewStatusChange.Checked;
+                EIOBoardData.DASettings.RoundReturnTimeToNextHalfHour = chkRoundReturnTimeToNextHalfHour.Checked;
                 EIOBoardData.DASettings.ShowUpdateStatusInLogin = cbLoginUpdateStatus.Checked;
                 EIOBoardData.DASettings.ShowUpdateStatusInLogout = cbLogoutUpdateStatus.Checked;
                 EIOBoardData.DASettings.DefIdleComment = txtInactiveComment.Text;

@@ -613,21 +613,28 @@ namespace CydeDor.Tests
                 Func<int[]> types = () => new[] { settings.Button1Type, settings.Button2Type, settings.Button3Type, settings.Button4Type };
                 int[] saved = types();
                 settings.DefFinishCallStatus = -1;
-                using (SettingsForm form = new SettingsForm())
+                settings.RoundReturnTimeToNextHalfHour = false;
+                try
                 {
-                    form.Show();
-                    Assert.Equal(saved, Enumerable.Range(1, 4).Select(n => Convert.ToInt32(((AdvComboBox)Find(form, "cmbButton" + n + "Type")).SelectedItemTag)));
-                    Assert.Equal(Global.PreviousStatusStr, ((AdvComboBox)Find(form, "combFinishCall")).SelectedItemName);
-                    // A change and its undoing, so that OK saves the form.
-                    NumericUpDown amount = (NumericUpDown)Find(form, "txtbutton4num");
-                    amount.Value++;
-                    amount.Value--;
-                    ((Button)Find(form, "btnOk")).PerformClick();
-                }
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        Assert.Equal(saved, Enumerable.Range(1, 4).Select(n => Convert.ToInt32(((AdvComboBox)Find(form, "cmbButton" + n + "Type")).SelectedItemTag)));
+                        Assert.Equal(Global.PreviousStatusStr, ((AdvComboBox)Find(form, "combFinishCall")).SelectedItemName);
+                        ((CheckBox)Find(form, "chkRoundReturnTimeToNextHalfHour")).Checked = true;
+                        ((Button)Find(form, "btnOk")).PerformClick();
+                    }
 
-                SettingsManager.LoadDatabaseSettings();
-                Assert.Equal(saved, types());
-                Assert.Equal(-1, settings.DefFinishCallStatus);
+                    SettingsManager.LoadDatabaseSettings();
+                    Assert.Equal(saved, types());
+                    Assert.Equal(-1, settings.DefFinishCallStatus);
+                    Assert.True(settings.RoundReturnTimeToNextHalfHour);
+                }
+                finally
+                {
+                    settings.RoundReturnTimeToNextHalfHour = false;
+                    SettingsManager.SaveUserSettings();
+                }
             });
         }
 
