@@ -58,6 +58,9 @@ namespace DevExpress.Utils
         {
             if (value == null || value == DBNull.Value)
                 return "";
+            // A time span under a date and time format (a time editor's "hh:mm tt") is that time of day.
+            if (FormatType == FormatType.DateTime && value is TimeSpan span)
+                value = DateTime.Today.Add(span);
             if (FormatType != FormatType.None && !string.IsNullOrEmpty(FormatString) && value is IFormattable f)
                 return f.ToString(FormatString, null);
             return value.ToString();

@@ -8,6 +8,8 @@ using CydeDor.BasicData;
 using CydeDor.DataAccess;
 using CydeDor.Forms.Administration.AdministrationUC;
 using CydeDor.UserControls.Administration;
+using DevExpress.XtraGrid;
+using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
 using Xunit;
@@ -89,6 +91,25 @@ namespace CydeDor.Tests
                 Call(page, "buttonEdit_Click");
                 Assert.True(ProgramShell.WaitFor(() => !loader.IsBusy, 20));
                 Assert.Equal(orange, Convert.ToInt32(EIOBoardData.DABoard.GetWorkItemStatusColors(organization).Tables[0].Rows[1]["ColorSys"]));
+            });
+        }
+
+        [Fact]
+        public void SettingsPageShowsTheUpdateStatusButtonsTimes()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (AdministrationForm admin = new AdministrationForm())
+                {
+                    admin.Show();
+                    OrgUserSettingsUC page = Field<OrgUserSettingsUC>(admin, "orgUserSettingsUC");
+                    GridControl grid = Field<GridControl>(page, "gridControlSettings");
+                    Assert.True(ProgramShell.WaitFor(() => !Field<BackgroundWorker>(page, "bwLoader").IsBusy && grid.Rows.Count > 0, 20));
+                    Field<GridView>(page, "gridViewSettings").ExpandAllGroups();
+                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Button 1 time".Equals(r.Cells["gridColumnDescription"].FormattedValue));
+                    Assert.Equal(DateTime.Today.AddHours(8).ToString("hh:mm tt"), row.Cells["gridColumnEIOBoardDefaults"].FormattedValue);
+                }
             });
         }
 
