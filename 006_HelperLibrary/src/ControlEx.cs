@@ -34,8 +34,8 @@ namespace HelperLibrary.AdvControls
         }
 
         /// <summary>
-        /// Makes the labels and buttons in the control (and its children) show '&amp;' in their text as it
-        /// is, instead of taking it as the mark of an access key.
+        /// Makes the labels in the control (and its children) show '&amp;' in their text as it is, instead
+        /// of taking it as the mark of an access key; a button's access key stays one.
         /// </summary>
         public static void StaticAdjustAmpersandToControlText(Control control)
         {
@@ -46,10 +46,6 @@ namespace HelperLibrary.AdvControls
             if (control is Label label)
             {
                 label.UseMnemonic = false;
-            }
-            else if (control is ButtonBase button && button.Text != null && button.Text.Contains("&") && !button.Text.Contains("&&"))
-            {
-                button.UseMnemonic = false;
             }
             foreach (Control child in control.Controls)
             {

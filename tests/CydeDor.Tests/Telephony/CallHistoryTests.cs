@@ -120,6 +120,8 @@ namespace CydeDor.Tests.Telephony
                 {
                     Assert.True(ProgramShell.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r =>
                         number.Equals(r.Cells["ColumnCalledNumber"].Value) && "Far End".Equals(r.Cells["ColumnCalledName"].Value)), 20));
+                    // The buttons keep their access keys ("&Search" reads "Search", S underlined).
+                    Assert.True(((Button)viewer.GetType().GetField("btnSearch", own).GetValue(viewer)).UseMnemonic);
                 }
                 finally
                 {
