@@ -27,8 +27,10 @@ namespace CydeDor.Tests
                 string stamp = DateTime.Now.ToString("HHmmssfff");
                 using (AdministrationForm admin = new AdministrationForm())
                 {
-                    admin.ShowTab(AdminTabTypes.PayrollTypes);
+                    // Export Templates is shown once before the payroll type is saved, and offers it when shown again.
+                    admin.ShowTab(AdminTabTypes.ExportTemplates);
                     admin.Show();
+                    admin.ShowTab(AdminTabTypes.PayrollTypes);
                     Control page = Page(admin, "tpPayrollTypes");
                     Find(page, "txtName").Text = "Regular " + stamp;
                     ((CheckedListBox)Find(page, "clbStatuses")).SetItemChecked(0, true);

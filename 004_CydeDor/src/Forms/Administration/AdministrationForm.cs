@@ -110,16 +110,20 @@ namespace CydeDor
         }
 
         /// <summary>
-        /// The page shown gets the organisation the first time, which loads it.
+        /// The page shown gets the organisation each time, which loads it (again, where the page reloads
+        /// on it), so that it shows what another page saved.
         /// </summary>
         private void LoadPage(TabPage page)
         {
             IAdministrationTab tab = PageTab(page);
-            if (tab == null || loadedPages.Contains(page) || !EIOBoardData.IsLoggedIn())
+            if (tab == null || !EIOBoardData.IsLoggedIn())
             {
                 return;
             }
-            loadedPages.Add(page);
+            if (!loadedPages.Contains(page))
+            {
+                loadedPages.Add(page);
+            }
             tab.OrganizationSys = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
         }
 
