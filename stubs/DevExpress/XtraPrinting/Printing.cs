@@ -117,9 +117,20 @@ namespace DevExpress.XtraPrinting
             float line = font.GetHeight(g) + 6;
             PageHeaderFooter headerFooter = PageHeaderFooter as PageHeaderFooter;
             DataGridView grid = Component as DataGridView;
+            List<DataGridViewColumn> columns = grid?.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
+            float total = columns?.Sum(c => (float)c.Width) ?? 0;
+            // The columns fill the page's width, as DevExpress's print (OptionsPrint.AutoWidth, on by default) makes them.
+            float columnScale = total > 0 ? area.Width / total : 1f;
+            // A cell's text wraps within its column, and its row (as the headers' row) grows to the text's height.
+            Func<Font, Func<DataGridViewColumn, string>, float> height = (cellFont, text) => Math.Max(line, columns.Max(c => (float?)g.MeasureString(text(c), cellFont, new SizeF(c.Width * columnScale, 0), CellFormat).Height + 6) ?? 0);
+            float headerHeight;
+            using (Font bold = new Font(font, FontStyle.Bold))
+            {
+                headerHeight = grid != null ? height(bold, c => c.HeaderText) : line;
+            }
             if (pageRows == null)
             {
-                pageRows = Paginate(grid, area, line);
+                pageRows = Paginate(grid, area.Height - line * 4 - headerHeight, row => height(font, c => CellText(grid, row, c)));
             }
             float y = area.Top;
             DrawSlots(g, headerFooter?.Header.Content, font, area, y, page);
@@ -134,34 +145,31 @@ namespace DevExpress.XtraPrinting
             }
             if (grid != null)
             {
-                List<DataGridViewColumn> columns = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).ToList();
-                float total = columns.Sum(c => (float)c.Width);
-                float scale = total > area.Width ? area.Width / total : 1f;
                 float x = area.Left;
                 using (Font bold = new Font(font, FontStyle.Bold))
                 {
                     foreach (DataGridViewColumn column in columns)
                     {
-                        RectangleF cell = new RectangleF(x, y, column.Width * scale, line);
+                        RectangleF cell = new RectangleF(x, y, column.Width * columnScale, headerHeight);
                         g.FillRectangle(Brushes.Gainsboro, cell);
                         g.DrawString(column.HeaderText, bold, Brushes.Black, cell, CellFormat);
                         g.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width, cell.Height);
                         x += cell.Width;
                     }
                 }
-                y += line;
+                y += headerHeight;
                 foreach (int row in pageRows[page])
                 {
                     x = area.Left;
+                    float rowHeight = height(font, c => CellText(grid, row, c));
                     foreach (DataGridViewColumn column in columns)
                     {
-                        RectangleF cell = new RectangleF(x, y, column.Width * scale, line);
-                        object value = grid.Rows[row].Cells[column.Index].FormattedValue;
-                        g.DrawString(Convert.ToString(value, CultureInfo.CurrentCulture), font, Brushes.Black, cell, CellFormat);
+                        RectangleF cell = new RectangleF(x, y, column.Width * columnScale, rowHeight);
+                        g.DrawString(CellText(grid, row, column), font, Brushes.Black, cell, CellFormat);
                         g.DrawRectangle(Pens.Gray, cell.X, cell.Y, cell.Width, cell.Height);
                         x += cell.Width;
                     }
-                    y += line;
+                    y += rowHeight;
                 }
             }
             else if (Component is Control control && control.Width > 0 && control.Height > 0)
@@ -178,9 +186,10 @@ namespace DevExpress.XtraPrinting
         }
 
         /// <summary>
-        /// Splits the grid's rows into pages of as many rows as fit.
+        /// Splits the grid's rows into pages of as many rows as fit in room, each as high as rowHeight
+        /// gives (at least one a page).
         /// </summary>
-        private List<int[]> Paginate(DataGridView grid, Rectangle area, float line)
+        private List<int[]> Paginate(DataGridView grid, float room, Func<int, float> rowHeight)
         {
             List<int[]> pages = new List<int[]>();
             if (grid == null)
@@ -188,13 +197,28 @@ namespace DevExpress.XtraPrinting
                 pages.Add(new int[0]);
                 return pages;
             }
-            int perPage = Math.Max(1, (int)((area.Height - line * 5) / line));
             int[] rows = Enumerable.Range(0, grid.Rows.Count).Where(r => grid.Rows[r].Visible && !grid.Rows[r].IsNewRow).ToArray();
-            for (int i = 0; i < rows.Length || pages.Count == 0; i += perPage)
+            List<int> rowsOfPage = new List<int>();
+            float filled = 0;
+            foreach (int row in rows)
             {
-                pages.Add(rows.Skip(i).Take(perPage).ToArray());
+                float height = rowHeight(row);
+                if (rowsOfPage.Count > 0 && filled + height > room)
+                {
+                    pages.Add(rowsOfPage.ToArray());
+                    rowsOfPage.Clear();
+                    filled = 0;
+                }
+                rowsOfPage.Add(row);
+                filled += height;
             }
+            pages.Add(rowsOfPage.ToArray());
             return pages;
+        }
+
+        private static string CellText(DataGridView grid, int row, DataGridViewColumn column)
+        {
+            return Convert.ToString(grid.Rows[row].Cells[column.Index].FormattedValue, CultureInfo.CurrentCulture);
         }
 
         /// <summary>
@@ -220,7 +244,7 @@ namespace DevExpress.XtraPrinting
             }
         }
 
-        private static readonly StringFormat CellFormat = new StringFormat { LineAlignment = StringAlignment.Center, Trimming = StringTrimming.EllipsisCharacter, FormatFlags = StringFormatFlags.NoWrap };
+        private static readonly StringFormat CellFormat = new StringFormat { LineAlignment = StringAlignment.Center };
     }
 
     /// <summary>

@@ -219,6 +219,58 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void ListViewsPrintCarriesAStatussWholeComment()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Quarterly budget review with the finance team in the large meeting room on the third floor; bring the printed forecasts " + DateTime.Now.ToString("HHmmssfff");
+                int futureStatus = AddFutureStatus(board, DateTime.Today.AddDays(1).AddHours(9), DateTime.Today.AddDays(1).AddHours(12), comment);
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemList", own).GetValue(form)).PerformClick();
+                    DataGridView list = (DataGridView)form.Controls.Find("gridListView", true).Single();
+                    Assert.True(ProgramShell.WaitFor(() => list.Rows.Cast<DataGridViewRow>().Any(r => Equals(r.Cells["gridColumnCalComment"].Value, comment)), 30));
+                    // Only this status is printed.
+                    list.CurrentCell = null;
+                    list.Rows.Cast<DataGridViewRow>().ToList().ForEach(r => r.Visible = Equals(r.Cells["gridColumnCalComment"].Value, comment));
+                    // The preview's first page is read, then closed: a page of 100 dots an inch whose table
+                    // spans 1000 dots from (50, 50), the Comment column last.
+                    int lines = 0;
+                    using (Timer read = new Timer { Interval = 200 })
+                    {
+                        read.Tick += (s, e) =>
+                        {
+                            Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("Workplace Calendar List View"));
+                            if (preview == null)
+                                return;
+                            read.Stop();
+                            Bitmap page = (Bitmap)preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().First().Image;
+                            int left = 1050 - list.Columns["gridColumnCalComment"].Width * 1000 / list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width);
+                            bool[] inked = Enumerable.Range(50, 750).Select(y => Enumerable.Range(left + 3, 1045 - left - 3).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+                            lines = inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count();
+                            preview.Close();
+                        };
+                        read.Start();
+                        ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick();
+                    }
+                    // The header, then the comment wrapped within its column on several lines (it was cut to one).
+                    Assert.True(lines > 4, lines + " lines");
+                }
+                finally
+                {
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
+
         /// <summary>
         /// Sets the user's future status (the organisation's second status) from start to returning,
         /// with the comment; gives its key.
