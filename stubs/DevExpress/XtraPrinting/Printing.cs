@@ -310,7 +310,8 @@ namespace DevExpress.XtraPrinting
                     int index = 0;
                     document.PrintPage += (s, e) =>
                     {
-                        e.Graphics.DrawImage(pages[index], e.PageBounds);
+                        // Mono gives a landscape page's bounds as the sheet stands in portrait: the image fills the sheet as it is printed.
+                        e.Graphics.DrawImage(pages[index], landscape == e.PageBounds.Width > e.PageBounds.Height ? e.PageBounds : new Rectangle(e.PageBounds.Y, e.PageBounds.X, e.PageBounds.Height, e.PageBounds.Width));
                         index++;
                         e.HasMorePages = index < pages.Count;
                     };
