@@ -39,6 +39,7 @@ namespace HelperLibrary
         private PrintDocument printDocument;
         private int printRowIndex;
         private int printPage;
+        private int printColumn;
         private bool rightClick;
 
         /// <summary>Raised when the grid meets an error it cannot show itself (e.g. a bad cell value).</summary>
@@ -81,7 +82,7 @@ namespace HelperLibrary
                 if (printDocument == null)
                 {
                     printDocument = new PrintDocument();
-                    printDocument.BeginPrint += (s, e) => { printRowIndex = 0; printPage = 0; };
+                    printDocument.BeginPrint += (s, e) => { printRowIndex = 0; printPage = 0; printColumn = 0; };
                     printDocument.PrintPage += PrintDocument_PrintPage;
                 }
                 return printDocument;
@@ -452,6 +453,15 @@ namespace HelperLibrary
             float y = bounds.Top;
             Font gridFont = DefaultCellStyle.Font ?? Font;
             List<DataGridViewColumn> columns = GetPrintedColumns();
+            // Not fitted to the page's width, the columns from printColumn that fit it are printed (at least one);
+            // those past the page's edge print on further pages after all rows, as the sheet printer prints them.
+            int endColumn = FitToPageWidth ? columns.Count : printColumn;
+            for (float right = 0; endColumn < columns.Count && (endColumn == printColumn || right + columns[endColumn].Width * 0.72f <= bounds.Width); endColumn++)
+            {
+                right += columns[endColumn].Width * 0.72f;
+            }
+            bool moreColumns = endColumn < columns.Count;
+            columns = columns.GetRange(printColumn, endColumn - printColumn);
             float total = 0;
             columns.ForEach(c => total += c.Width);
             float scale = FitToPageWidth && total > 0 ? bounds.Width / total : 0.72f;
@@ -466,8 +476,9 @@ namespace HelperLibrary
             {
                 if (printPage == 0 && !string.IsNullOrEmpty(PrintTitle))
                 {
-                    g.DrawString(PrintTitle, titleFont, Brushes.Black, bounds.Left, y);
-                    y += titleFont.GetHeight(g) * 1.5f;
+                    // The title wraps within the page's width.
+                    g.DrawString(PrintTitle, titleFont, Brushes.Black, new RectangleF(bounds.Left, y, bounds.Width, bounds.Height));
+                    y += g.MeasureString(PrintTitle, titleFont, new SizeF(bounds.Width, 0)).Height + titleFont.GetHeight(g) * 0.5f;
                 }
                 float lineHeight = font.GetHeight(g) + 4;
 
@@ -516,6 +527,11 @@ namespace HelperLibrary
                 {
                     string text = string.Format("Page {0} - {1:g}", printPage, DateTime.Now);
                     g.DrawString(text, font, Brushes.Black, bounds.Left, bounds.Bottom - lineHeight);
+                }
+                if (printRowIndex >= Rows.Count && moreColumns)
+                {
+                    printRowIndex = 0;
+                    printColumn = endColumn;
                 }
                 e.HasMorePages = printRowIndex < Rows.Count;
             }

@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -180,6 +182,57 @@ namespace CydeDor.Tests
         }
 
         /// <summary>
+        /// Contact details ▸ Future Statuses ▸ Print: the columns that do not fit the page's width (the
+        /// Comment column) print on a further page, the comments wrapped within their column.
+        /// </summary>
+        [Fact]
+        public void FutureStatusesPrintCarriesTheColumnsPastThePagesEdgeOnAFurtherPage()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                UserInfo me = BoardUser();
+                int status = Convert.ToInt32(EIOBoardData.DABoard.AdminGetAvailableStatuses(me.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
+                string comment = "Quarterly budget review with the finance team in the large meeting room on the third floor " + DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddDays(1).AddHours(9);
+                int added = Convert.ToInt32(EIOBoardData.DABoard.SetFutureStatus(new ArrayList<Item> {
+                    new Item("ContactSys", me.ContactSys), new Item("UserSys", me.UserSys), new Item("StatusSys", status),
+                    new Item("StartDate", start), new Item("ReturningDate", start.Date), new Item("ReturningTime", new EBTime(start.AddHours(3))),
+                    new Item("Comment", comment), new Item("CompanyCalendar", false), new Item("HasHigherPrecedence", false) }).Tables[0].Rows[0]["FutureStatusSys"]);
+                List<Bitmap> pages = new List<Bitmap>();
+                ContactDetailsForm.ShowForm(me.UserSys);
+                Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<ContactDetailsForm>().Any(), 20));
+                using (ContactDetailsForm details = Application.OpenForms.OfType<ContactDetailsForm>().First())
+                {
+                    Control futures = Find(details, "futureStatusesUC");
+                    ((TabControl)futures.Parent.Parent).SelectedTab = (TabPage)futures.Parent;
+                    AdvDataGridView grid = (AdvDataGridView)Find(futures, "dataGridViewFutureStatuses");
+                    Assert.True(ProgramShell.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => Equals(r.Cells["ColumnComment"].Value, comment)), 20));
+                    grid.PrintDocument.PrintController = new PagesOnBitmaps(pages);
+                    // The print dialog that Print opens first is answered with OK.
+                    using (Timer ok = new Timer { Interval = 100 })
+                    {
+                        ok.Tick += (sender, e) =>
+                        {
+                            Button button = Application.OpenForms.Cast<Form>().Where(f => f.Text == "Print").SelectMany(AllControls).OfType<Button>().FirstOrDefault(b => b.Text == "OK");
+                            if (button == null)
+                                return;
+                            ok.Stop();
+                            button.PerformClick();
+                        };
+                        ok.Start();
+                        ((Button)Find(futures, "buttonPrint")).PerformClick();
+                    }
+                }
+                EIOBoardData.DABoard.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", me.UserSys), new Item("FutureStatusSys", added) });
+
+                // The columns that fit the page, then the Comment column with the comments on a second page.
+                Assert.Equal(2, pages.Count);
+                Assert.Contains(Enumerable.Range(0, pages[1].Height), y => Enumerable.Range(0, pages[1].Width).Any(x => pages[1].GetPixel(x, y).GetBrightness() < 0.4f));
+            });
+        }
+
+        /// <summary>
         /// Another's reply to one's note is listed, unread, in one's Read Notes, where opening it shows
         /// the reply.
         /// </summary>
@@ -244,6 +297,40 @@ namespace CydeDor.Tests
         private static object Field(DataGridViewRow row, string column)
         {
             return ((DataRowView)row.DataBoundItem).Row[column];
+        }
+
+        private static IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(AllControls(c)));
+        }
+
+        /// <summary>
+        /// Prints each page onto a bitmap of 72 dots an inch (a dot a point, the unit the grid prints in).
+        /// </summary>
+        private class PagesOnBitmaps : PrintController
+        {
+            private readonly List<Bitmap> pages;
+
+            public PagesOnBitmaps(List<Bitmap> pages)
+            {
+                this.pages = pages;
+            }
+
+            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                int side = Math.Max(e.PageBounds.Width, e.PageBounds.Height) * 72 / 100;
+                Bitmap page = new Bitmap(side, side);
+                page.SetResolution(72, 72);
+                pages.Add(page);
+                Graphics g = Graphics.FromImage(page);
+                g.Clear(Color.White);
+                return g;
+            }
+
+            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
+            {
+                e.Graphics.Dispose();
+            }
         }
 
         private static Control Find(Control parent, string name)
