@@ -705,6 +705,7 @@ namespace CydeDor
                     }
 
                     frmDateSelect.FillReportSourceData(appts, resources, false, this.schedulerControl.GroupType);
+                    frmDateSelect.FetchAppointments += this.printStorage_FetchAppointments;
                     if (this.schedulerControl.ActiveViewType == SchedulerViewType.Day)
                     {
                         // Time scales under two hours are printed at two hours; a 30-minute scale

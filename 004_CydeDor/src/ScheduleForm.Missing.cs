@@ -58,10 +58,20 @@ namespace CydeDor
                 return;
             }
             UpdateStartAndEndDates();
-            ScheduleLoad load = new ScheduleLoad();
-            load.Start = IsListView ? listViewStart : scheduleStart;
-            load.End = IsListView ? listViewEnd : scheduleEnd;
+            ScheduleLoad load = NewLoad(IsListView ? listViewStart : scheduleStart, IsListView ? listViewEnd : scheduleEnd);
             load.LoadCalendarHeaders = isFirstCalendarLoad;
+            UseWaitCursor = true;
+            bwCalendar.RunWorkerAsync(load);
+        }
+
+        /// <summary>
+        /// A load of start to end for the shown user (or everyone on the selected calendar).
+        /// </summary>
+        private ScheduleLoad NewLoad(DateTime start, DateTime end)
+        {
+            ScheduleLoad load = new ScheduleLoad();
+            load.Start = start;
+            load.End = end;
             if (selectedCalendarHeader != null && selectedCalendarHeader.Users != null)
             {
                 foreach (UserInfo user in selectedCalendarHeader.Users)
@@ -71,8 +81,7 @@ namespace CydeDor
             {
                 load.ContactSys.Add(SelectedUser != null ? SelectedUser.ContactSys : EIOBoardData.DABoard.CurrentUser.ContactSys);
             }
-            UseWaitCursor = true;
-            bwCalendar.RunWorkerAsync(load);
+            return load;
         }
 
         /// <summary>
@@ -111,7 +120,7 @@ namespace CydeDor
             }
             foreach (int contactSys in load.ContactSys)
             {
-                if (bwCalendar.CancellationPending)
+                if (((BackgroundWorker)sender).CancellationPending)
                 {
                     e.Cancel = true;
                     return;
@@ -126,7 +135,7 @@ namespace CydeDor
         {
             ScheduleLoad load = (ScheduleLoad)e.Argument;
             DataSet ds = EIOBoardData.DABoard.GetEvents(EIOBoardData.DABoard.CurrentUser.OrganizationSys, load.Start, load.End);
-            if (bwResources.CancellationPending)
+            if (((BackgroundWorker)sender).CancellationPending)
             {
                 e.Cancel = true;
                 return;
@@ -215,23 +224,56 @@ namespace CydeDor
                     return;
                 }
                 ScheduleLoad load = (ScheduleLoad)e.Result;
-                // Only the events of the selected resources are shown.
-                List<int> selected = SelectedResourceList;
-                load.Items.RemoveAll(item => selected.Count > 0 && !Array.Exists(GetResourcesSys(item.ResourceNameString), sys => selected.Contains(sys)));
+                KeepSelectedResourcesEvents(load);
                 FillResourceResources();
-                ShowItems(load, resourcesStorage, resourcesStatusItems, gridViewResources, item =>
-                {
-                    Appointment app = item.CreateEventAppointment(resourcesStorage);
-                    foreach (int resourceSys in GetResourcesSys(item.ResourceNameString))
-                        app.ResourceIds.Add(resourceSys);
-                    return app;
-                });
+                ShowItems(load, resourcesStorage, resourcesStatusItems, gridViewResources, item => CreateEventAppointment(item, resourcesStorage));
                 HandleControls();
             }
             catch (Exception ex)
             {
                 AdvMessageBoxExt.Show(ex);
             }
+        }
+
+        /// <summary>
+        /// Only the events of the selected resources are shown.
+        /// </summary>
+        private void KeepSelectedResourcesEvents(ScheduleLoad load)
+        {
+            List<int> selected = SelectedResourceList;
+            load.Items.RemoveAll(item => selected.Count > 0 && !Array.Exists(GetResourcesSys(item.ResourceNameString), sys => selected.Contains(sys)));
+        }
+
+        /// <summary>
+        /// An event's appointment, in the resources it books.
+        /// </summary>
+        private Appointment CreateEventAppointment(FutureStatusItem item, SchedulerStorage storage)
+        {
+            Appointment app = item.CreateEventAppointment(storage);
+            foreach (int resourceSys in GetResourcesSys(item.ResourceNameString))
+                app.ResourceIds.Add(resourceSys);
+            return app;
+        }
+
+        /// <summary>
+        /// The print asks for the days a page shows: their items are loaded as the shown ones are
+        /// (the loader's work, run here for those days) and become the print's appointments.
+        /// </summary>
+        private void printStorage_FetchAppointments(object sender, FetchAppointmentsEventArgs e)
+        {
+            SchedulerStorage storage = (SchedulerStorage)sender;
+            DoWorkEventArgs work = new DoWorkEventArgs(NewLoad(e.Interval.Start, e.Interval.End.AddSeconds(-1)));
+            if (ScheduleMode == ScheduleMode.Calendar)
+                bwCalendar_DoWork(new BackgroundWorker(), work);
+            else
+                bwResources_DoWork(new BackgroundWorker(), work);
+            ScheduleLoad load = (ScheduleLoad)work.Result;
+            if (ScheduleMode == ScheduleMode.Resource)
+                KeepSelectedResourcesEvents(load);
+            bool isGlobal = selectedCalendarHeader != null && selectedCalendarHeader.IsGlobalCalendar;
+            storage.Appointments.Clear();
+            foreach (FutureStatusItem item in load.Items)
+                storage.Appointments.Add(ScheduleMode == ScheduleMode.Calendar ? item.CreateFutureStatusAppointment(isGlobal, storage) : CreateEventAppointment(item, storage));
         }
 
         /// <summary>

@@ -66,6 +66,16 @@ namespace CydeDor
         /// <summary>The view the schedule shows; a day view prints its slot length in the title.</summary>
         public SchedulerViewType ActiveViewType { get; set; }
 
+        /// <summary>
+        /// Raised (the storage the print reads as sender) when the print asks for the appointments
+        /// of the days a page shows, so that the schedule loads them.
+        /// </summary>
+        public event FetchAppointmentsEventHandler FetchAppointments
+        {
+            add { this.storage.FetchAppointments += value; }
+            remove { this.storage.FetchAppointments -= value; }
+        }
+
         /// <summary>The period to print (end exclusive).</summary>
         public void SetPreferedDate(DateTime start, DateTime end)
         {

@@ -1,6 +1,7 @@
 // Stand-in for the data side of DevExpress XtraScheduler (DevExpress.XtraScheduler: Appointment,
 // Resource, their collections and storages, SchedulerStorage): appointments and resources kept
-// in memory, with the Inserting/Changing/Deleting events that let the owner refuse a change.
+// in memory, with the Inserting/Changing/Deleting events that let the owner refuse a change, and
+// FetchAppointments, which lets the owner load an interval's appointments when they are asked for.
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -397,6 +398,21 @@ namespace DevExpress.XtraScheduler
     public delegate void PersistentObjectCancelEventHandler(object sender, PersistentObjectCancelEventArgs e);
 
     /// <summary>
+    /// The interval whose appointments are asked for.
+    /// </summary>
+    public class FetchAppointmentsEventArgs : EventArgs
+    {
+        public FetchAppointmentsEventArgs(TimeInterval interval)
+        {
+            Interval = interval;
+        }
+
+        public TimeInterval Interval { get; }
+    }
+
+    public delegate void FetchAppointmentsEventHandler(object sender, FetchAppointmentsEventArgs e);
+
+    /// <summary>
     /// Holds a scheduler's appointments and resources.
     /// </summary>
     public class SchedulerStorage : Component, ISupportInitialize
@@ -436,6 +452,12 @@ namespace DevExpress.XtraScheduler
         /// </summary>
         internal event EventHandler Changed;
 
+        /// <summary>
+        /// Raised when the appointments of an interval are asked for (GetAppointments), so that the
+        /// owner can put them in the storage first.
+        /// </summary>
+        public event FetchAppointmentsEventHandler FetchAppointments;
+
         internal PersistentObjectCancelEventHandler AppointmentInsertingHandler => AppointmentInserting;
 
         internal PersistentObjectCancelEventHandler AppointmentDeletingHandler => AppointmentDeleting;
@@ -446,6 +468,17 @@ namespace DevExpress.XtraScheduler
         public Appointment CreateAppointment(AppointmentType type)
         {
             return new Appointment(type);
+        }
+
+        /// <summary>
+        /// The appointments that share time with the interval, after FetchAppointments.
+        /// </summary>
+        public AppointmentBaseCollection GetAppointments(TimeInterval interval)
+        {
+            FetchAppointments?.Invoke(this, new FetchAppointmentsEventArgs(interval));
+            AppointmentBaseCollection appointments = new AppointmentBaseCollection();
+            appointments.AddRange(Appointments.Items.FindAll(a => a.Start < interval.End && a.End >= interval.Start));
+            return appointments;
         }
 
         /// <summary>

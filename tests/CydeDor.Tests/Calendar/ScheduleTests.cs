@@ -365,5 +365,65 @@ namespace CydeDor.Tests
                 }
             });
         }
+
+        [Fact]
+        public void WeeksPrintCarriesTheEntriesOfEveryDayItShows()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                int[] futureStatuses = new int[0];
+                try
+                {
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemWeek", own).GetValue(form)).PerformClick();
+                    DateTime weekStart = ((DevExpress.XtraScheduler.DateNavigator)typeof(ScheduleForm).GetField("dateNavigator", own).GetValue(form)).SelectionStart.Date;
+                    // The template prints two weeks a page: an entry on the third day of the week after
+                    // the shown one (the page's second row), and one a week later (To's, the next page).
+                    string stamp = DateTime.Now.ToString("HHmmssfff");
+                    futureStatuses = new[] { 9, 16 }.Select(day => AddFutureStatus(board, weekStart.AddDays(day).AddHours(10), weekStart.AddDays(day).AddHours(11), "Print " + stamp)).ToArray();
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick();
+                    using (ScheduleReportForm print = Application.OpenForms.OfType<ScheduleReportForm>().Single())
+                    {
+                        ((DateTimePicker)print.Controls.Find("dtpTo", true).Single()).Value = weekStart.AddDays(16);
+                        // The inked lines of those days' cells: the week rows begin at (53, 216)
+                        // of a page of 100 dots an inch, 645 wide, 329 high, seven days across.
+                        int[] lines = null;
+                        using (Timer read = new Timer { Interval = 200 })
+                        {
+                            read.Tick += (s, e) =>
+                            {
+                                Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Report");
+                                if (preview == null)
+                                    return;
+                                read.Stop();
+                                Bitmap[] pages = preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().Select(p => (Bitmap)p.Image).ToArray();
+                                lines = new[] { pages[0], pages[1] }.Select((page, i) =>
+                                {
+                                    int left = 53 + 2 * 645 / 7, top = 216 + (i == 0 ? 329 : 0);
+                                    bool[] inked = Enumerable.Range(top + 3, 323).Select(y => Enumerable.Range(left + 4, 84).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+                                    return inked.Where((line, y) => line && (y == 0 || !inked[y - 1])).Count();
+                                }).ToArray();
+                                preview.Close();
+                            };
+                            read.Start();
+                            ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick();
+                        }
+                        // Each day's date, then its entry.
+                        Assert.True(lines.All(n => n > 1), string.Join(", ", lines) + " lines");
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    foreach (int futureStatus in futureStatuses)
+                        board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
     }
 }

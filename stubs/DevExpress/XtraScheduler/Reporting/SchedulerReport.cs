@@ -1,7 +1,8 @@
 // Stand-in for DevExpress XtraScheduler's reporting (DevExpress.XtraScheduler.Reporting:
 // XtraSchedulerReport, the report week view, and the HorizontalWeek, DayOfWeekHeaders,
 // TimeIntervalInfo and CalendarControl report controls): a scheduler report prints the
-// appointments of its adapter's storage and interval, VisibleWeekCount weeks per page (and one
+// appointments of its adapter's interval, asking its storage for each page's days (GetAppointments,
+// so that the storage's owner can load them), VisibleWeekCount weeks per page (and one
 // group of resources per page when grouped by resource), as a grid of day cells.
 using System;
 using System.Collections.Generic;
@@ -145,7 +146,7 @@ namespace DevExpress.XtraScheduler.Reporting
                     SchedulerPageData data = new SchedulerPageData { FirstDay = day, Weeks = weeks, Resources = group };
                     if (storage != null)
                     {
-                        data.Appointments = storage.Appointments.Items
+                        data.Appointments = storage.GetAppointments(new TimeInterval(day, end))
                             .Where(a => a.Start < end && a.End >= day && (group.Count == 0 || a.ResourceIds.Any(id => group.Any(r => Equals(r.Id, id) || ReferenceEquals(r, id) || (id is Resource res && Equals(res.Id, r.Id))))))
                             .OrderBy(a => a.Start).ToList();
                     }
