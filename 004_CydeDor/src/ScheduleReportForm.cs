@@ -17,14 +17,13 @@ namespace CydeDor
         private readonly SchedulerStorage storage = new SchedulerStorage();
         private readonly DateTimePicker dtpFrom = new DateTimePicker { Name = "dtpFrom", Format = DateTimePickerFormat.Short };
         private readonly DateTimePicker dtpTo = new DateTimePicker { Name = "dtpTo", Format = DateTimePickerFormat.Short };
-        private readonly TextBox tbTitle = new TextBox { Name = "tbTitle" };
+        private readonly TextBox tbTitle = new TextBox { Name = "tbTitle", Dock = DockStyle.Fill };
         private readonly CheckBox cbNoWeekends = new CheckBox { Name = "cbNoWeekends", Text = "Don't print weekends", AutoSize = true };
         private readonly CheckBox cbGroupByResource = new CheckBox { Name = "cbGroupByResource", Text = "A page per resource", AutoSize = true };
         private readonly NumericUpDown nudColumns = new NumericUpDown { Name = "nudColumns", Minimum = 1, Maximum = 2, Value = 1, Width = 50 };
         private readonly Label lblSlot = new Label { Name = "lblSlot", AutoSize = true };
         private readonly Button btnPreview = new Button { Name = "btnPreview", Text = "&Preview", Width = 80 };
         private readonly Button btnClose = new Button { Name = "btnClose", Text = "Close", Width = 80, DialogResult = DialogResult.Cancel };
-        private TimeSpan dailyTimeScale = TimeSpan.Zero;
 
         public ScheduleReportForm()
         {
@@ -63,7 +62,7 @@ namespace CydeDor
         /// <summary>The person whose calendar is printed.</summary>
         public UserInfo SelectedUser { get; set; }
 
-        /// <summary>The view the schedule shows; a day view prints its slot length in the title.</summary>
+        /// <summary>The view the schedule shows.</summary>
         public SchedulerViewType ActiveViewType { get; set; }
 
         /// <summary>
@@ -104,10 +103,9 @@ namespace CydeDor
             this.cbGroupByResource.Enabled = this.storage.Resources.Count > 0;
         }
 
-        /// <summary>The day view's slot length (two hours at least), shown and printed in the title.</summary>
+        /// <summary>The day view's slot length (two hours at least), shown in the dialog.</summary>
         public void SetDailyProperties(TimeSpan timeScale)
         {
-            this.dailyTimeScale = timeScale;
             this.lblSlot.Text = string.Format("Day view, {0}-minute slots", (int)timeScale.TotalMinutes);
         }
 
@@ -137,13 +135,9 @@ namespace CydeDor
                     return;
                 }
 
-                string title = this.tbTitle.Text;
-                if (this.ActiveViewType == SchedulerViewType.Day && this.dailyTimeScale > TimeSpan.Zero)
-                    title += string.Format(" ({0}-minute slots)", (int)this.dailyTimeScale.TotalMinutes);
-
                 using (Report report = new Report())
                 {
-                    report.Title = title;
+                    report.Title = this.tbTitle.Text;
                     report.GroupType = this.cbGroupByResource.Checked ? SchedulerGroupType.Resource : SchedulerGroupType.None;
                     report.DontPrintWeekends = this.cbNoWeekends.Checked;
                     report.ColumnCount = (int)this.nudColumns.Value;

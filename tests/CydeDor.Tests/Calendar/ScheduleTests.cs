@@ -367,6 +367,51 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void PrintsTitleReadsWholeInItsBoxAndOnTheDayPrintClearOfTheCalendar()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemDay", own).GetValue(form)).PerformClick();
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick();
+                    using (ScheduleReportForm print = Application.OpenForms.OfType<ScheduleReportForm>().Single())
+                    {
+                        TextBox title = (TextBox)print.Controls.Find("tbTitle", true).Single();
+                        Assert.True(TextRenderer.MeasureText(title.Text, title.Font).Width < title.ClientSize.Width, title.ClientSize.Width + " pixels for " + title.Text);
+                        // The preview's first page is read, then closed: the title is printed from (50, 50),
+                        // the small month calendar from (333, 50); the 20 pixels before it are blank.
+                        bool inked = true;
+                        using (Timer read = new Timer { Interval = 200 })
+                        {
+                            read.Tick += (s, e) =>
+                            {
+                                Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Report");
+                                if (preview == null)
+                                    return;
+                                read.Stop();
+                                Bitmap page = (Bitmap)preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().First().Image;
+                                inked = Enumerable.Range(50, 25).Any(y => Enumerable.Range(313, 20).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f));
+                                preview.Close();
+                            };
+                            read.Start();
+                            ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick();
+                        }
+                        Assert.False(inked);
+                    }
+                }
+                finally
+                {
+                    form.Close();
+                }
+            });
+        }
+
+        [Fact]
         public void WeeksPrintCarriesTheEntriesOfEveryDayItShows()
         {
             ProgramShell.Run(() =>
