@@ -515,6 +515,8 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             GridControl grid = Grid;
             RowEntry entry = EntryAt(e.RowIndex);
+            // Mono's mouse-down on the current cell begins this edit: the click does not begin it again.
+            clickedCurrentCell = false;
             if (entry == null || entry.IsGroup)
             {
                 e.Cancel = true;

@@ -1,6 +1,7 @@
 using System;
 using System.ComponentModel;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -97,19 +98,28 @@ namespace CydeDor.Tests
         [Fact]
         public void SettingsPageShowsTheUpdateStatusButtonsTimes()
         {
-            ProgramShell.Run(() =>
+            OnSettingsGrid((page, grid) =>
             {
-                ProgramShell.LogIn();
-                using (AdministrationForm admin = new AdministrationForm())
-                {
-                    admin.Show();
-                    OrgUserSettingsUC page = Field<OrgUserSettingsUC>(admin, "orgUserSettingsUC");
-                    GridControl grid = Field<GridControl>(page, "gridControlSettings");
-                    Assert.True(ProgramShell.WaitFor(() => !Field<BackgroundWorker>(page, "bwLoader").IsBusy && grid.Rows.Count > 0, 20));
-                    Field<GridView>(page, "gridViewSettings").ExpandAllGroups();
-                    DataGridViewRow row = grid.Rows.Cast<DataGridViewRow>().Single(r => "Button 1 time".Equals(r.Cells["gridColumnDescription"].FormattedValue));
-                    Assert.Equal(DateTime.Today.AddHours(8).ToString("hh:mm tt"), row.Cells["gridColumnEIOBoardDefaults"].FormattedValue);
-                }
+                Assert.Equal(DateTime.Today.AddHours(8).ToString("hh:mm tt"), SettingCell(grid, "Button 1 time", "gridColumnEIOBoardDefaults").FormattedValue);
+            });
+        }
+
+        [Fact]
+        public void SettingsPageTickBoxFlipsOnceAClick()
+        {
+            OnSettingsGrid((page, grid) =>
+            {
+                DataGridViewCell cell = SettingCell(grid, "Grid lines", Deployable);
+                bool before = (bool)cell.Value;
+                grid.CurrentCell = cell;
+                Rectangle bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+                IntPtr point = (IntPtr)(((bounds.Y + bounds.Height / 2) << 16) | (bounds.X + bounds.Width / 2));
+                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, point) });
+                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, point) });
+                ProgramShell.WaitFor(() => false, 1);
+                Assert.Equal(!before, cell.Value);
+                Assert.Equal(!before, page.GetSettingItemValue<bool>(SettingTypes.ShowGridLinesInTheStandardAndMiniView, before, OrgUserSettingsMode.Organization));
             });
         }
 
@@ -131,6 +141,33 @@ namespace CydeDor.Tests
                     test(page);
                 }
             });
+        }
+
+        private const string Deployable = "gridColumnOrganizationUserSettingValue";
+
+        /// <summary>
+        /// Opens Administration ▸ Settings in the real administration window, its groups expanded.
+        /// </summary>
+        private static void OnSettingsGrid(Action<OrgUserSettingsUC, GridControl> test)
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (AdministrationForm admin = new AdministrationForm())
+                {
+                    admin.Show();
+                    OrgUserSettingsUC page = Field<OrgUserSettingsUC>(admin, "orgUserSettingsUC");
+                    GridControl grid = Field<GridControl>(page, "gridControlSettings");
+                    Assert.True(ProgramShell.WaitFor(() => !Field<BackgroundWorker>(page, "bwLoader").IsBusy && grid.Rows.Count > 0, 20));
+                    Field<GridView>(page, "gridViewSettings").ExpandAllGroups();
+                    test(page, grid);
+                }
+            });
+        }
+
+        private static DataGridViewCell SettingCell(GridControl grid, string description, string column)
+        {
+            return grid.Rows.Cast<DataGridViewRow>().Single(r => description.Equals(r.Cells["gridColumnDescription"].FormattedValue)).Cells[column];
         }
 
         private static T Field<T>(object owner, string name)
