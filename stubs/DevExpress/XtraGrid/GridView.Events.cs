@@ -293,6 +293,14 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
+        /// The typed text of a data cell as its editor reads it (see ParseEditorValue).
+        /// </summary>
+        internal object ParseCellText(int rowIndex, int columnIndex, object text)
+        {
+            return ParseEditorValue(GetCellEditor(EntryAt(rowIndex), ColumnAt(columnIndex)), text);
+        }
+
+        /// <summary>
         /// The typed text <paramref name="value"/> as the value its editor gives: a number for spin
         /// editors, a date and time for date and time editors; other values as they are.
         /// </summary>

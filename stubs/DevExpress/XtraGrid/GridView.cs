@@ -658,7 +658,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 PropertyDescriptor property = properties?.Find(column.FieldName, true);
                 Type type = property == null ? null : Nullable.GetUnderlyingType(property.PropertyType) ?? property.PropertyType;
                 bool isBool = column.UnboundType == UnboundColumnType.Boolean || type == typeof(bool);
-                DataGridViewColumn gridColumn = isBool ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn();
+                DataGridViewColumn gridColumn = isBool ? (DataGridViewColumn)new DataGridViewCheckBoxColumn() : new DataGridViewTextBoxColumn { CellTemplate = new GridControl.EditorTextCell() };
                 gridColumn.Name = string.IsNullOrEmpty(column.Name) ? column.FieldName : column.Name;
                 gridColumn.HeaderText = column.Caption;
                 gridColumn.ValueType = type ?? typeof(object);

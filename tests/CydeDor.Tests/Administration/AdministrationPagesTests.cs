@@ -123,6 +123,23 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void SettingsPageTakesATimeTypedAsShown()
+        {
+            OnSettingsGrid((page, grid) =>
+            {
+                string shown = DateTime.Today.AddHours(9).ToString("hh:mm tt");
+                DataGridViewCell cell = SettingCell(grid, "Button 1 time", Deployable);
+                grid.CurrentCell = cell;
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = shown;
+                grid.EndEdit();
+                Assert.False(grid.IsCurrentCellInEditMode);
+                Assert.Equal(shown, cell.FormattedValue);
+                Assert.Equal(TimeSpan.FromHours(9), page.GetSettingItemValue<TimeSpan>(SettingTypes.Button1UpdateTimeAt, TimeSpan.Zero, OrgUserSettingsMode.Organization));
+            });
+        }
+
         /// <summary>
         /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
         /// </summary>
