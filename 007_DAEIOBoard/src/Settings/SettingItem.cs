@@ -162,10 +162,11 @@ namespace CydeDor
         #region Conversion
 
         /// <summary>
-        /// The stored text as a value of the setting's type: bool, int, long, decimal, double,
-        /// float, DateTime, TimeSpan, Color, a MapArrayList&lt;int, bool&gt; for the option
-        /// lists, else the text. Null or empty text gives the type's empty value (false, 0, null).
-        /// Text that does not read as the type throws a FormatException.
+        /// The stored text as a value of the setting's type: bool, int (an enum for a list of an
+        /// enum's values or names), long, decimal, double, float, DateTime, TimeSpan, Color, a
+        /// MapArrayList&lt;int, bool&gt; for the option lists, else the text. Null or empty text
+        /// gives the type's empty value (false, 0, null). Text that does not read as the type
+        /// throws a FormatException.
         /// </summary>
         public virtual object ConvertToValueType(string value)
         {
@@ -194,6 +195,10 @@ namespace CydeDor
                         return false;
                     throw new FormatException(string.Format("'{0}' is not a yes/no value.", value));
                 case ValueKind.Integer:
+                    // A list of an enum's values or names reads as that enum, from its number or its name.
+                    Type list = EnumOf(type);
+                    if (list != null)
+                        return Enum.Parse(list, empty ? "0" : value.Trim());
                     return empty ? 0 : int.Parse(value.Trim(), NumberStyles.Integer, invariant);
                 case ValueKind.Long:
                     return empty ? 0L : long.Parse(value.Trim(), NumberStyles.Integer, invariant);
@@ -265,9 +270,10 @@ namespace CydeDor
             if (value is string)
             {
                 // Text is taken as typed, after checking that it reads as the setting's type.
+                // A name picked from an enum's list is stored as its number.
                 string text = (string)value;
-                ConvertToValueType(type, text);
-                return text;
+                object read = ConvertToValueType(type, text);
+                return read is Enum ? Convert.ToInt64(read, invariant).ToString(invariant) : text;
             }
             switch (KindOf(type))
             {
@@ -431,6 +437,29 @@ namespace CydeDor
             Color,
             OptionMap,
             Dictionary
+        }
+
+        /// <summary>The enum whose values or names the setting's list offers, or null.</summary>
+        protected static Type EnumOf(SettingValueTypes type)
+        {
+            switch (type)
+            {
+                case SettingValueTypes.ButtonFormatType_ID:
+                    return typeof(GlobalLibrary.ButtonFormatTypes);
+                case SettingValueTypes.ScheduleViewType_ID:
+                    return typeof(GlobalLibrary.ScheduleViewTypes);
+                case SettingValueTypes.CalendarSyncInterface_ID:
+                    return typeof(GlobalLibrary.SynchronizationInterface);
+                case SettingValueTypes.LeftClickMouseFunction_ID:
+                    return typeof(GlobalLibrary.LeftMouseClickFunctions);
+                case SettingValueTypes.MiniViewBackgroundColorOptions_ID:
+                    return typeof(GlobalLibrary.MiniViewBackgroundColorOptions);
+                case SettingValueTypes.ExitButtonMode_ID:
+                    return typeof(GlobalLibrary.ExitButtonOptions);
+                case SettingValueTypes.GuestPopupNotificationMode:
+                    return typeof(GuestPopupNotificationMode);
+            }
+            return null;
         }
 
         protected static ValueKind KindOf(SettingValueTypes type)

@@ -140,6 +140,26 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void SettingsPageListsShowTheValuesNamesAndStoreAPickedNameAsItsNumber()
+        {
+            OnSettingsGrid((page, grid) =>
+            {
+                DataGridViewCell cell = SettingCell(grid, "Button 1 type", Deployable);
+                Assert.Equal("Minute", cell.FormattedValue);
+                Assert.Equal("Menu Option", SettingCell(grid, "Left mouse click", Deployable).FormattedValue);
+                grid.CurrentCell = cell;
+                grid.BeginEdit(true);
+                ListBox list = null;
+                Assert.True(ProgramShell.WaitFor(() => (list = Application.OpenForms.Cast<Form>().SelectMany(f => f.Controls.OfType<ListBox>()).FirstOrDefault()) != null, 5));
+                list.SelectedIndex = list.FindStringExact("Hour");
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.True(ProgramShell.WaitFor(() => "Hour".Equals(cell.FormattedValue), 5));
+                RepositorySettingItem setting = (RepositorySettingItem)typeof(OrgUserSettingsUC).GetMethod("FindSettingItem", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { SettingTypes.Button1UpdateType });
+                Assert.Equal("2", setting.OrganizationUserSettingValue);
+            });
+        }
+
         /// <summary>
         /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
         /// </summary>
