@@ -639,6 +639,59 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void NumberBoxesKeepAValueTypedWithOneKey()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                IDASettings settings = EIOBoardData.DASettings;
+                int amount = settings.Button4Amount, timeout = settings.TimeoutToAcceptNewStatusChange;
+                float fontSize = settings.BoardFontSize;
+                settings.Button4Amount = 1;
+                settings.TimeoutToAcceptNewStatusChange = 10;
+                settings.BoardFontSize = 8.25f;
+                try
+                {
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        ((CheckBox)Find(form, "chkTimeoutToAcceptNewStatusChange")).Checked = true;
+                        // Each box's text selected and one digit typed over it, as Ctrl+A and a key do.
+                        foreach (KeyValuePair<string, string> typed in new Dictionary<string, string> { { "txtbutton4num", "2" }, { "tbTimeoutToAcceptNewStatusChange", "5" }, { "tbBoardFontSize", "9" } })
+                        {
+                            NumericUpDown box = (NumericUpDown)Find(form, typed.Key);
+                            TextBoxBase text = box.Controls.OfType<TextBoxBase>().Single();
+                            text.SelectAll();
+                            text.SelectedText = typed.Value;
+                            Assert.Equal(typed.Value, box.Text);
+                        }
+                        ((Button)Find(form, "btnOk")).PerformClick();
+                    }
+
+                    SettingsManager.LoadDatabaseSettings();
+                    Assert.Equal(2, settings.Button4Amount);
+                    Assert.Equal(5, settings.TimeoutToAcceptNewStatusChange);
+                    Assert.Equal(9f, settings.BoardFontSize);
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        Assert.Equal(2, ((NumericUpDown)Find(form, "txtbutton4num")).Value);
+                        Assert.Equal(5, ((NumericUpDown)Find(form, "tbTimeoutToAcceptNewStatusChange")).Value);
+                        Assert.Equal(9, ((NumericUpDown)Find(form, "tbBoardFontSize")).Value);
+                    }
+                }
+                finally
+                {
+                    settings.Button4Amount = amount;
+                    settings.TimeoutToAcceptNewStatusChange = timeout;
+                    settings.BoardFontSize = fontSize;
+                    settings.EnableTimeoutToAcceptNewStatusChange = false;
+                    SettingsManager.SaveUserSettings();
+                }
+            });
+        }
+
+        [Fact]
         public void RowMenusUpdateStatusHasTheSeededQuickButtonsWhoseReturnIsRoundedToTheHalfHourWhenAsked()
         {
             ProgramShell.Run(() =>
