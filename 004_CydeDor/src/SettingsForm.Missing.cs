@@ -1494,8 +1494,6 @@ namespace CydeDor
                         int? value;
                         if (values.TryGetValue(list, out value) && value.HasValue)
                             list.SelectedItemTag = value.Value;
-                        if (list.SelectedIndex < 0 && list.Items.Count > 0)
-                            list.SelectedIndex = 0;
                     }
                     finally
                     {
@@ -1519,7 +1517,8 @@ namespace CydeDor
             try
             {
                 bool connectionChanged = EIOBoardData.DASettings.WebAddress != tbWebAddress.Text || EIOBoardData.DASettings.UserName != tbUserName.Text;
-                EIOBoardData.DASettings.AutoStartEBApplication = ChkAutoStartAppOnStartup.Checked;
+                if (EIOBoardData.Actions.ApplicationType == CydeDor.EIOBoardApplicationType.EIOAdministrator)
+                    EIOBoardData.DASettings.AutoStartEBApplication = ChkAutoStartAppOnStartup.Checked;
                 EIOBoardData.DASettings.StartApplicationMinimized = chkAutoOpenStatusPane.Checked;
                 EIOBoardData.DASettings.AutoOpenStatusPane = chkAutoOpenStatusPane.Checked;
                 EIOBoardData.DASettings.WebAddress = tbWebAddress.Text;
@@ -1665,7 +1664,8 @@ namespace CydeDor
                 EIOBoardData.DASettings.ExitButtonShouldShutdown = rbExitApplication.Checked ? ExitButtonOptions.ExitApplication : ExitButtonOptions.MinimizeToTray;
                 EIOBoardData.DASettings.MiniViewBackgroundColor = rbMiniViewBackgroundColorStatus.Checked ? MiniViewBackgroundColorOptions.Status : MiniViewBackgroundColorOptions.Roll_Call_Status_Color;
                 EIOBoardData.DASettings.LeftClickActAs = rdoRightclick.Checked ? LeftMouseClickFunctions.RightClick : LeftMouseClickFunctions.OpenSetStatusPanel;
-                EIOBoardData.DASettings.ChatFont = lblChatSample.Font;
+                if (!lblChatSample.Font.Equals(EIOBoardData.DASettings.ChatFont))
+                    EIOBoardData.DASettings.ChatFont = lblChatSample.Font;
                 EIOBoardData.DASettings.ChatFontColor = lblChatSample.ForeColor;
                 if (rbAllGuests.Checked)
                     EIOBoardData.DASettings.GuestPopupNotificationSelectedMode = GuestPopupNotificationMode.AllGuests;
@@ -1696,7 +1696,7 @@ namespace CydeDor
                 foreach (Control control in tableLayoutPanelStandardColumns.Controls)
                 {
                     CheckBox column = control as CheckBox;
-                    if (column != null && column.Tag is BDCustomColumns)
+                    if (column != null && column.Tag is BDCustomColumns && column.Checked != EIOBoardData.DASettings.GetStandardColumnsVisible((BDCustomColumns)column.Tag))
                         EIOBoardData.DASettings.SetStandardColumnsVisible((BDCustomColumns)column.Tag, column.Checked);
                 }
                 // The toolbar tab holds a pair of boxes per item: "Show ... button" and "in Toolbar"

@@ -193,7 +193,7 @@ namespace CydeDor
             string before = ValueOf(item);
             // Setting the value that applies already changes nothing, so a user without a value of
             // their own keeps following the organisation's value.
-            if (value != null && item.ConvertValueToString(value) == before)
+            if (value != null && item.ConvertValueToString(value) == (item.ConvertValueToString(item.UserSettingValueEx) ?? string.Empty))
                 return;
             item.UserSettingValueEx = value;
             // The login settings are written at once, so they are there at the next start even

@@ -692,6 +692,60 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SettingsOkStoresOnlyTheChangedSettingSoADeployedButtonTimeStillReachesTheUser()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int contact = EIOBoardData.DABoard.CurrentUser.ContactSys, organization = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                // A fresh user: no value of his own but what the board keeps (its columns' layout).
+                Execute("DELETE FROM UserSetting WHERE ContactSys = @p0", contact);
+                SettingsManager.LoadDatabaseSettings();
+                SettingsManager.SaveUserSettings();
+                Func<string[]> stored = () =>
+                {
+                    using (MySqlConnection connection = new MySqlConnection(EIOBoardData.DABoard.ConnectionString))
+                    using (MySqlCommand command = new MySqlCommand("SELECT CONCAT(SettingType, '=', IFNULL(SettingValue, '')) FROM UserSetting WHERE ContactSys = @contact", connection))
+                    {
+                        command.Parameters.AddWithValue("@contact", contact);
+                        connection.Open();
+                        List<string> rows = new List<string>();
+                        using (MySqlDataReader reader = command.ExecuteReader())
+                            while (reader.Read())
+                                rows.Add(reader.GetString(0));
+                        return rows.ToArray();
+                    }
+                };
+                string[] before = stored();
+                ISettingItemDB time = SettingItemDB.Create(EIOBoardData.DABoard.GetOrganizationUserSettings(organization, null)).Single(s => s.SettingType == SettingTypes.Button1UpdateTimeAt);
+                try
+                {
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        // A command that is not on the toolbar shown (in More).
+                        CheckBox show = Find(form, "tableLayoutPanelToolBar").Controls.OfType<CheckBox>().First(c => c.Text.StartsWith("Show ") && c.Enabled && !c.Checked && !((ToolStripItemClass)c.Tag).Visible);
+                        show.Checked = true;
+                        ((Button)Find(form, "btnOk")).PerformClick();
+                    }
+                    Assert.Equal(new[] { (int)SettingTypes.ToolbarButtonsCompletelyVisible + "=" }, stored().Except(before).Select(row => row.Substring(0, row.IndexOf('=') + 1)));
+
+                    // Administration deploys Button 1's time.
+                    time.OrganizationUserSettingValueEx = TimeSpan.FromHours(9);
+                    EIOBoardData.DABoard.InsertUpdateOrganizationUserSetting(organization, null, new[] { time });
+                    SettingsManager.LoadDatabaseSettings();
+                    Assert.Equal(TimeSpan.FromHours(9), EIOBoardData.DASettings.Button1Time.TimeOfDay);
+                }
+                finally
+                {
+                    EIOBoardData.DABoard.DeleteOrganizationUserSetting(organization, null, new[] { time });
+                    Execute("DELETE FROM UserSetting WHERE ContactSys = @p0", contact);
+                    SettingsManager.LoadDatabaseSettings();
+                }
+            });
+        }
+
+        [Fact]
         public void RowMenusUpdateStatusHasTheSeededQuickButtonsWhoseReturnIsRoundedToTheHalfHourWhenAsked()
         {
             ProgramShell.Run(() =>
