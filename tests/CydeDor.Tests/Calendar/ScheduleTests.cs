@@ -242,23 +242,12 @@ namespace CydeDor.Tests
                     // The preview's first page is read, then closed: a page of 100 dots an inch whose table
                     // spans 1000 dots from (50, 50), the Comment column last.
                     int lines = 0;
-                    using (Timer read = new Timer { Interval = 200 })
+                    ReadPreview(f => f.Text.StartsWith("Workplace Calendar List View"), ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick, pages =>
                     {
-                        read.Tick += (s, e) =>
-                        {
-                            Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text.StartsWith("Workplace Calendar List View"));
-                            if (preview == null)
-                                return;
-                            read.Stop();
-                            Bitmap page = (Bitmap)preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().First().Image;
-                            int left = 1050 - list.Columns["gridColumnCalComment"].Width * 1000 / list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width);
-                            bool[] inked = Enumerable.Range(50, 750).Select(y => Enumerable.Range(left + 3, 1045 - left - 3).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
-                            lines = inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count();
-                            preview.Close();
-                        };
-                        read.Start();
-                        ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemPrint", own).GetValue(form)).PerformClick();
-                    }
+                        int left = 1050 - list.Columns["gridColumnCalComment"].Width * 1000 / list.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width);
+                        bool[] inked = Enumerable.Range(50, 750).Select(y => Enumerable.Range(left + 3, 1045 - left - 3).Any(x => pages[0].GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+                        lines = inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count();
+                    });
                     // The header, then the comment wrapped within its column on several lines (it was cut to one).
                     Assert.True(lines > 4, lines + " lines");
                 }
@@ -283,6 +272,28 @@ namespace CydeDor.Tests
                 new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
                 new Item("StartDate", start), new Item("ReturningDate", returning), new Item("Comment", comment)
             }).Tables[0].Rows[0]["FutureStatusSys"]);
+        }
+
+        /// <summary>
+        /// Opens the print preview that isPreview finds with open, hands its pages (100 dots an inch)
+        /// to read, then closes it.
+        /// </summary>
+        private static void ReadPreview(Func<Form, bool> isPreview, Action open, Action<Bitmap[]> read)
+        {
+            using (Timer timer = new Timer { Interval = 200 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(isPreview);
+                    if (preview == null)
+                        return;
+                    timer.Stop();
+                    read(preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().Select(p => (Bitmap)p.Image).ToArray());
+                    preview.Close();
+                };
+                timer.Start();
+                open();
+            }
         }
 
         [Fact]
@@ -336,23 +347,12 @@ namespace CydeDor.Tests
                         // The preview's first page is read, then closed: the report's week rows begin at
                         // (53, 216) of a page of 100 dots an inch, 645 wide, 329 high, seven days across.
                         int lines = 0;
-                        using (Timer read = new Timer { Interval = 200 })
+                        ReadPreview(f => f.Text == "Report", ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick, pages =>
                         {
-                            read.Tick += (s, e) =>
-                            {
-                                Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Report");
-                                if (preview == null)
-                                    return;
-                                read.Stop();
-                                Bitmap page = (Bitmap)preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().First().Image;
-                                int left = 53 + day * 645 / 7;
-                                bool[] inked = Enumerable.Range(219, 323).Select(y => Enumerable.Range(left + 4, 84).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
-                                lines = inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count();
-                                preview.Close();
-                            };
-                            read.Start();
-                            ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick();
-                        }
+                            int left = 53 + day * 645 / 7;
+                            bool[] inked = Enumerable.Range(219, 323).Select(y => Enumerable.Range(left + 4, 84).Any(x => pages[0].GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+                            lines = inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count();
+                        });
                         // The day's date, then the entry's time and comment on more than two lines.
                         Assert.True(lines > 3, lines + " lines");
                     }
@@ -386,21 +386,8 @@ namespace CydeDor.Tests
                         // The preview's first page is read, then closed: the title is printed from (50, 50),
                         // the small month calendar from (333, 50); the 20 pixels before it are blank.
                         bool inked = true;
-                        using (Timer read = new Timer { Interval = 200 })
-                        {
-                            read.Tick += (s, e) =>
-                            {
-                                Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Report");
-                                if (preview == null)
-                                    return;
-                                read.Stop();
-                                Bitmap page = (Bitmap)preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().First().Image;
-                                inked = Enumerable.Range(50, 25).Any(y => Enumerable.Range(313, 20).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f));
-                                preview.Close();
-                            };
-                            read.Start();
-                            ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick();
-                        }
+                        ReadPreview(f => f.Text == "Report", ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick,
+                            pages => inked = Enumerable.Range(50, 25).Any(y => Enumerable.Range(313, 20).Any(x => pages[0].GetPixel(x, y).GetBrightness() < 0.4f)));
                         Assert.False(inked);
                     }
                 }
@@ -437,26 +424,13 @@ namespace CydeDor.Tests
                         // The inked lines of those days' cells: the week rows begin at (53, 216)
                         // of a page of 100 dots an inch, 645 wide, 329 high, seven days across.
                         int[] lines = null;
-                        using (Timer read = new Timer { Interval = 200 })
-                        {
-                            read.Tick += (s, e) =>
+                        ReadPreview(f => f.Text == "Report", ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick, pages =>
+                            lines = new[] { pages[0], pages[1] }.Select((page, i) =>
                             {
-                                Form preview = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Report");
-                                if (preview == null)
-                                    return;
-                                read.Stop();
-                                Bitmap[] pages = preview.Controls.OfType<FlowLayoutPanel>().Single().Controls.OfType<PictureBox>().Select(p => (Bitmap)p.Image).ToArray();
-                                lines = new[] { pages[0], pages[1] }.Select((page, i) =>
-                                {
-                                    int left = 53 + 2 * 645 / 7, top = 216 + (i == 0 ? 329 : 0);
-                                    bool[] inked = Enumerable.Range(top + 3, 323).Select(y => Enumerable.Range(left + 4, 84).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
-                                    return inked.Where((line, y) => line && (y == 0 || !inked[y - 1])).Count();
-                                }).ToArray();
-                                preview.Close();
-                            };
-                            read.Start();
-                            ((Button)print.Controls.Find("btnPreview", true).Single()).PerformClick();
-                        }
+                                int left = 53 + 2 * 645 / 7, top = 216 + (i == 0 ? 329 : 0);
+                                bool[] inked = Enumerable.Range(top + 3, 323).Select(y => Enumerable.Range(left + 4, 84).Any(x => page.GetPixel(x, y).GetBrightness() < 0.4f)).ToArray();
+                                return inked.Where((line, y) => line && (y == 0 || !inked[y - 1])).Count();
+                            }).ToArray());
                         // Each day's date, then its entry.
                         Assert.True(lines.All(n => n > 1), string.Join(", ", lines) + " lines");
                     }
