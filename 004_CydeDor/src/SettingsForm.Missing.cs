@@ -1509,6 +1509,15 @@ namespace CydeDor
         #endregion
 
         /// <summary>
+        /// The number in the box's text, kept within the box's range as the box's own check keeps
+        /// it (under Mono a number typed with one key after a load through Text is not checked).
+        /// </summary>
+        private static decimal TypedValue(NumericUpDown box)
+        {
+            return Math.Max(box.Minimum, Math.Min(box.Maximum, Convert.ToDecimal(box.Text)));
+        }
+
+        /// <summary>
         /// Writes every setting the form shows back to the settings and saves them. Returns false
         /// (and tells the user) when a value can't be saved.
         /// </summary>
@@ -1535,9 +1544,9 @@ namespace CydeDor
                 EIOBoardData.DASettings.EnableFullScreen = chkEnableFullScreen.Checked;
                 EIOBoardData.DASettings.DoNotRemindMeUntilNextVersion = chkDoNotRemind.Checked;
                 EIOBoardData.DASettings.ShowLargeButtons = chkLargeButtons.Checked;
-                EIOBoardData.DASettings.RefreshInterval = Convert.ToInt32(tbRefreshInterval.Text);
-                EIOBoardData.DASettings.MiniColumnsNumber = Convert.ToInt32(tbMiniColumnNumber.Text);
-                EIOBoardData.DASettings.MiniViewColumnWidth = Convert.ToInt32(tbMiniViewColumnWidth.Text);
+                EIOBoardData.DASettings.RefreshInterval = Convert.ToInt32(TypedValue(tbRefreshInterval));
+                EIOBoardData.DASettings.MiniColumnsNumber = Convert.ToInt32(TypedValue(tbMiniColumnNumber));
+                EIOBoardData.DASettings.MiniViewColumnWidth = Convert.ToInt32(TypedValue(tbMiniViewColumnWidth));
                 EIOBoardData.DASettings.AutoSizeMiniViewColumns = chkAutoSizeMiniViewColumns.Checked;
                 EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheName = chkShowStatusColorAsBackColorForTheName.Checked;
                 EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheStatus = chkShowStatusColorAsBackColorForTheStatus.Checked;
@@ -1569,18 +1578,18 @@ namespace CydeDor
                 EIOBoardData.DASettings.ShowUpdateStatusOnCall = cbOnCallUpdateStatus.Checked;
                 EIOBoardData.DASettings.ShowUpdateStatusOnFinishCall = cbFinishCallUpdateStatus.Checked;
                 EIOBoardData.DASettings.EnableTimeoutToAcceptNewStatusChange = chkTimeoutToAcceptNewStatusChange.Checked;
-                EIOBoardData.DASettings.TimeoutToAcceptNewStatusChange = Convert.ToInt32(tbTimeoutToAcceptNewStatusChange.Text);
+                EIOBoardData.DASettings.TimeoutToAcceptNewStatusChange = Convert.ToInt32(TypedValue(tbTimeoutToAcceptNewStatusChange));
                 EIOBoardData.DASettings.AcceptNewStatusChange = chkAcceptNewStatusChange.Checked;
                 EIOBoardData.DASettings.RoundReturnTimeToNextHalfHour = chkRoundReturnTimeToNextHalfHour.Checked;
                 EIOBoardData.DASettings.ShowUpdateStatusInLogin = cbLoginUpdateStatus.Checked;
                 EIOBoardData.DASettings.ShowUpdateStatusInLogout = cbLogoutUpdateStatus.Checked;
                 EIOBoardData.DASettings.DefIdleComment = txtInactiveComment.Text;
-                EIOBoardData.DASettings.DefIdlePeriod = Convert.ToInt32(txtInactiveInteval.Text);
+                EIOBoardData.DASettings.DefIdlePeriod = Convert.ToInt32(TypedValue(txtInactiveInteval));
                 EIOBoardData.DASettings.PromptToChangeStatusWhenReturningFromIdle = chkPromptToChangeStatusWhenReturningFromIdle.Checked;
-                EIOBoardData.DASettings.PromptToChangeStatusIdlePeriod = Convert.ToInt32(txtPromptToChangeStatusPeriod.Text);
+                EIOBoardData.DASettings.PromptToChangeStatusIdlePeriod = Convert.ToInt32(TypedValue(txtPromptToChangeStatusPeriod));
                 EIOBoardData.DASettings.DefIdleChangeIfMyStatusIsIn = chkDefIdleChangeIfMyStatusIsIn.Checked;
                 EIOBoardData.DASettings.ShowUpdateStatusInRetFromIdle = cbRetFromIdleUpdateStatus.Checked;
-                EIOBoardData.DASettings.BoardFontSize = Convert.ToSingle(tbBoardFontSize.Text);
+                EIOBoardData.DASettings.BoardFontSize = (float)TypedValue(tbBoardFontSize);
                 EIOBoardData.DASettings.ChatFirstPlay = cbChatFirstPlay.Checked;
                 EIOBoardData.DASettings.ChatPlayEachTime = cbChatPlayEachTime.Checked;
                 EIOBoardData.DASettings.ChatSound = tbChatSound.Text;
@@ -1610,9 +1619,9 @@ namespace CydeDor
                 EIOBoardData.DASettings.PopupsDefaultSendTextMessageOnGuestSignInAlert = chkPopupsDefaultSendTextMessageOnGuestAlert.Checked;
                 EIOBoardData.DASettings.BlinkTrayIconOnUnreadNoteOrAlert = chkBlinkTrayIconOnUnreadNoteOrAlert.Checked;
                 EIOBoardData.DASettings.AutoSync = chkAutoaticSyncEvery.Checked;
-                EIOBoardData.DASettings.SyncInterval = Convert.ToInt32(txtSyncInterval.Text);
-                EIOBoardData.DASettings.NextSyncDateDay = Convert.ToInt32(txtSyncDays.Text);
-                EIOBoardData.DASettings.AppointmentSyncDays = Convert.ToInt32(tbAppointmentSyncDays.Text);
+                EIOBoardData.DASettings.SyncInterval = Convert.ToInt32(TypedValue(txtSyncInterval));
+                EIOBoardData.DASettings.NextSyncDateDay = Convert.ToInt32(TypedValue(txtSyncDays));
+                EIOBoardData.DASettings.AppointmentSyncDays = Convert.ToInt32(TypedValue(tbAppointmentSyncDays));
                 EIOBoardData.DASettings.DontSyncOldAppoint = chkDontSyncOldAppoint.Checked;
                 EIOBoardData.DASettings.AutoFreeSync = chkFreeAutoSyncTo.Checked;
                 EIOBoardData.DASettings.AutoFreeReturn = chkFreeAutoReturnTo.Checked;
@@ -1642,10 +1651,10 @@ namespace CydeDor
                 EIOBoardData.DASettings.EnableDialerSetting = chkEnableDialer.Checked;
                 EIOBoardData.DASettings.ShowDialerOnEvent = chkShowDialerOnEvent.Checked;
                 EIOBoardData.DASettings.OverrideProviderByUser = chkOverrideProvider.Checked;
-                EIOBoardData.DASettings.Button1Amount = Convert.ToInt32(txtbutton1num.Text);
-                EIOBoardData.DASettings.Button2Amount = Convert.ToInt32(txtbutton2num.Text);
-                EIOBoardData.DASettings.Button3Amount = Convert.ToInt32(txtbutton3num.Text);
-                EIOBoardData.DASettings.Button4Amount = Convert.ToInt32(txtbutton4num.Text);				EIOBoardData.DASettings.Button1Type = Convert.ToInt32(cmbButton1Type.SelectedItemTag ?? 2);
+                EIOBoardData.DASettings.Button1Amount = Convert.ToInt32(TypedValue(txtbutton1num));
+                EIOBoardData.DASettings.Button2Amount = Convert.ToInt32(TypedValue(txtbutton2num));
+                EIOBoardData.DASettings.Button3Amount = Convert.ToInt32(TypedValue(txtbutton3num));
+                EIOBoardData.DASettings.Button4Amount = Convert.ToInt32(TypedValue(txtbutton4num));				EIOBoardData.DASettings.Button1Type = Convert.ToInt32(cmbButton1Type.SelectedItemTag ?? 2);
                 EIOBoardData.DASettings.Button2Type = Convert.ToInt32(cmbButton2Type.SelectedItemTag ?? 2);
                 EIOBoardData.DASettings.Button3Type = Convert.ToInt32(cmbButton3Type.SelectedItemTag ?? 2);
                 EIOBoardData.DASettings.Button4Type = Convert.ToInt32(cmbButton4Type.SelectedItemTag ?? 3);

@@ -657,7 +657,7 @@ namespace CydeDor.Tests
                         form.Show();
                         ((CheckBox)Find(form, "chkTimeoutToAcceptNewStatusChange")).Checked = true;
                         // Each box's text selected and one digit typed over it, as Ctrl+A and a key do.
-                        foreach (KeyValuePair<string, string> typed in new Dictionary<string, string> { { "txtbutton4num", "2" }, { "tbTimeoutToAcceptNewStatusChange", "5" }, { "tbBoardFontSize", "9" } })
+                        foreach (KeyValuePair<string, string> typed in new Dictionary<string, string> { { "txtbutton4num", "2" }, { "tbTimeoutToAcceptNewStatusChange", "5" }, { "tbBoardFontSize", "5" } })
                         {
                             NumericUpDown box = (NumericUpDown)Find(form, typed.Key);
                             TextBoxBase text = box.Controls.OfType<TextBoxBase>().Single();
@@ -671,13 +671,14 @@ namespace CydeDor.Tests
                     SettingsManager.LoadDatabaseSettings();
                     Assert.Equal(2, settings.Button4Amount);
                     Assert.Equal(5, settings.TimeoutToAcceptNewStatusChange);
-                    Assert.Equal(9f, settings.BoardFontSize);
+                    // The font size typed below the box's least, 6, is kept at it, as the box's own check keeps it.
+                    Assert.Equal(6f, settings.BoardFontSize);
                     using (SettingsForm form = new SettingsForm())
                     {
                         form.Show();
                         Assert.Equal(2, ((NumericUpDown)Find(form, "txtbutton4num")).Value);
                         Assert.Equal(5, ((NumericUpDown)Find(form, "tbTimeoutToAcceptNewStatusChange")).Value);
-                        Assert.Equal(9, ((NumericUpDown)Find(form, "tbBoardFontSize")).Value);
+                        Assert.Equal(6, ((NumericUpDown)Find(form, "tbBoardFontSize")).Value);
                     }
                 }
                 finally
