@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
-using System.Drawing.Printing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -143,8 +142,8 @@ namespace CydeDor.Tests.Telephony
                 BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
                 CallHistoryViewerUC viewer = (CallHistoryViewerUC)typeof(CallHistoryForm).GetField("callHistoryViewerUC", own).GetValue(form);
                 AdvDataGridView grid = (AdvDataGridView)typeof(CallHistoryViewerUC).GetField("dgvHistory", own).GetValue(viewer);
-                PageOnBitmap printed = new PageOnBitmap();
-                grid.PrintDocument.PrintController = printed;
+                List<Bitmap> pages = new List<Bitmap>();
+                grid.PrintDocument.PrintController = new PagesOnBitmaps(pages);
                 try
                 {
                     Assert.True(ProgramShell.WaitFor(() => grid.Rows.Cast<DataGridViewRow>().Any(r => number.Equals(r.Cells["ColumnCalledNumber"].Value)), 20));
@@ -155,8 +154,8 @@ namespace CydeDor.Tests.Telephony
 
                     // Under the rule below the headers, the call's row is one line of text: each value
                     // (the call's date and time, the number, the TAPI mode) fits its column as on screen.
-                    Func<int, int, bool> ink = (x, y) => printed.Page.GetPixel(x, y).GetBrightness() < 0.6f;
-                    int rule = Enumerable.Range(0, printed.Page.Height).First(y => Enumerable.Range(72, 300).All(x => ink(x, y)));
+                    Func<int, int, bool> ink = (x, y) => pages[0].GetPixel(x, y).GetBrightness() < 0.6f;
+                    int rule = Enumerable.Range(0, pages[0].Height).First(y => Enumerable.Range(72, 300).All(x => ink(x, y)));
                     bool[] inked = Enumerable.Range(rule + 2, 60).Select(y => Enumerable.Range(72, 648).Any(x => ink(x, y))).ToArray();
                     Assert.Equal(1, inked.Where((line, i) => line && (i == 0 || !inked[i - 1])).Count());
                 }
@@ -165,29 +164,6 @@ namespace CydeDor.Tests.Telephony
                     form.Close();
                 }
             });
-        }
-
-        /// <summary>
-        /// Prints a page onto a bitmap of 72 dots an inch (a dot a point, the unit the grid prints in).
-        /// </summary>
-        private class PageOnBitmap : PrintController
-        {
-            public Bitmap Page;
-
-            public override Graphics OnStartPage(PrintDocument document, PrintPageEventArgs e)
-            {
-                int side = Math.Max(e.PageBounds.Width, e.PageBounds.Height) * 72 / 100;
-                Page = new Bitmap(side, side);
-                Page.SetResolution(72, 72);
-                Graphics g = Graphics.FromImage(Page);
-                g.Clear(Color.White);
-                return g;
-            }
-
-            public override void OnEndPage(PrintDocument document, PrintPageEventArgs e)
-            {
-                e.Graphics.Dispose();
-            }
         }
     }
 }
