@@ -88,6 +88,7 @@ BEGIN
 	SELECT f.FutureStatusSys, f.ContactSys, f.StatusSys, s.Status, f.StartDate, f.DateReturning, f.Comment, f.LocationSys, f.AccountSys,
 		CAST(f.CompanyCalendar AS SIGNED) AS CompanyCalendar, CAST(f.AutoReturnStatus AS SIGNED) AS AutoReturnStatus,
 		IFNULL(f.ReturnStatusSys, 0) AS ReturnStatusSys, rs.Status AS AutoReturnStatus1, f.OutlookEntryID,
+		CASE WHEN f.AutoReturnStatus = 1 THEN IFNULL(rs.Status, '[Previous Status]') END AS ReturnStatus,
 		CAST(f.HasHigherPrecedence AS SIGNED) AS HasHigherPrecedence, CAST(f.Processed AS SIGNED) AS Processed, f.UserSys, f.DateAdded, f.DateUpdated,
 		TRIM(CONCAT(IFNULL(cc.FirstName, ''), ' ', IFNULL(cc.LastName, ''))) AS CreatorName
 	FROM FutureStatus f JOIN Status s ON s.StatusSys = f.StatusSys LEFT JOIN Status rs ON rs.StatusSys = f.ReturnStatusSys

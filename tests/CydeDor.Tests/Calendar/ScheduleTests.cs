@@ -220,6 +220,45 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void ListViewShowsAnEntrysAutoReturnStatus()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddDays(1).AddHours(9);
+                DataRow returnStatus = board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0];
+                // Then the first status, then the previous status (-1, as a sync saves it), and none.
+                int[] futureStatuses =
+                {
+                    AddFutureStatus(board, start, start.AddHours(1), "Then " + stamp, new Item("AutoReturnStatus", true), new Item("ReturnStatusSys", returnStatus["StatusSys"])),
+                    AddFutureStatus(board, start, start.AddHours(1), "Previous " + stamp, new Item("AutoReturnStatus", true), new Item("ReturnStatusSys", -1)),
+                    AddFutureStatus(board, start, start.AddHours(1), "None " + stamp)
+                };
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                try
+                {
+                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
+                    DataGridView list = (DataGridView)form.Controls.Find("gridListView", true).Single();
+                    Func<string, object> autoReturn = comment => list.Rows.Cast<DataGridViewRow>().Where(r => Equals(r.Cells["gridColumnCalComment"].Value, comment + " " + stamp)).Select(r => r.Cells["gridColumnCalAutoReturn"].FormattedValue).FirstOrDefault();
+                    Assert.True(ProgramShell.WaitFor(() => autoReturn("None") != null, 30));
+                    Assert.Equal(returnStatus["Status"], autoReturn("Then"));
+                    Assert.Equal("[Previous Status]", autoReturn("Previous"));
+                    Assert.Equal("", autoReturn("None"));
+                }
+                finally
+                {
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    foreach (int futureStatus in futureStatuses)
+                        board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
+
+        [Fact]
         public void ListViewsPrintCarriesAStatussWholeComment()
         {
             ProgramShell.Run(() =>
@@ -262,16 +301,18 @@ namespace CydeDor.Tests
 
         /// <summary>
         /// Sets the user's future status (the organisation's second status) from start to returning,
-        /// with the comment; gives its key.
+        /// with the comment (and the return status given); gives its key.
         /// </summary>
-        private static int AddFutureStatus(DABoard board, DateTime start, DateTime returning, string comment)
+        private static int AddFutureStatus(DABoard board, DateTime start, DateTime returning, string comment, params Item[] returnStatus)
         {
             int status = Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]);
-            return Convert.ToInt32(board.SetFutureStatus(new ArrayList<Item>
+            ArrayList<Item> items = new ArrayList<Item>
             {
                 new Item("ContactSys", board.CurrentUser.ContactSys), new Item("UserSys", board.CurrentUser.UserSys), new Item("StatusSys", status),
                 new Item("StartDate", start), new Item("ReturningDate", returning), new Item("Comment", comment)
-            }).Tables[0].Rows[0]["FutureStatusSys"]);
+            };
+            items.AddRange(returnStatus);
+            return Convert.ToInt32(board.SetFutureStatus(items).Tables[0].Rows[0]["FutureStatusSys"]);
         }
 
         /// <summary>
