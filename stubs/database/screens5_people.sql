@@ -453,17 +453,19 @@ BEGIN
 	LIMIT 1000000;
 END //
 
+-- PayrollTypeAlias is the name a template's payroll-type column gives the payroll type, which the export matches its columns by.
 DROP PROCEDURE IF EXISTS eb_GetTimeCardDetails //
 CREATE PROCEDURE eb_GetTimeCardDetails(IN TimeCardSys TEXT, IN UseOldReturn INT, IN ExportAll INT)
 BEGIN
 	SELECT d.TimeCardDetailSys, d.TimeCardSys, t.ContactSys, TRIM(CONCAT(IFNULL(c.FirstName, ''), ' ', IFNULL(c.LastName, ''))) AS EmployeeName,
 		c.FirstName, c.LastName, t.StartDate, t.EndDate,
-		d.WorkDate, d.PayrollTypeSys, p.PayrollType, IFNULL(tp.PayrollTypeAlias, p.PayrollType) AS PayrollTypeAlias, d.PaidTime,
+		d.WorkDate, d.PayrollTypeSys, p.PayrollType, COALESCE(MAX(e.ExportColumnName), MAX(tp.PayrollTypeAlias), p.PayrollType) AS PayrollTypeAlias, d.PaidTime,
 		d.TimecardDetailType, d.TimecardDetailValue
 	FROM TimeCardDetail d JOIN TimeCard t ON t.TimeCardSys = d.TimeCardSys JOIN Contact c ON c.ContactSys = t.ContactSys
 		JOIN PayrollType p ON p.PayrollTypeSys = d.PayrollTypeSys
 		LEFT JOIN TimeCardTemplate tt ON tt.OrganizationSys = t.OrganizationSys AND tt.CurrentValue = 1
 		LEFT JOIN TemplatePayrollType tp ON tp.TimeCardTemplateSys = tt.TimeCardTemplateSys AND tp.PayrollTypeSys = d.PayrollTypeSys
+		LEFT JOIN ExportColumn e ON e.TimeCardTemplateSys = tt.TimeCardTemplateSys AND e.ExportColumnTypeSys = 2 AND e.ExportColumnTargetSys = d.PayrollTypeSys
 	WHERE FIND_IN_SET(d.TimeCardSys, REPLACE(IFNULL(TimeCardSys, ''), ' ', '')) > 0 AND (IFNULL(ExportAll, 1) = 1 OR d.TimecardDetailType <> 0)
 	GROUP BY d.TimeCardDetailSys
 	ORDER BY c.LastName, c.FirstName, d.TimeCardSys, d.WorkDate, d.PayrollTypeSys;

@@ -90,24 +90,28 @@ namespace CydeDor.Tests
         }
 
         [Fact]
-        public void HorizontalTemplatesExportFileIsWritten()
+        public void HorizontalTemplatesExportFileCarriesEachPayrollTypesHoursUnderTheColumnNamedForIt()
         {
             ProgramShell.Run(() =>
             {
                 ProgramShell.LogIn();
                 DABoard board = EIOBoardData.DABoard;
                 string stamp = DateTime.Now.ToString("HHmmssfff");
-                int regular = PayrollType(board, "Regular " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0]["StatusSys"]));
-                DataRow template = Template(board, "Across " + stamp, false, regular);
+                int regular = PayrollType(board, "Regular hours " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0]["StatusSys"]));
+                int overtime = PayrollType(board, "Overtime " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]));
+                DataRow template = Template(board, "Across " + stamp, false, regular, overtime);
                 int templateSys = Convert.ToInt32(template["TimeCardTemplateSys"]);
+                // The template names the payroll type "Regular hours …" "Regular …".
                 board.InsertUpdateExportColumn(null, templateSys, "Regular " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, regular, 1);
-                board.InsertUpdateExportColumn(null, templateSys, "Total", (int)BDExportColumn.BDExportColumnType.Total, -1, 2);
+                board.InsertUpdateExportColumn(null, templateSys, "Overtime " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, overtime, 2);
+                board.InsertUpdateExportColumn(null, templateSys, "Total", (int)BDExportColumn.BDExportColumnType.Total, -1, 3);
                 int timeCard = Convert.ToInt32(board.CreateTimeCard(new ArrayList<Item> { new Item("OrganizationSys", board.CurrentUser.OrganizationSys),
                     new Item("ContactSys", board.CurrentUser.ContactSys), new Item("StartDate", DateTime.Today), new Item("EndDate", DateTime.Today),
                     new Item("UserSys", board.CurrentUser.UserSys) }).Tables[0].Rows[0]["TimeCardSys"]);
-                board.CreateTimeCardDetail(new ArrayList<Item> { new Item("TimeCardSys", timeCard), new Item("WorkDate", DateTime.Today),
-                    new Item("PayrollTypeSys", regular), new Item("PaidTime", 7.5m), new Item("UserSys", board.CurrentUser.UserSys),
-                    new Item("TimecardDetailType", 1), new Item("TimecardDetailValue", null) });
+                foreach (Tuple<int, decimal> hours in new[] { Tuple.Create(regular, 7.5m), Tuple.Create(overtime, 1.25m) })
+                    board.CreateTimeCardDetail(new ArrayList<Item> { new Item("TimeCardSys", timeCard), new Item("WorkDate", DateTime.Today),
+                        new Item("PayrollTypeSys", hours.Item1), new Item("PaidTime", hours.Item2), new Item("UserSys", board.CurrentUser.UserSys),
+                        new Item("TimecardDetailType", 1), new Item("TimecardDetailValue", null) });
 
                 string folder = Path.Combine(Path.GetTempPath(), "export" + stamp);
                 Directory.CreateDirectory(folder);
@@ -120,8 +124,8 @@ namespace CydeDor.Tests
                     Assert.True((bool)typeof(CreateReviewTimeCardForm).GetMethod("ExportTimeCards", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null));
                 }
                 string[] lines = File.ReadAllLines(Directory.GetFiles(folder).Single());
-                Assert.Equal("\"Date\",\"Regular " + stamp + "\",\"Total\"", lines[0]);
-                Assert.EndsWith("\"7.50\",\"7.5\"", lines[1]);
+                Assert.Equal("\"Date\",\"Regular " + stamp + "\",\"Overtime " + stamp + "\",\"Total\"", lines[0]);
+                Assert.EndsWith("\"7.50\",\"1.25\",\"8.75\"", lines[1]);
             });
         }
 
