@@ -236,7 +236,7 @@ namespace CydeDor
             this.rbMini.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.rbMini.Text = "Mini";
             this.rbMini.AutoSize = true;
-            this.rbMini.Location = new Point(81, 20);
+            this.rbMini.Location = new Point(112, 20);
             this.gbSelectedView.Controls.Add(this.rbMini);
             this.gbSelectedView.Location = new Point(8, 8);
             this.gbSelectedView.Size = new Size(454, 54);

@@ -564,6 +564,33 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void MiniPickedInSettingsBesideStandardIsStoredAndTheBoardOpensInItAfterANewLogin()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                try
+                {
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        Assert.False(Find(form, "rbStandard").Bounds.IntersectsWith(Find(form, "rbMini").Bounds));
+                        ((RadioButton)Find(form, "rbMini")).PerformClick();
+                        ((Button)Find(form, "btnOk")).PerformClick();
+                    }
+                    LogOut();
+                    ProgramShell.LogIn();
+                    Assert.Equal(1, EIOBoardData.DASettings.SelectedView);
+                    Assert.True(ProgramShell.WaitFor(() => EIOBoardData.BoardUC.TCView.SelectedTab?.Text == "Mini", 10));
+                }
+                finally
+                {
+                    EIOBoardData.BoardUC.TCView.SelectedIndex = 0;
+                }
+            });
+        }
+
+        [Fact]
         public void DefaultStatusesPromptAndTimeoutBoxesEnableTheirDependantsAndAreReadBack()
         {
             ProgramShell.Run(() =>
