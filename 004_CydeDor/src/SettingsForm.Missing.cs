@@ -177,6 +177,7 @@ namespace CydeDor
             this.btnDeleteCache.Text = "Delete cache";
             this.btnDeleteCache.Location = new Point(223, 250);
             this.btnDeleteCache.Size = new Size(90, 24);
+            this.btnDeleteCache.Click += new EventHandler(this.btnDeleteCache_Click);
             this.tpGeneral.Controls.Add(this.btnDeleteCache);
             this.label8.Name = "label8";
             this.label8.Text = "My location:";
@@ -1380,6 +1381,15 @@ namespace CydeDor
         private void btnCheckForUpdate_Click(object sender, EventArgs e)
         {
             EIOBoardData.CheckForUpdate();
+        }
+
+        /// <summary>
+        /// Empties the pictures kept and reads the cached lists and the board's statuses again.
+        /// </summary>
+        private void btnDeleteCache_Click(object sender, EventArgs e)
+        {
+            DAUser.CurrentObject.ClearPictures();
+            EIOBoardData.DABoard.RefreshCacheAsync();
         }
 
         private void btnOk_Click(object sender, EventArgs e)

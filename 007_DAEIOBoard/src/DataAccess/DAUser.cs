@@ -57,5 +57,12 @@ namespace CydeDor.DataAccess
                     pictures[name] = image;
             }
         }
+
+        /// <summary>Forgets the pictures kept, so that they are downloaded again.</summary>
+        public void ClearPictures()
+        {
+            lock (pictures)
+                pictures.Clear();
+        }
     }
 }

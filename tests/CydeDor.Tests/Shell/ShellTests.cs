@@ -591,6 +591,31 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void DeleteCacheInSettingsEmptiesThePicturesKeptAndTheBoardReadsAStatusChangedElsewhere()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName) != null));
+                // The loads the log-in opened the board with are let end, and the board's own refresh is not due.
+                ProgramShell.WaitFor(() => false, 3);
+                EIOBoardData.ManagerThread.RefreshGridTime = 600;
+                UserInfo me = BoardUser(ProgramShell.UserName);
+                BDStatus status = DAStatus.FilterList().First(s => s.StatusSys != me.StatusSys);
+                DAUser.CurrentObject.SavePictureToCache("kept.png", new Bitmap(24, 24));
+                // Another user's program sets the status on the server.
+                Execute("UPDATE CurrentStatus SET StatusSys = @p0 WHERE ContactSys = @p1", status.StatusSys, me.ContactSys);
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    ((Button)Find(form, "btnDeleteCache")).PerformClick();
+                }
+                Assert.Null(DAUser.CurrentObject.GetCachePicture("kept.png"));
+                Assert.True(ProgramShell.WaitFor(() => BoardUser(ProgramShell.UserName)?.StatusSys == status.StatusSys, 10));
+            });
+        }
+
+        [Fact]
         public void DefaultStatusesPromptAndTimeoutBoxesEnableTheirDependantsAndAreReadBack()
         {
             ProgramShell.Run(() =>
