@@ -127,8 +127,13 @@ namespace CydeDor
                 throw new PException("The status can't be changed while logged out.");
 
             DataSet ds = this.ExecuteDataSet(Global.DBSetStatus, parameters);
+            // A log-off saves its status on another thread and logs out at once: when Logout has
+            // cleared the user meanwhile, the status is stored and there is nothing to read again.
+            Items.LoginCheckItem user = this.CurrentUser;
+            if (user == null)
+                return;
             if (ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0 &&
-                Convert.ToInt32(ds.Tables[0].Rows[0]["ContactSys"]) == this.CurrentUser.ContactSys)
+                Convert.ToInt32(ds.Tables[0].Rows[0]["ContactSys"]) == user.ContactSys)
             {
                 UserInfo row = new UserInfo(ds.Tables[0].Rows[0]);
                 if (this.UpdateCurrentStatus(row))

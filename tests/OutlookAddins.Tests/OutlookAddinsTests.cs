@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Concurrent;
 using System.Data;
 using System.Linq;
+using System.Threading;
 using CydeDor;
+using CydeDor.DataAccess;
 using EIOBoard_Outlook_Addin_Ext;
+using HelperLibrary;
 using Microsoft.Office.Interop.Outlook;
 using Microsoft.Office.Tools.Ribbon;
 using Xunit;
@@ -120,6 +124,43 @@ namespace OutlookAddins.Tests
                 ((InMemoryOutlook.OutlookInspector)inspector).Close(OlInspectorClose.olSave);
             });
             outlook.WaitFor(() => statuses().Length == 1 && Convert.ToDateTime(statuses()[0]["StartDate"]) == item.Start);
+        }
+
+        [Fact]
+        public void LogOut_WithALogOffStatus_StoresItAndShowsNoMessage()
+        {
+            // The manager thread past its first seconds (the sign-up's queued log-off and on have
+            // run): the log-off's status is then set at once, as in a running Outlook.
+            bool started = false;
+            outlook.OnUI(() => EIOBoardData.ManagerThread.EnqueueEventUsingTimer((EventHandler)delegate { started = true; }, EventArgs.Empty));
+            outlook.WaitFor(() => started);
+            int outStatusSys = outlook.OnUI(() => EIOBoardData.DABoard.OutStatusSys);
+            ConcurrentQueue<string> messages = new ConcurrentQueue<string>();
+            EventHandler<AdvMessageBoxEventArgs> shown = (sender, e) => { messages.Enqueue(e.Text); e.Cancel = true; };
+            // The status thread's reload of the board is held until the log-out has cleared the user.
+            DelegateBDChanged held = type => SpinWait.SpinUntil(() => Thread.CurrentThread.Name != "SetStatusAsync" || EIOBoardData.DABoard.CurrentUser == null, 10000);
+            AdvMessageBox.BeforeShow += shown;
+            DAUser.CurrentObject.DataChanged += held;
+            try
+            {
+                // As the add-in's unload and the board's Sign Out: log-off status Out, then log out.
+                outlook.OnUI(() =>
+                {
+                    EIOBoardData.DASettings.IsDefLogoutStatus = true;
+                    EIOBoardData.DASettings.DefLogoutStatus = outStatusSys;
+                    EIOBoardData.LogOut(LoggedOutMode.User);
+                });
+                outlook.OnUI(CydeDor.Tests.ProgramShell.LogIn);
+
+                Assert.Equal(outStatusSys, EIOBoardData.DABoard.StatusSys);
+                Assert.Empty(messages);
+            }
+            finally
+            {
+                DAUser.CurrentObject.DataChanged -= held;
+                AdvMessageBox.BeforeShow -= shown;
+                outlook.OnUI(() => EIOBoardData.DASettings.IsDefLogoutStatus = false);
+            }
         }
     }
 }

@@ -23,16 +23,21 @@ namespace CydeDor.DataAccess
 
         public override void Reload(DABoard daBoard)
         {
-            if (daBoard == null || daBoard.CurrentUser == null)
+            Items.LoginCheckItem user = daBoard == null ? null : daBoard.CurrentUser;
+            if (user == null)
                 return;
             DataSet ds = this.LoadDataSet(daBoard);
             DAUser.CurrentObject.Fill(ds);
+            // Logout (at log-off, right after the log-off status is saved) may have cleared the
+            // user meanwhile: the user's status and the statuses are then not filled again.
+            if (daBoard.CurrentUser != user)
+                return;
 
             bool changed = false;
-            UserInfo me = DAUser.CurrentObject.FindByContactSys(daBoard.CurrentUser.ContactSys);
+            UserInfo me = DAUser.CurrentObject.FindByContactSys(user.ContactSys);
             if (me != null)
             {
-                daBoard.CurrentUser.GroupSysList = new System.Collections.Generic.List<int>(me.GroupSysList);
+                user.GroupSysList = new System.Collections.Generic.List<int>(me.GroupSysList);
                 changed = daBoard.UpdateCurrentStatus(me);
             }
             this.Fill(ds);
