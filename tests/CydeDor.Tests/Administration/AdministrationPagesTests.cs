@@ -160,6 +160,26 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void SettingsPageEditorTakesEnterTabAndEscapeWithoutTheGridsPreProcessing()
+        {
+            // The wizard's Administration waits in its Application.DoEvents loop, which hands the
+            // keys to the cell's editor as here, without the pre-processing that gives them to the grid.
+            OnSettingsGrid((page, grid) =>
+            {
+                DataGridViewCell time = SettingCell(grid, "Button 1 time", Deployable);
+                DataGridViewCell amount = SettingCell(grid, "Button 1 amount", Deployable);
+                TypeInEditor(grid, time, DateTime.Today.AddHours(9).ToString("hh:mm tt"), Keys.Enter);
+                Assert.Equal(true, SettingCell(grid, "Button 1 time", "gridColumnUseOrganizationSettingValue").Value);
+                TypeInEditor(grid, amount, "20", Keys.Tab);
+                Assert.NotEqual(amount.ColumnIndex, grid.CurrentCell.ColumnIndex);
+                TypeInEditor(grid, amount, "25", Keys.Escape);
+                TypeInEditor(grid, time, "abc", Keys.Escape);
+                Assert.Equal(TimeSpan.FromHours(9), page.GetSettingItemValue<TimeSpan>(SettingTypes.Button1UpdateTimeAt, TimeSpan.Zero, OrgUserSettingsMode.Organization));
+                Assert.Equal(20, page.GetSettingItemValue<int>(SettingTypes.Button1UpdateAfter, 0, OrgUserSettingsMode.Organization));
+            });
+        }
+
         /// <summary>
         /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
         /// </summary>
@@ -205,6 +225,20 @@ namespace CydeDor.Tests
         private static DataGridViewCell SettingCell(GridControl grid, string description, string column)
         {
             return grid.Rows.Cast<DataGridViewRow>().Single(r => description.Equals(r.Cells["gridColumnDescription"].FormattedValue)).Cells[column];
+        }
+
+        /// <summary>
+        /// Types the text in the cell's editor and sends the key's message straight to it, as
+        /// Application.DoEvents dispatches it; the edit has ended after it.
+        /// </summary>
+        private static void TypeInEditor(GridControl grid, DataGridViewCell cell, string text, Keys key)
+        {
+            grid.CurrentCell = cell;
+            grid.BeginEdit(true);
+            Control editor = grid.EditingControl;
+            editor.Text = text;
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero) });
+            Assert.False(grid.IsCurrentCellInEditMode);
         }
 
         private static T Field<T>(object owner, string name)
