@@ -24,7 +24,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     {
         private const int ButtonWidth = 18;
         private const int GroupIndent = 16;
-        private bool clickedCurrentCell;
+        private bool clickBeginsEdit;
         private Form openPopup;
 
         /// <summary>Raised when another row gets the focus.</summary>
@@ -125,7 +125,9 @@ namespace DevExpress.XtraGrid.Views.Grid
         {
             DataGridView.HitTestInfo hit = Grid.HitTest(e.X, e.Y);
             DataGridViewCell current = Grid.CurrentCell;
-            clickedCurrentCell = current != null && current.RowIndex == hit.RowIndex && current.ColumnIndex == hit.ColumnIndex;
+            // A check editor flips on the click that makes its cell current, as DevExpress's does.
+            clickBeginsEdit = (current != null && current.RowIndex == hit.RowIndex && current.ColumnIndex == hit.ColumnIndex)
+                || GetCellEditor(EntryAt(hit.RowIndex), ColumnAt(hit.ColumnIndex)) is RepositoryItemCheckEdit;
         }
 
         internal void OnGridCellMouseClick(DataGridViewCellMouseEventArgs e)
@@ -145,7 +147,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridColumn column = ColumnAt(e.ColumnIndex);
             MouseEventArgs mouse = new MouseEventArgs(e.Button, 1, bounds.X + e.X, bounds.Y + e.Y, 0);
             RowCellClick?.Invoke(this, new RowCellClickEventArgs(mouse, entry.Handle, column, GetItemValue(entry.Item, column)));
-            if (e.Button == MouseButtons.Left && !ClickEditorButton(e, entry, column) && clickedCurrentCell && !grid.IsCurrentCellInEditMode && !grid.Columns[e.ColumnIndex].ReadOnly)
+            if (e.Button == MouseButtons.Left && !ClickEditorButton(e, entry, column) && clickBeginsEdit && !grid.IsCurrentCellInEditMode && !grid.Columns[e.ColumnIndex].ReadOnly)
                 grid.BeginEdit(true);
         }
 
@@ -524,7 +526,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             GridControl grid = Grid;
             RowEntry entry = EntryAt(e.RowIndex);
             // Mono's mouse-down on the current cell begins this edit: the click does not begin it again.
-            clickedCurrentCell = false;
+            clickBeginsEdit = false;
             if (entry == null || entry.IsGroup)
             {
                 e.Cancel = true;

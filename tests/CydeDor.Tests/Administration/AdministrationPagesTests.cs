@@ -109,17 +109,21 @@ namespace CydeDor.Tests
         {
             OnSettingsGrid((page, grid) =>
             {
-                DataGridViewCell cell = SettingCell(grid, "Grid lines", Deployable);
-                bool before = (bool)cell.Value;
-                grid.CurrentCell = cell;
-                Rectangle bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
-                IntPtr point = (IntPtr)(((bounds.Y + bounds.Height / 2) << 16) | (bounds.X + bounds.Width / 2));
-                MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
-                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, point) });
-                wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, point) });
-                ProgramShell.WaitFor(() => false, 1);
-                Assert.Equal(!before, cell.Value);
-                Assert.Equal(!before, page.GetSettingItemValue<bool>(SettingTypes.ShowGridLinesInTheStandardAndMiniView, before, OrgUserSettingsMode.Organization));
+                // Clicked as the current cell, then while another row is current.
+                foreach (string current in new[] { "Grid lines", "Large buttons" })
+                {
+                    DataGridViewCell cell = SettingCell(grid, "Grid lines", Deployable);
+                    bool before = (bool)cell.Value;
+                    grid.CurrentCell = SettingCell(grid, current, Deployable);
+                    Rectangle bounds = grid.GetCellDisplayRectangle(cell.ColumnIndex, cell.RowIndex, false);
+                    IntPtr point = (IntPtr)(((bounds.Y + bounds.Height / 2) << 16) | (bounds.X + bounds.Width / 2));
+                    MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+                    wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x201, (IntPtr)1, point) });
+                    wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x202, IntPtr.Zero, point) });
+                    ProgramShell.WaitFor(() => false, 1);
+                    Assert.Equal(!before, cell.Value);
+                    Assert.Equal(!before, page.GetSettingItemValue<bool>(SettingTypes.ShowGridLinesInTheStandardAndMiniView, before, OrgUserSettingsMode.Organization));
+                }
             });
         }
 
