@@ -26,6 +26,7 @@ namespace DevExpress.XtraGrid.Views.Grid
     public partial class GridView : BaseView
     {
         private readonly List<RowEntry> entries = new List<RowEntry>();
+        private readonly List<RowEntry> shownEntries = new List<RowEntry>();
         private readonly Dictionary<int, RowEntry> byHandle = new Dictionary<int, RowEntry>();
         private readonly Dictionary<string, bool> expandedGroups = new Dictionary<string, bool>();
         private readonly Dictionary<Tuple<object, GridColumn>, object> unboundValues = new Dictionary<Tuple<object, GridColumn>, object>();
@@ -41,6 +42,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private sealed class RowEntry
         {
             public int Handle;
+            /// <summary>The grid's row showing the entry; -1 in a collapsed group.</summary>
             public int RowIndex;
             public object Item;
             public bool IsGroup;
@@ -100,7 +102,7 @@ namespace DevExpress.XtraGrid.Views.Grid
             get
             {
                 GridControl grid = Grid;
-                return grid == null ? 0 : entries.Count(e => e.RowIndex < grid.Rows.Count && grid.Rows[e.RowIndex].Visible);
+                return grid == null ? 0 : shownEntries.Count;
             }
         }
 
@@ -179,7 +181,8 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return;
             if (!SetItemValue(entry.Item, column, value))
                 return;
-            Grid?.InvalidateRow(entry.RowIndex);
+            if (entry.RowIndex >= 0)
+                Grid?.InvalidateRow(entry.RowIndex);
             OnCellValueChanged(rowHandle, column, value);
         }
 
@@ -355,7 +358,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 return info;
             DataGridView.HitTestInfo hit = grid.HitTest(x, y);
             GridColumn column = hit.ColumnIndex >= 0 ? grid.Columns[hit.ColumnIndex].Tag as GridColumn : null;
-            RowEntry entry = hit.RowIndex >= 0 && hit.RowIndex < entries.Count ? entries[hit.RowIndex] : null;
+            RowEntry entry = EntryAt(hit.RowIndex);
             switch (hit.Type)
             {
                 case DataGridViewHitTestType.Cell:
@@ -394,7 +397,7 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private RowEntry EntryAt(int rowIndex)
         {
-            return rowIndex >= 0 && rowIndex < entries.Count ? entries[rowIndex] : null;
+            return rowIndex >= 0 && rowIndex < shownEntries.Count ? shownEntries[rowIndex] : null;
         }
 
         private RowEntry FocusedEntry
@@ -461,34 +464,33 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// Shows the rows of expanded groups and hides the others; a focused row being hidden hands
-        /// the focus to its shown group row.
+        /// Shows the rows of expanded groups and leaves out the others; a focused row left out
+        /// hands the focus to its shown group row.
         /// </summary>
         private void UpdateRowVisibility()
         {
             GridControl grid = Grid;
-            if (grid == null || grid.Rows.Count != entries.Count)
+            if (grid == null || grid.Rows.Count != shownEntries.Count)
                 return;
             suppressEvents++;
             try
             {
                 RowEntry focused = FocusedEntry;
-                if (focused != null && !IsShown(focused))
-                {
-                    RowEntry target = focused.Parent;
-                    while (target != null && !IsShown(target))
-                        target = target.Parent;
-                    if (grid.IsCurrentCellInEditMode)
-                        grid.EndEdit();
-                    if (target != null)
-                        grid.CurrentCell = grid.Rows[target.RowIndex].Cells[grid.CurrentCell.ColumnIndex];
-                }
-                foreach (RowEntry entry in entries)
-                {
-                    bool shown = IsShown(entry);
-                    if (grid.Rows[entry.RowIndex].Visible != shown)
-                        grid.Rows[entry.RowIndex].Visible = shown;
-                }
+                while (focused != null && !IsShown(focused))
+                    focused = focused.Parent;
+                RowEntry first = EntryAt(grid.HitTest(1, (grid.ColumnHeadersVisible ? grid.ColumnHeadersHeight : 0) + 1).RowIndex);
+                while (first != null && !IsShown(first))
+                    first = first.Parent;
+                int column = grid.CurrentCell?.ColumnIndex ?? -1;
+                if (grid.IsCurrentCellInEditMode)
+                    grid.EndEdit();
+                ShowRows();
+                // The row at the top stays there: Mono scrolls a current row below the rows shown
+                // up to the last row shown.
+                if (first != null && column >= 0)
+                    grid.CurrentCell = grid.Rows[Math.Min(grid.Rows.Count - 1, first.RowIndex + grid.DisplayedRowCount(false) - 1)].Cells[column];
+                if (focused != null && column >= 0)
+                    grid.CurrentCell = grid.Rows[focused.RowIndex].Cells[column];
             }
             finally
             {
@@ -496,6 +498,29 @@ namespace DevExpress.XtraGrid.Views.Grid
             }
             grid.Invalidate();
             RaiseFocusedRowChanged();
+        }
+
+        /// <summary>
+        /// Fills the grid's rows with the shown entries, from its top. The rows of collapsed groups
+        /// are left out rather than hidden: Mono's DataGridView scrolls to the current row by row
+        /// index and height, counting hidden rows, so that a row reached by Enter scrolled the
+        /// rows above out of reach, and it keeps its scroll offset when the rows come to fit.
+        /// </summary>
+        private void ShowRows()
+        {
+            GridControl grid = Grid;
+            shownEntries.Clear();
+            foreach (RowEntry entry in entries)
+            {
+                entry.RowIndex = IsShown(entry) ? shownEntries.Count : -1;
+                if (entry.RowIndex >= 0)
+                    shownEntries.Add(entry);
+            }
+            grid.Rows.Clear();
+            grid.ScrollToTop();
+            grid.RowCount = shownEntries.Count;
+            foreach (RowEntry entry in shownEntries.Where(e => e.IsGroup))
+                grid.Rows[entry.RowIndex].ReadOnly = true;
         }
 
         #endregion
@@ -532,16 +557,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                     PopulateColumns(grid.DataSource);
                 BuildGridColumns();
                 BuildEntries();
-                grid.Rows.Clear();
-                grid.RowCount = entries.Count;
-                foreach (RowEntry entry in entries)
-                {
-                    DataGridViewRow row = grid.Rows[entry.RowIndex];
-                    if (entry.IsGroup)
-                        row.ReadOnly = true;
-                    if (!IsShown(entry))
-                        row.Visible = false;
-                }
+                ShowRows();
                 ApplyAppearance();
                 RowEntry restore = focusedPath != null ? entries.FirstOrDefault(e => e.Path == focusedPath) : FindDataEntry(focusedItem);
                 restore = restore ?? entries.FirstOrDefault(IsShown);
@@ -754,7 +770,6 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private void Add(RowEntry entry)
         {
-            entry.RowIndex = entries.Count;
             entries.Add(entry);
             byHandle[entry.Handle] = entry;
         }

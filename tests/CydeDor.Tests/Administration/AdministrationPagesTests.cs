@@ -184,6 +184,27 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void SettingsPageKeepsItsFirstRowsInReachAfterEnterAndAGroupCollapsed()
+        {
+            OnSettingsGrid((page, grid) =>
+            {
+                GridView view = Field<GridView>(page, "gridViewSettings");
+                grid.CurrentCell = SettingCell(grid, "Button 1 time", Deployable);
+                int group = view.FocusedRowHandle;
+                while (view.GetParentRowHandle(group) != GridControl.InvalidRowHandle)
+                    group = view.GetParentRowHandle(group);
+                // The row at the grid's top: the first group's (General, -1) while the rows above can be reached.
+                Func<int> top = () => view.CalcHitInfo(new Point(grid.RowHeadersWidth + 20, grid.ColumnHeadersHeight + 5)).RowHandle;
+                view.CollapseAllGroups();
+                view.ExpandGroupRow(group, true);
+                TypeInEditor(grid, SettingCell(grid, "Button 1 time", Deployable), DateTime.Today.AddHours(9).ToString("hh:mm tt"), Keys.Enter);
+                Assert.Equal(-1, top());
+                view.CollapseGroupRow(group);
+                Assert.Equal(-1, top());
+            });
+        }
+
         /// <summary>
         /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
         /// </summary>
