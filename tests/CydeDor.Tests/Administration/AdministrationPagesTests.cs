@@ -254,16 +254,18 @@ namespace CydeDor.Tests
 
         /// <summary>
         /// Types the text in the cell's editor and sends the key's message straight to it, as
-        /// Application.DoEvents dispatches it; the edit has ended after it.
+        /// Application.DoEvents dispatches it; the edit has ended after it, the grid keeping the keys.
         /// </summary>
         private static void TypeInEditor(GridControl grid, DataGridViewCell cell, string text, Keys key)
         {
             grid.CurrentCell = cell;
             grid.BeginEdit(true);
             Control editor = grid.EditingControl;
+            editor.Focus();
             editor.Text = text;
             typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero) });
             Assert.False(grid.IsCurrentCellInEditMode);
+            Assert.True(grid.Focused);
         }
 
         private static T Field<T>(object owner, string name)
