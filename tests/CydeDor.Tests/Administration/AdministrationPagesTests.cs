@@ -179,6 +179,8 @@ namespace CydeDor.Tests
                 Assert.NotEqual(amount.ColumnIndex, grid.CurrentCell.ColumnIndex);
                 TypeInEditor(grid, amount, "25", Keys.Escape);
                 TypeInEditor(grid, time, "abc", Keys.Escape);
+                // An Escape that cancels an edit is not the page's Escape too, which reloads the settings.
+                Assert.True(ProgramShell.WaitFor(() => !Field<BackgroundWorker>(page, "bwLoader").IsBusy, 20));
                 Assert.Equal(TimeSpan.FromHours(9), page.GetSettingItemValue<TimeSpan>(SettingTypes.Button1UpdateTimeAt, TimeSpan.Zero, OrgUserSettingsMode.Organization));
                 Assert.Equal(20, page.GetSettingItemValue<int>(SettingTypes.Button1UpdateAfter, 0, OrgUserSettingsMode.Organization));
             });
@@ -263,9 +265,12 @@ namespace CydeDor.Tests
             Control editor = grid.EditingControl;
             editor.Focus();
             editor.Text = text;
-            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(editor, new object[] { Message.Create(editor.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero) });
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic);
+            wndProc.Invoke(editor, new object[] { Message.Create(editor.Handle, 0x100, (IntPtr)(int)key, IntPtr.Zero) });
             Assert.False(grid.IsCurrentCellInEditMode);
             Assert.True(grid.Focused);
+            // The key's release reaches the grid, which now has the focus.
+            wndProc.Invoke(grid, new object[] { Message.Create(grid.Handle, 0x101, (IntPtr)(int)key, IntPtr.Zero) });
         }
 
         private static T Field<T>(object owner, string name)
