@@ -189,38 +189,7 @@ namespace CydeDor.Tests
         }
 
         [Fact]
-        public void ListViewShowsAProcessedStatusWithItsName()
-        {
-            ProgramShell.Run(() =>
-            {
-                ProgramShell.LogIn();
-                DABoard board = EIOBoardData.DABoard;
-                string comment = "Dentist " + DateTime.Now.ToString("HHmmssfff");
-                int futureStatus = AddFutureStatus(board, DateTime.Now.AddMinutes(-10), DateTime.Now.AddHours(1), comment);
-                // Due statuses are processed when the board reads the statuses.
-                board.GetUserStatuses(new ArrayList<Item>());
-                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
-                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
-                try
-                {
-                    ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
-                    DataGridView list = (DataGridView)form.Controls.Find("gridListView", true).Single();
-                    Func<DataGridViewRow> row = () => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Equals(r.Cells["gridColumnCalComment"].Value, comment));
-                    Assert.True(ProgramShell.WaitFor(() => row() != null, 30));
-                    Assert.Equal(true, row().Cells["gridColumnCalProcessed"].FormattedValue);
-                    Assert.Equal("Sam Shell", row().Cells["gridColumnCalName"].FormattedValue);
-                }
-                finally
-                {
-                    form.Close();
-                    // The user's other tests count their own future statuses.
-                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
-                }
-            });
-        }
-
-        [Fact]
-        public void ListViewShowsAnEntrysAutoReturnStatus()
+        public void ListViewShowsAProcessedStatusWithItsNameAndEachEntrysAutoReturn()
         {
             ProgramShell.Run(() =>
             {
@@ -229,24 +198,29 @@ namespace CydeDor.Tests
                 string stamp = DateTime.Now.ToString("HHmmssfff");
                 DateTime start = DateTime.Today.AddDays(1).AddHours(9);
                 DataRow returnStatus = board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0];
-                // Then the first status, then the previous status (-1, as a sync saves it), and none.
+                // A due status with no return status, then the first status, then the previous status
+                // (-1, as a sync saves it).
                 int[] futureStatuses =
                 {
+                    AddFutureStatus(board, DateTime.Now.AddMinutes(-10), DateTime.Now.AddHours(1), "Dentist " + stamp),
                     AddFutureStatus(board, start, start.AddHours(1), "Then " + stamp, new Item("AutoReturnStatus", true), new Item("ReturnStatusSys", returnStatus["StatusSys"])),
-                    AddFutureStatus(board, start, start.AddHours(1), "Previous " + stamp, new Item("AutoReturnStatus", true), new Item("ReturnStatusSys", -1)),
-                    AddFutureStatus(board, start, start.AddHours(1), "None " + stamp)
+                    AddFutureStatus(board, start, start.AddHours(1), "Previous " + stamp, new Item("AutoReturnStatus", true), new Item("ReturnStatusSys", -1))
                 };
+                // Due statuses are processed when the board reads the statuses.
+                board.GetUserStatuses(new ArrayList<Item>());
                 EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
                 ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
                 try
                 {
                     ((DevExpress.XtraBars.BarButtonItem)typeof(ScheduleForm).GetField("barButtonItemList", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(form)).PerformClick();
                     DataGridView list = (DataGridView)form.Controls.Find("gridListView", true).Single();
-                    Func<string, object> autoReturn = comment => list.Rows.Cast<DataGridViewRow>().Where(r => Equals(r.Cells["gridColumnCalComment"].Value, comment + " " + stamp)).Select(r => r.Cells["gridColumnCalAutoReturn"].FormattedValue).FirstOrDefault();
-                    Assert.True(ProgramShell.WaitFor(() => autoReturn("None") != null, 30));
-                    Assert.Equal(returnStatus["Status"], autoReturn("Then"));
-                    Assert.Equal("[Previous Status]", autoReturn("Previous"));
-                    Assert.Equal("", autoReturn("None"));
+                    Func<string, DataGridViewRow> row = comment => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Equals(r.Cells["gridColumnCalComment"].Value, comment + " " + stamp));
+                    Assert.True(ProgramShell.WaitFor(() => row("Dentist") != null && row("Previous") != null, 30));
+                    Assert.Equal(true, row("Dentist").Cells["gridColumnCalProcessed"].FormattedValue);
+                    Assert.Equal("Sam Shell", row("Dentist").Cells["gridColumnCalName"].FormattedValue);
+                    Assert.Equal("", row("Dentist").Cells["gridColumnCalAutoReturn"].FormattedValue);
+                    Assert.Equal(returnStatus["Status"], row("Then").Cells["gridColumnCalAutoReturn"].FormattedValue);
+                    Assert.Equal("[Previous Status]", row("Previous").Cells["gridColumnCalAutoReturn"].FormattedValue);
                 }
                 finally
                 {
