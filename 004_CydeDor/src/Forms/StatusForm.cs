@@ -224,6 +224,11 @@ namespace CydeDor
                     }
                 }
                 cbReturnStatus.Items.Insert(0, "(none)");
+                // A future status may return to the status before it (return status 0), as calendar sync offers.
+                if (statusFormMode == StatusFormMode.FutureStatus)
+                {
+                    cbReturnStatus.Items.Insert(1, new BDStatus { Status = Global.PreviousStatusStr });
+                }
                 cbReturnStatus.SelectedIndex = 0;
                 bool autoReturn = DACompanySettings.Settings.AllowAutoFutureStatusUpdate;
                 lblReturnStatus.Visible = cbReturnStatus.Visible = autoReturn;
@@ -391,7 +396,8 @@ namespace CydeDor
                 foreach (object item in cbReturnStatus.Items)
                 {
                     BDStatus status = item as BDStatus;
-                    if (status != null && status.StatusSys == newReturnStatusSys.Value)
+                    // 0 (the sync screen's) and -1 (Settings' sync statuses') both mean the previous status.
+                    if (status != null && status.StatusSys == Math.Max(newReturnStatusSys.Value, 0))
                     {
                         cbReturnStatus.SelectedItem = item;
                     }

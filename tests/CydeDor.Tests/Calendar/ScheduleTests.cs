@@ -163,6 +163,52 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void EntryReturningToThePreviousStatusKeepsItWhenEditedFromTheWeekView()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string comment = "Previous edit " + DateTime.Now.ToString("HHmmssfff");
+                DateTime start = DateTime.Today.AddHours(23);
+                // -1, as a sync saves Settings' "[Previous Status]".
+                int futureStatus = AddFutureStatus(board, start, start.AddMinutes(30), comment, new Item("AutoReturnStatus", true), new Item("ReturnStatusSys", -1));
+                EIOBoardData.OpenScheduleForm(ScheduleMode.Calendar, null, null);
+                ScheduleForm form = Application.OpenForms.OfType<ScheduleForm>().Single();
+                Timer edit = new Timer { Interval = 500 };
+                string shown = null;
+                try
+                {
+                    DataGridView list = form.Controls.Find("schedulerControl", true).Single().Controls.OfType<DataGridView>().Single();
+                    Func<DataGridViewRow> row = () => list.Rows.Cast<DataGridViewRow>().FirstOrDefault(r => Convert.ToString(r.Cells["Subject"].Value).Contains(comment));
+                    Assert.True(ProgramShell.WaitFor(() => row() != null, 30));
+                    edit.Tick += (sender, e) =>
+                    {
+                        edit.Stop();
+                        StatusForm dialog = Application.OpenForms.OfType<StatusForm>().Single();
+                        shown = dialog.Controls.Find("cbReturnStatus", true).Single().Text;
+                        dialog.Controls.Find("tbComment", true).Single().Text = comment + " changed";
+                        ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                    };
+                    edit.Start();
+                    typeof(DataGridView).GetMethod("OnCellDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(list, new object[] { new DataGridViewCellEventArgs(list.Columns["Subject"].Index, row().Index) });
+                    Assert.Equal("[Previous Status]", shown);
+                    DataRow stored = board.GetFutureStatuses(board.CurrentUser.ContactSys, DateTime.Today, DateTime.Today.AddDays(1), null).Tables[0].Rows
+                        .Cast<DataRow>().Single(r => Convert.ToInt32(r["FutureStatusSys"]) == futureStatus);
+                    Assert.Equal(comment + " changed", stored["Comment"]);
+                    Assert.Equal("[Previous Status]", stored["ReturnStatus"]);
+                }
+                finally
+                {
+                    edit.Dispose();
+                    form.Close();
+                    // The user's other tests count their own future statuses.
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", board.CurrentUser.UserSys), new Item("FutureStatusSys", futureStatus) });
+                }
+            });
+        }
+
+        [Fact]
         public void EntrysSubjectIsItsWholeCommentWithADash()
         {
             ProgramShell.Run(() =>
