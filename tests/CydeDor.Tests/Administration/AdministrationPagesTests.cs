@@ -207,6 +207,17 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void SettingsPageShowsItsLastRowAboveTheNoteUnderTheGrid()
+        {
+            OnSettingsGrid((page, grid) =>
+            {
+                grid.CurrentCell = grid.Rows[grid.Rows.Count - 1].Cells[Deployable];
+                Rectangle row = grid.GetRowDisplayRectangle(grid.CurrentCell.RowIndex, false);
+                Assert.InRange(grid.Top + row.Bottom, grid.Top + 1, Field<TextBox>(page, "textBox1").Top);
+            });
+        }
+
         /// <summary>
         /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
         /// </summary>

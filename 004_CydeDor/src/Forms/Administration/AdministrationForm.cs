@@ -217,6 +217,9 @@ namespace CydeDor
             TabPage page = new TabPage(text);
             page.Name = name;
             page.Padding = new Padding(3);
+            // The page starts at its content's size: in a default 200x100 page Mono's anchoring squeezes the
+            // Settings grid to no height and keeps the gap to the bottom it then has, so the grid came out too tall.
+            page.Size = content.Size + page.Padding.Size;
             content.Dock = DockStyle.Fill;
             page.Controls.Add(content);
             return page;
