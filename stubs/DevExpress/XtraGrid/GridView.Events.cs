@@ -303,18 +303,23 @@ namespace DevExpress.XtraGrid.Views.Grid
         }
 
         /// <summary>
-        /// The typed text <paramref name="value"/> as the value its editor gives: a number for spin
-        /// editors, a date and time for date and time editors; other values as they are.
+        /// The typed text <paramref name="value"/> as the value its editor gives: a number within its
+        /// limits for spin editors (also one the cell has read already, as an int setting's), a date
+        /// and time for date and time editors; other values as they are.
         /// </summary>
         private static object ParseEditorValue(RepositoryItem editor, object value)
         {
             string text = value as string;
-            if (text == null || editor == null)
-                return value;
             decimal number;
             DateTime date;
-            if (editor is RepositoryItemSpinEdit spin && decimal.TryParse(text, out number))
+            if (editor is RepositoryItemSpinEdit spin && decimal.TryParse(Convert.ToString(value), out number))
+            {
+                if (spin.MinValue != 0 || spin.MaxValue != 0)
+                    number = Math.Min(Math.Max(number, spin.MinValue), spin.MaxValue);
                 return spin.IsFloatValue ? number : Math.Round(number);
+            }
+            if (text == null || editor == null)
+                return value;
             if ((editor is RepositoryItemDateEdit || editor is RepositoryItemTimeEdit) && DateTime.TryParse(text, out date))
                 return date;
             return value;

@@ -145,6 +145,21 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SettingsPageKeepsANumberTypedWithinItsEditorsLimits()
+        {
+            OnSettingsGrid((page, grid) =>
+            {
+                // "Button 1 amount"'s spin editor takes 1 at least.
+                foreach (int typed in new[] { 12, 0 })
+                {
+                    TypeInEditor(grid, SettingCell(grid, "Button 1 amount", Deployable), typed.ToString(), Keys.Enter);
+                    Assert.Equal(Math.Max(typed, 1).ToString(), SettingCell(grid, "Button 1 amount", Deployable).FormattedValue);
+                    Assert.Equal(Math.Max(typed, 1), page.GetSettingItemValue<int>(SettingTypes.Button1UpdateAfter, 0, OrgUserSettingsMode.Organization));
+                }
+            });
+        }
+
+        [Fact]
         public void SettingsPageListsShowTheValuesNamesAndStoreAPickedNameAsItsNumber()
         {
             OnSettingsGrid((page, grid) =>
