@@ -636,16 +636,16 @@ namespace CydeDor
             this.rbOnlyGuestsWhoAskToSeeMe.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.rbOnlyGuestsWhoAskToSeeMe.Text = "Only guests who ask to see me";
             this.rbOnlyGuestsWhoAskToSeeMe.AutoSize = true;
-            this.rbOnlyGuestsWhoAskToSeeMe.Location = new Point(94, 20);
+            this.rbOnlyGuestsWhoAskToSeeMe.Location = new Point(112, 20);
             this.groupBox3.Controls.Add(this.rbOnlyGuestsWhoAskToSeeMe);
             this.rbOnlyIfGroupManager.Name = "rbOnlyIfGroupManager";
             this.rbOnlyIfGroupManager.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.rbOnlyIfGroupManager.Text = "Only if I am the group manager";
             this.rbOnlyIfGroupManager.AutoSize = true;
-            this.rbOnlyIfGroupManager.Location = new Point(297, 20);
+            this.rbOnlyIfGroupManager.Location = new Point(8, 44);
             this.groupBox3.Controls.Add(this.rbOnlyIfGroupManager);
             this.groupBox3.Location = new Point(8, 60);
-            this.groupBox3.Size = new Size(454, 54);
+            this.groupBox3.Size = new Size(454, 78);
             this.groupBox3.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.tpAlerts.Controls.Add(this.groupBox3);
             this.groupBox2.Name = "groupBox2";
@@ -688,7 +688,7 @@ namespace CydeDor
             this.panel3.Size = new Size(438, 42);
             this.panel3.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.groupBox2.Controls.Add(this.panel3);
-            this.groupBox2.Location = new Point(8, 120);
+            this.groupBox2.Location = new Point(8, 144);
             this.groupBox2.Size = new Size(454, 102);
             this.groupBox2.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.tpAlerts.Controls.Add(this.groupBox2);
@@ -727,7 +727,7 @@ namespace CydeDor
             this.btnBrowseGuestAlertSound.Location = new Point(396, 46);
             this.btnBrowseGuestAlertSound.Size = new Size(30, 24);
             this.groupBox5.Controls.Add(this.btnBrowseGuestAlertSound);
-            this.groupBox5.Location = new Point(8, 228);
+            this.groupBox5.Location = new Point(8, 252);
             this.groupBox5.Size = new Size(454, 80);
             this.groupBox5.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.tpAlerts.Controls.Add(this.groupBox5);
@@ -766,7 +766,7 @@ namespace CydeDor
             this.btnBrowseNoteAlertSound.Location = new Point(396, 46);
             this.btnBrowseNoteAlertSound.Size = new Size(30, 24);
             this.groupBox11.Controls.Add(this.btnBrowseNoteAlertSound);
-            this.groupBox11.Location = new Point(8, 314);
+            this.groupBox11.Location = new Point(8, 338);
             this.groupBox11.Size = new Size(454, 80);
             this.groupBox11.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.tpAlerts.Controls.Add(this.groupBox11);
@@ -774,16 +774,16 @@ namespace CydeDor
             this.chkPopupsDefaultSendEmailOnChatAlert.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.chkPopupsDefaultSendEmailOnChatAlert.Text = "Send e-mail on chat alert";
             this.chkPopupsDefaultSendEmailOnChatAlert.AutoSize = true;
-            this.chkPopupsDefaultSendEmailOnChatAlert.Location = new Point(8, 400);
+            this.chkPopupsDefaultSendEmailOnChatAlert.Location = new Point(8, 424);
             this.tpAlerts.Controls.Add(this.chkPopupsDefaultSendEmailOnChatAlert);
             this.chkPopupsDefaultSendTextMessageOnChatAlert.Name = "chkPopupsDefaultSendTextMessageOnChatAlert";
             this.chkPopupsDefaultSendTextMessageOnChatAlert.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.chkPopupsDefaultSendTextMessageOnChatAlert.Text = "Send text message on chat alert";
             this.chkPopupsDefaultSendTextMessageOnChatAlert.AutoSize = true;
-            this.chkPopupsDefaultSendTextMessageOnChatAlert.Location = new Point(187, 400);
+            this.chkPopupsDefaultSendTextMessageOnChatAlert.Location = new Point(187, 424);
             this.tpAlerts.Controls.Add(this.chkPopupsDefaultSendTextMessageOnChatAlert);
             this.notificationManagementUC.Name = "notificationManagementUC";
-            this.notificationManagementUC.Location = new Point(8, 426);
+            this.notificationManagementUC.Location = new Point(8, 450);
             this.notificationManagementUC.Size = new Size(454, 180);
             this.notificationManagementUC.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
             this.tpAlerts.Controls.Add(this.notificationManagementUC);
@@ -1691,18 +1691,7 @@ namespace CydeDor
                 else if (rbOnlyIfGroupManager.Checked)
                     EIOBoardData.DASettings.GuestPopupNotificationSelectedMode = GuestPopupNotificationMode.OnlyIfGroupManage;
                 else
-                {
-                    // "Only guests who ask to see me" is every other mode; one is taken when a named
-                    // mode is stored.
-                    GuestPopupNotificationMode mode = EIOBoardData.DASettings.GuestPopupNotificationSelectedMode;
-                    foreach (GuestPopupNotificationMode other in Enum.GetValues(typeof(GuestPopupNotificationMode)))
-                    {
-                        if (mode != GuestPopupNotificationMode.AllGuests && mode != GuestPopupNotificationMode.OnlyIfGroupManage)
-                            break;
-                        mode = other;
-                    }
-                    EIOBoardData.DASettings.GuestPopupNotificationSelectedMode = mode;
-                }
+                    EIOBoardData.DASettings.GuestPopupNotificationSelectedMode = GuestPopupNotificationMode.OnlyGuestsWhoAskToSeeMe;
                 EIOBoardData.DASettings.SynchronizationInterface = rbNovellGroupWise.Checked ? SynchronizationInterface.GroupWise : SynchronizationInterface.Outlook;
                 EIOBoardData.DASettings.DALRETROKey = lblDALRETROActivation.Tag as string;
                 if (chkOverrideProvider.Checked && cbTSPProvider.SelectedItemName != null)

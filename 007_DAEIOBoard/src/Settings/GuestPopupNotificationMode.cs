@@ -6,6 +6,7 @@ namespace CydeDor
     public enum GuestPopupNotificationMode
     {
         AllGuests = 0,
-        OnlyIfGroupManage = 1
+        OnlyIfGroupManage = 1,
+        OnlyGuestsWhoAskToSeeMe = 2
     }
 }

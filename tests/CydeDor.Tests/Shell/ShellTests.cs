@@ -591,6 +591,32 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void EachGuestChoiceInSettingsIsSeenAndTheThirdPickedIsReadBack()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Control[] choices = { Find(form, "rbAllGuests"), Find(form, "rbOnlyGuestsWhoAskToSeeMe"), Find(form, "rbOnlyIfGroupManager") };
+                    for (int i = 0; i < choices.Length; i++)
+                    {
+                        Assert.True(choices[i].Parent.Left + choices[i].Right <= Find(form, "tpAlerts").ClientSize.Width - SystemInformation.VerticalScrollBarWidth, choices[i].Text);
+                        Assert.False(choices[i].Bounds.IntersectsWith(choices[(i + 1) % choices.Length].Bounds), choices[i].Text);
+                    }
+                    ((RadioButton)choices[1]).PerformClick();
+                    ((Button)Find(form, "btnOk")).PerformClick();
+                }
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Assert.True(((RadioButton)Find(form, "rbOnlyGuestsWhoAskToSeeMe")).Checked);
+                }
+            });
+        }
+
+        [Fact]
         public void DeleteCacheInSettingsEmptiesThePicturesKeptAndTheBoardReadsAStatusChangedElsewhere()
         {
             ProgramShell.Run(() =>
