@@ -215,14 +215,12 @@ namespace CydeDor
                         exportFileInfoUC2.FillContactCount(contactCount);
                         // The tab change is cancelled when ExportTimeCards returns false, for
                         // example when the user declines to overwrite. On success every page is
-                        // replaced by the export page alone, so the wizard cannot go back, and
-                        // HandleControls shows Finish because that page is now the last one.
+                        // replaced by the export page alone, once the selection has completed, so
+                        // the wizard cannot go back, and HandleControls shows Finish because that
+                        // page is then the last one.
                         e.Cancel = !ExportTimeCards();
                         if (!e.Cancel)
-                        {
-                            this.tcCreateReviewTimecard.TabPages.Clear();
-                            this.tcCreateReviewTimecard.TabPages.Add(this.tabExportFile);
-                        }
+                            this.BeginInvoke(new MethodInvoker(ShowExportPageOnly));
                     }
                     else
                     {
@@ -283,8 +281,7 @@ namespace CydeDor
                         int contactCount = tbcontactSelection.UpdateContactCount();
                         exportFileInfoUC2.FillContactCount(contactCount);
                         this.ExportTimeCards();
-                        this.tcCreateReviewTimecard.TabPages.Clear();
-                        this.tcCreateReviewTimecard.TabPages.Add(this.tabExportFile);
+                        this.BeginInvoke(new MethodInvoker(ShowExportPageOnly));
                     }
                     else
                     {
@@ -300,6 +297,18 @@ namespace CydeDor
             }
         }
         #endregion
+
+        /// <summary>
+        /// Replaces every page by the export page alone. Selecting hands it on through BeginInvoke:
+        /// the tab control, once Selecting returns, still hides and shows its pages by their
+        /// indexes, which replaced pages no longer have.
+        /// </summary>
+        private void ShowExportPageOnly()
+        {
+            this.tcCreateReviewTimecard.TabPages.Clear();
+            this.tcCreateReviewTimecard.TabPages.Add(this.tabExportFile);
+            HandleControls();
+        }
 
         #region ExportTimeCards
         /// <summary>

@@ -129,6 +129,66 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void CreateAndReviewTimecardsExportsEndOnTheExportPageWithFinish()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                Func<string, int> status = name => Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows
+                    .Cast<DataRow>().Single(r => Convert.ToString(r["Status"]) == name)["StatusSys"]);
+                DataRow template = Template(board, "Wizard " + stamp, true, PayrollType(board, "Wizard " + stamp, status("In")));
+                DateTime day = DateTime.Today.AddDays(-5);
+                foreach (Tuple<int, string> entry in new[] { Tuple.Create(9, "In"), Tuple.Create(17, "Out") })
+                    board.UpdateStatusHistory(new ArrayList<Item> { new Item("StatusHistorySys", -1), new Item("ContactSys", board.CurrentUser.ContactSys),
+                        new Item("StatusSys", status(entry.Item2)), new Item("ActionDate", day.AddHours(entry.Item1)), new Item("UserSys", board.CurrentUser.UserSys) });
+                string folder = Path.Combine(Path.GetTempPath(), "wizard" + stamp);
+                Directory.CreateDirectory(folder);
+                using (Timer yes = new Timer { Interval = 200 })
+                {
+                    // Answers Yes to "Are you sure you wish to process selected timecards?".
+                    yes.Tick += (sender, e) => Application.OpenForms.Cast<Form>().Where(f => f.Text == "Workplace Question").SelectMany(f => f.Controls.OfType<Button>())
+                        .Where(b => b.Text.Contains("Yes")).ToList().ForEach(b => b.PerformClick());
+                    yes.Start();
+                    foreach (CreateReviewMode mode in new[] { CreateReviewMode.Create, CreateReviewMode.Review })
+                    {
+                        using (CreateReviewTimeCardForm wizard = new CreateReviewTimeCardForm { FormMode = mode })
+                        {
+                            wizard.Show();
+                            Button next = (Button)Find(wizard, "buttonNext");
+                            CheckedListBox contacts = (CheckedListBox)Find(wizard, "chklbContacts");
+                            Assert.True(ProgramShell.WaitFor(() => contacts.Items.Count > 0, 20));
+                            contacts.SetItemChecked(contacts.Items.Cast<DataRowView>().ToList().FindIndex(c => Convert.ToInt32(c["ContactSys"]) == board.CurrentUser.ContactSys), true);
+                            next.PerformClick();
+                            ComboBox templates = (ComboBox)Find(wizard, "cbChooseTemplate");
+                            Assert.True(ProgramShell.WaitFor(() => templates.Items.Cast<DataRowView>().Any(t => Equals(t["TimeCardTemplateSys"], template["TimeCardTemplateSys"])), 20));
+                            templates.SelectedValue = template["TimeCardTemplateSys"];
+                            Find(wizard, "tbExportLocation").Text = folder;
+                            next.PerformClick();
+                            TreeListView cards = (TreeListView)Find(wizard, "tlvReviewTimecard");
+                            Assert.True(ProgramShell.WaitFor(() => cards.Items.Count > 0, 20));
+                            if (mode == CreateReviewMode.Create)
+                            {
+                                // The pay period, then the preview page.
+                                ((DateTimePicker)Find(wizard, "dtStartDate")).Value = ((DateTimePicker)Find(wizard, "dtEndDate")).Value = day;
+                                next.PerformClick();
+                            }
+                            else
+                                cards.Items[0].Checked = true; // the contact's last timecard, which Create has just made
+                            next.PerformClick();
+                            TabControl pages = (TabControl)Find(wizard, "tcCreateReviewTimecard");
+                            Assert.True(ProgramShell.WaitFor(() => pages.TabCount == 1, 10));
+                            Assert.Equal("tabExportFile", pages.SelectedTab.Name);
+                            Assert.Equal("&Finish", Find(wizard, "buttonCancel").Text);
+                        }
+                    }
+                }
+                Assert.Equal(2, Directory.GetFiles(folder).Length);
+            });
+        }
+
         private static int PayrollType(DABoard board, string name, int statusSys)
         {
             int payrollType = board.InsertUpdatePayrollType(null, board.CurrentUser.OrganizationSys, name, name, Enumerable.Repeat(true, 7).ToArray(), true);
