@@ -24,6 +24,8 @@ CREATE TABLE IF NOT EXISTS FutureStatus (
 	CurrentValue TINYINT(1) NOT NULL DEFAULT 1,
 	KEY IX_FutureStatus_Contact (ContactSys, StartDate)
 );
+-- The status an auto-return entry replaced at its start, kept until its return is applied.
+ALTER TABLE FutureStatus ADD COLUMN IF NOT EXISTS PreviousStatusSys INT NULL;
 
 DELIMITER //
 
@@ -63,15 +65,33 @@ END //
 -- The maker's server's work, done here when the board reads the statuses (eb_GetUserStatuses):
 -- each future status of the organisation that is due becomes its contact's current status, with
 -- its status history row, and is marked Processed; one whose return has already passed is only
--- marked. Each row is claimed first, so boards reading at once apply it once.
+-- marked. An auto-return entry applied so keeps the status it replaced, and at its return the
+-- contact gets its return status, or for 0, -1 or none that kept status, with a history row at the
+-- return time. Returns go first, so an entry starting as another returns wins. Each row is claimed
+-- first, so boards reading at once apply it once.
 DROP PROCEDURE IF EXISTS eb_int_ProcessFutureStatuses //
 CREATE PROCEDURE eb_int_ProcessFutureStatuses(IN OrganizationSys INT)
 BEGIN
+	FOR r IN (SELECT f.* FROM FutureStatus f JOIN Contact c ON c.ContactSys = f.ContactSys
+		WHERE c.OrganizationSys = OrganizationSys AND f.PreviousStatusSys IS NOT NULL AND f.AutoReturnStatus = 1 AND f.CurrentValue = 1
+			AND f.DateReturning <= NOW()
+		ORDER BY f.DateReturning, f.FutureStatusSys) DO
+		UPDATE FutureStatus f SET f.PreviousStatusSys = NULL WHERE f.FutureStatusSys = r.FutureStatusSys AND f.PreviousStatusSys IS NOT NULL;
+		IF ROW_COUNT() = 1 AND IF(r.ReturnStatusSys > 0, r.ReturnStatusSys, r.PreviousStatusSys) > 0 THEN
+			UPDATE CurrentStatus cs SET cs.StatusSys = IF(r.ReturnStatusSys > 0, r.ReturnStatusSys, r.PreviousStatusSys), cs.Comment = NULL,
+				cs.DateReturning = NULL, cs.UpdatedByUserSys = r.UserSys, cs.DateUpdated = NOW(), cs.Idle = 0, cs.Counter = NULL
+			WHERE cs.ContactSys = r.ContactSys;
+			INSERT INTO StatusHistory (ContactSys, StatusSys, ActionDate, UserSys, SessionSys)
+			VALUES (r.ContactSys, IF(r.ReturnStatusSys > 0, r.ReturnStatusSys, r.PreviousStatusSys), r.DateReturning, r.UserSys, r.SessionSys);
+		END IF;
+	END FOR;
 	FOR r IN (SELECT f.* FROM FutureStatus f JOIN Contact c ON c.ContactSys = f.ContactSys
 		WHERE c.OrganizationSys = OrganizationSys AND f.Processed = 0 AND f.CurrentValue = 1 AND f.StartDate <= NOW()
 		ORDER BY f.StartDate, f.FutureStatusSys) DO
 		UPDATE FutureStatus f SET f.Processed = 1 WHERE f.FutureStatusSys = r.FutureStatusSys AND f.Processed = 0;
 		IF ROW_COUNT() = 1 AND (r.DateReturning IS NULL OR r.DateReturning > NOW()) THEN
+			UPDATE FutureStatus f SET f.PreviousStatusSys = IFNULL(f.PreviousStatusSys, IFNULL((SELECT cs.StatusSys FROM CurrentStatus cs WHERE cs.ContactSys = r.ContactSys), 0))
+			WHERE f.FutureStatusSys = r.FutureStatusSys AND f.AutoReturnStatus = 1;
 			INSERT INTO CurrentStatus (ContactSys, StatusSys, Comment, DateReturning, LocationSys, AccountSys, UpdatedByUserSys, DateUpdated)
 			VALUES (r.ContactSys, r.StatusSys, r.Comment, r.DateReturning, r.LocationSys, r.AccountSys, r.UserSys, NOW())
 			ON DUPLICATE KEY UPDATE StatusSys = r.StatusSys, Comment = r.Comment, DateReturning = r.DateReturning, LocationSys = r.LocationSys,

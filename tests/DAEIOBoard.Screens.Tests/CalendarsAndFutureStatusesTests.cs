@@ -65,5 +65,59 @@ namespace DAEIOBoard.Screens.Tests
             Assert.DoesNotContain(read[0].Tables[0].Rows.Cast<DataRow>(), r => Convert.ToInt32(r["FutureStatusSys"]) == futureStatus);
             Assert.Empty(read[1].Tables[0].Rows);
         }
+
+        /// <summary>
+        /// Due entries take effect when the board reads the statuses, and an entry with "Then:"
+        /// returns at its return time, once: to the status it replaced, to its return status, or,
+        /// without auto return, not at all.
+        /// </summary>
+        [Fact]
+        public void FutureStatusReturnsAtItsReturnTimeWhenTheBoardReadsTheStatuses()
+        {
+            DABoard board = fixture.Board;
+            DataTable statuses = board.AdminGetAvailableStatuses(fixture.OrganizationSys).Tables[0];
+            Func<string, int> status = name => Convert.ToInt32(statuses.Rows.Cast<DataRow>().Single(r => Equals(r["Status"], name))["StatusSys"]);
+            Func<int> current = () => UserInfo.UserInfoFactory(board.GetUserStatuses(new ArrayList<Item>())).Single(u => u.ContactSys == fixture.ContactSys).StatusSys;
+            Func<DateTime, int[]> historyAt = time => board.GetAllAtOncePreviousStatus_ReportTimeAndAttendance(fixture.ContactSys, time.AddMinutes(-5), time.AddMinutes(5),
+                fixture.OrganizationSys, null, null)[1].Tables[0].Rows.Cast<DataRow>().Where(r => Convert.ToDateTime(r["TimeStamp"]) == time).Select(r => Convert.ToInt32(r["StatusSys"])).ToArray();
+            Action<DateTime> waitPast = time => System.Threading.Thread.Sleep((int)Math.Max(0, (time.AddSeconds(1.2) - DateTime.Now).TotalMilliseconds));
+            DateTime now = new DateTime(DateTime.Now.Ticks / TimeSpan.TicksPerSecond * TimeSpan.TicksPerSecond);
+            DateTime back = now.AddSeconds(3), thenIn = back.AddSeconds(3), noReturn = thenIn.AddSeconds(3);
+            int[] futureStatuses =
+            {
+                AddFutureStatus(status("In a Meeting"), now.AddMinutes(-2), null, false, null),
+                AddFutureStatus(status("Out"), now.AddMinutes(-1), back, true, 0),
+                AddFutureStatus(status("Lunch"), back, thenIn, true, status("In")),
+                AddFutureStatus(status("Vacation"), thenIn, noReturn, false, null)
+            };
+            try
+            {
+                Assert.Equal(status("Out"), current());
+                waitPast(back);
+                Assert.Equal(status("Lunch"), current());
+                Assert.Equal(status("Lunch"), current());
+                Assert.Equal(new[] { status("In a Meeting"), status("Lunch") }, historyAt(back));
+                waitPast(thenIn);
+                Assert.Equal(status("Vacation"), current());
+                Assert.Equal(new[] { status("In"), status("Vacation") }, historyAt(thenIn));
+                waitPast(noReturn);
+                Assert.Equal(status("Vacation"), current());
+                Assert.Empty(historyAt(noReturn));
+            }
+            finally
+            {
+                foreach (int futureStatus in futureStatuses)
+                    board.RemoveFutureStatus(new ArrayList<Item> { new Item("UserSys", fixture.UserSys), new Item("FutureStatusSys", futureStatus) });
+            }
+        }
+
+        private int AddFutureStatus(int statusSys, DateTime start, DateTime? returning, bool autoReturn, int? returnStatusSys)
+        {
+            return Convert.ToInt32(fixture.Board.SetFutureStatus(new ArrayList<Item>
+            {
+                new Item("ContactSys", fixture.ContactSys), new Item("UserSys", fixture.UserSys), new Item("StatusSys", statusSys), new Item("StartDate", start),
+                new Item("ReturningDate", returning), new Item("AutoReturnStatus", autoReturn), new Item("ReturnStatusSys", returnStatusSys)
+            }).Tables[0].Rows[0]["FutureStatusSys"]);
+        }
     }
 }
