@@ -666,7 +666,7 @@ namespace CydeDor
             this.chkPopupsPlaySoundOnStatusAlert.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.chkPopupsPlaySoundOnStatusAlert.Text = "Play sound";
             this.chkPopupsPlaySoundOnStatusAlert.AutoSize = true;
-            this.chkPopupsPlaySoundOnStatusAlert.Location = new Point(229, 20);
+            this.chkPopupsPlaySoundOnStatusAlert.Location = new Point(240, 20);
             this.groupBox2.Controls.Add(this.chkPopupsPlaySoundOnStatusAlert);
             this.panel3.Name = "panel3";
             this.label29.Name = "label29";
@@ -683,6 +683,7 @@ namespace CydeDor
             this.btnBrowseStatusAlertSound.Text = "...";
             this.btnBrowseStatusAlertSound.Location = new Point(396, 8);
             this.btnBrowseStatusAlertSound.Size = new Size(30, 24);
+            this.btnBrowseStatusAlertSound.Click += new EventHandler(this.btnBrowseChatSound_Click);
             this.panel3.Controls.Add(this.btnBrowseStatusAlertSound);
             this.panel3.Location = new Point(8, 46);
             this.panel3.Size = new Size(438, 42);
@@ -710,7 +711,7 @@ namespace CydeDor
             this.chkPopupsPlaySoundOnGuestAlert.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.chkPopupsPlaySoundOnGuestAlert.Text = "Play sound";
             this.chkPopupsPlaySoundOnGuestAlert.AutoSize = true;
-            this.chkPopupsPlaySoundOnGuestAlert.Location = new Point(229, 20);
+            this.chkPopupsPlaySoundOnGuestAlert.Location = new Point(240, 20);
             this.groupBox5.Controls.Add(this.chkPopupsPlaySoundOnGuestAlert);
             this.label28.Name = "label28";
             this.label28.Text = "Sound:";
@@ -726,6 +727,7 @@ namespace CydeDor
             this.btnBrowseGuestAlertSound.Text = "...";
             this.btnBrowseGuestAlertSound.Location = new Point(396, 46);
             this.btnBrowseGuestAlertSound.Size = new Size(30, 24);
+            this.btnBrowseGuestAlertSound.Click += new EventHandler(this.btnBrowseChatSound_Click);
             this.groupBox5.Controls.Add(this.btnBrowseGuestAlertSound);
             this.groupBox5.Location = new Point(8, 252);
             this.groupBox5.Size = new Size(454, 80);
@@ -749,7 +751,7 @@ namespace CydeDor
             this.chkPopupsPlaySoundOnNoteAlert.CheckedChanged += new EventHandler(this.Control_ValueChanged);
             this.chkPopupsPlaySoundOnNoteAlert.Text = "Play sound";
             this.chkPopupsPlaySoundOnNoteAlert.AutoSize = true;
-            this.chkPopupsPlaySoundOnNoteAlert.Location = new Point(229, 20);
+            this.chkPopupsPlaySoundOnNoteAlert.Location = new Point(240, 20);
             this.groupBox11.Controls.Add(this.chkPopupsPlaySoundOnNoteAlert);
             this.label27.Name = "label27";
             this.label27.Text = "Sound:";
@@ -765,6 +767,7 @@ namespace CydeDor
             this.btnBrowseNoteAlertSound.Text = "...";
             this.btnBrowseNoteAlertSound.Location = new Point(396, 46);
             this.btnBrowseNoteAlertSound.Size = new Size(30, 24);
+            this.btnBrowseNoteAlertSound.Click += new EventHandler(this.btnBrowseChatSound_Click);
             this.groupBox11.Controls.Add(this.btnBrowseNoteAlertSound);
             this.groupBox11.Location = new Point(8, 338);
             this.groupBox11.Size = new Size(454, 80);
@@ -1230,14 +1233,18 @@ namespace CydeDor
             }
         }
 
+        /// <summary>
+        /// The chat tab's Browse and the "..." beside each alert's Sound box pick a sound file into their box.
+        /// </summary>
         private void btnBrowseChatSound_Click(object sender, EventArgs e)
         {
             try
             {
+                TextBox box = sender == btnBrowseStatusAlertSound ? tbStatusAlertSound : sender == btnBrowseGuestAlertSound ? tbGuestAlertSound : sender == btnBrowseNoteAlertSound ? tbNoteAlertSound : tbChatSound;
                 openFileDialogSoundBrowser.Filter = "Sound files (*.wav)|*.wav|All files (*.*)|*.*";
-                openFileDialogSoundBrowser.FileName = tbChatSound.Text;
+                openFileDialogSoundBrowser.FileName = box.Text;
                 if (openFileDialogSoundBrowser.ShowDialog(this) == DialogResult.OK)
-                    tbChatSound.Text = openFileDialogSoundBrowser.FileName;
+                    box.Text = openFileDialogSoundBrowser.FileName;
             }
             catch (Exception ex)
             {

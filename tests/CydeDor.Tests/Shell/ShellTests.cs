@@ -564,6 +564,51 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void PlaySoundInEachAlertBoxIsNotCoveredAndItsBrowsePicksAFileIntoItsOwnSoundBox()
+        {
+            string[] alerts = { "Status", "Guest", "Note" };
+            string stamp = DateTime.Now.ToString("HHmmssfff");
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    ((TabControl)Find(form, "tabControl1")).SelectedTab = (TabPage)Find(form, "tpAlerts");
+                    foreach (string alert in alerts)
+                    {
+                        Control sound = Find(form, "chkPopupsPlaySoundOn" + alert + "Alert");
+                        Assert.False(Find(form, "chkPopupsDefaultSendTextMessageOn" + alert + "Alert").Bounds.IntersectsWith(sound.Bounds), alert);
+                        Assert.True(sound.Parent.Left + sound.Right <= Find(form, "tpAlerts").ClientSize.Width - SystemInformation.VerticalScrollBarWidth, alert);
+                        string file = Path.Combine(Path.GetTempPath(), alert + stamp + ".wav");
+                        File.WriteAllBytes(file, new byte[0]);
+                        using (Timer pick = new Timer { Interval = 500 })
+                        {
+                            // The file dialog, once open, is given the file in its name box and its Open is clicked.
+                            pick.Tick += delegate
+                            {
+                                pick.Stop();
+                                Form dialog = Application.OpenForms.Cast<Form>().Last();
+                                dialog.ActiveControl.Text = file;
+                                ((Button)dialog.AcceptButton).PerformClick();
+                            };
+                            pick.Start();
+                            ((Button)Find(form, "btnBrowse" + alert + "AlertSound")).PerformClick();
+                        }
+                        Assert.Equal(file, Find(form, "tb" + alert + "AlertSound").Text);
+                    }
+                    ((Button)Find(form, "btnOk")).PerformClick();
+                }
+                SettingsManager.LoadDatabaseSettings();
+                using (SettingsForm form = new SettingsForm())
+                {
+                    form.Show();
+                    Assert.All(alerts, alert => Assert.Equal(Path.Combine(Path.GetTempPath(), alert + stamp + ".wav"), Find(form, "tb" + alert + "AlertSound").Text));
+                }
+            });
+        }
+
+        [Fact]
         public void MiniPickedInSettingsBesideStandardIsStoredAndTheBoardOpensInItAfterANewLogin()
         {
             ProgramShell.Run(() =>
