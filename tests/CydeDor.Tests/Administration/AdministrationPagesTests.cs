@@ -233,6 +233,26 @@ namespace CydeDor.Tests
             });
         }
 
+        [Fact]
+        public void EachPageGetsAtLeastItsDesignedSizeAtTheWindowsOpeningSize()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                using (AdministrationForm admin = new AdministrationForm())
+                {
+                    admin.Show();
+                    foreach (TabPage page in Field<TabControl>(admin, "tcAdmin").TabPages)
+                    {
+                        // A new page of the kind has its designed size (as Mono scales it to the font).
+                        Control content = page.Controls[0];
+                        using (Control designed = (Control)Activator.CreateInstance(content.GetType()))
+                            Assert.True(content.Width >= designed.Width && content.Height >= designed.Height, page.Text + ": " + content.Size + " " + designed.Size);
+                    }
+                }
+            });
+        }
+
         /// <summary>
         /// Shows the page in a window and gives it the organisation, as AdministrationForm.LoadPage does.
         /// </summary>

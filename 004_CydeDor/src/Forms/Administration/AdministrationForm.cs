@@ -271,7 +271,7 @@ namespace CydeDor
             this.tcAdmin.Location = new System.Drawing.Point(6, 6);
             this.tcAdmin.Name = "tcAdmin";
             this.tcAdmin.SelectedIndex = 0;
-            this.tcAdmin.Size = new System.Drawing.Size(820, 560);
+            this.tcAdmin.Size = new System.Drawing.Size(1086, 591);
             this.tcAdmin.TabIndex = 0;
             this.tcAdmin.Selecting += new System.Windows.Forms.TabControlCancelEventHandler(this.tcAdmin_Selecting);
             this.tcAdmin.SelectedIndexChanged += new System.EventHandler(this.tcAdmin_SelectedIndexChanged);
@@ -280,7 +280,7 @@ namespace CydeDor
             // 
             this.btnClose.Anchor = System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right;
             this.btnClose.DialogResult = System.Windows.Forms.DialogResult.Cancel;
-            this.btnClose.Location = new System.Drawing.Point(751, 572);
+            this.btnClose.Location = new System.Drawing.Point(1017, 603);
             this.btnClose.Name = "btnClose";
             this.btnClose.Size = new System.Drawing.Size(75, 23);
             this.btnClose.TabIndex = 1;
@@ -290,7 +290,7 @@ namespace CydeDor
             // AdministrationForm
             // 
             this.CancelButton = this.btnClose;
-            this.ClientSize = new System.Drawing.Size(832, 602);
+            this.ClientSize = new System.Drawing.Size(1098, 633);
             this.Controls.Add(this.tcAdmin);
             this.Controls.Add(this.btnClose);
             this.KeyPreview = true;
