@@ -72,17 +72,17 @@ END //
 DROP PROCEDURE IF EXISTS eb_int_ProcessFutureStatuses //
 CREATE PROCEDURE eb_int_ProcessFutureStatuses(IN OrganizationSys INT)
 BEGIN
-	FOR r IN (SELECT f.* FROM FutureStatus f JOIN Contact c ON c.ContactSys = f.ContactSys
+	FOR r IN (SELECT f.*, IF(f.ReturnStatusSys > 0, f.ReturnStatusSys, f.PreviousStatusSys) AS ReturnTo FROM FutureStatus f JOIN Contact c ON c.ContactSys = f.ContactSys
 		WHERE c.OrganizationSys = OrganizationSys AND f.PreviousStatusSys IS NOT NULL AND f.AutoReturnStatus = 1 AND f.CurrentValue = 1
 			AND f.DateReturning <= NOW()
 		ORDER BY f.DateReturning, f.FutureStatusSys) DO
 		UPDATE FutureStatus f SET f.PreviousStatusSys = NULL WHERE f.FutureStatusSys = r.FutureStatusSys AND f.PreviousStatusSys IS NOT NULL;
-		IF ROW_COUNT() = 1 AND IF(r.ReturnStatusSys > 0, r.ReturnStatusSys, r.PreviousStatusSys) > 0 THEN
-			UPDATE CurrentStatus cs SET cs.StatusSys = IF(r.ReturnStatusSys > 0, r.ReturnStatusSys, r.PreviousStatusSys), cs.Comment = NULL,
+		IF ROW_COUNT() = 1 AND r.ReturnTo > 0 THEN
+			UPDATE CurrentStatus cs SET cs.StatusSys = r.ReturnTo, cs.Comment = NULL,
 				cs.DateReturning = NULL, cs.UpdatedByUserSys = r.UserSys, cs.DateUpdated = NOW(), cs.Idle = 0, cs.Counter = NULL
 			WHERE cs.ContactSys = r.ContactSys;
 			INSERT INTO StatusHistory (ContactSys, StatusSys, ActionDate, UserSys, SessionSys)
-			VALUES (r.ContactSys, IF(r.ReturnStatusSys > 0, r.ReturnStatusSys, r.PreviousStatusSys), r.DateReturning, r.UserSys, r.SessionSys);
+			VALUES (r.ContactSys, r.ReturnTo, r.DateReturning, r.UserSys, r.SessionSys);
 		END IF;
 	END FOR;
 	FOR r IN (SELECT f.* FROM FutureStatus f JOIN Contact c ON c.ContactSys = f.ContactSys
