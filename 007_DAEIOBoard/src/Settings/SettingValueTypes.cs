@@ -62,6 +62,8 @@ namespace CydeDor
         // The same drop-down of options, as the callers spell it in other files.
         DropDownList = DropDown,
         DropdownList = DropDown,
+        // The Filters page's name for it.
+        ListValue = DropDown,
         EditBoard_Columns = 55,
         EditGuest_Columns = 56,
         EditResource_Columns = 57,
@@ -89,7 +91,6 @@ namespace CydeDor
         Integer = 79,
         LeftClickMouseFunction_ID = 80,
         List = 81,
-        ListValue = 82,
         LocationWithAllAndMyLocation_ID = 83,
         Lookup = 84,
         MailingList = 85,
