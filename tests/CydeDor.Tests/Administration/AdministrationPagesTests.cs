@@ -13,6 +13,7 @@ using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Nodes;
+using HelperLibrary;
 using Xunit;
 
 namespace CydeDor.Tests
@@ -72,6 +73,55 @@ namespace CydeDor.Tests
                 Call(page, "btnSave_Click");
                 Assert.Equal(name, ((BDResource)Field<ListBox>(page, "lbResources").SelectedItem).ResourceName);
                 Assert.Contains(DAResource.CurrentObject.List, r => r.ResourceName == name);
+            });
+        }
+
+        [Fact]
+        public void FilterKeepsTheOptionsTickedForADropDownListColumnAndLeavesAnotherUnfiltered()
+        {
+            string stamp = DateTime.Now.ToString("HHmmssfff");
+            OnPage<FiltersUC>(page =>
+            {
+                int organization = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                Func<DataSet[]> data = () => EIOBoardData.DABoard.GetAllAtOnceLocations_Groups_Statuses_CColumns_Filters_FDetails_CCOptions_Resources_Customers_NOptions_FCColumns_CCategories(organization);
+                // Two "Drop Down List" columns of the people's fields, as the Custom Columns page adds them under Contact.
+                int contact = DataAccessBase<BDColumnCategories>.StaticListFromDataSet(data()[11]).First(c => c.SystemName == "Contact").ColumnCategorySys;
+                Func<string, int> addColumn = name => Convert.ToInt32(EIOBoardData.DABoard.InsertUpdateCustomColumns(null, name, "", true, (int)SettingValueTypes.DropdownList, contact, null, false,
+                    organization, false, null, null, true, null, null, "", false, false, false, false, false, false, 50, null).Tables[0].Rows[0]["CustomColumnSys"]);
+                int dept = addColumn("Dept " + stamp), site = addColumn("Site " + stamp);
+                foreach (string option in new[] { "Sales", "Support" })
+                    EIOBoardData.DABoard.InsertUpdateCustomColumnOptions(null, dept, option, 1, true);
+                EIOBoardData.DABoard.InsertUpdateCustomColumnOptions(null, site, "North", 1, true);
+                EIOBoardData.DABoard.RefreshCacheAsync();
+                AdvComboBox columns = page.cbCustomColumn;
+                Func<int, Item> column = sys => columns.Items.Cast<Item>().FirstOrDefault(i => ((BDCustomColumns)i.Tag).CustomColumnSys == sys);
+                Assert.True(ProgramShell.WaitFor(() => column(dept) != null && column(site) != null && !Field<BackgroundWorker>(page, "bwLoadFilters").IsBusy, 20));
+
+                AdvComboBox type = page.cbFilterDataType;
+                type.SelectedItem = type.Items.Cast<Item>().Single(i => FilterDataTypes.CustomColumnOptions.Equals(i.Tag));
+                Call(page, "buttonNew_Click");
+                columns.SelectedItem = column(dept);
+                CheckBox all = Field<CheckBox>(page, "chkAllItems");
+                CheckedListBox options = Field<CheckedListBox>(page, "checkedListBoxData");
+                all.Checked = false;
+                options.SetItemChecked(options.Items.Cast<BDCustomColumnOptions>().ToList().FindIndex(o => o.OptionName == "Sales"), true);
+                Field<TextBox>(page, "textBoxName").Text = "Sales only " + stamp;
+                Call(page, "buttonNew_Click");
+
+                ListBox filters = Field<ListBox>(page, "listBoxFilter");
+                Assert.True(ProgramShell.WaitFor(() => filters.Items.Cast<BDOrganizationFilter>().Any(f => f.OrganizationFilterName == "Sales only " + stamp) && !Field<BackgroundWorker>(page, "bwLoadFilters").IsBusy, 20));
+                BDOrganizationFilter saved = filters.Items.Cast<BDOrganizationFilter>().Single(f => f.OrganizationFilterName == "Sales only " + stamp);
+                DataSet[] stored = data();
+                Assert.False(DataAccessBase<BDOrganizationFilterCustomColumn>.StaticListFromDataSet(stored[10]).Single(c => c.OrganizationFilterSys == saved.OrganizationFilterSys && c.CustomColumnSys == dept).AllCustomColumnOptions);
+                Assert.Equal(dept, DataAccessBase<BDOrganizationFilterDetail>.StaticListFromDataSet(stored[5]).Single(d => d.OrganizationFilterSys == saved.OrganizationFilterSys).CustomColumnSys);
+
+                // Shown again: Dept filtered to Sales, Site left unfiltered.
+                filters.SelectedItem = saved;
+                columns.SelectedItem = column(dept);
+                Assert.False(all.Checked);
+                Assert.Equal(new[] { "Sales" }, options.CheckedItems.Cast<BDCustomColumnOptions>().Select(o => o.OptionName));
+                columns.SelectedItem = column(site);
+                Assert.True(all.Checked);
             });
         }
 
