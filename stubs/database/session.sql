@@ -407,6 +407,11 @@ BEGIN
 		(pOrganizationSys, 'Home Phone', vContactCategorySys, 123, NULL, 1, 'HomePhone', 50, 14),
 		(pOrganizationSys, 'User Type', vContactCategorySys, 137, NULL, 1, 'UserTypeSys', NULL, 15);
 
+	-- The fields of a status (the visit information of Add Patient, a status history row's More):
+	-- the Status system category, which the status modes of CustomColumnsUC and GetStatusColumns show.
+	INSERT INTO ColumnCategory (OrganizationSys, ColumnCategoryName, SystemName, IsSystem, Position)
+	VALUES (pOrganizationSys, 'Status', 'Status', 1, 3);
+
 	INSERT INTO Contact (OrganizationSys, OrganizationLocationSys, UserTypeSys, FirstName, LastName, EmailAddress, Phone)
 	VALUES (pOrganizationSys, vLocationSys, 1, pFirstName, pLastName, pEmailAddress, pPhone);
 	SET vContactSys = LAST_INSERT_ID();

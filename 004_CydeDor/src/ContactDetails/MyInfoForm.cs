@@ -150,6 +150,8 @@ namespace CydeDor.ContactDetails
                     }
                 }
                 customColumnsUC.SaveCurrentStatusColumnValues(user, false);
+                // The people's values are read again at once, so the contact details show them right after Save.
+                CydeDor.DataAccess.DAContactColumnValues.CurrentObject.Reload(EIOBoardData.DABoard);
                 EIOBoardData.DABoard.RefreshCacheAsync();
 
                 DialogResult = DialogResult.OK;

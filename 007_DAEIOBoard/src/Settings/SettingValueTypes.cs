@@ -64,6 +64,8 @@ namespace CydeDor
         DropdownList = DropDown,
         // The Filters page's name for it.
         ListValue = DropDown,
+        // The values editor's name for it.
+        blTableOptions = DropDown,
         EditBoard_Columns = 55,
         EditGuest_Columns = 56,
         EditResource_Columns = 57,
@@ -151,7 +153,6 @@ namespace CydeDor
         WebPageUrlOrFileFromDatabase = 140,
         WorkItemStatus = 141,
         WorkListView = 142,
-        YesNo = 143,
-        blTableOptions = 144
+        YesNo = 143
     }
 }

@@ -693,7 +693,7 @@ namespace DevExpress.XtraTreeList
             {
                 ComboBox box = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, DisplayMember = "Description", ValueMember = "Value" };
                 box.Items.AddRange(images.Items.ToArray());
-                box.SelectedItem = images.Items.FirstOrDefault(i => Equals(i.Value, current));
+                box.SelectedItem = images.Items.GetItem(current);
                 editor = box;
             }
             else if (item is RepositoryItemLookUpEdit lookUp)

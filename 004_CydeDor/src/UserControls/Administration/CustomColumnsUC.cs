@@ -445,16 +445,16 @@ namespace CydeDor.UserControls.Administration {
 
 					FillComboDataTypes(true);
 					FillPhoneNumberFormats();
-					// The mobile carriers and user types are the user editor's lists (ShowValues);
-					// the lookup lists for statuses, users, repositories and tags are only needed by
-					// the admin forms, so ShowValues mode skips them.
+					// The mobile carriers, user types and each field's own editor (a drop-down field's
+					// options) are the values editor's too (ShowValues); the lookup lists for statuses,
+					// users and tags are only needed by the admin forms, so ShowValues mode skips them.
 					FillMobileCarriers();
 					FillUserTypes();
+					FillCustomColumnRepositories();
 					if (this.UCState == CustomColumnsUCState.Normal) {
 						FillWorkItemStatusTypes();
 
 						FillUsers();
-						FillCustomColumnRepositories();
 						FillRFCodeTags();
 					}
 
