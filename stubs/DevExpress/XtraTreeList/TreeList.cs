@@ -726,7 +726,16 @@ namespace DevExpress.XtraTreeList
                     e.Handled = true;
                 }
             };
-            editor.LostFocus += (s, e) => BeginInvoke(new Action(() => CloseEditor(true)));
+            // The value is taken as the focus leaves (a button's click that moves the focus first
+            // reads it), the editor closed once the focus has moved.
+            editor.LostFocus += (s, e) =>
+            {
+                if (editor == s)
+                {
+                    CommitEditor(editor);
+                }
+                BeginInvoke(new Action(() => CloseEditor(true)));
+            };
             Controls.Add(editor);
             if (editor is ComboBox bound && bound.DataSource != null && current != null)
             {
@@ -743,27 +752,32 @@ namespace DevExpress.XtraTreeList
                 return;
             }
             editor = null;
-            KeyValuePair<TreeListNode, TreeListColumn> cell = (KeyValuePair<TreeListNode, TreeListColumn>)open.Tag;
             if (accept)
             {
-                // Lists give the chosen item's value, the date editor its date, others their text.
-                object value = open.Text;
-                if (open is ComboBox box && box.DropDownStyle == ComboBoxStyle.DropDownList)
-                {
-                    value = box.SelectedItem is ImageComboBoxItem image ? image.Value : box.SelectedValue ?? box.SelectedItem;
-                }
-                else if (open is DateTimePicker picker)
-                {
-                    value = picker.Value;
-                }
-                if (!Equals(value, cell.Key.GetValue(cell.Value)) && !(value is string text && text == cell.Key.GetDisplayText(cell.Value)))
-                {
-                    SetCellValue(cell.Key, cell.Value, value);
-                }
+                CommitEditor(open);
             }
             Controls.Remove(open);
             open.Dispose();
             Focus();
+        }
+
+        private void CommitEditor(Control open)
+        {
+            KeyValuePair<TreeListNode, TreeListColumn> cell = (KeyValuePair<TreeListNode, TreeListColumn>)open.Tag;
+            // Lists give the chosen item's value, the date editor its date, others their text.
+            object value = open.Text;
+            if (open is ComboBox box && box.DropDownStyle == ComboBoxStyle.DropDownList)
+            {
+                value = box.SelectedItem is ImageComboBoxItem image ? image.Value : box.SelectedValue ?? box.SelectedItem;
+            }
+            else if (open is DateTimePicker picker)
+            {
+                value = picker.Value;
+            }
+            if (!Equals(value, cell.Key.GetValue(cell.Value)) && !(value is string text && text == cell.Key.GetDisplayText(cell.Value)))
+            {
+                SetCellValue(cell.Key, cell.Value, value);
+            }
         }
 
         private void SetCellValue(TreeListNode node, TreeListColumn column, object value)

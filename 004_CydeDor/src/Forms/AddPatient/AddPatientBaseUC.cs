@@ -23,19 +23,22 @@ namespace CydeDor.Forms.AddPatient
             this.tbHelpMessage = new TextBox
             {
                 Name = "tbHelpMessage",
-                Location = new Point(15, 33),
-                Size = new Size(820, 20),
+                // Beside the page's content (x 15 to 610, the patient's name at y 28), above the buttons.
+                Location = new Point(625, 58),
+                Size = new Size(224, 150),
+                Multiline = true,
                 ReadOnly = true,
                 BorderStyle = BorderStyle.None,
                 TabStop = false,
-                Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right
+                Anchor = AnchorStyles.Top | AnchorStyles.Right
             };
             this.btnBack = new Button { Name = "btnBack", Text = "< &BACK", Size = new Size(80, 28), Location = new Point(683, 482), FlatStyle = FlatStyle.Flat, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             this.btnNext = new Button { Name = "btnNext", Text = "&NEXT >", Size = new Size(80, 28), Location = new Point(769, 482), FlatStyle = FlatStyle.Flat, Anchor = AnchorStyles.Bottom | AnchorStyles.Right };
             this.btnBack.Click += (s, e) => this.btnBack_Click(s, e);
             this.btnNext.Click += (s, e) => this.btnNext_Click(s, e);
-            // Sized before the controls are added, so that the anchored buttons keep their place.
-            this.Size = new Size(860, 520);
+            // Sized before the controls are added, so that the anchored buttons keep their place;
+            // the pages' designers place their content down to y 526.
+            this.Size = new Size(860, 540);
             this.Controls.Add(this.lblHelpTitle);
             this.Controls.Add(this.tbHelpMessage);
             this.Controls.Add(this.btnBack);

@@ -29,7 +29,7 @@ namespace CydeDor.Forms.AddPatient
         public AddPatientForm()
         {
             this.Text = "Add Patient";
-            this.ClientSize = new Size(860, 520);
+            this.ClientSize = new Size(860, 540);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Icon = Properties.ResourcesEx.Schedule;
             this.pnlPages = new Panel { Dock = DockStyle.Fill };
