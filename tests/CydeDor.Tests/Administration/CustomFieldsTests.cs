@@ -1,0 +1,272 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using CydeDor;
+using CydeDor.BasicData;
+using CydeDor.ContactDetails;
+using CydeDor.DataAccess;
+using CydeDor.Forms.AddPatient;
+using CydeDor.UserControls.Administration;
+using DevExpress.XtraEditors.Repository;
+using DevExpress.XtraGrid.Views.Grid;
+using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
+using DevExpress.XtraTreeList.Nodes;
+using FarPoint.Win.Spread;
+using HelperLibrary;
+using Xunit;
+
+namespace CydeDor.Tests
+{
+    /// <summary>
+    /// The organisation's own fields as Administration ▸ Custom Columns adds them: a person's
+    /// (Contact) fields in Edit Info and the contact details, and the fields of a status (the Status
+    /// category the sign-up makes) in Add Patient and in a status history row.
+    /// </summary>
+    public class CustomFieldsTests
+    {
+        [Fact]
+        public void EditInfoPicksADropDownListFieldFromItsOptionsAndContactDetailsShowItByNameRightAfterSave()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                int dept = AddField("Contact", "Dept " + stamp, SettingValueTypes.DropdownList, false, "Sales", "Support");
+                int badge = AddField("Contact", "Badge " + stamp, SettingValueTypes.Text, false);
+                ContactDetailsForm.ShowForm(EIOBoardData.DABoard.CurrentUser.UserSys);
+                Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<ContactDetailsForm>().Any(), 20));
+                using (ContactDetailsForm details = Application.OpenForms.OfType<ContactDetailsForm>().First())
+                {
+                    CustomColumnsUC shown = (CustomColumnsUC)details.Controls.Find("customColumnsUC", true).First();
+                    Assert.True(ProgramShell.WaitFor(() => Node(shown, dept) != null, 20));
+                    // Edit Info's editor is modal: it is filled and saved from within its own loop.
+                    Exception failure = null;
+                    details.BeginInvoke(new MethodInvoker(() => InDialog<MyInfoForm>(ref failure, editor =>
+                    {
+                        CustomColumnsUC fields = (CustomColumnsUC)editor.Controls.Find("customColumnsUC", true).First();
+                        Assert.True(ProgramShell.WaitFor(() => Node(fields, dept) != null && Node(fields, badge) != null, 20));
+                        RepositoryItemImageComboBox list = Assert.IsType<RepositoryItemImageComboBox>(Editor(fields, dept));
+                        Assert.Equal(new[] { "", "Sales", "Support" }, list.Items.Select(i => i.Description));
+                        Node(fields, dept).SetValue(ValueColumn(fields), Option(dept, "Support"));
+                        Node(fields, badge).SetValue(ValueColumn(fields), "B-17");
+                        ((Button)editor.Controls.Find("btnSave", true).First()).PerformClick();
+                    })));
+                    Descendants<MyInfoUC>(details).Single().buttonEditInfo.PerformClick();
+                    Assert.Null(failure);
+
+                    // Shown again at once, the drop-down by its option's name.
+                    Assert.True(ProgramShell.WaitFor(() => Convert.ToString(Node(shown, badge)?.GetValue(ValueColumn(shown))) == "B-17", 20));
+                    Assert.Equal("Support", Drawn(shown, dept));
+                }
+            });
+        }
+
+        [Fact]
+        public void AddPatientTakesTheStatusFieldsForThePatientShowsThemAgainAndARequiredOneStopsFinish()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                int reason = AddField("Status", "Visit reason " + stamp, SettingValueTypes.Text, false);
+                int room = AddField("Status", "Room " + stamp, SettingValueTypes.DropdownList, false, "A", "B");
+                int triage = AddField("Status", "Triage " + stamp, SettingValueTypes.Text, true);
+                try
+                {
+                    AddPatientForm wizard = OpenAddPatient("Pat" + stamp);
+                    // No such patient yet: a new one, stored by the details page's NEXT.
+                    ((Button)Page(wizard).Controls.Find("btnNewPatient", true).First()).PerformClick();
+                    Next(wizard);
+                    AddPatientBaseUC visit = Page(wizard);
+                    Assert.IsType<AddPatientChangeStatusUC>(visit);
+                    CustomColumnsUC fields = (CustomColumnsUC)visit.Controls.Find("customColumnsUC", true).First();
+                    Assert.True(ProgramShell.WaitFor(() => Node(fields, triage) != null, 20));
+                    Assert.False(visit.Controls.Find("lblCurrentPatient", true).First().Bounds.IntersectsWith(visit.Controls.Find("tbHelpMessage", true).First().Bounds));
+                    Assert.True(fields.Bottom <= visit.ClientSize.Height, "the fields box ends at " + fields.Bottom + " in a page " + visit.ClientSize.Height + " high");
+
+                    Descendants<RadioButton>(visit).First().Checked = true;
+                    Node(fields, reason).SetValue(ValueColumn(fields), "Checkup");
+                    Node(fields, room).SetValue(ValueColumn(fields), Option(room, "B"));
+                    Next(wizard);
+                    Assert.True(ProgramShell.IsMessageShown("Triage " + stamp));
+                    Assert.False(wizard.IsDisposed);
+                    Node(fields, triage).SetValue(ValueColumn(fields), "Urgent");
+                    int patient = wizard.SelectedPatient.ContactSys;
+                    Next(wizard);
+                    Assert.True(ProgramShell.WaitFor(() => wizard.IsDisposed, 20));
+                    List<BDContactColumnValues> stored = DataAccessBase<BDContactColumnValues>.StaticListFromDataSet(EIOBoardData.DABoard.SearchContactColumnValues(null, patient, null, null, true));
+                    Assert.Equal("Checkup", stored.Single(v => v.CustomColumnSys == reason).ColumnValue);
+                    Assert.Equal(Option(room, "B").ToString(), stored.Single(v => v.CustomColumnSys == room).ColumnValue);
+
+                    // The same patient picked next time.
+                    Assert.True(ProgramShell.WaitFor(() => DAContactColumnValues.CurrentObject.FindByContactSys(patient, true).Any(v => v.CustomColumnSys == room), 20));
+                    wizard = OpenAddPatient("Pat" + stamp);
+                    ((GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard))).FocusedRowHandle = 0;
+                    Next(wizard);
+                    fields = (CustomColumnsUC)Page(wizard).Controls.Find("customColumnsUC", true).First();
+                    Assert.True(ProgramShell.WaitFor(() => Equals(Node(fields, reason)?.GetValue(ValueColumn(fields)), "Checkup"), 20));
+                    Assert.Equal("B", Drawn(fields, room));
+                    wizard.Close();
+                }
+                finally
+                {
+                    // The required field would stop the other tests' status changes.
+                    EIOBoardData.DABoard.DeleteCustomColumns(triage);
+                }
+            });
+        }
+
+        [Fact]
+        public void StatusHistoryRowsMoreTakesTheStatusFieldsAndTheReviewShowsTheDropDownByItsOptionName()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                int reason = AddField("Status", "Visit reason " + stamp, SettingValueTypes.Text, false);
+                int room = AddField("Status", "Room " + stamp, SettingValueTypes.DropdownList, false, "A", "B");
+                board.RefreshCacheAsync();
+                Assert.True(ProgramShell.WaitFor(() => DACustomColumns.CurrentObject.List.Any(c => c.CustomColumnSys == room) && DACustomColumnOptions.CurrentObject.List.Any(o => o.CustomColumnSys == room), 20));
+                int history = Convert.ToInt32(board.UpdateStatusHistory(new ArrayList<Item> { new Item("StatusHistorySys", -1), new Item("ContactSys", board.CurrentUser.ContactSys),
+                    new Item("StatusSys", DAStatus.CurrentObject.List.First(s => s.Status == "Out").StatusSys), new Item("ActionDate", DateTime.Now.AddMinutes(-30)),
+                    new Item("UserSys", board.CurrentUser.UserSys) }).Tables[0].Rows[0]["StatusHistorySys"]);
+
+                using (StatusHistoryReviewForm review = new StatusHistoryReviewForm { ContactSys = board.CurrentUser.ContactSys, StartDate = DateTime.Today.AddDays(-13), EndDate = DateTime.Today })
+                {
+                    review.Show();
+                    SheetView sheet = ((FpSpread)review.Controls.Find("fpsStatusHistory", true).First()).Sheets[0];
+                    Func<int> row = () => Enumerable.Range(0, sheet.RowCount).Where(r => Convert.ToString(sheet.Rows[r].Tag) == history.ToString()).DefaultIfEmpty(-1).First();
+                    Assert.True(ProgramShell.WaitFor(() => row() >= 0, 20));
+                    int roomColumn = Enumerable.Range(0, sheet.ColumnCount).Single(c => Equals(sheet.ColumnHeader.Cells[0, c].Value, "Room " + stamp));
+                    sheet.SetActiveCell(row(), 0, true);
+                    Exception failure = null;
+                    review.BeginInvoke(new MethodInvoker(() => InDialog<StatusHistoryEditForm>(ref failure, dialog =>
+                    {
+                        CustomColumnsUC fields = (CustomColumnsUC)dialog.Controls.Find("customColumnsUC", true).First();
+                        Assert.True(ProgramShell.WaitFor(() => Node(fields, room) != null && Node(fields, reason) != null, 20));
+                        Node(fields, reason).SetValue(ValueColumn(fields), "Follow-up");
+                        Node(fields, room).SetValue(ValueColumn(fields), Option(room, "A"));
+                        ((Button)dialog.Controls.Find("btnUpdate", true).First()).PerformClick();
+                    })));
+                    ((Button)review.Controls.Find("btnEdit", true).First()).PerformClick();
+                    Assert.Null(failure);
+
+                    List<BDStatusHistoryColumnValues> stored = DataAccessBase<BDStatusHistoryColumnValues>.StaticListFromDataSet(board.SearchStatusHistoryColumnValues(null, history, null, null, null, null, null));
+                    Assert.Equal("Follow-up", stored.Single(v => v.CustomColumnSys == reason).ColumnValue);
+                    Assert.True(ProgramShell.WaitFor(() => row() >= 0 && sheet.Cells[row(), roomColumn].Text == "A", 20));
+                }
+            });
+        }
+
+        /// <summary>
+        /// A field added under the organisation's system category as the Custom Columns page adds
+        /// it, with its options; its key.
+        /// </summary>
+        private static int AddField(string category, string name, SettingValueTypes type, bool required, params string[] options)
+        {
+            int organization = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+            int categorySys = DataAccessBase<BDColumnCategories>.StaticListFromDataSet(EIOBoardData.DABoard.GetAllAtOnceColumnCategories_CustomColumns_ColumnOptions(organization)[0])
+                .Single(c => c.SystemName == category).ColumnCategorySys;
+            int sys = Convert.ToInt32(EIOBoardData.DABoard.InsertUpdateCustomColumns(null, name, "", true, (int)type, categorySys, null, required,
+                organization, false, null, null, true, null, null, "", false, false, false, false, false, false, 50, null).Tables[0].Rows[0]["CustomColumnSys"]);
+            foreach (string option in options)
+                EIOBoardData.DABoard.InsertUpdateCustomColumnOptions(null, sys, option, 1, true);
+            return sys;
+        }
+
+        private static int Option(int customColumnSys, string name)
+        {
+            return DataAccessBase<BDCustomColumnOptions>.StaticListFromDataSet(EIOBoardData.DABoard.GetAllAtOnceColumnCategories_CustomColumns_ColumnOptions(EIOBoardData.DABoard.CurrentUser.OrganizationSys)[2])
+                .Single(o => o.CustomColumnSys == customColumnSys && o.OptionName == name).CustomColumnOptionSys;
+        }
+
+        private static AddPatientForm OpenAddPatient(string lastName)
+        {
+            EIOBoardData.OpenAddPatient();
+            AddPatientForm wizard = Application.OpenForms.OfType<AddPatientForm>().Single();
+            Assert.True(ProgramShell.WaitFor(() => Page(wizard) != null, 20));
+            Page(wizard).Controls.Find("tbLastName", true).First().Text = lastName;
+            Next(wizard);
+            return wizard;
+        }
+
+        private static AddPatientBaseUC Page(AddPatientForm wizard)
+        {
+            return Descendants<AddPatientBaseUC>(wizard).SingleOrDefault(p => p.Visible);
+        }
+
+        private static void Next(AddPatientForm wizard)
+        {
+            ((Button)Page(wizard).Controls.Find("btnNext", true).First()).PerformClick();
+        }
+
+        /// <summary>
+        /// Runs the work in the modal dialog once it is open (its loop ends when the work returns),
+        /// keeping what it throws and closing the dialog then.
+        /// </summary>
+        private static void InDialog<T>(ref Exception failure, Action<T> work) where T : Form
+        {
+            Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<T>().Any(), 20));
+            T dialog = Application.OpenForms.OfType<T>().Single();
+            try
+            {
+                work(dialog);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+            catch (Exception ex)
+            {
+                failure = ex;
+                dialog.Close();
+            }
+        }
+
+        private static TreeListColumn ValueColumn(CustomColumnsUC fields)
+        {
+            return (TreeListColumn)typeof(CustomColumnsUC).GetField("treeListColumnValue", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fields);
+        }
+
+        private static TreeListNode Node(CustomColumnsUC fields, int customColumnSys)
+        {
+            TreeList tree = (TreeList)fields.Controls.Find("treeListColumns", true).First();
+            return Nodes(tree.Nodes).FirstOrDefault(n => (n.Tag as BDCustomColumns)?.CustomColumnSys == customColumnSys);
+        }
+
+        private static IEnumerable<TreeListNode> Nodes(IEnumerable<TreeListNode> nodes)
+        {
+            return nodes.SelectMany(n => new[] { n }.Concat(Nodes(n.Nodes)));
+        }
+
+        /// <summary>The editor the field's value cell takes.</summary>
+        private static RepositoryItem Editor(CustomColumnsUC fields, int customColumnSys)
+        {
+            return (RepositoryItem)typeof(CustomColumnsUC).GetMethod("GetNodeRepositoryItem", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(TreeListNode) }, null)
+                .Invoke(fields, new object[] { Node(fields, customColumnSys) });
+        }
+
+        /// <summary>The text the field's value cell is drawn with.</summary>
+        private static string Drawn(CustomColumnsUC fields, int customColumnSys)
+        {
+            TreeList tree = (TreeList)fields.Controls.Find("treeListColumns", true).First();
+            string text = null;
+            CustomDrawNodeCellEventHandler draw = (sender, e) =>
+            {
+                if (e.Node == Node(fields, customColumnSys) && e.Column == ValueColumn(fields))
+                    text = e.CellText;
+            };
+            tree.CustomDrawNodeCell += draw;
+            tree.Refresh();
+            tree.CustomDrawNodeCell -= draw;
+            return text;
+        }
+
+        private static IEnumerable<T> Descendants<T>(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Descendants<Control>(c))).OfType<T>();
+        }
+    }
+}
