@@ -183,7 +183,7 @@ BEGIN
 	SELECT f.DataTypeFormatSys, f.DataTypeFormatName, f.SettingValueTypeSys, f.Format, f.StringDataFormatSys, f.CurrentValue
 	FROM DataTypeFormat f
 	WHERE f.CurrentValue = 1
-	ORDER BY f.SettingValueTypeSys, f.DataTypeFormatName;
+	ORDER BY f.SettingValueTypeSys, f.DataTypeFormatSys;
 END //
 
 DROP PROCEDURE IF EXISTS eb_InsertUpdateColumnCategories //

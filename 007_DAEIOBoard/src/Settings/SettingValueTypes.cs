@@ -137,7 +137,8 @@ namespace CydeDor
         StringEncrypted = 124,
         TAPIProvider_ID = 125,
         TIME = 126,
-        Text = 127,
+        // The Custom Columns designer's name for text.
+        Text = String,
         Time = 128,
         TimeHMins = 129,
         TimeHMins_OBJ = 130,
