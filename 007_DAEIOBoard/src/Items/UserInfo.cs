@@ -82,6 +82,12 @@ namespace CydeDor
 
         /// <summary>Set on the search result that matches the searched values best.</summary>
         public bool IsBestMatch { get; set; }
+
+        /// <summary>The search results' group of the user: the best matches, then the others.</summary>
+        public string BestMatchStr
+        {
+            get { return IsBestMatch ? "Best Match" : "Possible Matches"; }
+        }
         public string CustomerAccountName { get; set; }
         public string ContactPictureLocation { get; set; }
         public Image Image { get; set; }

@@ -257,6 +257,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         /// <summary>Expands every group.</summary>
         public void ExpandAllGroups()
         {
+            Grid?.BindPending();
             foreach (RowEntry entry in entries.Where(e => e.IsGroup))
                 SetGroupState(entry, true);
             UpdateRowVisibility();

@@ -147,8 +147,8 @@ namespace CydeDor.Forms.AddPatient
         #endregion
 
         /// <summary>
-        /// The organisation's patients whose last name (and first name, when given) begin as
-        /// entered and who were born on the date given; exact matches first.
+        /// The organisation's patients whose last name begins as entered and who were born on the
+        /// date given; those whose last and first names are as entered first, marked the best match.
         /// </summary>
         private void SearchPatients()
         {
@@ -160,11 +160,10 @@ namespace CydeDor.Forms.AddPatient
             IEnumerable<UserInfo> found = DAUser.CurrentObject.List.Where(u =>
                 u.UserTypeSys == (int)UserTypes.Patient
                 && (u.LastName ?? string.Empty).StartsWith(last, StringComparison.CurrentCultureIgnoreCase)
-                && (first.Length == 0 || (u.FirstName ?? string.Empty).StartsWith(first, StringComparison.CurrentCultureIgnoreCase))
                 && (!this.DOB.HasValue || (u.DOB.HasValue && u.DOB.Value.Date == this.DOB.Value.Date)));
-            List<UserInfo> ordered = found
-                .OrderByDescending(u => string.Equals(u.LastName, last, StringComparison.CurrentCultureIgnoreCase) && string.Equals(u.FirstName ?? string.Empty, first, StringComparison.CurrentCultureIgnoreCase))
-                .ThenBy(u => u.LastName).ThenBy(u => u.FirstName).ToList();
+            foreach (UserInfo user in found)
+                user.IsBestMatch = string.Equals(user.LastName, last, StringComparison.CurrentCultureIgnoreCase) && string.Equals(user.FirstName ?? string.Empty, first, StringComparison.CurrentCultureIgnoreCase);
+            List<UserInfo> ordered = found.OrderByDescending(u => u.IsBestMatch).ThenBy(u => u.LastName).ThenBy(u => u.FirstName).ToList();
 
             BindingListEx<UserInfo> result = new BindingListEx<UserInfo>();
             foreach (UserInfo user in ordered)
