@@ -353,10 +353,9 @@ namespace CydeDor
 		{
 			try
 			{
-				// The Update button is designed with DialogResult.OK, so clicking it would close
-				// the dialog even when validation fails. Resetting to None here keeps the form
-				// open on every early return and on the error path; the result becomes OK only at
-				// the end, after a successful save.
+				// The Update button has no DialogResult of its own (one would close the dialog
+				// even when validation fails). The form stays open on every early return and on
+				// the error path; the result becomes OK only at the end, after a successful save.
 				this.DialogResult = System.Windows.Forms.DialogResult.None;
 
 				if (this.cbStatus.SelectedIndex < 0)
@@ -722,7 +721,6 @@ namespace CydeDor
             // btnUpdate
             // 
             this.btnUpdate.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Right)));
-            this.btnUpdate.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.btnUpdate.Image = CydeDor.Properties.Resources.FloppyDisk16;
             this.btnUpdate.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.btnUpdate.Location = new System.Drawing.Point(317, 376);
