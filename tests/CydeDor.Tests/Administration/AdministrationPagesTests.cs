@@ -42,6 +42,48 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void TextFieldIsAddedAndEditedWithItsLengthAndAnEditedSystemTextFieldKeepsItsLengthAndPlainText()
+        {
+            string name = "Badge " + DateTime.Now.ToString("HHmmssfff");
+            OnPage<CustomColumnsUC>(page =>
+            {
+                TreeList tree = Field<TreeList>(page, "treeListColumns");
+                NumericUpDown length = Field<NumericUpDown>(page, "numLength");
+                AdvComboBox format = Field<AdvComboBox>(page, "cmbDataFormat");
+                Func<string, BDCustomColumns> stored = column => DataAccessBase<BDCustomColumns>.StaticListFromDataSet(
+                    EIOBoardData.DABoard.GetAllAtOnceColumnCategories_CustomColumns_ColumnOptions(page.OrganizationSys)[1]).Single(c => c.ColumnName == column);
+                // Selects the Contact category, or a field in it, and opens the menu item's panel.
+                Action<string, string> open = (field, handler) =>
+                {
+                    Assert.True(ProgramShell.WaitFor(() => page.IsCustomColumnsLoaded && !page.IsLoadingData, 20));
+                    TreeListNode contact = tree.Nodes.Cast<TreeListNode>().Single(n => (n.Tag as BDColumnCategories)?.SystemName == "Contact");
+                    tree.FocusedNode = field == null ? contact : contact.Nodes.Cast<TreeListNode>().Single(n => (n.Tag as BDCustomColumns)?.ColumnName == field);
+                    Call(page, handler);
+                    Assert.Equal(StringDataFormats.Normal, ((BDDataTypeFormats)format.SelectedItemTag).StringDataFormat);
+                };
+                open(null, "addCustomColumnToolStripMenuItem_Click");
+                Assert.True(format.Items.Count > 1 && format.SelectedIndex == 0, "plain text first among the text formats");
+                Field<TextBox>(page, "txtName").Text = name;
+                length.Value = 30;
+                Call(page, "buttonSave_Click");
+                Assert.Equal(30, stored(name).Length);
+
+                open(name, "editToolStripMenuItem_Click");
+                Assert.Equal(30, length.Value);
+                length.Value = 40;
+                Field<TextBox>(page, "txtDescription").Text = "Staff badge";
+                Call(page, "buttonSave_Click");
+                Assert.Equal(new object[] { 40, "Staff badge" }, new object[] { stored(name).Length, stored(name).Description });
+
+                open("Position", "editToolStripMenuItem_Click");
+                Field<TextBox>(page, "txtDescription").Text = "Job title";
+                Call(page, "buttonSave_Click");
+                Assert.Equal(new object[] { 200, "Job title" }, new object[] { stored("Position").Length, stored("Position").Description });
+                Assert.False(ProgramShell.IsMessageShown(""), "no error box");
+            });
+        }
+
+        [Fact]
         public void DoorsAddedShowTheirNamesAndTheButtonsReadNewAgain()
         {
             string stamp = DateTime.Now.ToString("HHmmssfff");

@@ -15,6 +15,7 @@ using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
 using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
+using GlobalLibrary;
 using FarPoint.Win.Spread;
 using HelperLibrary;
 using Xunit;
@@ -121,7 +122,36 @@ namespace CydeDor.Tests
         }
 
         [Fact]
-        public void StatusHistoryRowsMoreTakesTheStatusFieldsAndTheReviewShowsTheDropDownByItsOptionName()
+        public void AddPatientsResultsShowTheBestMatchFocusedInItsOwnGroupAndEveryGroupOpen()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string last = "Quill" + DateTime.Now.ToString("HHmmssfff");
+                foreach (string[] name in new[] { new[] { "Paul", last }, new[] { "Pat", last + "on" } })
+                    board.InsertUpdateUser(new ArrayList<Item> { new Item("ContactSys", null), new Item("OrganizationSys", board.CurrentUser.OrganizationSys), new Item("FirstName", name[0]),
+                        new Item("LastName", name[1]), new Item("UserTypeSys", (int)UserTypes.Patient), new Item("IsContact", true), new Item("UpdatedByUserSys", board.CurrentUser.UserSys) });
+                DAUser.CurrentObject.Reload(board);
+
+                AddPatientForm wizard = OpenAddPatient(last, "Paul");
+                GridView results = (GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard));
+                Assert.Equal(4, results.RowCount);
+                Assert.Equal(new object[] { "Best Match", "Paul", "Possible Matches", "Pat" },
+                    new object[] { results.GetRowCellValue(-1, "BestMatchStr"), ((UserInfo)results.GetRow(0)).FirstName, results.GetRowCellValue(-2, "BestMatchStr"), ((UserInfo)results.GetRow(1)).FirstName });
+                Assert.Equal(0, results.FocusedRowHandle);
+                wizard.Close();
+
+                wizard = OpenAddPatient(last);
+                results = (GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard));
+                Assert.Equal(3, results.RowCount);
+                Assert.True(results.FocusedRowHandle < 0, "no patient focused");
+                wizard.Close();
+            });
+        }
+
+        [Fact]
+        public void StatusHistoryRowsMoreTakesTheStatusFieldsKeepsTheDialogOnARequiredOneEmptyAndTheReviewShowsTheDropDownByItsOptionName()
         {
             ProgramShell.Run(() =>
             {
@@ -130,35 +160,51 @@ namespace CydeDor.Tests
                 string stamp = DateTime.Now.ToString("HHmmssfff");
                 int reason = AddField("Status", "Visit reason " + stamp, SettingValueTypes.Text, false);
                 int room = AddField("Status", "Room " + stamp, SettingValueTypes.DropdownList, false, "A", "B");
+                int triage = AddField("Status", "Triage " + stamp, SettingValueTypes.Text, true);
                 board.RefreshCacheAsync();
-                Assert.True(ProgramShell.WaitFor(() => DACustomColumns.CurrentObject.List.Any(c => c.CustomColumnSys == room) && DACustomColumnOptions.CurrentObject.List.Any(o => o.CustomColumnSys == room), 20));
+                Assert.True(ProgramShell.WaitFor(() => DACustomColumns.CurrentObject.List.Any(c => c.CustomColumnSys == triage) && DACustomColumnOptions.CurrentObject.List.Any(o => o.CustomColumnSys == room), 20));
                 int history = Convert.ToInt32(board.UpdateStatusHistory(new ArrayList<Item> { new Item("StatusHistorySys", -1), new Item("ContactSys", board.CurrentUser.ContactSys),
                     new Item("StatusSys", DAStatus.CurrentObject.List.First(s => s.Status == "Out").StatusSys), new Item("ActionDate", DateTime.Now.AddMinutes(-30)),
                     new Item("UserSys", board.CurrentUser.UserSys) }).Tables[0].Rows[0]["StatusHistorySys"]);
 
-                using (StatusHistoryReviewForm review = new StatusHistoryReviewForm { ContactSys = board.CurrentUser.ContactSys, StartDate = DateTime.Today.AddDays(-13), EndDate = DateTime.Today })
+                try
                 {
-                    review.Show();
-                    SheetView sheet = ((FpSpread)review.Controls.Find("fpsStatusHistory", true).First()).Sheets[0];
-                    Func<int> row = () => Enumerable.Range(0, sheet.RowCount).Where(r => Convert.ToString(sheet.Rows[r].Tag) == history.ToString()).DefaultIfEmpty(-1).First();
-                    Assert.True(ProgramShell.WaitFor(() => row() >= 0, 20));
-                    int roomColumn = Enumerable.Range(0, sheet.ColumnCount).Single(c => Equals(sheet.ColumnHeader.Cells[0, c].Value, "Room " + stamp));
-                    sheet.SetActiveCell(row(), 0, true);
-                    Exception failure = null;
-                    review.BeginInvoke(new MethodInvoker(() => InDialog<StatusHistoryEditForm>(ref failure, dialog =>
+                    using (StatusHistoryReviewForm review = new StatusHistoryReviewForm { ContactSys = board.CurrentUser.ContactSys, StartDate = DateTime.Today.AddDays(-13), EndDate = DateTime.Today })
                     {
-                        CustomColumnsUC fields = (CustomColumnsUC)dialog.Controls.Find("customColumnsUC", true).First();
-                        Assert.True(ProgramShell.WaitFor(() => Node(fields, room) != null && Node(fields, reason) != null, 20));
-                        Node(fields, reason).SetValue(ValueColumn(fields), "Follow-up");
-                        Node(fields, room).SetValue(ValueColumn(fields), Option(room, "A"));
-                        ((Button)dialog.Controls.Find("btnUpdate", true).First()).PerformClick();
-                    })));
-                    ((Button)review.Controls.Find("btnEdit", true).First()).PerformClick();
-                    Assert.Null(failure);
+                        review.Show();
+                        SheetView sheet = ((FpSpread)review.Controls.Find("fpsStatusHistory", true).First()).Sheets[0];
+                        Func<int> row = () => Enumerable.Range(0, sheet.RowCount).Where(r => Convert.ToString(sheet.Rows[r].Tag) == history.ToString()).DefaultIfEmpty(-1).First();
+                        Assert.True(ProgramShell.WaitFor(() => row() >= 0, 20));
+                        int roomColumn = Enumerable.Range(0, sheet.ColumnCount).Single(c => Equals(sheet.ColumnHeader.Cells[0, c].Value, "Room " + stamp));
+                        sheet.SetActiveCell(row(), 0, true);
+                        Exception failure = null;
+                        review.BeginInvoke(new MethodInvoker(() => InDialog<StatusHistoryEditForm>(ref failure, dialog =>
+                        {
+                            CustomColumnsUC fields = (CustomColumnsUC)dialog.Controls.Find("customColumnsUC", true).First();
+                            Assert.True(ProgramShell.WaitFor(() => Node(fields, room) != null && Node(fields, reason) != null, 20));
+                            Node(fields, reason).SetValue(ValueColumn(fields), "Follow-up");
+                            Node(fields, room).SetValue(ValueColumn(fields), Option(room, "A"));
+                            // The required field empty: refused, and the dialog kept, once its loop has turned, with what was typed.
+                            ((Button)dialog.Controls.Find("btnUpdate", true).First()).PerformClick();
+                            Assert.True(ProgramShell.IsMessageShown("Triage " + stamp));
+                            review.BeginInvoke(new MethodInvoker(() => InDialog<StatusHistoryEditForm>(ref failure, kept =>
+                            {
+                                Assert.Equal("Follow-up", Node(fields, reason).GetValue(ValueColumn(fields)));
+                                Node(fields, triage).SetValue(ValueColumn(fields), "3");
+                                ((Button)kept.Controls.Find("btnUpdate", true).First()).PerformClick();
+                            })));
+                        }, DialogResult.None)));
+                        ((Button)review.Controls.Find("btnEdit", true).First()).PerformClick();
+                        Assert.Null(failure);
 
-                    List<BDStatusHistoryColumnValues> stored = DataAccessBase<BDStatusHistoryColumnValues>.StaticListFromDataSet(board.SearchStatusHistoryColumnValues(null, history, null, null, null, null, null));
-                    Assert.Equal("Follow-up", stored.Single(v => v.CustomColumnSys == reason).ColumnValue);
-                    Assert.True(ProgramShell.WaitFor(() => row() >= 0 && sheet.Cells[row(), roomColumn].Text == "A", 20));
+                        List<BDStatusHistoryColumnValues> stored = DataAccessBase<BDStatusHistoryColumnValues>.StaticListFromDataSet(board.SearchStatusHistoryColumnValues(null, history, null, null, null, null, null));
+                        Assert.Equal(new[] { "Follow-up", "3" }, new[] { reason, triage }.Select(c => stored.Single(v => v.CustomColumnSys == c).ColumnValue));
+                        Assert.True(ProgramShell.WaitFor(() => row() >= 0 && sheet.Cells[row(), roomColumn].Text == "A", 20));
+                    }
+                }
+                finally
+                {
+                    EIOBoardData.DABoard.DeleteCustomColumns(triage);
                 }
             });
         }
@@ -185,12 +231,13 @@ namespace CydeDor.Tests
                 .Single(o => o.CustomColumnSys == customColumnSys && o.OptionName == name).CustomColumnOptionSys;
         }
 
-        private static AddPatientForm OpenAddPatient(string lastName)
+        private static AddPatientForm OpenAddPatient(string lastName, string firstName = "")
         {
             EIOBoardData.OpenAddPatient();
             AddPatientForm wizard = Application.OpenForms.OfType<AddPatientForm>().Single();
             Assert.True(ProgramShell.WaitFor(() => Page(wizard) != null, 20));
             Page(wizard).Controls.Find("tbLastName", true).First().Text = lastName;
+            Page(wizard).Controls.Find("tbFirstName", true).First().Text = firstName;
             Next(wizard);
             return wizard;
         }
@@ -206,22 +253,23 @@ namespace CydeDor.Tests
         }
 
         /// <summary>
-        /// Runs the work in the modal dialog once it is open (its loop ends when the work returns),
-        /// keeping what it throws and closing the dialog then.
+        /// Runs the work in the modal dialog once it is open (its loop ends when the work returns with
+        /// the dialog's result set), keeping what it throws and closing the dialog then.
         /// </summary>
-        private static void InDialog<T>(ref Exception failure, Action<T> work) where T : Form
+        private static void InDialog<T>(ref Exception failure, Action<T> work, DialogResult result = DialogResult.OK) where T : Form
         {
-            Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<T>().Any(), 20));
-            T dialog = Application.OpenForms.OfType<T>().Single();
+            T dialog = null;
             try
             {
+                Assert.True(ProgramShell.WaitFor(() => Application.OpenForms.OfType<T>().Any(), 20));
+                dialog = Application.OpenForms.OfType<T>().Single();
                 work(dialog);
-                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+                Assert.Equal(result, dialog.DialogResult);
             }
             catch (Exception ex)
             {
                 failure = ex;
-                dialog.Close();
+                dialog?.Close();
             }
         }
 
