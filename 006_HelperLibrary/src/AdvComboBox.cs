@@ -166,7 +166,8 @@ namespace HelperLibrary
     }
 
     /// <summary>
-    /// A radio button with a colour swatch (ExtraColor) before its text, e.g. a status colour.
+    /// A radio button with a colour swatch (ExtraColor) in its left Padding, before its circle, e.g. a
+    /// status colour.
     /// </summary>
     public class AdvRadioButton : RadioButton
     {
@@ -189,7 +190,7 @@ namespace HelperLibrary
             if (!extraColor.IsEmpty)
             {
                 int size = Math.Min(10, Height - 4);
-                Rectangle swatch = new Rectangle(18, (Height - size) / 2, size, size);
+                Rectangle swatch = new Rectangle(2, (Height - size) / 2, size, size);
                 using (SolidBrush brush = new SolidBrush(extraColor))
                 {
                     pevent.Graphics.FillRectangle(brush, swatch);

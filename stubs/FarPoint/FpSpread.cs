@@ -92,6 +92,7 @@ namespace FarPoint.Win.Spread
             AllowUserToResizeRows = false;
             BackgroundColor = SystemColors.Window;
             ColumnHeadersHeightSizeMode = DataGridViewColumnHeadersHeightSizeMode.DisableResizing;
+            HorizontalScrollBar.Scroll += OnHorizontalScroll;
         }
 
         public SheetViewCollection Sheets { get; }
@@ -335,6 +336,19 @@ namespace FarPoint.Win.Spread
                 {
                     this[c, r].Selected = true;
                 }
+            }
+        }
+
+        /// <summary>
+        /// Mono's grid scrolls by whole columns, as far as its scroll bar's pixels reach: the bar
+        /// ends before a first column wider than the columns' overflow is passed. At the bar's end
+        /// the last column is made the current one, which scrolls it into view.
+        /// </summary>
+        private void OnHorizontalScroll(object sender, ScrollEventArgs e)
+        {
+            if (e.NewValue >= HorizontalScrollBar.Maximum - HorizontalScrollBar.LargeChange + 1 && CurrentCell != null && Columns[ColumnCount - 1].Visible)
+            {
+                CurrentCell = this[ColumnCount - 1, CurrentCell.RowIndex];
             }
         }
 

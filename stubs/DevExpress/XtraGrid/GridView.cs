@@ -847,7 +847,8 @@ namespace DevExpress.XtraGrid.Views.Grid
 
         private static int FirstVisibleColumnIndex(GridControl grid)
         {
-            DataGridViewColumn column = grid.Columns.GetFirstColumn(DataGridViewElementStates.Visible);
+            // Mono's GetFirstColumn finds none: the first visible column in display order.
+            DataGridViewColumn column = grid.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).OrderBy(c => c.DisplayIndex).FirstOrDefault();
             return column?.Index ?? -1;
         }
 
