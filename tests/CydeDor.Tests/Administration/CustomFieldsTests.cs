@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -106,7 +107,7 @@ namespace CydeDor.Tests
                     // The same patient picked next time.
                     Assert.True(ProgramShell.WaitFor(() => DAContactColumnValues.CurrentObject.FindByContactSys(patient, true).Any(v => v.CustomColumnSys == room), 20));
                     wizard = OpenAddPatient("Pat" + stamp);
-                    ((GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard))).FocusedRowHandle = 0;
+                    Results(wizard).FocusedRowHandle = 0;
                     Next(wizard);
                     fields = (CustomColumnsUC)Page(wizard).Controls.Find("customColumnsUC", true).First();
                     Assert.True(ProgramShell.WaitFor(() => Equals(Node(fields, reason)?.GetValue(ValueColumn(fields)), "Checkup"), 20));
@@ -127,15 +128,10 @@ namespace CydeDor.Tests
             ProgramShell.Run(() =>
             {
                 ProgramShell.LogIn();
-                DABoard board = EIOBoardData.DABoard;
-                string last = "Quill" + DateTime.Now.ToString("HHmmssfff");
-                foreach (string[] name in new[] { new[] { "Paul", last }, new[] { "Pat", last + "on" } })
-                    board.InsertUpdateUser(new ArrayList<Item> { new Item("ContactSys", null), new Item("OrganizationSys", board.CurrentUser.OrganizationSys), new Item("FirstName", name[0]),
-                        new Item("LastName", name[1]), new Item("UserTypeSys", (int)UserTypes.Patient), new Item("IsContact", true), new Item("UpdatedByUserSys", board.CurrentUser.UserSys) });
-                DAUser.CurrentObject.Reload(board);
+                string last = AddPaulAndPat();
 
                 AddPatientForm wizard = OpenAddPatient(last, "Paul");
-                GridView results = (GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard));
+                GridView results = Results(wizard);
                 Assert.Equal(4, results.RowCount);
                 Assert.Equal(new object[] { "Best Match", "Paul", "Possible Matches", "Pat" },
                     new object[] { results.GetRowCellValue(-1, "BestMatchStr"), ((UserInfo)results.GetRow(0)).FirstName, results.GetRowCellValue(-2, "BestMatchStr"), ((UserInfo)results.GetRow(1)).FirstName });
@@ -143,10 +139,110 @@ namespace CydeDor.Tests
                 wizard.Close();
 
                 wizard = OpenAddPatient(last);
-                results = (GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard));
+                results = Results(wizard);
                 Assert.Equal(3, results.RowCount);
                 Assert.True(results.FocusedRowHandle < 0, "no patient focused");
                 wizard.Close();
+            });
+        }
+
+        [Fact]
+        public void AddPatientsBackFromTheVisitPageKeepsThePickedPatientAndANewPatientLeavesNonePicked()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                AddPatientForm wizard = OpenAddPatient(AddPaulAndPat(), "Paul");
+                GridView results = Results(wizard);
+                results.FocusedRowHandle = 1;
+                Next(wizard);
+                Assert.Equal("Pat", wizard.SelectedPatient.FirstName);
+                Back(wizard);
+                Assert.Equal(1, results.FocusedRowHandle);
+                Next(wizard);
+                Assert.IsType<AddPatientChangeStatusUC>(Page(wizard));
+                Assert.Equal("Pat", wizard.SelectedPatient.FirstName);
+
+                // A new patient, then back: no patient picked, and NEXT goes on to the new patient.
+                Back(wizard);
+                ((Button)Page(wizard).Controls.Find("btnNewPatient", true).First()).PerformClick();
+                Back(wizard);
+                Assert.True(results.FocusedRowHandle < 0, "no patient picked");
+                Next(wizard);
+                Assert.IsNotType<AddPatientChangeStatusUC>(Page(wizard));
+                wizard.Close();
+            });
+        }
+
+        [Fact]
+        public void AddPatientsStatusChoicesShowTheirColourBesideTheirCircleAndFinishStoresThePickedOne()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                AddPatientForm wizard = OpenAddPatient("Choice" + DateTime.Now.ToString("HHmmssfff"));
+                ((Button)Page(wizard).Controls.Find("btnNewPatient", true).First()).PerformClick();
+                Next(wizard);
+                List<AdvRadioButton> choices = Descendants<AdvRadioButton>(Page(wizard)).Where(c => c.Visible).ToList();
+                foreach (AdvRadioButton choice in choices)
+                {
+                    // What a plain radio button draws (its circle and text) is not painted over in the colour.
+                    using (RadioButton plain = new RadioButton { Text = choice.Text, Padding = choice.Padding, Size = choice.Size, Font = choice.Font, Checked = true })
+                    using (Bitmap drawn = Drawn(choice), plainDrawn = Drawn(plain))
+                    {
+                        Color back = plainDrawn.GetPixel(plainDrawn.Width - 1, 0);
+                        IEnumerable<Point> points = Enumerable.Range(0, drawn.Width).SelectMany(x => Enumerable.Range(0, drawn.Height).Select(y => new Point(x, y)));
+                        Assert.Contains(points, p => drawn.GetPixel(p.X, p.Y).ToArgb() == choice.ExtraColor.ToArgb());
+                        Assert.DoesNotContain(points, p => plainDrawn.GetPixel(p.X, p.Y) != back && drawn.GetPixel(p.X, p.Y).ToArgb() == choice.ExtraColor.ToArgb());
+                    }
+                }
+                foreach (string status in new[] { "Out", "In", "Out" })
+                {
+                    choices.Single(c => c.Text == status).PerformClick();
+                    Assert.Equal(new[] { status }, choices.Where(c => c.Checked).Select(c => c.Text));
+                }
+                int patient = wizard.SelectedPatient.ContactSys;
+                Next(wizard);
+                Assert.True(ProgramShell.WaitFor(() => wizard.IsDisposed, 20));
+                DABoard board = EIOBoardData.DABoard;
+                Assert.Equal(board.OutStatusSys, UserInfo.UserInfoFactory(board.GetUserStatuses(new ArrayList<Item>())).Single(u => u.ContactSys == patient).StatusSys);
+            });
+        }
+
+        [Fact]
+        public void StatusHistoryReviewScrolledToTheEndShowsTheLastFieldColumnWhole()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string name = "Triage " + DateTime.Now.ToString("HHmmssfff");
+                int triage = AddField("Status", name, SettingValueTypes.Text, false);
+                board.RefreshCacheAsync();
+                Assert.True(ProgramShell.WaitFor(() => DACustomColumns.CurrentObject.List.Any(c => c.CustomColumnSys == triage), 20));
+                try
+                {
+                    using (StatusHistoryReviewForm review = new StatusHistoryReviewForm { ContactSys = board.CurrentUser.ContactSys, StartDate = DateTime.Today.AddDays(-13), EndDate = DateTime.Today })
+                    {
+                        review.Show();
+                        FpSpread spread = (FpSpread)review.Controls.Find("fpsStatusHistory", true).First();
+                        Assert.True(ProgramShell.WaitFor(() => spread.RowCount > 0 && spread.Columns.Cast<DataGridViewColumn>().Any(c => Equals(c.HeaderText, name)), 20));
+                        // The columns reach past the sheet by less than the first column's width, as in the
+                        // fixed-size window with two fields (whatever other fields the organisation has).
+                        spread.Width = spread.Columns.Cast<DataGridViewColumn>().Where(c => c.Visible).Sum(c => c.Width) - 40;
+                        spread.Refresh();
+                        ScrollBar bar = (ScrollBar)typeof(DataGridView).GetProperty("HorizontalScrollBar", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(spread);
+                        bar.Value = bar.Maximum - bar.LargeChange + 1;
+                        typeof(ScrollBar).GetMethod("OnScroll", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(bar, new object[] { new ScrollEventArgs(ScrollEventType.SmallIncrement, bar.Value) });
+                        spread.Refresh();
+                        Rectangle last = spread.GetColumnDisplayRectangle(spread.ColumnCount - 1, false);
+                        Assert.True(last.Left >= 0 && last.Right <= spread.ClientSize.Width, "the last column is at " + last + " in a sheet " + spread.ClientSize.Width + " wide");
+                    }
+                }
+                finally
+                {
+                    board.DeleteCustomColumns(triage);
+                }
             });
         }
 
@@ -240,6 +336,38 @@ namespace CydeDor.Tests
             Page(wizard).Controls.Find("tbFirstName", true).First().Text = firstName;
             Next(wizard);
             return wizard;
+        }
+
+        /// <summary>
+        /// Patients Paul (the last name returned) and Pat (that name and "on"), stored as the wizard
+        /// stores them; the last name.
+        /// </summary>
+        private static string AddPaulAndPat()
+        {
+            DABoard board = EIOBoardData.DABoard;
+            string last = "Quill" + DateTime.Now.ToString("HHmmssfff");
+            foreach (string[] name in new[] { new[] { "Paul", last }, new[] { "Pat", last + "on" } })
+                board.InsertUpdateUser(new ArrayList<Item> { new Item("ContactSys", null), new Item("OrganizationSys", board.CurrentUser.OrganizationSys), new Item("FirstName", name[0]),
+                    new Item("LastName", name[1]), new Item("UserTypeSys", (int)UserTypes.Patient), new Item("IsContact", true), new Item("UpdatedByUserSys", board.CurrentUser.UserSys) });
+            DAUser.CurrentObject.Reload(board);
+            return last;
+        }
+
+        private static GridView Results(AddPatientForm wizard)
+        {
+            return (GridView)typeof(AddPatientSearchResultUC).GetField("gridViewUsers", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Page(wizard));
+        }
+
+        private static void Back(AddPatientForm wizard)
+        {
+            ((Button)Page(wizard).Controls.Find("btnBack", true).First()).PerformClick();
+        }
+
+        private static Bitmap Drawn(Control control)
+        {
+            Bitmap bitmap = new Bitmap(control.Width, control.Height);
+            control.DrawToBitmap(bitmap, new Rectangle(Point.Empty, control.Size));
+            return bitmap;
         }
 
         private static AddPatientBaseUC Page(AddPatientForm wizard)
