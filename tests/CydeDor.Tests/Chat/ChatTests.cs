@@ -43,7 +43,9 @@ namespace CydeDor.Tests.Chat
                     ProgramShell.Run(() =>
                     {
                         EIOBoardData.DABoard.RefreshCache();
-                        Assert.True(ProgramShell.WaitFor(() => EIOBoardData.ChatClass.IsConnectionAcceptReceived, 20));
+                        // When a retry to the old, empty server is still under way, the program does
+                        // not start again; its reconnect timer tries the new one up to 30 s later.
+                        Assert.True(ProgramShell.WaitFor(() => EIOBoardData.ChatClass.IsConnectionAcceptReceived));
                         using (ChatClass other = new ChatClass())
                         {
                             other.Start();
