@@ -1559,6 +1559,7 @@ namespace CydeDor
                 EIOBoardData.DASettings.SuppressConnectionErrors = chkSuppressConnectionErrors.Checked;
                 EIOBoardData.DASettings.HideSplashScreen = chkHideSplashScreen.Checked;
                 EIOBoardData.DASettings.EnableFullScreen = chkEnableFullScreen.Checked;
+                EIOBoardData.DASettings.DoNotPromptforUpgradesonStartup = chkDoNotPromptForUpgrade.Checked;
                 EIOBoardData.DASettings.DoNotRemindMeUntilNextVersion = chkDoNotRemind.Checked;
                 EIOBoardData.DASettings.ShowLargeButtons = chkLargeButtons.Checked;
                 EIOBoardData.DASettings.RefreshInterval = Convert.ToInt32(TypedValue(tbRefreshInterval));

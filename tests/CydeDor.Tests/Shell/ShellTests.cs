@@ -662,6 +662,31 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void DoNotPromptForUpgradesTickedInSettingsIsStoredAndReadBackAndUntickedAgain()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                foreach (bool ticked in new[] { true, false })
+                {
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        ((CheckBox)Find(form, "chkDoNotPromptForUpgrade")).Checked = ticked;
+                        ((Button)Find(form, "btnOk")).PerformClick();
+                    }
+                    SettingsManager.LoadDatabaseSettings();
+                    Assert.Equal(ticked, EIOBoardData.DASettings.DoNotPromptforUpgradesonStartup);
+                    using (SettingsForm form = new SettingsForm())
+                    {
+                        form.Show();
+                        Assert.Equal(ticked, ((CheckBox)Find(form, "chkDoNotPromptForUpgrade")).Checked);
+                    }
+                }
+            });
+        }
+
+        [Fact]
         public void DeleteCacheInSettingsEmptiesThePicturesKeptAndTheBoardReadsAStatusChangedElsewhere()
         {
             ProgramShell.Run(() =>
