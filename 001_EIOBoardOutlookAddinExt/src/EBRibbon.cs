@@ -135,10 +135,15 @@ namespace EIOBoard_Outlook_Addin_Ext
                             Status = Convert.ToInt32(item.Tag);
                         }                        
                     }
-                    // If the stored value matches no item, the first item is selected. An empty
-                    // list leaves nothing selected.
-                    if (ddStatus.Items.Count > 0 && ddStatus.SelectedItem == null)
+                    // If the stored value matches no item, the first item is selected and Status
+                    // follows it. An empty list leaves nothing selected.
+                    if (ddStatus.Items.Count > 0 && (ddStatus.SelectedItem == null || Convert.ToInt32(ddStatus.SelectedItem.Tag) != Status))
+                    {
                         ddStatus.SelectedItemIndex = 0;
+                        Status = Convert.ToInt32(ddStatus.SelectedItem.Tag);
+                        RadioRibbonCollectionStatus.WhoIsChecked = Status;
+                        ddStatus.Image = RadioRibbonCollectionStatus.SelectedImage;
+                    }
 
                     // Replays the checkbox handler with null arguments to set which controls are
                     // enabled and to save the loaded state.
@@ -172,8 +177,13 @@ namespace EIOBoard_Outlook_Addin_Ext
                                 ReturnStatus = Convert.ToInt32(item.Tag);
                             }
                         }
-                        if (ddAutoReturnStatus.Items.Count > 0 && ddAutoReturnStatus.SelectedItem == null)
+                        if (ddAutoReturnStatus.Items.Count > 0 && (ddAutoReturnStatus.SelectedItem == null || Convert.ToInt32(ddAutoReturnStatus.SelectedItem.Tag) != ReturnStatus))
+                        {
                             ddAutoReturnStatus.SelectedItemIndex = 0;
+                            ReturnStatus = Convert.ToInt32(ddAutoReturnStatus.SelectedItem.Tag);
+                            RadioRibbonCollectionAutoRetStatus.WhoIsChecked = ReturnStatus;
+                            ddAutoReturnStatus.Image = RadioRibbonCollectionAutoRetStatus.SelectedImage;
+                        }
 
                         chkAutoReturn_Click(sender, null);
                     }
