@@ -65,6 +65,8 @@ namespace EIOBoard_Outlook_Addin
         { get { return olItems != null && olItems.Count != cachedEntryID.Count; } }
 
         object syncRoot = new object();
+        /// <summary>Guards every read-modify access to <see cref="cachedEntryID"/>.</summary>
+        object cacheLock = new object();
 
         #endregion
 
@@ -116,7 +118,7 @@ namespace EIOBoard_Outlook_Addin
             try
             {
                 ArrayList<string> result = new ArrayList<string>();
-                object obj = null; Items itemsEntry = null; cachedEntryID.Clear();
+                object obj = null; Items itemsEntry = null; lock (cacheLock) { cachedEntryID.Clear(); }
                 try
                 {                    
                     itemsEntry = mapiFolder.Items;
@@ -157,6 +159,7 @@ namespace EIOBoard_Outlook_Addin
                         itemsEntry = null;
                     }
                 }
+                lock (cacheLock)
                 if (result.Count > 0)
                 {
                     foreach (string entryID in result)
@@ -322,7 +325,8 @@ namespace EIOBoard_Outlook_Addin
                     {
                         TOutlookItem outlookItem = (TOutlookItem)Item;
                         // A failed ID lookup skips both the cache insert and the ItemAdded event.
-                        cachedEntryID.BinaryAdd(GetEntryID(outlookItem));
+                        string entryID = GetEntryID(outlookItem);
+                        lock (cacheLock) { cachedEntryID.BinaryAdd(entryID); }
                         if (ItemAdded != null) { ItemAdded(this, EventArgs<TOutlookItem>.Create(outlookItem)); }
                     }
                     catch (Exception ex)
@@ -377,6 +381,7 @@ namespace EIOBoard_Outlook_Addin
             System.Diagnostics.Trace.WriteLine(string.Format("[Checking Deleted Items]: Cache count= {0}", cachedEntryID.Count));
             // The loop runs backwards so that RemoveAt does not shift the indexes still to be
             // visited.
+            lock (cacheLock)
             for (int i = cachedEntryID.Count - 1; i >= 0; i--)
             {
                 try
