@@ -94,11 +94,10 @@ namespace EIOBoard_Outlook_Addin
         public RadioBarButton(Microsoft.Office.Core.CommandBarButton button, Color rColor, bool isChecked)
             : this(button)
         {
-            // The fields are set directly rather than through RColor and IsChecked. The setters'
-            // image and caption updates therefore do not run here, and the button shows nothing of
-            // this state until one of them changes.
-            this.rColor = rColor;
-            this.isChecked = isChecked;
+            // The values are set through RColor and IsChecked so the setters' image and caption
+            // updates run here, and the button shows this state from the start.
+            this.RColor = rColor;
+            this.IsChecked = isChecked;
         }
 
         public event _CommandBarButtonEvents_ClickEventHandler Click;
