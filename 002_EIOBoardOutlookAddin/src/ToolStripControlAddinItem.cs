@@ -120,6 +120,12 @@ namespace EIOBoard_Outlook_Addin
                 {
                     ctrl.Delete();
                 }
+                ToolStripControlAddinItem child = e.Item as ToolStripControlAddinItem;
+                CommandBarControl childPopup = (child != null) ? child.DropDownControl as CommandBarControl : null;
+                if (childPopup != null)
+                {
+                    childPopup.Delete();
+                }
             }
         }
 
