@@ -214,7 +214,22 @@ namespace CydeDor
                 // Preparation runs on a new thread, so its handlers must not touch controls
                 // directly. The status does not advance by itself; a handler must set Prepared.
                 if (PrepareData != null && PrepareData.Method != null)
-                    new Thread(PrepareData.Invoke) { Name = "Prepare BoardPane" }.Start();
+                {
+                    EventAsyncHandler handler = PrepareData;
+                    new Thread(() =>
+                    {
+                        try
+                        {
+                            handler.Invoke();
+                        }
+                        catch (Exception threadEx)
+                        {
+                            error = true;
+                            DataStatus = AsyncLoadDataStatus.PreparingFailed;
+                            Trace.WriteLine("[UI Exception]: " + AdvMessageBox.PrintExceptionRec(threadEx));
+                        }
+                    }) { Name = "Prepare BoardPane" }.Start();
+                }
             }
             catch (Exception ex)
             {
