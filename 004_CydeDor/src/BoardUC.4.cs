@@ -501,8 +501,11 @@ namespace CydeDor
                                             Color color;
 
                                             //Status column
-                                            cell = newRow.Cells[selectedColumn]; color = GetBackColorFromSetting(EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheStatus, user.ColorCode);
-                                            SetCellBackAndForeColors(cell, color);
+                                            if (selectedColumn < newRow.Cells.Count)
+                                            {
+                                                cell = newRow.Cells[selectedColumn]; color = GetBackColorFromSetting(EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheStatus, user.ColorCode);
+                                                SetCellBackAndForeColors(cell, color);
+                                            }
 
                                             //Name columns
                                             color = GetBackColorFromSetting(EIOBoardData.DASettings.ShowStatusColorAsBackColorForTheName, user.ColorCode);
