@@ -394,10 +394,10 @@ namespace CydeDor
                     dgvUserStatuses.ColumnDisplayIndexChanged -= dgvUserStatuses_ColumnDisplayIndexChanged;
                     if (tcBoard.Parent != null) tcBoard.Parent.Controls.Remove(tcBoard);
                     if (comp != null) comp.Controls.Add(tcBoard);
-                    dgvUserStatuses.ColumnDisplayIndexChanged += dgvUserStatuses_ColumnDisplayIndexChanged;
                     dgvUserStatuses.ClearRows();
                     dgvUserStatuses.ClearColumns();
                     dgvUserStatuses.DataSource = null;
+                    dgvUserStatuses.ColumnDisplayIndexChanged += dgvUserStatuses_ColumnDisplayIndexChanged;
                 }
 
                 ShowSearchPane(false, null);
@@ -829,15 +829,14 @@ namespace CydeDor
                             if (Convert.ToBoolean(value))
                             {
                                 EIOBoardData.DABoard.MyFriendsAddAsync(user.ContactSys);
-                                // The favourite flag is set on selectedUser, not on the row's
-                                // user. The row's user is only compared against here.
-                                this.selectedUser.MyFriend = true;
+                                // The favourite flag is set on the row's user.
+                                user.MyFriend = true;
                                 this.enforceLoadGridOnline = true;
                             }
                             else
                             {
                                 EIOBoardData.DABoard.MyFriendsRemoveAsync(user.ContactSys);
-                                this.selectedUser.MyFriend = false;
+                                user.MyFriend = false;
                                 this.enforceLoadGridOnline = true;
 
                                 // Unticking a favourite while the MyFriends tab is shown removes
