@@ -240,7 +240,7 @@ namespace CydeDor
 
                 {
                     // Delete TabPages that can't be found
-                    IEnumerable<string> filteredGroupNames = this.filteredGroups.Cast<CydeDor.BasicData.BDGroup>().Select(x => x.Name);
+                    IEnumerable<string> filteredGroupNames = this.filteredGroups.Cast<CydeDor.BasicData.BDGroup>().Where(x => (this.cbLocation.SelectedItemTag == null) || Convert.ToInt32(this.cbLocation.SelectedItemTag) <= 0 || x.LocationSys <= 0 || Convert.ToInt32(this.cbLocation.SelectedItemTag) == x.LocationSys).Select(x => x.Name);
                     // Tabs are matched to groups by display text and key, so a renamed group's old
                     // tab, or a group tab of an earlier log-in's organization, is dropped here. All
                     // and My Friends are always kept.
@@ -449,8 +449,12 @@ namespace CydeDor
                 return Text;
 
             // The search is for "<" plus the name as a prefix, so attributes after the name still
-            // match.
-            Start = Text.ToLower(System.Globalization.CultureInfo.CurrentCulture).IndexOf("<" + DeletedNode.ToLower(System.Globalization.CultureInfo.CurrentCulture));
+            // match. A longer name that only starts with it is skipped.
+            string openTag = "<" + DeletedNode.ToLower(System.Globalization.CultureInfo.CurrentCulture);
+            string lowerText = Text.ToLower(System.Globalization.CultureInfo.CurrentCulture);
+            Start = lowerText.IndexOf(openTag);
+            while (Start >= 0 && Start + openTag.Length < lowerText.Length && !char.IsWhiteSpace(lowerText[Start + openTag.Length]) && lowerText[Start + openTag.Length] != '>' && lowerText[Start + openTag.Length] != '/')
+                Start = lowerText.IndexOf(openTag, Start + 1);
             if (Start < 0)
                 return Text;
 
