@@ -661,12 +661,15 @@ namespace CydeDor
                 tapiAddressStatusData.IsCaller = Convert.ToBoolean(strData[3]);
                 tapiAddressStatusData.RemotePartyName = strData[4];
                 tapiAddressStatusData.CallId = int.Parse(strData[5]);
-                tapiAddressStatusData.CallState = (GlobalTAPICommon.Enums.CallState)Enum.Parse(typeof(GlobalTAPICommon.Enums.CallState), strData[6]);
-                tapiAddressStatusData.CallReason = (GlobalTAPICommon.Enums.CallReasons)Enum.Parse(typeof(GlobalTAPICommon.Enums.CallReasons), strData[7]);
-                tapiAddressStatusData.CallerId = strData[8];
-                tapiAddressStatusData.CallerName = strData[9];
-                tapiAddressStatusData.CalledId = strData[10];
-                tapiAddressStatusData.CalledName = strData[11];
+                if (strData.Count > 11)
+                {
+                    tapiAddressStatusData.CallState = (GlobalTAPICommon.Enums.CallState)Enum.Parse(typeof(GlobalTAPICommon.Enums.CallState), strData[6]);
+                    tapiAddressStatusData.CallReason = (GlobalTAPICommon.Enums.CallReasons)Enum.Parse(typeof(GlobalTAPICommon.Enums.CallReasons), strData[7]);
+                    tapiAddressStatusData.CallerId = strData[8];
+                    tapiAddressStatusData.CallerName = strData[9];
+                    tapiAddressStatusData.CalledId = strData[10];
+                    tapiAddressStatusData.CalledName = strData[11];
+                }
             }
             return tapiAddressStatusData;
         }
