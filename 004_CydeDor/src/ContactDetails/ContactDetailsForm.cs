@@ -283,10 +283,17 @@ namespace CydeDor.ContactDetails
         {
             try
             {
-                // Closing this window removes the shared static handler, and firstTime is reset so
-                // the next ShowForm subscribes again.
-                DACurrentStatus.CurrentObject.DataChanged -= new DelegateBDChanged(CurrentObject_DataChanged);
-                firstTime = true;
+                // Closing the last open window removes the shared static handler, and firstTime is
+                // reset so the next ShowForm subscribes again.
+                bool otherOpen = false;
+                foreach (MapItem<int, ContactDetailsForm> mapItem in openedForms)
+                    if (mapItem.Value != null && mapItem.Value != this && !mapItem.Value.IsDisposed)
+                        otherOpen = true;
+                if (!otherOpen)
+                {
+                    DACurrentStatus.CurrentObject.DataChanged -= new DelegateBDChanged(CurrentObject_DataChanged);
+                    firstTime = true;
+                }
                 this.Dispose();
             }
             catch (Exception exc)
