@@ -364,10 +364,14 @@ namespace CydeDor
             catch (PException)
             {
                 AdvMessageBoxExt.Show(new Exception("Error in adding employee list, the list name is already exist"));
+                IsBusy = false;
+                HandleControls();
             }
             catch (Exception ex)
             {
                 AdvMessageBoxExt.Show(new Exception("Error in Adding employee list.", ex));
+                IsBusy = false;
+                HandleControls();
             }
 
         }
@@ -434,6 +438,7 @@ namespace CydeDor
                     dr.AcceptChanges();
 
                     IsEdit = false;
+                    IsBusy = false;
                     HandleControls();
                 }
 
@@ -441,11 +446,15 @@ namespace CydeDor
             catch (PException)
             {
                 AdvMessageBoxExt.Show(new Exception("Error in adding employee list, the list name is already exist"));
+                IsBusy = false;
+                HandleControls();
             }
             catch (Exception ex)
             {
                 dr?.CancelEdit();
                 AdvMessageBoxExt.Show(new Exception("Error in Adding employee list.", ex));
+                IsBusy = false;
+                HandleControls();
             }
         }
 
