@@ -292,6 +292,7 @@ namespace CydeDor
                             // Shown modally so that the log-out flow waits until the user has
                             // picked a status.
                             statusForm.ShowDialog();
+                            statusForm.Dispose();
                         }
                     }
                     else
