@@ -451,7 +451,7 @@ namespace CydeDor
         public static bool CheckSameGroup(UserInfo user)
         {
             List<int> currentGSys = DABoard.CurrentUser.GroupSysList;
-            ArrayList<int> otherGSys = user.GroupSysList;
+            ArrayList<int> otherGSys = user?.GroupSysList;
             if (otherGSys != null && currentGSys != null)
             {
                 for (int i = 0; i < currentGSys.Count; i++)
