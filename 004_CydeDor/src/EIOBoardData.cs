@@ -767,9 +767,9 @@ namespace CydeDor
                     {
                         // The settings and update forms are left open only while they are still
                         // alive. Once either is disposed, the check no longer protects any form.
-                        if ((settingsForm == null) || (!settingsForm.IsDisposed && (settingsForm != frm)))
+                        if ((settingsForm == null) || settingsForm.IsDisposed || (settingsForm != frm))
                         {
-                            if ((ebUpdateForm == null) || (!ebUpdateForm.IsDisposed && (ebUpdateForm != frm)))
+                            if ((ebUpdateForm == null) || ebUpdateForm.IsDisposed || (ebUpdateForm != frm))
                             {
                                 // A visible OrgLicenseForm stays open while the pending thread
                                 // exception is an ExpiredException, so the licence prompt survives
