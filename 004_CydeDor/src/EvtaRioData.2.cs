@@ -244,6 +244,11 @@ namespace CydeDor
                     Trace.WriteLine(AdvMessageBox.PrintExceptionRec(ex));
                 }
             }
+
+            // A logoff always moves on to LoggedOut, once subscribers have received the
+            // Disconnecting change.
+            if (valueEventArgs.NewValue == ApplicationSessionStatus.Disconnecting)
+                SetSessionStatus(ApplicationSessionStatus.LoggedOut, valueEventArgs.Reason);
         }
 
         /// <summary>
@@ -647,14 +652,6 @@ namespace CydeDor
             {
                 AdvMessageBoxExt.Show(ex);
             }
-            finally
-            {
-                // The finally always moves the status on to LoggedOut, even if stopping or logout
-                // threw. It is a nested SetSessionStatus call made while the Disconnecting change
-                // is still being raised, so subscribers receive the LoggedOut change before the
-                // Disconnecting one.
-                SetSessionStatus(ApplicationSessionStatus.LoggedOut, valueEventArgs.Reason);
-            }
         }
 
         private static void OnSessionStatusChangedToDisconnectingSafe(object sender, EventArgs e)
@@ -854,13 +851,15 @@ namespace CydeDor
         /// </summary>
         public static DataSet LogonCore(string userName, string password, bool windowsAuthentication, bool aadAuthentication)
         {
+            // A login for another account (another Windows or Azure AD mode, or another user name)
+            // ends the current session. The same account is refused, or retried after a lost
+            // connection, whatever password was stored.
+            bool otherLogin = windowsAuthentication != threadWindowsAuthentication || aadAuthentication != threadAADAuthentication
+                || (!windowsAuthentication && !aadAuthentication && userName != threadUsername);
             switch (SessionStatus)
             {
                 case ApplicationSessionStatus.Connecting:
-                    // All three comparisons must differ (&&) before the current session is ended.
-                    // If any one of user name, password or Windows flag matches the running login,
-                    // the call is refused instead.
-                    if (userName != threadUsername && password != threadPassword && windowsAuthentication != threadWindowsAuthentication)
+                    if (otherLogin)
                         SetSessionStatus(ApplicationSessionStatus.Disconnecting);
                     else
                         throw new CanceledException("Please wait while finish logging on");
@@ -868,7 +867,7 @@ namespace CydeDor
                     // login thread without checking the status again.
                     goto default;
                 case ApplicationSessionStatus.LoggedIn:
-                    if (userName != threadUsername && password != threadPassword && windowsAuthentication != threadWindowsAuthentication)
+                    if (otherLogin)
                         SetSessionStatus(ApplicationSessionStatus.Disconnecting);
                     else
                         throw new CanceledException("You are already logged on.");
@@ -879,7 +878,7 @@ namespace CydeDor
                 // starts a fresh login thread, so a lost connection can be retried with the stored
                 // credentials.
                 case ApplicationSessionStatus.ConnectionLost:
-                    if (userName != threadUsername && password != threadPassword && windowsAuthentication != threadWindowsAuthentication)
+                    if (otherLogin)
                         SetSessionStatus(ApplicationSessionStatus.Disconnecting);
                     goto default;
                 case ApplicationSessionStatus.Disconnecting:
