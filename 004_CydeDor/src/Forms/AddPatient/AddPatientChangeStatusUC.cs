@@ -383,7 +383,7 @@ namespace CydeDor.Forms.AddPatient
 
             // When the stored status is not in the filtered list, the first cell is checked.
             // Through the handler, that replaces lastSelectedStatusSys.
-            if (!checkedStatusFilled)
+            if (!checkedStatusFilled && list.Count > 0)
             {
                 rbStatus = (AdvRadioButton)tlpStatus.GetControlFromPosition(0, 0);
                 rbStatus.Checked = true;
