@@ -30,8 +30,10 @@ namespace CydeDor.Forms.AddPatient
                 {
                     if (e.IsNext)
                     {
-                        this.selectedPatient = ParentFormAddPatient.SelectedPatient;
+                        UserInfo previousPatient = ParentFormAddPatient.SelectedPatient;
                         FillUsersList(ParentFormAddPatient.SearchResult);
+                        if (previousPatient != null)
+                            this.selectedPatient = previousPatient;
                         if (this.selectedPatient != null && ParentFormAddPatient.SearchResult != null)
                         {
                             // The match is by reference, so a patient picked earlier only counts
@@ -122,11 +124,11 @@ namespace CydeDor.Forms.AddPatient
                 this.gridListView.ResumeLayout();
             }
 
-            // Index 0 refers to the source list, not the sorted view. The row focused is the first
-            // one shown.
+            // Index 0 refers to the source list, not the sorted view. The row focused is the one
+            // showing that item.
             if (users != null && users.Count > 0 && users[0].IsBestMatch)
             {
-                this.gridViewUsers.FocusedRowHandle = 0;
+                this.gridViewUsers.FocusedRowHandle = this.gridViewUsers.GetRowHandle(0);
             }
             else
             {
