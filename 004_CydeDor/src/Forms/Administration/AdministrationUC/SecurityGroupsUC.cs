@@ -190,6 +190,13 @@ namespace CydeDor.Forms.Administration.AdministrationUC
                     BeginInvoke((Action< object, System.ComponentModel.RunWorkerCompletedEventArgs>)bwLoadData_RunWorkerCompleted, new object[] { sender, e });
                     return;
                 }
+                // A reload requested after the worker's last loop check is started here.
+                if (loadGroupsAgain)
+                {
+                    loadGroupsAgain = false;
+                    bwLoadData.RunWorkerAsync(true);
+                    return;
+                }
                 UseWaitCursor = false;
                 if (e.Error != null)
                 {
@@ -329,6 +336,7 @@ namespace CydeDor.Forms.Administration.AdministrationUC
             // Folders can arrive in any order. A row whose parent folder is not built yet goes
             // back to the end of the queue. Example: rows A(parent 0), B(parent C), C(parent A) in
             // that order are built as A, then C, then B on the second pass over B.
+            int requeued = 0;
             while (rowQueue.Count > 0)
             {
                 var row = rowQueue.Dequeue();
@@ -336,8 +344,14 @@ namespace CydeDor.Forms.Administration.AdministrationUC
                 if ((int)row["ParentSecurityObjectFolderSys"] != 0 && !folderDictionary.ContainsKey((int)row["ParentSecurityObjectFolderSys"]))
                 {
                     rowQueue.Enqueue(row);
+                    // A full pass with nothing built means the remaining parents are not in the set.
+                    if (++requeued >= rowQueue.Count)
+                    {
+                        break;
+                    }
                     continue;
                 }
+                requeued = 0;
 
                 Node node = new Node();
                 node.ImageId = 0;
