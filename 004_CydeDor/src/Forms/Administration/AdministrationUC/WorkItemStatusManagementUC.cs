@@ -266,6 +266,13 @@ namespace CydeDor.Forms.Administration.AdministrationUC
                 }));
                 return;
             }
+            // A request that arrived after the last loop check starts one more load.
+            if (loadStatusesAgain)
+            {
+                loadStatusesAgain = false;
+                backgroundWorkerLoadWorkItemColors.RunWorkerAsync();
+                return;
+            }
             UseWaitCursor = false;
             if (e.Error != null)
             {
