@@ -365,7 +365,7 @@ namespace CydeDor.Forms.Administration
                     BinaryReader br = null;
                     try
                     {
-                        br = new BinaryReader(new FileStream(openFileDialog.FileName, FileMode.Open));
+                        br = new BinaryReader(new FileStream(openFileDialog.FileName, FileMode.Open, FileAccess.Read));
                         buffer = new byte[new FileInfo(openFileDialog.FileName).Length];
                         br.Read(buffer, 0, buffer.Length);
                         br.Close();
@@ -497,9 +497,9 @@ namespace CydeDor.Forms.Administration
                     btnHelp_Click(sender, e);
                 else if (e.KeyCode == Keys.Insert)
                 {
-                    // Insert only adds a picture when the Add Image button is enabled; otherwise
-                    // the key is left unhandled.
-                    if (buttonAddPicture.Enabled)
+                    // Insert only adds a picture when the Add Image button is enabled and shown;
+                    // otherwise the key is left unhandled.
+                    if (buttonAddPicture.Enabled && buttonAddPicture.Visible)
                     {
                         buttonAddPicture_Click(sender, e);
                     }
