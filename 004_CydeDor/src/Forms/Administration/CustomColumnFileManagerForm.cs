@@ -260,9 +260,9 @@ namespace CydeDor.Forms.Administration
             // before anything is read.
             if (info.Length > 1048576L)
                 throw new ArgumentException($"The file '{Path.GetFileName(filename)}' size cannot exceed 1 MB.");
-            using (BinaryReader br = new BinaryReader(new FileStream(filename, FileMode.Open)))
+            using (BinaryReader br = new BinaryReader(new FileStream(filename, FileMode.Open, FileAccess.Read)))
             {
-                buffer = new byte[info.Length + 1];
+                buffer = new byte[info.Length];
                 br.Read(buffer, 0, buffer.Length);
             }
             return buffer;
