@@ -176,6 +176,7 @@ namespace CydeDor.Forms.Calendar_Resources
         }
 
         private LoaderMode loaderMode = LoaderMode.Both;
+        private bool detailsPending;
 
         public CalendarManagementForm()
         {
@@ -288,7 +289,7 @@ namespace CydeDor.Forms.Calendar_Resources
         {
             try
             {
-                if (this.SelectedCalendarHeader != null)
+                if (this.SelectedCalendarHeader != null && (this.isAdmin || !this.SelectedCalendarHeader.IsGlobalCalendar))
                 {
                     this.FormMode = CalendarManagementFormMode.Edit;
                     this.HandleControls();
@@ -495,14 +496,16 @@ namespace CydeDor.Forms.Calendar_Resources
                 return;
             }
 
-            if (this.SelectedCalendarHeader != null)
+            CalendarHeaderItem header = this.SelectedCalendarHeader;
+            if (header != null)
             {
-                ds = EIOBoardData.DABoard.GetCalendarDetails(this.SelectedCalendarHeader.CalendarHeaderSys);
-                this.SelectedCalendarHeader.Users = new ArrayList<UserInfo>();
+                ds = EIOBoardData.DABoard.GetCalendarDetails(header.CalendarHeaderSys);
+                ArrayList<UserInfo> users = new ArrayList<UserInfo>();
                 if (ds != null)
                 {
-                    this.SelectedCalendarHeader.Users.AddRange(UserInfo.UserInfoFactory(ds.Tables[0]));
+                    users.AddRange(UserInfo.UserInfoFactory(ds.Tables[0]));
                 }
+                header.Users = users;
             }
 
             if (this.bWorker.CancellationPending)
@@ -538,6 +541,16 @@ namespace CydeDor.Forms.Calendar_Resources
                 else
                 {
                     this.OnLoadingDataFinished();
+                    if (this.detailsPending)
+                    {
+                        this.detailsPending = false;
+                        if (this.SelectedCalendarHeader != null && this.SelectedCalendarHeader.Users == null && !this.bWorker.IsBusy)
+                        {
+                            this.loaderMode = LoaderMode.Details;
+                            this.UseWaitCursor = true;
+                            this.bWorker.RunWorkerAsync();
+                        }
+                    }
                 }
             }
             catch (Exception ex)
@@ -607,8 +620,7 @@ namespace CydeDor.Forms.Calendar_Resources
                     this.SelectedCalendarHeader = (CalendarHeaderItem)this.lvCalendars.SelectedItems[0].Tag;
                 }
                 // Details are fetched lazily the first time a calendar is selected. If the worker
-                // is already busy the request is dropped and Users stays null until it is selected
-                // again.
+                // is already busy the request is retried once the worker finishes.
                 if (this.SelectedCalendarHeader != null && this.SelectedCalendarHeader.Users == null)
                 {
                     if (!this.bWorker.IsBusy)
@@ -616,6 +628,10 @@ namespace CydeDor.Forms.Calendar_Resources
                         this.loaderMode = LoaderMode.Details;
                         this.UseWaitCursor = true;
                         this.bWorker.RunWorkerAsync();
+                    }
+                    else
+                    {
+                        this.detailsPending = true;
                     }
                 }
                 this.OnSelectCalendarHeader();
