@@ -228,11 +228,13 @@ namespace CydeDor.Forms.Call.CallUC
 
                 string strNum = null;
 
-                // The caller's PhoneNumber is dialed in both directions, never CalledNumber. A
-                // null number is reported instead of dialed.
-                if (!(dr["PhoneNumber"] is System.DBNull))
+                // The called number is dialed for outgoing calls and the caller's PhoneNumber for
+                // incoming calls. A null number is reported instead of dialed.
+                string numColumn = UC.Direction == CallDirection.Out ? "CalledNumber" : "PhoneNumber";
 
-                    strNum = (string)dr["PhoneNumber"];
+                if (!(dr[numColumn] is System.DBNull))
+
+                    strNum = (string)dr[numColumn];
 
                 if (strNum == null)
 
@@ -675,8 +677,8 @@ namespace CydeDor.Forms.Call.CallUC
 
 
 
-                // These values carry over between rows. A row whose timestamp or number is DBNull
-                // keeps the previous row's value.
+                // These values are reset for each row. A row whose timestamp or number is DBNull
+                // gets the default value, not the previous row's.
                 int sys = 0;
 
                 DateTime timestamp = new DateTime();
@@ -697,6 +699,10 @@ namespace CydeDor.Forms.Call.CallUC
                 {
 
                     sys = (int)dr["CallHistorySys"];
+
+                    timestamp = new DateTime();
+
+                    strNumber = "";
 
                     if (!(dr["DateTimeStamp"] is System.DBNull))
 
