@@ -341,7 +341,8 @@ namespace CydeDor.Forms.Call.CallUC
 
             // Falls back to the first contact when the preferred one isn't in this organization.
             if (cbUserHistory.SelectedIndex < 0)
-                cbUserHistory.SelectedIndex = 0;
+                if (cbUserHistory.Items.Count > 0)
+                    cbUserHistory.SelectedIndex = 0;
         }
 
         public bool UsersCanDeleteCallHistory
