@@ -361,7 +361,7 @@ namespace CydeDor.Forms.Call.CallUC
                         || this.CurrentState.CallState == GlobalTAPICommon.Enums.CallState.Dialing
                         ? ConnectionState.Connected : ConnectionState.Disconnected;
                     this.btnTransfer.Enabled = this.State == ConnectionState.Connected;
-                    this.btnDial.Enabled = this.State == ConnectionState.Disconnected ? this.CurrentState.CallFeatures.CanDrop : this.CurrentState.CallFeatures.CanDial;
+                    this.btnDial.Enabled = this.State == ConnectionState.Disconnected ? this.CurrentState.CallFeatures.CanDial : this.CurrentState.CallFeatures.CanDrop;
                     if ((GlobalTAPICommon.Enums.CallState)this.CurrentState.CallState == GlobalTAPICommon.Enums.CallState.Hold
                         || (GlobalTAPICommon.Enums.CallState)this.CurrentState.CallState == GlobalTAPICommon.Enums.CallState.SpecialInformation
                         || this.CurrentState.CallState == GlobalTAPICommon.Enums.CallState.EarlyMedia)
