@@ -821,8 +821,12 @@ public class Dialer : Form
 	{
 		try
 		{
-			// Closing only hides the form. The instance, its timers and its call slots stay alive
+			// A user close only hides the form. The instance, its timers and its call slots stay alive
 			// for the next show.
+			if (e.CloseReason != CloseReason.UserClosing)
+			{
+				return;
+			}
 			e.Cancel = true;
 			Hide();
 		}
