@@ -513,7 +513,7 @@ namespace CydeDor.Forms.CompanyNotes
                 // When a list is already shown, the new post is inserted at the top without
                 // reloading. The row is built from the current user's details and is not added to
                 // the table, so it only lasts until the next refresh.
-                if (dsNoteList != null && dsNoteList.Tables.Count > 0)
+                if (dsNoteList != null && dsNoteList.Tables.Count > 0 && pnlMain.Controls.Count > 0 && pnlMain.Controls[0] is TableLayoutPanel)
                 {
                     DataRow newRow = dsNoteList.Tables[0].NewRow();
                     newRow["NoteSys"] = noteSys;
@@ -526,9 +526,8 @@ namespace CydeDor.Forms.CompanyNotes
                     companyNotesUC.AutoSize = true;
                     companyNotesUC.Dock = DockStyle.Fill;
                     companyNotesUC.NotesChanged += new EventHandler(companyNotesUC_NotesChanged);
-                    // This cast assumes the panel's first control is the note table built after a
-                    // load. If the "No broadcast available." label is there instead, table is
-                    // null.
+                    // This cast relies on the check above that the panel's first control is the
+                    // note table built after a load. Otherwise the list is reloaded instead.
                     TableLayoutPanel table = pnlMain.Controls[0] as TableLayoutPanel;
                     table.Controls.Add(companyNotesUC);
                     table.Controls.SetChildIndex(companyNotesUC, 0);
