@@ -645,10 +645,9 @@ namespace CydeDor.Forms.CompanyNotes
                         {
                             using (Graphics graphics = CreateGraphics())
                             {
-                                // The text wraps at the control width minus 130, leaving room for
-                                // the picture, indent and padding. For example, at a width of 600,
-                                // text wraps at 470 px.
-                                var size = graphics.MeasureString(lbl.Text, lbl.Font, this.Width - 130);
+                                // The text is measured at the label's own width minus its
+                                // horizontal padding, which is where the label wraps it.
+                                var size = graphics.MeasureString(lbl.Text, lbl.Font, lbl.ClientSize.Width - lbl.Padding.Horizontal);
                                 lbl.Height = (int)Math.Ceiling(size.Height) + 10;
                             }
                         }
