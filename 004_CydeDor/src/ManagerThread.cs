@@ -110,7 +110,7 @@ namespace CydeDor
             {
                 // Clamps to the 0..1 range, but inside the range only the fractional part is kept.
                 // Examples: -0.2 gives 0, 0.75 gives 0.75, 1.5 gives 1, and exactly 1 gives 1.
-                double prg = value < 0 ? 0 : value > 1 ? 1 : value - (int)value;
+                double prg = value < 0 ? 0 : value >= 1 ? 1 : value - (int)value;
 
                 if (prg != this.progress)
                 {
