@@ -201,14 +201,21 @@ namespace CydeDor
 
 
 		/// <summary>
-		/// Closing is always cancelled, so the form only hides and Show can reuse the same
-		/// instance. PaneForm_FormClosing still runs afterwards and exits the app for shutdown
-		/// reasons.
+		/// Closing is cancelled unless it comes from an application exit, Windows shutdown or
+		/// task manager, so the form only hides and Show can reuse the same instance.
+		/// PaneForm_FormClosing still runs afterwards and exits the app for shutdown reasons.
 		/// </summary>
 		protected override void OnClosing(CancelEventArgs e)
 		{
 			try
 			{
+				FormClosingEventArgs fe = e as FormClosingEventArgs;
+				if (fe != null  &&  (fe.CloseReason == CloseReason.ApplicationExitCall	||	fe.CloseReason == CloseReason.WindowsShutDown
+												||	fe.CloseReason == CloseReason.TaskManagerClosing))
+				{
+					base.OnClosing(e);
+					return;
+				}
 				// Hide the dlg instead of closing it
 				e.Cancel = true;
 				Hide();
