@@ -392,9 +392,9 @@ namespace CydeDor
 
         private void bgwPayrollOptions_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-            // A cancelled load or a disposed control skips the binding and also skips
-            // HandleControls(false), so the control stays disabled with the wait cursor on.
-            if (e.Cancelled || IsDisposed)
+            // A disposed control skips the binding and also skips HandleControls(false); a
+            // cancelled load skips only the binding.
+            if (IsDisposed)
             {
                 return;
             }
@@ -410,6 +410,10 @@ namespace CydeDor
                     {
                         this.bgwPayrollOptions_RunWorkerCompleted(sender, e);
                     }));
+                    return;
+                }
+                if (e.Cancelled)
+                {
                     return;
                 }
                 if (getTimeCardTemplate != null)
