@@ -302,7 +302,7 @@ namespace CydeDor
                 listParams.Add(new Item("StartDate", DBNull.Value));
                 listParams.Add(new Item("EndDate", DBNull.Value));
             }
-            listParams.Add(new Item("MaxRecord", 1));
+            listParams.Add(new Item("MaxRecord", 10));
             getContactTimecards = EIOBoardData.DABoard.GetTimeCards(listParams);
         }
 
@@ -689,7 +689,7 @@ namespace CydeDor
         private void bgwTimeCards_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             //If done after form is closed, it breaks the tlvReviewtimeCards.items[0].Remove();
-            if (e.Cancelled || !this.IsHandleCreated || this.IsDisposed)
+            if (!this.IsHandleCreated || this.IsDisposed)
                     return;
             try
             {
@@ -699,6 +699,8 @@ namespace CydeDor
 
                     return;
                 }
+                if (e.Cancelled)
+                    return;
                 TreeListViewItem parentItem = (TreeListViewItem)e.Result;
                 parentItem.Items.Clear();
                 AppendChildren(parentItem);
