@@ -240,7 +240,7 @@ namespace CydeDor
                     futureStatusItem.StatusSys = EIOBoardData.DABoard.OutStatusSys;
                 }
 
-                futureStatusItem.Status = DAStatus.CurrentObject.ItemBySys(EIOBoardData.DABoard.OutStatusSys).Status;
+                futureStatusItem.Status = DAStatus.CurrentObject.ItemBySys(DAStatus.CurrentObject.IndexOf(futureStatusItem.StatusSys) >= 0 ? futureStatusItem.StatusSys : EIOBoardData.DABoard.OutStatusSys).Status;
                 futureStatusItem.DateReturning = item.End;
                 futureStatusItem.StartDate = item.Start;
                 futureStatusItem.Comment = item.Subject;
