@@ -402,10 +402,7 @@ namespace CydeDor
 
             foreach (Control ctl in ctrl)
             {
-                if (ctl.Visible != visible)
-                {
-                    if (ctl.Parent == null || ctl.Parent.Visible) ctl.Visible = visible;
-                }
+                ctl.Visible = visible;
             }
         }
 
