@@ -88,9 +88,9 @@ namespace CydeDor
                 else
                 {
                     btnUpdate.Text = "   &Add";
-                    // A new entry starts on the first status, when there is one, so that Update
-                    // does not fail the "must select status" check by default.
-                    if (this.cbStatus.Items.Count > 0)
+                    // A new entry with no preselected status starts on the first status, when there
+                    // is one, so that Update does not fail the "must select status" check by default.
+                    if (this.cbStatus.Items.Count > 0 && this.cbStatus.SelectedIndex < 0)
                         this.cbStatus.SelectedIndex = 0;
                 }
 
