@@ -284,7 +284,11 @@ namespace CydeDor
 		private void bgwStatusHistory_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
 		{
 			if(e.Cancelled )
+			{
+				if(this.IsHandleCreated && !this.IsDisposed )
+					BeginInvoke( new MethodInvoker(() => HandleControls(false)) );
 				return;
+			}
 			if(!this.IsHandleCreated || this.IsDisposed )
 				return;
 
@@ -631,6 +635,7 @@ namespace CydeDor
 					if (dlg.ShowDialog() == DialogResult.OK)
 					{
 						this.isChanged = true;
+						HandleControls(true);
 						this.bgwStatusHistory.RunWorkerAsync();
 					}
 				}
