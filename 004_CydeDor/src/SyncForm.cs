@@ -1118,9 +1118,12 @@ namespace CydeDor
 									this.dgvCalendar.Rows[col].Cells["DateUpdated"].Value = System.DateTime.Now.ToString(GlobalLibrary.Global.DateTimeEBFormat);
 								}
 
-								// Date Created is always replaced by the Date Modified text, so
-								// the two columns show the same value.
-								this.dgvCalendar.Rows[col].Cells["DateAdded"].Value = this.dgvCalendar.Rows[col].Cells["DateUpdated"].Value;
+								// Date Created falls back to the Date Modified text only when it
+								// has no value of its own.
+								if (this.dgvCalendar.Rows[col].Cells["DateAdded"].Value == null)
+								{
+									this.dgvCalendar.Rows[col].Cells["DateAdded"].Value = this.dgvCalendar.Rows[col].Cells["DateUpdated"].Value;
+								}
 							}
 						}
 
