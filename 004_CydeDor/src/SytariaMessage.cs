@@ -94,8 +94,8 @@ namespace CydeDor
                 }
                 else
                 {
-                    // Plain data keeps the element from the source document rather than a copy.
-                    data = rawDataEle;
+                    // Plain data is imported as a copy owned by this message's document.
+                    data = (XmlElement)doc.ImportNode(rawDataEle, true);
                 }
             }
         }
