@@ -624,6 +624,7 @@ namespace CydeDor
     {
       for (int i = 0; i < fpsTimeCardDetail_Sheet1.Rows.Count; i++)
       {
+        if (fpsTimeCardDetail_Sheet1.Rows[i].Tag == null) { continue; }
         fpsTimeCardDetail_Sheet1.Cells[i, 3].Value = fpsTimeCardDetail_Sheet1.Cells[i, 3].Tag;
       }
     }
@@ -662,7 +663,8 @@ namespace CydeDor
         for (int i = 0; i < fpsTimeCardDetail_Sheet1.Rows.Count; i++)
         {
           // Only rows whose hours differ from the loaded value are sent. Header and total rows
-          // have matching empty values, which convert to 0 on both sides.
+          // have a null row Tag and are skipped.
+          if (fpsTimeCardDetail_Sheet1.Rows[i].Tag == null) { continue; }
           if (Convert.ToSingle(fpsTimeCardDetail_Sheet1.Cells[i, 3].Value)
             != Convert.ToSingle(fpsTimeCardDetail_Sheet1.Cells[i, 3].Tag))
           {
