@@ -114,7 +114,8 @@ namespace CydeDor
 				{
 					writer.Write(str.Replace("\"", "\"\""));
 				}
-				else if (DateTime.TryParse(this.data.Rows[i][this.data.Columns.Count - 1].ToString(), out DateTime dateTime))
+				else if (DateTime.TryParse(this.data.Rows[i][this.data.Columns.Count - 1].ToString(), out DateTime dateTime) &&
+					!float.TryParse(this.data.Rows[i][this.data.Columns.Count - 1].ToString(), out _))
 				{
 					writer.Write(dateTime.ToString("M/d/yyyy"));
 				}
