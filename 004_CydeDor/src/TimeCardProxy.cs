@@ -246,6 +246,7 @@ namespace CydeDor
 			DataTable dataTable = new DataTable();
 			dataTable.Columns.Add("ContactSys");
 			dataTable.Columns.Add("TimeCardSys");
+			dataTable.Columns.Add("Date");
 			DAContactColumnValues.CurrentObject.Reload(EIOBoardData.DABoard, null);
 			if (exportColumns != null)
 			{
@@ -310,8 +311,7 @@ namespace CydeDor
 					{
 						DataRow dataRow = dataTable.NewRow();
 						dictionary.Add(timeCardSpreedSheetRowKey, num);
-						// The layout above never adds a "Date" column, so this assignment needs
-						// one to exist on the table.
+						// The Date column added to the layout above holds the work date.
 						dataRow["Date"] = dsTimeCard.Tables[0].Rows[j]["WorkDate"];
 						if (dsTimeCard.Tables[0].Columns.Contains("TimecardSys"))
 						{
@@ -376,7 +376,10 @@ namespace CydeDor
 						num2 += Convert.ToDouble(Convert.ToString(dataTable.Rows[k][item2]).Split('\u000e')[0]);
 					}
 				}
-				dataTable.Rows[k][TotalIndex] = num2;
+				if (TotalIndex >= 0)
+				{
+					dataTable.Rows[k][TotalIndex] = num2;
+				}
 			}
 			int ordinal2 = dataTable.Columns.IndexOf("Date");
 			DataSet dataSet = new DataSet();
@@ -597,8 +600,7 @@ namespace CydeDor
 					return dsTimeCard.Tables[0].Rows.Count;
 				}
 				// Counts changes of contact, timecard and date between neighbouring rows, so rows
-				// must be grouped by these keys. The != operator compares the boxed values by
-				// reference.
+				// must be grouped by these keys. The values are compared with object.Equals.
 				if (!rowCountCache.HasValue)
 				{
 					object obj = null;
@@ -609,7 +611,7 @@ namespace CydeDor
 						object obj4 = TimeCard.Tables[0].Rows[i]["ContactSys"];
 						object obj5 = TimeCard.Tables[0].Rows[i]["TimeCardSys"];
 						object obj6 = TimeCard.Tables[0].Rows[i]["WorkDate"];
-						if (obj4 != obj || obj5 != obj2 || obj6 != obj3)
+						if (!object.Equals(obj4, obj) || !object.Equals(obj5, obj2) || !object.Equals(obj6, obj3))
 						{
 							num++;
 						}
