@@ -672,6 +672,7 @@ namespace CydeDor.UserControls.Administration
                     }))
                 {
                     HelperLibrary.AdvMessageBox.Show("The name [" + newName + "] is used as another column's MappedColumnName. Please choose another name.", "Invalid Column Name", HelperLibrary.AdvMessageBoxIcon.ERROR);
+                    return false;
                 }
 
                 // Do not allow the names of system columns
