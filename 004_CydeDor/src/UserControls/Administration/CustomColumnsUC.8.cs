@@ -750,7 +750,11 @@ namespace CydeDor.UserControls.Administration
                             {
                                 // The bitmap is decoded before any bytes are read, so a file that
                                 // is not an image fails here and is reported as an invalid image.
-                                Bitmap bitmap = new Bitmap(fileStream);
+                                Bitmap bitmap;
+                                using (Bitmap source = new Bitmap(fileStream))
+                                {
+                                    bitmap = new Bitmap(source);
+                                }
 
                                 //Reset stream position
                                 fileStream.Seek(0, System.IO.SeekOrigin.Begin);
