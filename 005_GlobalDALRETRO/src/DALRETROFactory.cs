@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -190,8 +191,8 @@ namespace GlobalDALRETRO
 					API_BASE_URL,
 					scheduled.ToString().ToLower(),
 					history.HasValue ? string.Format("&history={0}", history.Value.ToString().ToLower()) : string.Empty,
-					startDate.HasValue ? string.Format("&startDate={0}", startDate.Value.ToString(DALRETRO_DATE_FORMAT)) : string.Empty,
-					endDate.HasValue ? string.Format("&endDate={0}", endDate.Value.ToString(DALRETRO_DATE_FORMAT)) : string.Empty)))
+					startDate.HasValue ? string.Format("&startDate={0}", Uri.EscapeDataString(startDate.Value.ToString(DALRETRO_DATE_FORMAT, CultureInfo.InvariantCulture))) : string.Empty,
+					endDate.HasValue ? string.Format("&endDate={0}", Uri.EscapeDataString(endDate.Value.ToString(DALRETRO_DATE_FORMAT, CultureInfo.InvariantCulture))) : string.Empty)))
 					as HttpWebRequest;
 				webRequest.Method = "GET";
 				webRequest.Headers.Clear();
@@ -583,8 +584,20 @@ namespace GlobalDALRETRO
 							if (val != null)
 								if (val.Contains(name))
 								{
-									string str = subKey.GetValue("Uninstallstring").ToString();
-									return str.Remove(str.LastIndexOf(@"\"));
+									string str = subKey.GetValue("Uninstallstring") as string;
+									if (string.IsNullOrEmpty(str))
+										continue;
+									if (str.StartsWith("\""))
+									{
+										int endQuote = str.IndexOf('"', 1);
+										str = endQuote > 0 ? str.Substring(1, endQuote - 1) : str.Substring(1);
+									}
+									int exeIndex = str.IndexOf(".exe", StringComparison.OrdinalIgnoreCase);
+									if (exeIndex >= 0)
+										str = str.Substring(0, exeIndex + 4);
+									int slashIndex = str.LastIndexOf(@"\");
+									if (slashIndex >= 0)
+										return str.Remove(slashIndex);
 								}
 						}
 					}
