@@ -445,7 +445,7 @@ namespace CydeDor
             {
                 // Clamps to the range 0..1. Inside that range the integer part is dropped, so 0.75
                 // stays 0.75; below 0 gives 0.
-                double newVal = value < 0 ? 0 : value > 1 ? 1 : value - (int)value;
+                double newVal = value < 0 ? 0 : value >= 1 ? 1 : value - (int)value;
                 // Raises the change notification only when the stored value actually differs, so
                 // repeated reports of the same fraction do not redraw the progress bar.
                 if (newVal != this.progress)
