@@ -627,7 +627,8 @@ namespace CydeDor
                     if (dataTable.Rows[i][keyIndex] != null && dataTable.Rows[i][keyIndex].ToString().Length != 0)
                         totalHours += Convert.ToDouble(dataTable.Rows[i][keyIndex]);
                 }
-                dataTable.Rows[i][totalColumnIndex] = totalHours;
+                if (totalColumnIndex >= 0)
+                    dataTable.Rows[i][totalColumnIndex] = totalHours;
             }
             #endregion
             return dataTable;
