@@ -92,6 +92,13 @@ namespace CydeDor.Forms.Administration.AdministrationUC
         this.Invoke((MethodInvoker)delegate { bwLoadDoors_RunWorkerCompleted(sender, e); });
         return;
       }
+      // A reload requested after the worker's last loop check is started here.
+      if (loadDoorsAgain)
+      {
+        loadDoorsAgain = false;
+        this.bwLoadDoors.RunWorkerAsync();
+        return;
+      }
       UseWaitCursor = false;
       if (e.Error != null)
       {
