@@ -75,6 +75,25 @@ namespace Libraries.Tests
         }
 
         [Fact]
+        public void PastMeetingsAreListedByLocalDateRangeAndQuotedUninstallStringGivesClientFolder()
+        {
+            InstallClient();
+            string token = Activate();
+            DateTime start = DateTime.Now.AddHours(-3);
+            DALRETROMeetingResponse created = DALRETROFactory.CreateMeeting(token, "Past review", start, start.AddHours(1), false, DALRETROAudioModes.Custom, "Dial 555", "61", DALRETROMeetingTypes.Scheduled);
+
+            DALRETROMeetingResponse[] past = DALRETROFactory.GetAllMeetings(token, false, true, DateTime.Now.AddDays(-1), DateTime.Now);
+            Assert.Contains(past, m => m.MeetingID == created.MeetingID);
+
+            string folder = Path.GetDirectoryName(typeof(MeetingClient.Program).Assembly.Location);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(UninstallKey))
+            {
+                key.SetValue("Uninstallstring", "\"" + folder + "\\g2mstart.exe\" /uninstall");
+            }
+            Assert.Equal(folder, DALRETROFactory.GetGoToMeetingInstallationPath());
+        }
+
+        [Fact]
         public void MeetingCallsAreRefusedWithoutClientTokenOrType()
         {
             Registry.CurrentUser.DeleteSubKeyTree(UninstallKey, false);
