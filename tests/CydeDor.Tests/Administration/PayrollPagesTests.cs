@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Windows.Forms;
 using CydeDor;
 using CydeDor.BasicData;
+using FarPoint.Win.Spread;
 using HelperLibrary;
 using Xunit;
 
@@ -130,6 +131,33 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void TimecardDetailEditCancelledKeepsTheTotalsRowsSum()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                int regular = PayrollType(board, "Regular " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0]["StatusSys"]));
+                DataRow template = Template(board, "Detail " + stamp, false, regular);
+                int timeCard = TimeCard(board, Tuple.Create(regular, 7.5m));
+                using (TimeCardDetailForm detail = new TimeCardDetailForm { TimeCardSys = "-1," + timeCard, TemplateRow = template })
+                {
+                    // As the Review page's View button opens it; the default view holds the Edit button.
+                    detail.Show();
+                    SheetView sheet = ((FpSpread)Find(detail, "fpsTimeCardDetail")).Sheets[0];
+                    Button edit = (Button)Find(detail, "buttonEdit");
+                    Assert.True(ProgramShell.WaitFor(() => sheet.RowCount == 3 && edit.Enabled, 20));
+                    ((RadioButton)Find(detail, "radioButtonDefaultView")).Checked = true;
+                    edit.PerformClick();
+                    edit.PerformClick();
+                    Assert.Equal("&Edit", edit.Text);
+                    Assert.Equal(7.5, Convert.ToDouble(sheet.Cells[2, 3].Value));
+                }
+            });
+        }
+
+        [Fact]
         public void CreateAndReviewTimecardsExportsEndOnTheExportPageWithFinish()
         {
             ProgramShell.Run(() =>
@@ -202,6 +230,18 @@ namespace CydeDor.Tests
             board.SetTemplatePayrollTypes(template, payrollTypes);
             return board.GetTimeCardTemplate(new ArrayList<Item> { new Item("OrganizationSys", board.CurrentUser.OrganizationSys) }).Tables[0].Rows
                 .Cast<DataRow>().Single(r => Convert.ToInt32(r["TimeCardTemplateSys"]) == template);
+        }
+
+        private static int TimeCard(DABoard board, params Tuple<int, decimal>[] hours)
+        {
+            int timeCard = Convert.ToInt32(board.CreateTimeCard(new ArrayList<Item> { new Item("OrganizationSys", board.CurrentUser.OrganizationSys),
+                new Item("ContactSys", board.CurrentUser.ContactSys), new Item("StartDate", DateTime.Today), new Item("EndDate", DateTime.Today),
+                new Item("UserSys", board.CurrentUser.UserSys) }).Tables[0].Rows[0]["TimeCardSys"]);
+            foreach (Tuple<int, decimal> hour in hours)
+                board.CreateTimeCardDetail(new ArrayList<Item> { new Item("TimeCardSys", timeCard), new Item("WorkDate", DateTime.Today),
+                    new Item("PayrollTypeSys", hour.Item1), new Item("PaidTime", hour.Item2), new Item("UserSys", board.CurrentUser.UserSys),
+                    new Item("TimecardDetailType", 1), new Item("TimecardDetailValue", null) });
+            return timeCard;
         }
 
         private static Control Page(AdministrationForm admin, string name)
