@@ -131,6 +131,18 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void ExportWritesHoursInTheLastColumnAsTheNumberTheyAre()
+        {
+            DataTable table = new DataTable();
+            table.Columns.Add("Full Name");
+            table.Columns.Add("Hours", typeof(decimal));
+            table.Rows.Add("Ann Smith", 12.5m);
+            string file = Path.GetTempFileName();
+            new TimeCardExport { Data = table, Format = TimeCardFormat.EB, Delimiter = "," }.Export(file);
+            Assert.Equal(new[] { "\"Full Name\",\"Hours\"", "\"Ann Smith\",\"12.5\"" }, File.ReadAllLines(file));
+        }
+
+        [Fact]
         public void TimecardDetailEditCancelledKeepsTheTotalsRowsSum()
         {
             ProgramShell.Run(() =>
