@@ -131,6 +131,37 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void HorizontalTemplateWithoutATotalColumnExportsEachPayrollTypesHours()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                DABoard board = EIOBoardData.DABoard;
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                int regular = PayrollType(board, "Regular hours " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[0]["StatusSys"]));
+                int overtime = PayrollType(board, "Overtime " + stamp, Convert.ToInt32(board.AdminGetAvailableStatuses(board.CurrentUser.OrganizationSys).Tables[0].Rows[1]["StatusSys"]));
+                DataRow template = Template(board, "No total " + stamp, false, regular, overtime);
+                int templateSys = Convert.ToInt32(template["TimeCardTemplateSys"]);
+                board.InsertUpdateExportColumn(null, templateSys, "Regular " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, regular, 1);
+                board.InsertUpdateExportColumn(null, templateSys, "Overtime " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, overtime, 2);
+                int timeCard = TimeCard(board, Tuple.Create(regular, 7.5m), Tuple.Create(overtime, 1.25m));
+
+                string folder = Path.Combine(Path.GetTempPath(), "nototal" + stamp);
+                Directory.CreateDirectory(folder);
+                using (CreateReviewTimeCardForm wizard = new CreateReviewTimeCardForm())
+                {
+                    foreach (Tuple<string, object> field in new[] { Tuple.Create("templateRow", (object)template), Tuple.Create("timeCardList", (object)timeCard.ToString()),
+                        Tuple.Create("folderPath", (object)folder) })
+                        typeof(CreateReviewTimeCardForm).GetField(field.Item1, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wizard, field.Item2);
+                    Assert.True((bool)typeof(CreateReviewTimeCardForm).GetMethod("ExportTimeCards", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(wizard, null));
+                }
+                string[] lines = File.ReadAllLines(Directory.GetFiles(folder).Single());
+                Assert.Equal("\"Date\",\"Regular " + stamp + "\",\"Overtime " + stamp + "\"", lines[0]);
+                Assert.EndsWith("\"7.50\",\"1.25\"", lines[1]);
+            });
+        }
+
+        [Fact]
         public void ExportWritesHoursInTheLastColumnAsTheNumberTheyAre()
         {
             DataTable table = new DataTable();
