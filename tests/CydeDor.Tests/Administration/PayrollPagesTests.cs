@@ -201,6 +201,34 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void EmployeeListEditedAndSavedLeavesTheListsButtonsEnabled()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                string stamp = DateTime.Now.ToString("HHmmssfff");
+                using (CreateReviewTimeCardForm wizard = new CreateReviewTimeCardForm())
+                {
+                    wizard.Show();
+                    Control lists = Find(wizard, "tbcontactSelection");
+                    CheckedListBox contacts = (CheckedListBox)Find(lists, "chklbContacts");
+                    Button save = (Button)Find(lists, "btnSave");
+                    Assert.True(ProgramShell.WaitFor(() => contacts.Items.Count > 0 && save.Enabled, 20));
+                    // A new list saved, then renamed.
+                    ((Button)Find(lists, "btnNewList")).PerformClick();
+                    Find(lists, "tbEmployeeList").Text = "Crew " + stamp;
+                    contacts.SetItemChecked(0, true);
+                    save.PerformClick();
+                    ((Button)Find(lists, "btnEditList")).PerformClick();
+                    Find(lists, "tbEmployeeList").Text = "Crew B " + stamp;
+                    save.PerformClick();
+                    Assert.Equal("&Delete", Find(lists, "btnDeleteList").Text); // out of the edit
+                    Assert.All(new[] { "btnSave", "btnEditList", "btnNewList", "btnDeleteList" }, name => Assert.True(Find(lists, name).Enabled, name));
+                }
+            });
+        }
+
+        [Fact]
         public void CreateAndReviewTimecardsExportsEndOnTheExportPageWithFinish()
         {
             ProgramShell.Run(() =>
