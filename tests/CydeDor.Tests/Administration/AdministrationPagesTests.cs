@@ -1,12 +1,15 @@
 using System;
+using System.Collections.Generic;
 using System.ComponentModel;
 using System.Data;
 using System.Drawing;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using CydeDor.BasicData;
 using CydeDor.DataAccess;
+using CydeDor.Forms.Administration;
 using CydeDor.Forms.Administration.AdministrationUC;
 using CydeDor.UserControls.Administration;
 using DevExpress.XtraGrid;
@@ -164,6 +167,46 @@ namespace CydeDor.Tests
                 Assert.Equal(new[] { "Sales" }, options.CheckedItems.Cast<BDCustomColumnOptions>().Select(o => o.OptionName));
                 columns.SelectedItem = column(site);
                 Assert.True(all.Checked);
+            });
+        }
+
+        [Fact]
+        public void FileUploadedForAFieldIsStoredByteForByte()
+        {
+            string stamp = DateTime.Now.ToString("HHmmssfff");
+            string path = Path.Combine(Path.GetTempPath(), "Badge " + stamp + ".pdf");
+            byte[] bytes = { 0x25, 0x50, 0x44, 0x46, 0x2D, 0x31, 0x2E, 0x34, 0x0A };
+            File.WriteAllBytes(path, bytes);
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                int organization = EIOBoardData.DABoard.CurrentUser.OrganizationSys;
+                Func<DataSet[]> data = () => EIOBoardData.DABoard.GetAllAtOnceColumnCategories_CustomColumns_ColumnOptions(organization);
+                int contact = DataAccessBase<BDColumnCategories>.StaticListFromDataSet(data()[0]).First(c => c.SystemName == "Contact").ColumnCategorySys;
+                int sys = Convert.ToInt32(EIOBoardData.DABoard.InsertUpdateCustomColumns(null, "Badge " + stamp, "", true, (int)SettingValueTypes.ManageFieldsFile, contact, null, false,
+                    organization, false, null, null, true, null, null, "", false, false, false, false, false, false, 50, null).Tables[0].Rows[0]["CustomColumnSys"]);
+                BDCustomColumns column = DataAccessBase<BDCustomColumns>.StaticListFromDataSet(data()[1]).Single(c => c.CustomColumnSys == sys);
+                // As Manage fields file... opens it for the field, its Upload button then picking the file.
+                using (Form manager = (Form)Activator.CreateInstance(typeof(CustomColumnFileManagerForm), true))
+                using (Timer pick = new Timer { Interval = 200 })
+                {
+                    typeof(CustomColumnFileManagerForm).GetField("customColumn", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(manager, column);
+                    manager.Show();
+                    pick.Tick += (sender, e) =>
+                    {
+                        Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Upload File");
+                        if (dialog == null) return;
+                        pick.Stop();
+                        Func<Control, IEnumerable<Control>> all = null;
+                        all = parent => parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(all(c)));
+                        all(dialog).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+                        all(dialog).OfType<Button>().First(b => b.Text.Replace("&", "") == "Open").PerformClick();
+                    };
+                    pick.Start();
+                    Call(manager, "btnUpload_Click");
+                    Assert.True(column.FileSys > 0);
+                    Assert.Equal(bytes, EIOBoardData.DABoard.DownloadFile(column.FileSys));
+                }
             });
         }
 
