@@ -252,6 +252,45 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void SpaceOnARowsMyBoxMakesThatRowsPersonAFavouriteNotTheOneRightClickedBefore()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                // As Add Patient stores a new patient: a contact without a login.
+                EIOBoardData.DABoard.InsertUpdateUser(new ArrayList<Item>
+                {
+                    new Item("OrganizationSys", EIOBoardData.DABoard.CurrentUser.OrganizationSys), new Item("FirstName", "Fiona"),
+                    new Item("LastName", "Favourite"), new Item("UserTypeSys", (int)UserTypes.Patient), new Item("IsContact", true)
+                });
+                DataGridView grid = (DataGridView)Find(ProgramShell.MainForm, "dgvUserStatuses");
+                Func<DataGridViewCell> myBox = () => grid.Rows.Cast<DataGridViewRow>()
+                    .Where(r => r.Cells.Cast<DataGridViewCell>().Any(c => c.OwningColumn.HeaderText == "Name" && "Fiona Favourite".Equals(c.Value)))
+                    .Select(r => r.Cells["My"]).FirstOrDefault();
+                Assert.True(ProgramShell.WaitFor(() =>
+                {
+                    EIOBoardData.BoardUC.RefreshGrid(true);
+                    return myBox() != null && BoardUser(ProgramShell.UserName) != null;
+                }));
+
+                // The administrator's row right-clicked (its menu closed again), then the patient's My
+                // box made the current cell and the space bar pressed, as the window system hands the
+                // key to the grid.
+                RightClickRow(ProgramShell.UserName).Close();
+                UserInfo me = BoardUser(ProgramShell.UserName);
+                bool myFriend = me.MyFriend;
+                DataGridViewCell box = myBox();
+                UserInfo patient = (UserInfo)box.Tag;
+                Assert.False(patient.MyFriend);
+                grid.CurrentCell = box;
+                typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(grid, new object[] { Message.Create(grid.Handle, 0x0100, (IntPtr)Keys.Space, IntPtr.Zero) });
+                Assert.True(ProgramShell.WaitFor(() => true.Equals(box.Value) && patient.MyFriend, 10));
+                Assert.Equal(myFriend, me.MyFriend);
+            });
+        }
+
+        [Fact]
         public void SearchPaneChoiceFiltersAtOnceAndTheLocationStaysChosenAcrossARefresh()
         {
             ProgramShell.Run(() =>
