@@ -68,6 +68,45 @@ namespace CydeDor.Tests
         }
 
         [Fact]
+        public void LogOnAsAnotherUserSwitchesToItAndAReconnectWithNoStoredPasswordKeepsTheUser()
+        {
+            ProgramShell.Run(() =>
+            {
+                ProgramShell.LogIn();
+                string other = "rhys" + DateTime.Now.ToString("HHmmssfff");
+                EIOBoardData.DABoard.AdminInsertUpdateUser(new ArrayList<Item> {
+                    new Item("OrganizationSys", EIOBoardData.DABoard.CurrentUser.OrganizationSys), new Item("UserTypeSys", 1), new Item("FirstName", "Rhys"),
+                    new Item("UserName", other), new Item("Password", "Rhys1234") });
+                string password = EIOBoardData.DASettings.Password;
+                // As for the wrong password: no automatic log-in of the saved user amid these log-ins.
+                EIOBoardData.DASettings.AutoLogin = false;
+                try
+                {
+                    // Another user of the organisation logs on over the running session.
+                    EIOBoardData.LogonCore(other, "Rhys1234", false, false);
+                    Assert.True(EIOBoardData.IsLoggedIn());
+                    Assert.Equal(other, EIOBoardData.DABoard.CurrentUser.UserName);
+                    EIOBoardData.LogonCore(ProgramShell.UserName, ProgramShell.Password, false, false);
+                    Assert.Equal(ProgramShell.UserName, EIOBoardData.DABoard.CurrentUser.UserName);
+
+                    // The connection lost, the saved log-in (no password stored, as the login
+                    // screen keeps it without automatic log-in) logs the same user on again.
+                    EIOBoardData.DASettings.Password = "";
+                    EIOBoardData.SetSessionStatus(ApplicationSessionStatus.ConnectionLost);
+                    EIOBoardData.LogonCore();
+                    Assert.True(EIOBoardData.IsLoggedIn());
+                    Assert.Equal(ProgramShell.UserName, EIOBoardData.DABoard.CurrentUser.UserName);
+                }
+                finally
+                {
+                    EIOBoardData.DASettings.Password = password;
+                    EIOBoardData.DASettings.AutoLogin = true;
+                    ProgramShell.LogIn();
+                }
+            });
+        }
+
+        [Fact]
         public void AzureAdLogOnSignsInTheTiedUserSignOutForgetsTheAccountAndAnUntiedOneIsRefused()
         {
             // The sign-in service stand-in at the address App.config gives (AzureAdServiceAddress), and
