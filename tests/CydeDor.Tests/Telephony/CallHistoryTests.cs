@@ -165,5 +165,42 @@ namespace CydeDor.Tests.Telephony
                 }
             });
         }
+
+        [Fact]
+        public void OutgoingCallsRecord_DoubleClickedInTheDialersHistory_DialsTheCalledNumber()
+        {
+            DABoard board = SignedInBoard.Board;
+            ServerModeTests.InServerMode("2205", () =>
+            {
+                DateTime from = DateTime.Now.AddMinutes(-1);
+                Line line = Exchange.OpenLine(Exchange.ProviderName, "2205");
+                TAPIController.Dial("5550205");
+                Assert.True(ProgramShell.WaitFor(() => line.Calls.Length == 1, 20));
+                int callId = line.Calls[0].Id;
+                Assert.True(ProgramShell.WaitFor(() => EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId), 20));
+                TAPIController.Action("5550205", TAPIActions.TAPIDrop);
+                Assert.True(ProgramShell.WaitFor(() => !EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId) && line.Calls.Length == 0, 20));
+                int sys = CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1)))
+                    .Single(c => c.CalledNumber == "5550205").CallHistorySys;
+
+                // A new dialer's History panel, and the call's record in it double-clicked.
+                EIOBoardData.DialerForm?.Dispose();
+                EIOBoardData.DASettings.EnableDialerSetting = true;
+                EIOBoardData.OpenDialerForm();
+                BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                ((Button)typeof(Dialer).GetField("btnHistory", own).GetValue(EIOBoardData.DialerForm)).PerformClick();
+                CallHistoryUC history = (CallHistoryUC)typeof(Dialer).GetField("historyUC", own).GetValue(EIOBoardData.DialerForm);
+                Control panel = (Control)typeof(CallHistoryUC).GetField("flPanel1", own).GetValue(history);
+                CallHistoryRecordUC record = null;
+                Assert.True(ProgramShell.WaitFor(() => (record = panel.Controls.OfType<CallHistoryRecordUC>().FirstOrDefault(r => r.Index == sys)) != null, 20));
+                typeof(Control).GetMethod("OnDoubleClick", own).Invoke(record, new object[] { EventArgs.Empty });
+
+                // The called number is dialled again (not the user's own extension).
+                Assert.True(ProgramShell.WaitFor(() => line.Calls.Any(c => c.CalledId == "5550205"), 20),
+                    "The record's double-click placed no call to the called number 5550205.");
+                TAPIController.Action("5550205", TAPIActions.TAPIDrop);
+                Assert.True(ProgramShell.WaitFor(() => line.Calls.Length == 0, 20));
+            });
+        }
     }
 }

@@ -62,7 +62,7 @@ namespace CydeDor.Tests.Telephony
         /// Runs the action on the program's thread with the organisation in TAPI server mode, the
         /// user on the extension and the program connected to a chat server of its own.
         /// </summary>
-        private static void InServerMode(string extension, Action action)
+        internal static void InServerMode(string extension, Action action)
         {
             DABoard board = SignedInBoard.Board;
             Exchange.AnswerDelay = TimeSpan.Zero;
