@@ -58,6 +58,33 @@ namespace CydeDor.Tests.Telephony
             });
         }
 
+        [Fact]
+        public void HeldCall_CanBeHungUpFromTheDialer()
+        {
+            InServerMode("2303", () =>
+            {
+                // A dialer left by an earlier test (its lines as that test left them) is not this one's.
+                EIOBoardData.DialerForm?.Dispose();
+                EIOBoardData.DASettings.EnableDialerSetting = true;
+                EIOBoardData.OpenDialerForm();
+                Line line = Exchange.OpenLine(Exchange.ProviderName, "2303");
+                TAPIController.Dial("5550304");
+                Assert.True(ProgramShell.WaitFor(() => line.Calls.Length == 1 && line.Calls[0].State == LineCallState.Connected, 20));
+                TAPIController.Action("5550304", TAPIActions.TAPIHold);
+                Assert.True(ProgramShell.WaitFor(() => line.Calls[0].State == LineCallState.OnHold, 20));
+                // Once the dialer shows the held call (its Hold button reads UN HOLD), its dial
+                // button (Drop during a call) hangs the call up.
+                BindingFlags own = BindingFlags.Instance | BindingFlags.NonPublic;
+                DialerUC dialer = (DialerUC)typeof(Dialer).GetField("dialerUC", own).GetValue(EIOBoardData.DialerForm);
+                Button hold = (Button)typeof(DialerUC).GetField("btnHold", own).GetValue(dialer);
+                Button hangUp = (Button)typeof(DialerUC).GetField("btnDial", own).GetValue(dialer);
+                Assert.True(ProgramShell.WaitFor(() => hold.Text == "UN HOLD", 20));
+                Assert.True(hangUp.Enabled, "The dialer's hang-up button is disabled while the call is on hold.");
+                hangUp.PerformClick();
+                Assert.True(ProgramShell.WaitFor(() => line.Calls.Length == 0, 20));
+            });
+        }
+
         /// <summary>
         /// Runs the action on the program's thread with the organisation in TAPI server mode, the
         /// user on the extension and the program connected to a chat server of its own.
