@@ -444,7 +444,7 @@ namespace CydeDor.UserControls.Administration
             //
             // treeListColumns
             //
-            // In the order of the values each node is appended with (CustomColumnsUC.3.cs).
+            // In the order of the values each node is appended with (CustomColumnsUC.Repositories.cs).
             this.treeListColumns.Columns.AddRange(new TreeListColumn[] { this.treeListColumnName, this.treeListColumnDescription, this.treeListColumnSystem,
                 this.treeListColumnVisible, this.treeListColumnRequired, this.treeListColumnDataType, this.treeListColumnDataFormat, this.treeListColumnValue, this.treeListColumnPosition });
             this.treeListColumns.Dock = DockStyle.Fill;
