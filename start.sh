@@ -12,8 +12,8 @@ listening() { (exec 3<>"/dev/tcp/127.0.0.1/$1") 2>/dev/null; }
 bash stubs/database/start.sh
 # the in-memory Outlook (stubs/Office) registered as the installed Outlook the program's sync opens
 bash stubs/Office/register.sh
-if [ ! -f 004_CydeDor/bin/Debug/net48/CydeDor.exe ] || [ ! -f stubs/meeting-client/bin/Debug/net48/g2mstart.exe ] \
-	|| [ ! -f "004_CydeDor/bin/Debug/EIOBoard Kiosk/EIOBoardKioskPC.exe" ] || [ ! -f stubs/azure-ad/bin/Debug/net48/AzureAdService.exe ]; then
+if [ ! -f CydeDor/bin/Debug/net48/CydeDor.exe ] || [ ! -f stubs/meeting-client/bin/Debug/net48/g2mstart.exe ] \
+	|| [ ! -f "CydeDor/bin/Debug/EIOBoard Kiosk/EIOBoardKioskPC.exe" ] || [ ! -f stubs/azure-ad/bin/Debug/net48/AzureAdService.exe ]; then
 	dotnet build CydeDor.sln
 fi
 if ! listening 8085; then
@@ -47,5 +47,5 @@ if grep -q "already running" "$tray_log"; then
 fi
 export PATH="$root/stubs/help:$root/stubs/mail:$root/stubs/azure-ad:$PATH"
 export XDG_DATA_DIRS="$root/stubs/mail/share:$root/stubs/azure-ad/share:${XDG_DATA_DIRS:-/usr/local/share:/usr/share}"
-cd "$root/004_CydeDor/bin/Debug/net48"
+cd "$root/CydeDor/bin/Debug/net48"
 MONO_IOMAP=all exec mono CydeDor.exe

@@ -1,5 +1,5 @@
 -- Stands in for the maker's SQL Server database behind its web service (which can't be had):
--- the tables the data layer (007_DAEIOBoard) reads and writes through the eb_* procedures.
+-- the tables the data layer (DAEIOBoard) reads and writes through the eb_* procedures.
 -- Keys are named <Entity>Sys. Loaded first by stubs/database/start.sh; safe to load again
 -- (CREATE TABLE IF NOT EXISTS keeps the data). Seeded with reference data only (status types,
 -- version numbers): organisations, users and licenses come from the product's own sign-up.

@@ -10,7 +10,7 @@ root="$(cd "$here/../.." && pwd)"
 # The first configuration file that sets the key wins: the program's, then the data-layer tests'.
 config_value() {
 	local key="$1" default="$2" file value
-	for file in "$root/004_CydeDor/App.config" "$root/004_CydeDor/app.config" "$root/tests/DAEIOBoard.Tests/app.config"; do
+	for file in "$root/CydeDor/App.config" "$root/CydeDor/app.config" "$root/tests/DAEIOBoard.Tests/app.config"; do
 		if [ -f "$file" ]; then
 			value="$(sed -n "s/.*<add[[:space:]]\+key=\"$key\"[[:space:]]\+value=\"\([^\"]*\)\".*/\1/p" "$file" | head -n 1)"
 			if [ -n "$value" ]; then
