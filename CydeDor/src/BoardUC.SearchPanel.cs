@@ -152,7 +152,7 @@ namespace CydeDor
                     UserInfo dialUserInfo = dgvUserStatuses.CurrentCell.Tag as UserInfo;
 
                     if (dgvUserStatuses.CurrentCell.ColumnIndex == myColIndex)
-                    {// Esto a sido agregado en el item 9516003
+                    {
                         dgvUserStatuses.CurrentCell.Value = dialUserInfo.MyFriend;
                     }
                 }

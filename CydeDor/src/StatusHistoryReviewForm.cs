@@ -518,7 +518,7 @@ namespace CydeDor
 					fpsStatusHistory.Sheets[0].Rows[i + incrementHelper].Tag = dsAttendance.Tables[0].Rows[i]["StatusHistorySys"].ToString();
 					fpsStatusHistory.Sheets[0].Rows[i + incrementHelper].Height = rowHeigth;
 
-					if (int.TryParse( Convert.ToString(dsAttendance.Tables[0].Rows[i]["StatusHistorySys"]) ?? string.Empty, out int victimSourceSys))
+					if (int.TryParse( Convert.ToString(dsAttendance.Tables[0].Rows[i]["StatusHistorySys"]) ?? string.Empty, out int statusHistorySys))
 					{
 						// Custom values start right after the designer columns. The skip rules
 						// below must match those in StatusHistoryReviewForm_Load, or values would
@@ -541,7 +541,7 @@ namespace CydeDor
 
 							foreach (BDStatusHistoryColumnValues statusDetail in this.statusHistoryColumnValues)
 							{
-								if (statusDetail.CustomColumnSys == cs.CustomColumnSys && statusDetail.StatusHistorySys == victimSourceSys)
+								if (statusDetail.CustomColumnSys == cs.CustomColumnSys && statusDetail.StatusHistorySys == statusHistorySys)
 								{                                    
                                     string v;
                                     if (cs.SettingValueType == SettingValueTypes.DropDownList)
