@@ -216,7 +216,7 @@ namespace CydeDor
         {
             if (this.tcBoard.Font.Size != correctedFontSize)
             {
-                tcView.Font = new Font(tcView.Font.Name, (float)correctedFontSize, this.tcView.Font.Style);
+                tcView.Font = new Font(tcView.Font.Name, correctedFontSize, this.tcView.Font.Style);
                 tcBoard.Font = lblPanelHeader.Font = this.tcView.Font;
 
                 if (((int)correctedFontSize * 2) < 32)

@@ -233,8 +233,7 @@ namespace CydeDor
                 if (e.TabPageIndex == 2)
                 {
                     // Leaving the pay period page is blocked until its dates are valid.
-                    bool flag = this.tbreviewTimeCards.ValidateDate();
-                    e.Cancel = !flag;
+                    e.Cancel = !this.tbreviewTimeCards.ValidateDate();
                 }
 
                 //When the preview pane is opened in create time cards, validate the dates and save the payroll options

@@ -206,7 +206,7 @@ namespace CydeDor
         {
             // The low word is masked to 16 bits so a negative value cannot spill into the high
             // word. Example: lo 6, hi 3 gives 0x00030006.
-            return new IntPtr(((int)hi << 16) | ((int)lo & 0xFFFF));
+            return new IntPtr((hi << 16) | (lo & 0xFFFF));
         }
 
         private void DrawTabBackground(Graphics graphics, int id)

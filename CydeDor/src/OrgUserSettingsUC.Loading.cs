@@ -227,14 +227,14 @@ namespace CydeDor
                         // visible; subgroups are left to their parents' visibility.
                         if (!EIOBoardData.IsLoggedIn()
                             && groupItem.ParentSettingGroupSys <= 0
-                            && (SettingGroupTypes)groupItem.SettingGroupType != SettingGroupTypes.AppLogin)
+                            && groupItem.SettingGroupType != SettingGroupTypes.AppLogin)
                         {
                             groupItem.Visible = false;
                         }
 
                         if (EIOBoardData.IsLoggedIn())
                         {
-                            if ((SettingGroupTypes)groupItem.SettingGroupType == SettingGroupTypes.Notifications
+                            if (groupItem.SettingGroupType == SettingGroupTypes.Notifications
                                                 && DACompanySettings.Settings.NotificationsDisabled)
                             {
                                 groupItem.Visible = false;
@@ -243,8 +243,8 @@ namespace CydeDor
                             // Calendar-sync groups are hidden when sync is disabled company-wide,
                             // when future statuses are off, or when no sync interface is
                             // available.
-                            if (((SettingGroupTypes)groupItem.SettingGroupType == SettingGroupTypes.OutlookSync
-                                || (SettingGroupTypes)groupItem.SettingGroupType == SettingGroupTypes.ExchangeSync)
+                            if ((groupItem.SettingGroupType == SettingGroupTypes.OutlookSync
+                                || groupItem.SettingGroupType == SettingGroupTypes.ExchangeSync)
                                 && (DACompanySettings.Settings.DisableCalendarSync ||
                                     DACompanySettings.Settings.FutureStatusDisabled ||
                                     !EIOBoardData.CheckSyncInterface(false, false)))
@@ -252,7 +252,7 @@ namespace CydeDor
                                 groupItem.Visible = false;
                             }
 
-                            if ((SettingGroupTypes)groupItem.SettingGroupType == SettingGroupTypes.ServerSettings
+                            if (groupItem.SettingGroupType == SettingGroupTypes.ServerSettings
                                 && DACompanySettings.Settings.NotificationsDisabled)
                             {
                                 groupItem.Visible = false;

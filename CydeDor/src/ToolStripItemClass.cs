@@ -1080,8 +1080,7 @@ namespace CydeDor
 							|| !CydeDor.DataAccess.DACompanySettings.Settings.HideStatusHistory);
 					case ToolStripItemType.IncomingAlerts:
 					{
-						var h = CydeDor.DataAccess.DACompanySettings.Settings;
-						return (!h.DisableIncomingAlertTracking);
+						return (!CydeDor.DataAccess.DACompanySettings.Settings.DisableIncomingAlertTracking);
 					}
 					case ToolStripItemType.SyncInterface:
 					case ToolStripItemType.TrayHideMiniCalendarCalendar:

@@ -311,7 +311,7 @@ namespace CydeDor.UserControls.Administration
             try
             {
                 BasicData.BDDataTypeFormats dataTypeFormat = this.FindBySys(dataTypeFormats, customCol.DataTypeFormatSys);
-                object nodeValue = (object)node.GetValue(treeListColumnValue);
+                object nodeValue = node.GetValue(treeListColumnValue);
                 string strNodeValue = Convert.ToString(nodeValue).Trim();
                 bool required = true;
 
@@ -469,7 +469,7 @@ namespace CydeDor.UserControls.Administration
                 #region Max Length Special Case
                 // A Length of 0 or less means no limit. The length is measured after Trim, so
                 // leading and trailing spaces do not count.
-                if ((customCol.SettingValueType == SettingValueTypes.String) && (customCol.Length > 0) && (strNodeValue != null) && ((int)strNodeValue.Length > (int)customCol.Length))
+                if ((customCol.SettingValueType == SettingValueTypes.String) && (customCol.Length > 0) && (strNodeValue != null) && (strNodeValue.Length > customCol.Length))
                 {
                     throw new PException(string.Format("The maximum length of {0} is {1} char(s)", customCol.ColumnName, customCol.Length));
                 }
