@@ -96,27 +96,27 @@ namespace CydeDor
             {
                 string tcViewName;
                 AdvDataGridView grid;
-                if (TCView_SelectedView == 1)
+                if (TCView_SelectedView == (int)SelectedAppView.MiniView)
                 {
                     tcViewName = "Mini Status";
                     grid = dgvUserStatuses;
                 }
-                else if (TCView_SelectedView == 0)
+                else if (TCView_SelectedView == (int)SelectedAppView.StandardView)
                 {
                     tcViewName = "Standard Status";
                     grid = dgvUserStatuses;
                 }
-                else if (TCView_SelectedView == 2)
+                else if (TCView_SelectedView == (int)SelectedAppView.MyCustomersView)
                 {
                     tcViewName = "Customer";
                     grid = dataGridViewCustomers;
                 }
-                else if (TCView_SelectedView == 3)
+                else if (TCView_SelectedView == (int)SelectedAppView.PhisicalResourcesView)
                 {
                     resourceAvailabilityUC.Print();
                     return;
                 }
-                else if (TCView_SelectedView == 5)
+                else if (TCView_SelectedView == (int)SelectedAppView.ManageWorkListView)
                 {
                     tcViewName = "Work Items";
                     grid = datagridViewWorkLists;
@@ -202,7 +202,7 @@ namespace CydeDor
                 // Views 0 and 1 share dgvUserStatuses and view 2 uses dataGridViewCustomers. In
                 // any other view hitTest stays null, so reading hitTest.Type below throws and the
                 // catch shows the error.
-                if (TCView_SelectedView == 0 || TCView_SelectedView == 1)
+                if (TCView_SelectedView == (int)SelectedAppView.StandardView || TCView_SelectedView == (int)SelectedAppView.MiniView)
                 {
                     // The screen mouse position is turned into grid client coordinates, because
                     // HitTest works in the grid's own coordinate space.
@@ -213,7 +213,7 @@ namespace CydeDor
                         return;
                     }
                 }
-                else if (TCView_SelectedView == 2)
+                else if (TCView_SelectedView == (int)SelectedAppView.MyCustomersView)
                 {
                     hitTest = dataGridViewCustomers.HitTest(dataGridViewCustomers.PointToClient(Control.MousePosition).X, dataGridViewCustomers.PointToClient(Control.MousePosition).Y);
                     // The customer grid also refuses clicks that land on no part of the grid, such
@@ -232,7 +232,7 @@ namespace CydeDor
                     selectedRowIndex = hitTest.RowIndex;
                     selectedColumnIndex = hitTest.ColumnIndex;
 
-                    if (TCView_SelectedView == 0 || TCView_SelectedView == 1)
+                    if (TCView_SelectedView == (int)SelectedAppView.StandardView || TCView_SelectedView == (int)SelectedAppView.MiniView)
                     {
                         dgvUserStatuses[hitTest.ColumnIndex, hitTest.RowIndex].Selected = true;
                         // The status grid keeps its UserInfo in each cell's Tag. A cell without

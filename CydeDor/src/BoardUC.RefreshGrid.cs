@@ -87,19 +87,19 @@ namespace CydeDor
 
                 // Views 2 to 5 have their own controls and loaders. Only views 0 (standard) and 1
                 // (mini) use dgvUserStatuses below.
-                if (TCView_SelectedView == 2)
+                if (TCView_SelectedView == (int)SelectedAppView.MyCustomersView)
                 {
                     LoadCustomers(reloadData);
                 }
-                else if (TCView_SelectedView == 3)
+                else if (TCView_SelectedView == (int)SelectedAppView.PhisicalResourcesView)
                 {
                     resourceAvailabilityUC.LoadResources(reloadData);
                 }
-                else if (TCView_SelectedView == 4)
+                else if (TCView_SelectedView == (int)SelectedAppView.UsersView)
                 {
                     LoadGuests(reloadData);
                 }
-                else if (TCView_SelectedView == 5)
+                else if (TCView_SelectedView == (int)SelectedAppView.ManageWorkListView)
                 {
                     LoadWorkItems(reloadData);
                 }
@@ -130,8 +130,8 @@ namespace CydeDor
                     }
 
                     //Show Cell tool tips in Mini view and Standard View
-                    if (TCView_SelectedView == 1) { dgvUserStatuses.ShowCellToolTips = EIOBoardData.DASettings.MiniViewShowTooltip; }
-                    else if (TCView_SelectedView == 0) { dgvUserStatuses.ShowCellToolTips = EIOBoardData.DASettings.StandardViewShowTooltip; }
+                    if (TCView_SelectedView == (int)SelectedAppView.MiniView) { dgvUserStatuses.ShowCellToolTips = EIOBoardData.DASettings.MiniViewShowTooltip; }
+                    else if (TCView_SelectedView == (int)SelectedAppView.StandardView) { dgvUserStatuses.ShowCellToolTips = EIOBoardData.DASettings.StandardViewShowTooltip; }
                     else { dgvUserStatuses.ShowCellToolTips = true; }
 
                     // Each setting is compared before it is assigned so an unchanged value does
@@ -226,7 +226,7 @@ namespace CydeDor
                             if (!TryMerge(StatusSys, StatusTypeSys, LocationSys, selectedTag, userTypeSys))
                             {
                                 string text;
-                                if (TCView_SelectedView == 1)
+                                if (TCView_SelectedView == (int)SelectedAppView.MiniView)
                                 {
                                     // The mini view keeps no header menu. One untitled column is
                                     // made per configured mini column, but never more columns than
@@ -260,7 +260,7 @@ namespace CydeDor
                                     // built for.
                                     dgvUserStatuses.Tag = tabPageMini;
                                 }
-                                else if (TCView_SelectedView == 0)
+                                else if (TCView_SelectedView == (int)SelectedAppView.StandardView)
                                 {
                                     // The display-index handler is detached while columns are
                                     // rebuilt, so inserts and removals do not run it. The finally
@@ -458,11 +458,11 @@ namespace CydeDor
 
                                     foreach (var user in filteredData)
                                     {
-                                        if (TCView_SelectedView == 1)
+                                        if (TCView_SelectedView == (int)SelectedAppView.MiniView)
                                         {
                                             localDataMini.Add(user);
                                         }
-                                        else if (TCView_SelectedView == 0)
+                                        else if (TCView_SelectedView == (int)SelectedAppView.StandardView)
                                         {
                                             // With no visible columns there is nothing to build,
                                             // so the loop stops and no rows are added.
@@ -550,7 +550,7 @@ namespace CydeDor
                                         }
                                     }
 
-                                    if (TCView_SelectedView == 1)
+                                    if (TCView_SelectedView == (int)SelectedAppView.MiniView)
                                     {
                                         // Mini layout is filled column by column. Each column gets
                                         // count / columns users, and the first count % columns

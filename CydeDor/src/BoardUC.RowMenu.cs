@@ -361,7 +361,7 @@ namespace CydeDor
         /// </summary>
         private void UpdateStandardColumnCells(StandardColumns column, Action<DataGridViewCell, UserInfo, BDCustomColumns> update)
         {
-            if (this.TCView_SelectedView != 0 || this.dgvUserStatuses.Rows.Count == 0)
+            if (this.TCView_SelectedView != (int)SelectedAppView.StandardView || this.dgvUserStatuses.Rows.Count == 0)
             {
                 return;
             }

@@ -144,7 +144,7 @@ namespace CydeDor
                 // Space on the "My" column only applies in view 0 on a cell tagged with a
                 // UserInfo. Every other key is left unhandled so other handlers still see it.
                 if (e.KeyCode == Keys.Space && !e.Control && !e.Shift 
-                    && TCView_SelectedView == 0 && dgvUserStatuses.Columns.Contains("My")
+                    && TCView_SelectedView == (int)SelectedAppView.StandardView && dgvUserStatuses.Columns.Contains("My")
                     && dgvUserStatuses.CurrentCell != null
                     && dgvUserStatuses.CurrentCell.Tag is UserInfo)
                 {

@@ -63,7 +63,7 @@ namespace CydeDor
             int lastIndex = -1;
             int maxColIndex = -1;
 
-            if (TCView_SelectedView == 0)
+            if (TCView_SelectedView == (int)SelectedAppView.StandardView)
             {
                 // Finds the last column by display order, not collection order, because the user
                 // can reorder columns by dragging.
@@ -960,7 +960,7 @@ namespace CydeDor
                         this.selectedUser.MyFriend = false;
                         this.enforceLoadGridOnline = true;
 
-                        if (this.TCView_SelectedView == 0)
+                        if (this.TCView_SelectedView == (int)SelectedAppView.StandardView)
                         {
                             dgvUserStatuses.RemoveRow(this.selectedRowIndex);
                         }
@@ -979,7 +979,7 @@ namespace CydeDor
                         EIOBoardData.DABoard.MyFriendsRemoveAsync(this.selectedUser.ContactSys);
                         this.selectedUser.MyFriend = false;
                         this.enforceLoadGridOnline = true;
-                        if (this.TCView_SelectedView == 0 && dgvUserStatuses.Columns.Contains("My"))
+                        if (this.TCView_SelectedView == (int)SelectedAppView.StandardView && dgvUserStatuses.Columns.Contains("My"))
                         {
                             dgvUserStatuses.Rows[this.selectedRowIndex].Cells["My"].Value = false;
                         }
@@ -989,7 +989,7 @@ namespace CydeDor
                         EIOBoardData.DABoard.MyFriendsAddAsync(this.selectedUser.ContactSys);
                         this.selectedUser.MyFriend = true;
                         this.enforceLoadGridOnline = true;
-                        if (this.TCView_SelectedView == 0 && dgvUserStatuses.Columns.Contains("My"))
+                        if (this.TCView_SelectedView == (int)SelectedAppView.StandardView && dgvUserStatuses.Columns.Contains("My"))
                         {
                             dgvUserStatuses.Rows[this.selectedRowIndex].Cells["My"].Value = true;
                         }

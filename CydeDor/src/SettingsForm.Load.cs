@@ -265,9 +265,9 @@ namespace CydeDor {
                 chkShowNotifyIcon.Checked = EIOBoardData.DASettings.ShowNotifyIcon;
                 // Only views 0 and 1 are recognised; any other stored value leaves both buttons as
                 // the designer set them.
-                if (EIOBoardData.DASettings.SelectedView == 0) {
+                if (EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.StandardView) {
                     rbStandard.Checked = true;
-                } else if (EIOBoardData.DASettings.SelectedView == 1) {
+                } else if (EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.MiniView) {
                     rbMini.Checked = true;
                 }
 

@@ -1677,9 +1677,9 @@ namespace CydeDor
                 EIOBoardData.DASettings.Button3Type = Convert.ToInt32(cmbButton3Type.SelectedItemTag ?? 2);
                 EIOBoardData.DASettings.Button4Type = Convert.ToInt32(cmbButton4Type.SelectedItemTag ?? 3);
                 if (rbStandard.Checked)
-                    EIOBoardData.DASettings.SelectedView = 0;
+                    EIOBoardData.DASettings.SelectedView = (int)SelectedAppView.StandardView;
                 else if (rbMini.Checked)
-                    EIOBoardData.DASettings.SelectedView = 1;
+                    EIOBoardData.DASettings.SelectedView = (int)SelectedAppView.MiniView;
                 if (cbFilter.SelectedItemTag != null)
                     EIOBoardData.DASettings.SelectedFilter = Convert.ToInt32(cbFilter.SelectedItemTag);
                 if (cbLocation.SelectedItemTag != null)

@@ -993,7 +993,7 @@ namespace CydeDor
 				{
 					case ToolStripItemType.Search:
 						// Search is enabled only for views 0 and 1.
-						return (EIOBoardData.DASettings.SelectedView == 0 || EIOBoardData.DASettings.SelectedView == 1);
+						return (EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.StandardView || EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.MiniView);
 					case ToolStripItemType.Chat:
 						return (EIOBoardData.DASettings.EnableChat && EIOBoardData.ChatClass != null && EIOBoardData.ChatClass.IsLive);
 					case ToolStripItemType.MultipleUser:
@@ -1118,7 +1118,7 @@ namespace CydeDor
 					case ToolStripItemType.Search:
 						// Search shows as checked when the board is visible and the view is 2, 4
 						// or 5, or when the view is 0 or 1 with the pane shown.
-						return (EIOBoardData.Actions.IsBoardVisible && (EIOBoardData.DASettings.SelectedView == 4 || EIOBoardData.DASettings.SelectedView == 2 || EIOBoardData.DASettings.SelectedView == 5 || (EIOBoardData.DASettings.ShowPane && (EIOBoardData.DASettings.SelectedView == 0 || EIOBoardData.DASettings.SelectedView == 1))));
+						return (EIOBoardData.Actions.IsBoardVisible && (EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.UsersView || EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.MyCustomersView || EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.ManageWorkListView || (EIOBoardData.DASettings.ShowPane && (EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.StandardView || EIOBoardData.DASettings.SelectedView == (int)SelectedAppView.MiniView))));
 					case ToolStripItemType.Workplace:
 						return EIOBoardData.Actions.IsBoardVisible;
 					default:
