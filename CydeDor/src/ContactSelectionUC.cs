@@ -531,7 +531,7 @@ namespace CydeDor
                 // The computed column sets both display text and sort key. With SortOrder 0,
                 // "Smith" and "Ann" give "Smith, Ann"; otherwise they give "Ann Smith". A second
                 // run on the same table would throw, because the column name would already exist.
-                if (CydeDor.DataAccess.DACompanySettings.Settings.SortOrder == 0)
+                if (CydeDor.DataAccess.DACompanySettings.Settings.SortOrder == NameOrder.LastName)
                 {
                     dsContactList.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "LastName+', '+FirstName"));
                 }

@@ -414,7 +414,7 @@ namespace CydeDor
                 {
                     dsExportTimecard.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "LastName"));
                 }
-                else if (DACompanySettings.Settings.SortOrder == 0)
+                else if (DACompanySettings.Settings.SortOrder == NameOrder.LastName)
                 {
                     dsExportTimecard.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "LastName+', '+FirstName"));
                 }

@@ -188,7 +188,7 @@ namespace CydeDor
             if (getContactLastTimecard.Tables[0].Columns.Contains("LastName") &&
                     getContactLastTimecard.Tables[0].Columns.Contains("FirstName"))
             {
-                if (CydeDor.DataAccess.DACompanySettings.Settings.SortOrder == 0)
+                if (CydeDor.DataAccess.DACompanySettings.Settings.SortOrder == NameOrder.LastName)
                     getContactLastTimecard.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", (typeof(string)),
                              "LastName+', '+FirstName"));
                 else

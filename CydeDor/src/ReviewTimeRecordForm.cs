@@ -83,7 +83,7 @@ namespace CydeDor
 
                 // SortOrder 0 sorts by "Last, First" and any other value by "First Last". The same
                 // rule is used in both branches, so the display column matches.
-                if (DACompanySettings.Settings.SortOrder == 0)
+                if (DACompanySettings.Settings.SortOrder == NameOrder.LastName)
                     dsContactList.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string),
                         "TRIM(LastName+', '+FirstName)"));
                 else
@@ -99,7 +99,7 @@ namespace CydeDor
 
                 var row = dsContactList.Tables[0].NewRow();
                 row["ContactSys"] = EIOBoardData.DABoard.CurrentUser.ContactSys;
-                if (DACompanySettings.Settings.SortOrder == 0)
+                if (DACompanySettings.Settings.SortOrder == NameOrder.LastName)
                     row["OrderedFirstLastName"] = EIOBoardData.DABoard.CurrentUser.LastName + ", " +
                                                   EIOBoardData.DABoard.CurrentUser.FirstName;
                 else

@@ -162,7 +162,7 @@ namespace CydeDor
       {
         dstimecarddetail.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), "LastName"));
       }
-      else if (DACompanySettings.Settings.SortOrder == 0)
+      else if (DACompanySettings.Settings.SortOrder == NameOrder.LastName)
       {
         dstimecarddetail.Tables[0].Columns.Add(new DataColumn("OrderedFirstLastName", typeof(string), @"LastName+', '+FirstName"));
       }

@@ -376,7 +376,7 @@ public class Dialer : Form
 		DataSet contactList = EIOBoardData.DABoard.GetContactList(arguments);
 		if (contactList != null)
 		{
-			if (DACompanySettings.Settings.SortOrder == 0)
+			if (DACompanySettings.Settings.SortOrder == NameOrder.LastName)
 			{
 				// These are expression columns, so the name recomputes from FirstName and
 				// LastName. SortOrder 0 gives "Last, First". Any other value gives "First Last".

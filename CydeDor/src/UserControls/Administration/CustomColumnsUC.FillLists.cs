@@ -225,10 +225,10 @@ namespace CydeDor.UserControls.Administration
                     // SortOrder 0 shows "last, first"; any other value shows the full name.
                     repositoryItemImageComboBoxUsers.Items.Add(
                         new DevExpress.XtraEditors.Controls.ImageComboBoxItem(
-                            DACompanySettings.Settings.SortOrder == 0 ? user.GetLastNameFirstName() : user.GetFullName(), user.ContactSys));
+                            DACompanySettings.Settings.SortOrder == NameOrder.LastName ? user.GetLastNameFirstName() : user.GetFullName(), user.ContactSys));
                     repositoryItemImageComboBoxUsersReadOnly.Items.Add(
                         new DevExpress.XtraEditors.Controls.ImageComboBoxItem(
-                            DACompanySettings.Settings.SortOrder == 0 ? user.GetLastNameFirstName() : user.GetFullName(), user.ContactSys));
+                            DACompanySettings.Settings.SortOrder == NameOrder.LastName ? user.GetLastNameFirstName() : user.GetFullName(), user.ContactSys));
                 }
             }
         }
