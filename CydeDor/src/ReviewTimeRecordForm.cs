@@ -72,7 +72,7 @@ namespace CydeDor
                 var Params = new ArrayList<Item>();
                 Params.Add(new Item("OrganizationSys", EIOBoardData.DABoard.CurrentUser.OrganizationSys));
                 Params.Add(new Item("Guest", 0));
-                Params.Add(new Item("UserTypeSys", 1));
+                Params.Add(new Item("UserTypeSys", (int)UserTypes.Staff));
 
                 dsContactList = EIOBoardData.DABoard.GetContactList(Params);
 

@@ -241,7 +241,7 @@ namespace CydeDor.Forms.Administration
             // The user list is limited to the current user's organisation and to UserTypeSys 1.
             ArrayList<Item> whereSql = new ArrayList<Item>();
             whereSql.Add(new Item("OrgSys", EIOBoardData.DABoard.CurrentUser.OrganizationSys));
-            whereSql.Add(new Item("UserTypeSys", 1));
+            whereSql.Add(new Item("UserTypeSys", (int)GlobalLibrary.UserTypes.Staff));
             DataSet dsUsers = EIOBoardData.DABoard.AdminGetUserList(whereSql);
             // When no DataSet or no table comes back, usersInfo is set to an empty array and
             // dtUserList is left unchanged. Only table 0 of a non-empty result is used.

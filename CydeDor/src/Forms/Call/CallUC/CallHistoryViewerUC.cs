@@ -317,7 +317,7 @@ namespace CydeDor.Forms.Call.CallUC
             {
                 ArrayList<Item> Params = new ArrayList<Item>();
                 Params.Add(new Item("OrgSys", Convert.ToInt32(((Item)cbOrganizations.SelectedItem).Tag)));
-                Params.Add(new Item("UserTypeSys", 1));
+                Params.Add(new Item("UserTypeSys", (int)UserTypes.Staff));
 
                 DataSet OrgData = EIOBoardData.DABoard.AdminGetUserList(Params);
                 // A reply with no tables yields an empty contact list rather than an error.
