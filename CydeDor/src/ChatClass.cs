@@ -1243,18 +1243,18 @@ namespace CydeDor
                             if (eventArgs.Extension != "-1" && DACompanySettings.Settings.KeepCallHistory && !CallHistoryDictionary.ContainsKey(eventArgs.CallId))
                             {
                                 comment = "The user's status is updated on call start event.";
-                                logStatusType = 2;
+                                logStatusType = (int)LogStatusType.Succeeded;
                                 // logStatusType is 2 on every branch, and only the comment records
                                 // why the status was or was not changed.
                                 if (!EIOBoardData.DASettings.IsDefOnCallStatus)
                                 {
                                     comment = "Updating a user's status on call start event is turned off.";
-                                    logStatusType = 2;
+                                    logStatusType = (int)LogStatusType.Succeeded;
                                 }
                                 else if (eventArgs.CallCount > 1)
                                 {
                                     comment = "The user's status cannot be set on start call because of other ongoing call already started.";
-                                    logStatusType = 2;
+                                    logStatusType = (int)LogStatusType.Succeeded;
                                 }
                                 callingHistoryCurrentSys = EIOBoardData.DABoard.InsertCallHistory(null,
                                     DABoard.CurrentObject.CurrentUser.ContactSys,
@@ -1393,7 +1393,7 @@ namespace CydeDor
                                             DACompanySettings.Settings.KeepCallHistory && callingHistoryCurrentSys != null && callingHistoryCurrentSys.Value > 0)
                                         {
                                             comment = "The user canceled update status screen on start call event.";
-                                            logStatusType = 2;
+                                            logStatusType = (int)LogStatusType.Succeeded;
                                             EIOBoardData.DABoard.UpdateCallHistory(callingHistoryCurrentSys.Value, DABoard.CurrentObject.CurrentUser.ContactSys, logStatusType.Value, comment);
                                         }
 
@@ -1419,7 +1419,7 @@ namespace CydeDor
                             if (eventArgs.Extension != "-1" && DACompanySettings.Settings.KeepCallHistory)
                             {
                                 comment = "The user's status is updated on call end event.";
-                                logStatusType = 2;
+                                logStatusType = (int)LogStatusType.Succeeded;
                                 if (!EIOBoardData.DASettings.IsDefFinishCallStatus)
                                 {
                                     comment = "Updating a user's status on call end event is turned off.";
@@ -1553,7 +1553,7 @@ namespace CydeDor
                                             DACompanySettings.Settings.KeepCallHistory && callingHistoryCurrentSys != null && callingHistoryCurrentSys.Value > 0)
                                         {
                                             comment = "The user canceled update status screen on end call event.";
-                                            logStatusType = 2;
+                                            logStatusType = (int)LogStatusType.Succeeded;
                                             EIOBoardData.DABoard.UpdateCallHistory(callingHistoryCurrentSys.Value, DABoard.CurrentObject.CurrentUser.ContactSys, logStatusType.Value, comment);
                                         }
                                     }
