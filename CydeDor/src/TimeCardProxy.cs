@@ -239,10 +239,10 @@ namespace CydeDor
 		private DataSet PrepareHorizontalDataForViewing()
 		{
 			TemplatePayrollType templatePayrollType = default(TemplatePayrollType);
-			Dictionary<TimeCardSpreedSheetRowKey, int> dictionary = new Dictionary<TimeCardSpreedSheetRowKey, int>();
-			Dictionary<TemplatePayrollType, int> dictionary2 = new Dictionary<TemplatePayrollType, int>();
-			List<int> list = new List<int>();
-			List<BDExportColumn> list2 = new List<BDExportColumn>();
+			Dictionary<TimeCardSpreedSheetRowKey, int> rowIndexByKey = new Dictionary<TimeCardSpreedSheetRowKey, int>();
+			Dictionary<TemplatePayrollType, int> payTypeOrdinals = new Dictionary<TemplatePayrollType, int>();
+			List<int> totalledOrdinals = new List<int>();
+			List<BDExportColumn> customExportColumns = new List<BDExportColumn>();
 			DataTable dataTable = new DataTable();
 			dataTable.Columns.Add("ContactSys");
 			dataTable.Columns.Add("TimeCardSys");
@@ -265,19 +265,19 @@ namespace CydeDor
 						int ordinal = dataTable.Columns.IndexOf(bDExportColumn.ExportColumnName);
 						// Dictionary.Add throws when two export columns share a pay type name and
 						// sys. Columns.Add also throws on a duplicate column name.
-						dictionary2.Add(templatePayrollType, ordinal);
+						payTypeOrdinals.Add(templatePayrollType, ordinal);
 						dataTable.Columns[bDExportColumn.ExportColumnName].DefaultValue = 0;
 						if (!bDExportColumn.ExcludedFromTotal)
 						{
 							// Only pay types not excluded from the total add to the Total column.
-							list.Add(ordinal);
+							totalledOrdinals.Add(ordinal);
 						}
 					}
 					else if (bDExportColumn.ExportColumnType == BDExportColumn.BDExportColumnType.CustomColumn)
 					{
 						dataTable.Columns.Add(bDExportColumn.ExportColumnName);
 						dataTable.Columns[bDExportColumn.ExportColumnName].DefaultValue = "";
-						list2.Add(bDExportColumn);
+						customExportColumns.Add(bDExportColumn);
 					}
 					else if (bDExportColumn.ExportColumnType == BDExportColumn.BDExportColumnType.HoursTotal)
 					{
@@ -288,7 +288,7 @@ namespace CydeDor
 			}
 			// Holds the index of the next grid row. It stays equal to dataTable.Rows.Count because
 			// rows are only ever appended.
-			int num = 0;
+			int nextRowIndex = 0;
 			if (dsTimeCard.Tables[0] != null)
 			{
 				for (int j = 0; j < dsTimeCard.Tables[0].Rows.Count; j++)
@@ -303,14 +303,14 @@ namespace CydeDor
 					templatePayrollType = default(TemplatePayrollType);
 					templatePayrollType.PayrollType = dsTimeCard.Tables[0].Rows[j]["PayrollTypeAlias"].ToString();
 					templatePayrollType.PayrollTypeSys = Convert.ToInt32(dsTimeCard.Tables[0].Rows[j]["PayrollTypeSys"]);
-					object obj = dsTimeCard.Tables[0].Columns.Contains("Cell") ? dsTimeCard.Tables[0].Rows[j]["Cell"] : "";
+					object cellColumnValue = dsTimeCard.Tables[0].Columns.Contains("Cell") ? dsTimeCard.Tables[0].Rows[j]["Cell"] : "";
 					// The first source row for a key creates the grid row. Later rows with the
 					// same key only fill their pay type cell, and a later value for the same pay
 					// type overwrites an earlier one.
-					if (!dictionary.ContainsKey(timeCardSpreedSheetRowKey))
+					if (!rowIndexByKey.ContainsKey(timeCardSpreedSheetRowKey))
 					{
 						DataRow dataRow = dataTable.NewRow();
-						dictionary.Add(timeCardSpreedSheetRowKey, num);
+						rowIndexByKey.Add(timeCardSpreedSheetRowKey, nextRowIndex);
 						// The Date column added to the layout above holds the work date.
 						dataRow["Date"] = dsTimeCard.Tables[0].Rows[j]["WorkDate"];
 						if (dsTimeCard.Tables[0].Columns.Contains("TimecardSys"))
@@ -318,49 +318,49 @@ namespace CydeDor
 							dataRow["TimecardSys"] = dsTimeCard.Tables[0].Rows[j]["TimecardSys"];
 						}
 						dataRow["ContactSys"] = dsTimeCard.Tables[0].Rows[j]["ContactSys"];
-						if (dictionary2.ContainsKey(templatePayrollType))
+						if (payTypeOrdinals.ContainsKey(templatePayrollType))
 						{
-							dataRow[dictionary2[templatePayrollType]] = dsTimeCard.Tables[0].Rows[j]["PaidTime"] + "\u000e" + dsTimeCard.Tables[0].Rows[j]["Modified"] + "\u000e" + obj;
+							dataRow[payTypeOrdinals[templatePayrollType]] = dsTimeCard.Tables[0].Rows[j]["PaidTime"] + "\u000e" + dsTimeCard.Tables[0].Rows[j]["Modified"] + "\u000e" + cellColumnValue;
 						}
-						List<BDContactColumnValues> list3 = DAContactColumnValues.CurrentObject.FindByContactSys(Convert.ToInt32(dataRow["ContactSys"]), false);
-						if (list3 != null || list3.Count <= 0)
+						List<BDContactColumnValues> contactColumnValues = DAContactColumnValues.CurrentObject.FindByContactSys(Convert.ToInt32(dataRow["ContactSys"]), false);
+						if (contactColumnValues != null || contactColumnValues.Count <= 0)
 						{
-							foreach (BDExportColumn item in list2)
+							foreach (BDExportColumn customColumn in customExportColumns)
 							{
-								if (item.ExportColumnTargetSys != -1)
+								if (customColumn.ExportColumnTargetSys != -1)
 								{
-									string text = FindContactColumnValue(item.ExportColumnTargetSys, item.MappedColumnName, Convert.ToInt32(dataRow["ContactSys"]), list3);
+									string rawValue = FindContactColumnValue(customColumn.ExportColumnTargetSys, customColumn.MappedColumnName, Convert.ToInt32(dataRow["ContactSys"]), contactColumnValues);
 									// GroupList is taken from the user info map, and the key must
 									// be there or the indexer throws.
-									if (item.MappedColumnName == "GroupList")
+									if (customColumn.MappedColumnName == "GroupList")
 									{
 										int key = Convert.ToInt32(dataRow["ContactSys"]);
-										text = timecardUserInfo[key].GroupList;
+										rawValue = timecardUserInfo[key].GroupList;
 									}
-									object obj2;
+									object parsedValue;
 									// When the lookup finds no value, the column's default value
 									// is parsed instead.
-									if (text != null)
+									if (rawValue != null)
 									{
-										obj2 = DACustomColumns.ParseColumnValue((SettingValueTypes)item.SettingValueTypeSys, text);
+										parsedValue = DACustomColumns.ParseColumnValue((SettingValueTypes)customColumn.SettingValueTypeSys, rawValue);
 									}
 									else
 									{
-										obj2 = DACustomColumns.ParseColumnValue((SettingValueTypes)item.SettingValueTypeSys, item.DefaultValue);
+										parsedValue = DACustomColumns.ParseColumnValue((SettingValueTypes)customColumn.SettingValueTypeSys, customColumn.DefaultValue);
 									}
-									string columnValueFormatted = DACustomColumns.GetColumnValueFormatted((SettingValueTypes)item.SettingValueTypeSys, DADataTypeFormats.CurrentObject.ItemBySys(item.DataTypeFormatSys), obj2, (GlobalLibrary.PhoneNumberFormats)item.PhoneNumberFormat);
-									dataRow[item.ExportColumnName] = columnValueFormatted;
+									string columnValueFormatted = DACustomColumns.GetColumnValueFormatted((SettingValueTypes)customColumn.SettingValueTypeSys, DADataTypeFormats.CurrentObject.ItemBySys(customColumn.DataTypeFormatSys), parsedValue, (GlobalLibrary.PhoneNumberFormats)customColumn.PhoneNumberFormat);
+									dataRow[customColumn.ExportColumnName] = columnValueFormatted;
 								}
 							}
 						}
 						// The row is added only after every cell is filled, so its index matches
-						// the num recorded for its key.
+						// the nextRowIndex recorded for its key.
 						dataTable.Rows.Add(dataRow);
-						num++;
+						nextRowIndex++;
 					}
-					else if (dictionary2.ContainsKey(templatePayrollType))
+					else if (payTypeOrdinals.ContainsKey(templatePayrollType))
 					{
-						dataTable.Rows[dictionary[timeCardSpreedSheetRowKey]][dictionary2[templatePayrollType]] = dsTimeCard.Tables[0].Rows[j]["PaidTime"] + "\u000e" + dsTimeCard.Tables[0].Rows[j]["Modified"] + "\u000e" + obj;
+						dataTable.Rows[rowIndexByKey[timeCardSpreedSheetRowKey]][payTypeOrdinals[templatePayrollType]] = dsTimeCard.Tables[0].Rows[j]["PaidTime"] + "\u000e" + dsTimeCard.Tables[0].Rows[j]["Modified"] + "\u000e" + cellColumnValue;
 					}
 				}
 			}
@@ -368,26 +368,26 @@ namespace CydeDor
 			TotalIndex = dataTable.Columns.IndexOf("Total");
 			for (int k = 0; k < dataTable.Rows.Count; k++)
 			{
-				double num2 = 0.0;
-				foreach (int item2 in list)
+				double rowTotal = 0.0;
+				foreach (int totalledOrdinal in totalledOrdinals)
 				{
-					if (dataTable.Rows[k][item2] != null && dataTable.Rows[k][item2].ToString().Length != 0)
+					if (dataTable.Rows[k][totalledOrdinal] != null && dataTable.Rows[k][totalledOrdinal].ToString().Length != 0)
 					{
-						num2 += Convert.ToDouble(Convert.ToString(dataTable.Rows[k][item2]).Split('\u000e')[0]);
+						rowTotal += Convert.ToDouble(Convert.ToString(dataTable.Rows[k][totalledOrdinal]).Split('\u000e')[0]);
 					}
 				}
 				if (TotalIndex >= 0)
 				{
-					dataTable.Rows[k][TotalIndex] = num2;
+					dataTable.Rows[k][TotalIndex] = rowTotal;
 				}
 			}
-			int ordinal2 = dataTable.Columns.IndexOf("Date");
+			int dateOrdinal = dataTable.Columns.IndexOf("Date");
 			DataSet dataSet = new DataSet();
 			foreach (DataRow row in dataTable.Rows)
 			{
 				// Dates are replaced with their short-date text, so the Date column becomes
 				// display text.
-				row[ordinal2] = Convert.ToDateTime(row[ordinal2].ToString()).ToShortDateString();
+				row[dateOrdinal] = Convert.ToDateTime(row[dateOrdinal].ToString()).ToShortDateString();
 			}
 			dataSet.Tables.Add(dataTable);
 			return dataSet;
@@ -590,7 +590,7 @@ namespace CydeDor
 		{
 			get
 			{
-				int num = 0;
+				int rowCount = 0;
 				if (dsTimeCard == null)
 				{
 					return 0;
@@ -603,23 +603,23 @@ namespace CydeDor
 				// must be grouped by these keys. The values are compared with object.Equals.
 				if (!rowCountCache.HasValue)
 				{
-					object obj = null;
-					object obj2 = null;
-					object obj3 = null;
+					object prevContactSys = null;
+					object prevTimeCardSys = null;
+					object prevWorkDate = null;
 					for (int i = 0; i < dsTimeCard.Tables[0].Rows.Count; i++)
 					{
-						object obj4 = TimeCard.Tables[0].Rows[i]["ContactSys"];
-						object obj5 = TimeCard.Tables[0].Rows[i]["TimeCardSys"];
-						object obj6 = TimeCard.Tables[0].Rows[i]["WorkDate"];
-						if (!object.Equals(obj4, obj) || !object.Equals(obj5, obj2) || !object.Equals(obj6, obj3))
+						object contactSys = TimeCard.Tables[0].Rows[i]["ContactSys"];
+						object timeCardSys = TimeCard.Tables[0].Rows[i]["TimeCardSys"];
+						object workDate = TimeCard.Tables[0].Rows[i]["WorkDate"];
+						if (!object.Equals(contactSys, prevContactSys) || !object.Equals(timeCardSys, prevTimeCardSys) || !object.Equals(workDate, prevWorkDate))
 						{
-							num++;
+							rowCount++;
 						}
-						obj = obj4;
-						obj2 = obj5;
-						obj3 = obj6;
+						prevContactSys = contactSys;
+						prevTimeCardSys = timeCardSys;
+						prevWorkDate = workDate;
 					}
-					rowCountCache = num;
+					rowCountCache = rowCount;
 				}
 				return rowCountCache.Value;
 			}
