@@ -292,9 +292,9 @@ public class Dialer : Form
 				}
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -304,9 +304,9 @@ public class Dialer : Form
 		{
 			UpdateTime();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -360,9 +360,9 @@ public class Dialer : Form
 				historyUC.setContacts(dsContactList);
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -412,9 +412,9 @@ public class Dialer : Form
 			dialerUC.Visible = true;
 			btnDialer.BackColor = Color.DarkGray;
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -457,9 +457,9 @@ public class Dialer : Form
 			// Selects line 1 so the state, name, clock and icon are filled in on the first show.
 			btnCall1.PerformClick();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -519,9 +519,9 @@ public class Dialer : Form
 			// line's slot.
 			UpdateTime();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -545,9 +545,9 @@ public class Dialer : Form
 			SetIcon();
 			UpdateTime();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -674,9 +674,9 @@ public class Dialer : Form
 			btnCall1.BackColor = (btnCall2.BackColor = BackColor);
 			btn.BackColor = Color.Honeydew;
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -694,9 +694,9 @@ public class Dialer : Form
 				break;
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -715,9 +715,9 @@ public class Dialer : Form
 				}
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -736,9 +736,9 @@ public class Dialer : Form
 			btnContact.PerformClick();
 			contactsUC.ShowTransfer(Calls[activeLine]);
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -830,9 +830,9 @@ public class Dialer : Form
 			e.Cancel = true;
 			Hide();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -846,9 +846,9 @@ public class Dialer : Form
 				btnDialer.PerformClick();
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -874,9 +874,9 @@ public class Dialer : Form
 			btnDialer.PerformClick();
 			dialerUC.Reset();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -887,9 +887,9 @@ public class Dialer : Form
 			HandleControls();
 			btnCall1.PerformClick();
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -936,9 +936,9 @@ public class Dialer : Form
 			// restarts the call timer.
 			AddCall(new CallStateChangedEventArgsClass(callState.CallId, "Unknown", callState.CallState.ToString(), callState.CallerId, callState.CallerName, callState.CalledId, callState.CalledName, callState.CallOrigin.ToString(), callState.CallReason.ToString(), callState.CallFeatures, callState.Address, callState.CallCount));
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
@@ -993,9 +993,9 @@ public class Dialer : Form
 				}
 			}
 		}
-		catch (Exception value)
+		catch (Exception ex)
 		{
-			AdvMessageBoxExt.Show(value);
+			AdvMessageBoxExt.Show(ex);
 		}
 	}
 
