@@ -168,26 +168,26 @@ public class Dialer : Form
 					string tapiExt2 = EIOBoardData.TapiExt;
 					// When the caller is the own TAPI extension, the call is outgoing and the
 					// other party is the called number. Otherwise the other party is the caller.
-					bool flag = Calls[activeLine].CallerId == tapiExt2;
-					string text2 = (flag ? Calls[activeLine].CalledId : Calls[activeLine].CallerId);
-					DataRow[] array2 = null;
+					bool isOutgoing = Calls[activeLine].CallerId == tapiExt2;
+					string otherNumber = (isOutgoing ? Calls[activeLine].CalledId : Calls[activeLine].CallerId);
+					DataRow[] matchingContacts = null;
 					Names[activeLine] = "";
 					if (dsContactList != null && dsContactList.Tables.Count > 0)
 					{
 						// Quotes are doubled so the number is valid inside a DataTable.Select
 						// literal. The match is tried against extension, then phone, then cell,
 						// then home phone. The first column that matches sets the label prefix.
-						array2 = dsContactList.Tables[0].Select("UnformattedExt = '" + text2?.Replace("'", "''") + "'");
-						if (array2 == null || array2.Length == 0)
+						matchingContacts = dsContactList.Tables[0].Select("UnformattedExt = '" + otherNumber?.Replace("'", "''") + "'");
+						if (matchingContacts == null || matchingContacts.Length == 0)
 						{
-							array2 = dsContactList.Tables[0].Select("UnformattedPhone = '" + text2?.Replace("'", "''") + "'");
-							if (array2 == null || array2.Length == 0)
+							matchingContacts = dsContactList.Tables[0].Select("UnformattedPhone = '" + otherNumber?.Replace("'", "''") + "'");
+							if (matchingContacts == null || matchingContacts.Length == 0)
 							{
-								array2 = dsContactList.Tables[0].Select("UnformattedCell = '" + text2?.Replace("'", "''") + "'");
-								if (array2 == null || array2.Length == 0)
+								matchingContacts = dsContactList.Tables[0].Select("UnformattedCell = '" + otherNumber?.Replace("'", "''") + "'");
+								if (matchingContacts == null || matchingContacts.Length == 0)
 								{
-									array2 = dsContactList.Tables[0].Select("UnformattedHomePhone = '" + text2?.Replace("'", "''") + "'");
-									if (array2 != null && array2.Length != 0)
+									matchingContacts = dsContactList.Tables[0].Select("UnformattedHomePhone = '" + otherNumber?.Replace("'", "''") + "'");
+									if (matchingContacts != null && matchingContacts.Length != 0)
 									{
 										Names[activeLine] = "Home: ";
 									}
@@ -209,20 +209,20 @@ public class Dialer : Form
 					}
 					// With no contact match, or with no contact list loaded yet, the raw number is
 					// shown on its own.
-					if (array2 == null || array2.Length == 0)
+					if (matchingContacts == null || matchingContacts.Length == 0)
 					{
-						Names[activeLine] = text2;
+						Names[activeLine] = otherNumber;
 					}
 					else
 					{
 						// Name and number go on two lines, for example "Smith, Ann\nExt: 204". A
 						// row with a null name falls back to the bare number.
-						Names[activeLine] = ((!(array2[0]["OrderedFirstLastName"] is DBNull) && array2[0]["OrderedFirstLastName"] != null) ? (array2[0]["OrderedFirstLastName"].ToString() + "\n" + Names[activeLine] + text2.ToString()) : text2.ToString());
+						Names[activeLine] = ((!(matchingContacts[0]["OrderedFirstLastName"] is DBNull) && matchingContacts[0]["OrderedFirstLastName"] != null) ? (matchingContacts[0]["OrderedFirstLastName"].ToString() + "\n" + Names[activeLine] + otherNumber.ToString()) : otherNumber.ToString());
 					}
 					// Only incoming calls that are still ringing get the received-call card.
-					if (!flag && Calls[activeLine].CallState.ToString() == "Offering")
+					if (!isOutgoing && Calls[activeLine].CallState.ToString() == "Offering")
 					{
-						receivedUC.Add(Calls[activeLine], Names[activeLine], text2.ToString(), (activeLine + 1).ToString());
+						receivedUC.Add(Calls[activeLine], Names[activeLine], otherNumber.ToString(), (activeLine + 1).ToString());
 						receivedUC.BringToFront();
 					}
 				}
@@ -235,23 +235,23 @@ public class Dialer : Form
 							Calls[k] = CurrentState;
 							ActivateBtnByIndex(k + 1);
 							string tapiExt3 = EIOBoardData.TapiExt;
-							bool flag2 = Calls[k].CallerId == tapiExt3;
-							string text3 = (flag2 ? Calls[k].CalledId : Calls[k].CallerId);
-							DataRow[] array3 = null;
+							bool isOutgoing = Calls[k].CallerId == tapiExt3;
+							string otherNumber = (isOutgoing ? Calls[k].CalledId : Calls[k].CallerId);
+							DataRow[] matchingContacts = null;
 							Names[k] = "";
 							if (dsContactList != null && dsContactList.Tables.Count > 0)
 							{
-								array3 = dsContactList.Tables[0].Select("UnformattedExt = '" + text3?.Replace("'", "''") + "'");
-								if (array3 == null || array3.Length == 0)
+								matchingContacts = dsContactList.Tables[0].Select("UnformattedExt = '" + otherNumber?.Replace("'", "''") + "'");
+								if (matchingContacts == null || matchingContacts.Length == 0)
 								{
-									array3 = dsContactList.Tables[0].Select("UnformattedPhone = '" + text3?.Replace("'", "''") + "'");
-									if (array3 == null || array3.Length == 0)
+									matchingContacts = dsContactList.Tables[0].Select("UnformattedPhone = '" + otherNumber?.Replace("'", "''") + "'");
+									if (matchingContacts == null || matchingContacts.Length == 0)
 									{
-										array3 = dsContactList.Tables[0].Select("UnformattedCell = '" + text3?.Replace("'", "''") + "'");
-										if (array3 == null || array3.Length == 0)
+										matchingContacts = dsContactList.Tables[0].Select("UnformattedCell = '" + otherNumber?.Replace("'", "''") + "'");
+										if (matchingContacts == null || matchingContacts.Length == 0)
 										{
-											array3 = dsContactList.Tables[0].Select("UnformattedHomePhone = '" + text3?.Replace("'", "''") + "'");
-											if (array3 != null && array3.Length != 0)
+											matchingContacts = dsContactList.Tables[0].Select("UnformattedHomePhone = '" + otherNumber?.Replace("'", "''") + "'");
+											if (matchingContacts != null && matchingContacts.Length != 0)
 											{
 												Names[k] = "Home: ";
 											}
@@ -271,19 +271,19 @@ public class Dialer : Form
 									Names[k] = "Ext: ";
 								}
 							}
-							if (array3 == null || array3.Length == 0)
+							if (matchingContacts == null || matchingContacts.Length == 0)
 							{
-								Names[k] = text3;
+								Names[k] = otherNumber;
 							}
 							else
 							{
-								Names[k] = ((!(array3[0]["OrderedFirstLastName"] is DBNull) && array3[0]["OrderedFirstLastName"] != null) ? (array3[0]["OrderedFirstLastName"].ToString() + "\n" + Names[k] + text3.ToString()) : text3.ToString());
+								Names[k] = ((!(matchingContacts[0]["OrderedFirstLastName"] is DBNull) && matchingContacts[0]["OrderedFirstLastName"] != null) ? (matchingContacts[0]["OrderedFirstLastName"].ToString() + "\n" + Names[k] + otherNumber.ToString()) : otherNumber.ToString());
 							}
-							if (!flag2 && Calls[k].CallState.ToString() == "Offering")
+							if (!isOutgoing && Calls[k].CallState.ToString() == "Offering")
 							{
 								// This passes activeLine + 1 as the line label, not k + 1. Here k
 								// is the slot the call was placed in.
-								receivedUC.Add(Calls[k], Names[k], text3.ToString(), (activeLine + 1).ToString());
+								receivedUC.Add(Calls[k], Names[k], otherNumber.ToString(), (activeLine + 1).ToString());
 								receivedUC.BringToFront();
 							}
 							break;
@@ -963,16 +963,16 @@ public class Dialer : Form
 					}
 					catch (PException)
 					{
-						bool flag = false;
+						bool anyCleared = false;
 						for (int j = 0; j < Calls.Length; j++)
 						{
 							if (Calls[j] != null)
 							{
 								Calls[j] = null;
-								flag = true;
+								anyCleared = true;
 							}
 						}
-						if (flag)
+						if (anyCleared)
 						{
 							if (EIOBoardData.DASettings.TAPILogEnabled && EIOBoardData.DASQLite != null)
 							{
