@@ -165,10 +165,9 @@ public class Dialer : Form
 					}
 					Calls[activeLine] = CurrentState;
 					ActivateBtnByIndex(activeLine + 1);
-					string tapiExt2 = EIOBoardData.TapiExt;
 					// When the caller is the own TAPI extension, the call is outgoing and the
 					// other party is the called number. Otherwise the other party is the caller.
-					bool isOutgoing = Calls[activeLine].CallerId == tapiExt2;
+					bool isOutgoing = Calls[activeLine].CallerId == EIOBoardData.TapiExt;
 					string otherNumber = (isOutgoing ? Calls[activeLine].CalledId : Calls[activeLine].CallerId);
 					DataRow[] matchingContacts = null;
 					Names[activeLine] = "";
@@ -234,8 +233,7 @@ public class Dialer : Form
 						{
 							Calls[k] = CurrentState;
 							ActivateBtnByIndex(k + 1);
-							string tapiExt3 = EIOBoardData.TapiExt;
-							bool isOutgoing = Calls[k].CallerId == tapiExt3;
+							bool isOutgoing = Calls[k].CallerId == EIOBoardData.TapiExt;
 							string otherNumber = (isOutgoing ? Calls[k].CalledId : Calls[k].CallerId);
 							DataRow[] matchingContacts = null;
 							Names[k] = "";
@@ -787,8 +785,7 @@ public class Dialer : Form
 			{
 				monitoredExt = EIOBoardData.DASettings.ExtensionMonitored;
 			}
-			CallStateChangedEventArgsClass[] calls = Calls;
-			foreach (CallStateChangedEventArgsClass callStateChangedEventArgsClass in calls)
+			foreach (CallStateChangedEventArgsClass callStateChangedEventArgsClass in Calls)
 			{
 				if (callStateChangedEventArgsClass != null && callStateChangedEventArgsClass.CallerId == monitoredExt && callStateChangedEventArgsClass.CalledId == address)
 				{

@@ -45,27 +45,23 @@ namespace CydeDor.Forms.Call.CallUC
                     // instead, so those keys append.
                     if (!double.TryParse(text, out num) && !this.chkAstHash())
                     {
-                        ComboBox comboBox = this.cboContacts;
-                        comboBox.Text = (string)button.Tag;
+                        this.cboContacts.Text = (string)button.Tag;
                     }
                     else
                     {
-                        ComboBox comboBox = this.cboContacts;
-                        comboBox.Text = comboBox.Text + (string)button.Tag;
+                        this.cboContacts.Text = this.cboContacts.Text + (string)button.Tag;
                     }
                 }
                 else if (!double.TryParse(text, out num) && !this.chkAstHash())
                 {
-                    ComboBox comboBox = this.cboContacts;
                     // The digit comes from the button name ("btn5" gives "5"), because the button
                     // Text also holds letters ("5\r\nJKL"). The * and # keys use Tag instead,
                     // since their names carry no digit.
-                    comboBox.Text = button.Name.Substring(3);
+                    this.cboContacts.Text = button.Name.Substring(3);
                 }
                 else
                 {
-                    ComboBox comboBox = this.cboContacts;
-                    comboBox.Text += button.Name.Substring(3);
+                    this.cboContacts.Text += button.Name.Substring(3);
                 }
             }
             catch (Exception ex)
