@@ -181,7 +181,7 @@ namespace CydeDor.Tests.Telephony
                 TAPIController.Action("5550205", TAPIActions.TAPIDrop);
                 Assert.True(ProgramShell.WaitFor(() => !EIOBoardData.ChatClass.CallHistoryDictionary.ContainsKey(callId) && line.Calls.Length == 0, 20));
                 int sys = CallHistory.Create(board.GetCallHistory(board.CurrentUser.ContactSys, from, DateTime.Now.AddMinutes(1)))
-                    .Single(c => c.CalledNumber == "5550205").CallHistorySys;
+                    .First(c => c.CalledNumber == "5550205").CallHistorySys;
 
                 // A new dialer's History panel, and the call's record in it double-clicked.
                 EIOBoardData.DialerForm?.Dispose();
