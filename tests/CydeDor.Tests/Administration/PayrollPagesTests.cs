@@ -106,13 +106,7 @@ namespace CydeDor.Tests
                 board.InsertUpdateExportColumn(null, templateSys, "Regular " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, regular, 1);
                 board.InsertUpdateExportColumn(null, templateSys, "Overtime " + stamp, (int)BDExportColumn.BDExportColumnType.PayrollType, overtime, 2);
                 board.InsertUpdateExportColumn(null, templateSys, "Total", (int)BDExportColumn.BDExportColumnType.Total, -1, 3);
-                int timeCard = Convert.ToInt32(board.CreateTimeCard(new ArrayList<Item> { new Item("OrganizationSys", board.CurrentUser.OrganizationSys),
-                    new Item("ContactSys", board.CurrentUser.ContactSys), new Item("StartDate", DateTime.Today), new Item("EndDate", DateTime.Today),
-                    new Item("UserSys", board.CurrentUser.UserSys) }).Tables[0].Rows[0]["TimeCardSys"]);
-                foreach (Tuple<int, decimal> hours in new[] { Tuple.Create(regular, 7.5m), Tuple.Create(overtime, 1.25m) })
-                    board.CreateTimeCardDetail(new ArrayList<Item> { new Item("TimeCardSys", timeCard), new Item("WorkDate", DateTime.Today),
-                        new Item("PayrollTypeSys", hours.Item1), new Item("PaidTime", hours.Item2), new Item("UserSys", board.CurrentUser.UserSys),
-                        new Item("TimecardDetailType", 1), new Item("TimecardDetailValue", null) });
+                int timeCard = TimeCard(board, Tuple.Create(regular, 7.5m), Tuple.Create(overtime, 1.25m));
 
                 string folder = Path.Combine(Path.GetTempPath(), "export" + stamp);
                 Directory.CreateDirectory(folder);
