@@ -449,8 +449,8 @@ namespace CydeDor.ContactDetails
         private void dataGridViewFutureStatuses_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
         {
             // Double clicks on headers report index -1 and are ignored so only real cells open the
-            // editor.
-            if (e.ColumnIndex > -1 && e.RowIndex > -1)
+            // editor, and only while the Edit button is enabled.
+            if (e.ColumnIndex > -1 && e.RowIndex > -1 && buttonEdit.Enabled)
                 buttonEdit_Click(sender, EventArgs.Empty);
         }
 

@@ -115,7 +115,7 @@ namespace CydeDor.Tests
         /// <summary>
         /// Contact details ▸ Future Statuses ▸ Edit opens the status form on the chosen future status
         /// (the list comes by start date: here the one entered first starts later), twice in a row;
-        /// that one, without a return, is saved so each time.
+        /// that one, without a return, is saved so each time. Without edit rights no editor opens.
         /// </summary>
         [Fact]
         public void FutureStatusIsEditedFromContactDetails()
@@ -168,6 +168,14 @@ namespace CydeDor.Tests
                             grid.Rows[rowOfFirst()].Selected = true;
                             ((Button)Find(futures, "buttonEdit")).PerformClick();
                         }
+                        // Loaded without edit rights, as the details of someone the user may not edit
+                        // are: Edit is disabled, and a double-click on the row opens no editor either.
+                        ((FutureStatusesUC)futures).LoadFutureStatuses(me, false);
+                        Assert.True(ProgramShell.WaitFor(() => listed() && !((Button)Find(futures, "buttonAdd")).Enabled, 20));
+                        grid.ClearSelection();
+                        grid.Rows[rowOfFirst()].Selected = true;
+                        typeof(FutureStatusesUC).GetMethod("dataGridViewFutureStatuses_CellDoubleClick", BindingFlags.NonPublic | BindingFlags.Instance)
+                            .Invoke(futures, new object[] { grid, new DataGridViewCellEventArgs(1, rowOfFirst()) });
                     }
                     Assert.Equal(2, shown.Count);
                     Assert.All(shown, form => Assert.Equal(first, form.FutureStatusSys));
