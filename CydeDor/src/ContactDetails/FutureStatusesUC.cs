@@ -533,9 +533,6 @@ namespace CydeDor.ContactDetails
 
         private void bWorker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // The re-run flag is cleared at the start of each run; a request arriving after this
-            // point sets it again and triggers another load on completion.
-            reRunBWLoadData = false;
             if (!EIOBoardData.IsLoggedIn() && EIOBoardData.SessionStatus != ApplicationSessionStatus.ConnectionLost)
                 return;
 
@@ -608,6 +605,9 @@ namespace CydeDor.ContactDetails
                 }
                 else if (reRunBWLoadData)
                 {
+                    // The re-run flag is cleared here, where the new run starts; a request arriving
+                    // during that run sets it again and triggers another load on completion.
+                    reRunBWLoadData = false;
                     RunBWLoadData();
                     return;
                 }
