@@ -15,6 +15,7 @@ using CydeDor.UserControls.Administration;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraTreeList;
+using DevExpress.XtraTreeList.Columns;
 using DevExpress.XtraTreeList.Nodes;
 using HelperLibrary;
 using Xunit;
@@ -34,6 +35,8 @@ namespace CydeDor.Tests
             OnPage<CustomColumnsUC>(page =>
             {
                 Assert.True(ProgramShell.WaitFor(() => page.IsCustomColumnsLoaded && !page.IsLoadingData, 20));
+                // With no sort of the user's, the fields are in their Position order.
+                Assert.Equal(SortOrder.Ascending, Field<TreeListColumn>(page, "treeListColumnPosition").SortOrder);
                 Call(page, "toRootMenuToolStripMenuItem_Click");
                 Field<TextBox>(page, "txtName").Text = name;
                 Call(page, "buttonSave_Click");

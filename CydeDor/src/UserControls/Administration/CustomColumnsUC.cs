@@ -566,12 +566,12 @@ namespace CydeDor.UserControls.Administration {
 
 					// Without any user sort, rows are ordered by Position in ascending order.
 					if (treeListColumns.SortedColumnCount == 0) {
-						treeListColumnPosition.SortOrder = SortOrder.Ascending;
 #pragma warning disable S6966 // Awaitable method should be used
 						
 						treeListColumns.ClearSorting();
 
 #pragma warning restore S6966 // Awaitable method should be used
+						treeListColumnPosition.SortOrder = SortOrder.Ascending;
 					}
 
 					if (this.DataLoaded != null) {
