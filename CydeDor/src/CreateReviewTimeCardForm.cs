@@ -544,9 +544,9 @@ namespace CydeDor
                     if (Convert.ToInt32(table.Rows[i]["TimecardDetailType"]) == 0)
                     {
                         // Base pay rows, where the detail type is 0, hold values for the "Normal"
-                        // template columns. They are keyed by joining two strings, PayrollTypeSys
-                        // then TimeCardSys, for example "12" + "345" gives "12345".
-                        rateDict[table.Rows[i]["PayrollTypeSys"].ToString() + table.Rows[i]["TimeCardSys"].ToString()] = table.Rows[i]["TimecardDetailValue"].ToString();
+                        // template columns. They are keyed by PayrollTypeSys and TimeCardSys
+                        // joined with a "/", for example "12/345", so "1/2345" is another key.
+                        rateDict[table.Rows[i]["PayrollTypeSys"].ToString() + "/" + table.Rows[i]["TimeCardSys"].ToString()] = table.Rows[i]["TimecardDetailValue"].ToString();
                     }
                 }
             }
@@ -589,7 +589,7 @@ namespace CydeDor
                                 {
                                     // A missing rate leaves the cell empty and is only traced. One
                                     // absent value does not stop the export.
-                                    row[col.ExportColumnName] = rateDict[col.ExportColumnTargetSys.ToString() + rowKey.TimeCardSys.ToString()];
+                                    row[col.ExportColumnName] = rateDict[col.ExportColumnTargetSys.ToString() + "/" + rowKey.TimeCardSys.ToString()];
                                 }
                                 catch (Exception ex)
                                 {
