@@ -430,6 +430,7 @@ namespace CydeDor
                             case SettingValueTypes.INT:
                             case SettingValueTypes.BIGINT:
                             case SettingValueTypes.DOUBLE:
+                            case SettingValueTypes.FontSize:
                                 {
                                     return this.repositoryItemSpinEdit;
                                 }
@@ -449,7 +450,6 @@ namespace CydeDor
                                 }
 
                             case SettingValueTypes.FontFamily:
-                            case SettingValueTypes.FontSize:
                                 {
                                     return repositoryItemFontEdit1;
                                 }
